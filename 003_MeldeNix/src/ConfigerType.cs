@@ -1,0 +1,8 @@
+namespace MeldeNix
+{
+    public enum ConfigerType
+    {
+        ZENDAZO_ONE = 1,
+        ZENDAZO_TWO = 2
+    }
+}

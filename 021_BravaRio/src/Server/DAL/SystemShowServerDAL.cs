@@ -1,0 +1,58 @@
+using System.Data;
+
+namespace BravaRio.Server.DAL
+{
+    class SystemShowServerDAL : DataConnectionServerDAL
+    {
+        #region DIY功能模块 调用WFP_SYS_ExeWTSelectSQL
+
+        /// <summary>
+        /// 查询菜单列表
+        /// </summary>
+        /// <returns></returns>
+        public DataSet SelectMenuList()
+        {
+            parm.Add("WFPUSER", WFPPublic.Utility.LoginUser);
+            return WTSelectDataSet("WT_USR_T1592_14");			//获取菜单定义
+        }
+
+        public DataSet SelectMenuListRecon()
+        {
+            parm.Add("WFPUSER", WFPPublic.Utility.LoginUser);
+            return WTSelectDataSet("WT_USR_T1592_50");			//获取菜单定义
+        }
+
+
+        /// <summary>
+        /// 查询核销菜单列表
+        /// </summary>
+        /// <returns></returns>
+        public DataSet SelectMenuListVer()
+        {
+            parm.Add("WFPUSER", WFPPublic.Utility.LoginUser);
+            return WTSelectDataSet("WT_USR_T1594_20");			//获取菜单定义
+        }
+
+
+        /// <summary>
+        /// 查询导入菜单列表
+        /// </summary>
+        /// <returns></returns>
+        public DataSet SelectMenuImport()
+        {
+            parm.Add("WFPUSER", WFPPublic.Utility.LoginUser);
+            return WTSelectDataSet("WT_USR_T1592_38");			//获取菜单定义
+        }
+        /// <summary>
+        /// 获取总共条数
+        /// </summary>
+        /// <returns></returns>
+        public DataSet SelectTotal()
+        {
+            parm.Add("WFPUSER", WFPPublic.Utility.LoginUser);
+            return WTSelectDataSet("WT_USR_T1592_48");
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace QualeNo.cn.com.ems.os
+{
+    using System.CodeDom.Compiler;
+
+    [GeneratedCode("System.Web.Services", "4.0.30319.1")]
+    public delegate void getBillNoBySysCompletedEventHandler(object sender, getBillNoBySysCompletedEventArgs e);
+}

@@ -1,0 +1,8 @@
+namespace wfp
+{
+    public enum PlatformType
+    {
+        TaoBao,
+        JD
+    }
+}

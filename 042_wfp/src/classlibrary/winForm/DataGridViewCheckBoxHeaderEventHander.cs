@@ -1,0 +1,4 @@
+namespace wfp.classlibrary.winForm
+{
+    public delegate void DataGridViewCheckBoxHeaderEventHander(object sender, DataGridViewCheckboxHeaderEventArgs e);
+}
