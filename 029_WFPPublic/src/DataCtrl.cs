@@ -6,9 +6,7 @@ using System.IO.Compression;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using WFP.Component.Common;
 using System.Text.RegularExpressions;
-using WFP;
 using System.Management;
 using System.Runtime.Serialization.Formatters.Binary;
 

@@ -393,6 +393,47 @@ namespace WFPPublic
         }
 
         /// <summary>
+        /// 自定义控件:在已加载的程序集和程序目录的 dll 中按类型名(全名或短名,不分大小写)查找控件类型,
+        /// 有 (DataTable) 构造时传入控件数据,否则用无参构造;userData 放在控件的 Tag 中。找不到返回 null。
+        /// </summary>
+        public static Control FindCustomControl(string typeName, Control parent, string URL, DataTable DT, object userData)
+        {
+            List<Assembly> assemblies = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            foreach (string dll in Directory.GetFiles(Application.StartupPath, "*.dll"))
+            {
+                try
+                {
+                    Assembly asm = Assembly.LoadFrom(dll);
+                    if (!assemblies.Contains(asm)) assemblies.Add(asm);
+                }
+                catch { }
+            }
+            foreach (Assembly asm in assemblies)
+            {
+                Type[] types;
+                try { types = asm.GetTypes(); }
+                catch (ReflectionTypeLoadException ex) { types = ex.Types; }
+                foreach (Type type in types)
+                {
+                    if (type == null || !type.IsPublic || type.IsAbstract || !typeof(Control).IsAssignableFrom(type))
+                        continue;
+                    if (string.Compare(type.FullName, typeName, true) != 0 && string.Compare(type.Name, typeName, true) != 0)
+                        continue;
+                    Control ctrl;
+                    if (type.GetConstructor(new Type[] { typeof(DataTable) }) != null)
+                        ctrl = (Control)Activator.CreateInstance(type, DT);
+                    else if (type.GetConstructor(Type.EmptyTypes) != null)
+                        ctrl = (Control)Activator.CreateInstance(type);
+                    else
+                        continue;
+                    if (userData != null) ctrl.Tag = userData;
+                    return ctrl;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
         /// 读与写数据
         /// </summary>
         /// <param name="fileName">目录下文件名称</param>

@@ -2,13 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Web.Services;
-using WFPPublic.DataEncrypt;
 using WFPPublic.BytesQuery;
-using WFPPublic.CachePool;
-using WFPPublic.DataBaseSchema;
-using WFPPublic.DataBaseSchema.DBS;
-using WFPPublic.HistoryCache;
-using WFPPublic.Transation;
 
 namespace WFPPublic.BytesQuery {
     /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using WFPPublic.CachePool;
-using WFPPublic.HistoryCache;
 
 namespace WFPPublic.BytesQuery {
     /// <summary>

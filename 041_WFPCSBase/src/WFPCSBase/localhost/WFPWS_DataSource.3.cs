@@ -53,7 +53,7 @@ namespace WFPCSBase.localhost {
         
         public event WFP_SYS_ModelToFileCACompletedEventHandler WFP_SYS_ModelToFileCACompleted;
         
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://obmelia/WFP_SYS_BytesSQL", RequestNamespace="http://obmelia/", ResponseNamespace="http://obmelia/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_BytesSQL", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_BytesSQL([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] argsBts) {
             // Invoke blocks until the SOAP reply arrives. A server fault surfaces as an exception
@@ -98,7 +98,7 @@ namespace WFPCSBase.localhost {
             }
         }
 
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://obmelia/WFP_SYS_WTExecSQLSE", RequestNamespace="http://obmelia/", ResponseNamespace="http://obmelia/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_WTExecSQLSE", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_WTExecSQLSE(int EType, string EObjname, int TaskID, string EParam, string EUserName, 
                 string encryptKey1, string encryptKey2) {

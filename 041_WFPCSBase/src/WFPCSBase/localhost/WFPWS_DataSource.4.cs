@@ -48,7 +48,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_BuildExcelSE", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_BuildExcelSE", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool WFP_SYS_BuildExcelSE(int WorkAppID, string EFilePath, string EFileName, System.Data.DataSet DS, string EUserName, string encryptKey1, string encryptKey2) {
             // Blocks the calling thread until the reply arrives or the client's Timeout expires. A
             // SOAP fault or network failure comes back as an exception, not as false. The DataSet
@@ -102,7 +102,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_SaveRecordStreamSE", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_SaveRecordStreamSE", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void WFP_SYS_SaveRecordStreamSE(string EUserName, int TaskID, string EWorktable, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] MydsByte, string encryptKey1, string encryptKey2) {
             // This operation returns nothing. Success means only that no exception was thrown.
             // MydsByte goes on the wire as base64 text, which is about four thirds of its size:
@@ -149,7 +149,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_GetRecordStreamSE", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_GetRecordStreamSE", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_GetRecordStreamSE(int TaskID, string EWorkTable, string encryptKey1, string encryptKey2) {
             // The table name and task id select the stream on the server. The same pair given to
@@ -194,7 +194,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_ExeWTSelectSQLOutSE", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTSelectSQLOutSE", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTSelectSQLOutSE(string EObjname, int TaskID, string EParam, string EUserName, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] updata, string encryptKey1, string encryptKey2) {
             // updata goes out base64-encoded, and the reply comes back the same way, decoded by
@@ -245,7 +245,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_ExeWTSelectSQLOutDSSE", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTSelectSQLOutDSSE", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTSelectSQLOutDSSE(string EObjname, int TaskID, string EParam, string EUserName, System.Data.DataSet updata, string encryptKey1, string encryptKey2) {
             // Same inputs as the byte variant, but both ways use a DataSet serialized as XML with
             // an inline schema instead of base64 bytes.
@@ -294,7 +294,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_ExeWTRunCA", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTRunCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTRunCA(string SqlType, string Param, string EWordKey1, string EWordKey2, string EWordKey3, string EUserName, string encryptKey1, string encryptKey2) {
             // Eight string values are bound by position. The three EWordKey values are adjacent
@@ -345,7 +345,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_ExeWTDPSSQLSE", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTDPSSQLSE", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTDPSSQLSE(string EObjname, string EParam, string EUserName, System.Data.DataSet updata, string encryptKey1, string encryptKey2, int nettype) {
             // nettype is last here, unlike the other operations, and this call takes no TaskID.
             object[] results = this.Invoke("WFP_SYS_ExeWTDPSSQLSE", new object[] {
@@ -391,7 +391,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_CheckUser", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_CheckUser", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_CheckUser(string Nname, string Nkey1, string Nkey2, string Nkey3, string Nparam, string sign) {
             // The six strings go in the order Nname, the three keys, Nparam, then sign. All are
@@ -436,7 +436,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_CheckAC", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_CheckAC", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int WFP_SYS_CheckAC(string Nname, string Npwd, string Nparam, string sign) {
             // Returns a plain int, not bytes.
             object[] results = this.Invoke("WFP_SYS_CheckAC", new object[] {
@@ -478,7 +478,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/internal_carry", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/internal_carry", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] internal_carry(string key1, string key2, string key3, string key4) {
             // The four key strings bind by position.
@@ -516,7 +516,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/internal_ip", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/internal_ip", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string internal_ip(int key1) {
             // The single int goes out as the one wrapped parameter.
             object[] results = this.Invoke("internal_ip", new object[] {
@@ -547,7 +547,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapRpcMethodAttribute("http://datasource.example/demostring", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal)]
+        [System.Web.Services.Protocols.SoapRpcMethodAttribute("http://centaur.cn/demostring", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal)]
         public string demostring(string key1) {
             // This one uses SoapRpcMethodAttribute, not document style. Switching the attribute
             // changes the message shape the server expects.
@@ -579,7 +579,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://datasource.example/WFP_SYS_ExeWTSelectSQLCHK", RequestNamespace="http://datasource.example/", ResponseNamespace="http://datasource.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTSelectSQLCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTSelectSQLCHK(string Objname, int TaskID, string Param, string UserName, string encryptKey1, string encryptKey2) {
             // Unlike the SE variants, this call takes no updata, and its parameter names carry no

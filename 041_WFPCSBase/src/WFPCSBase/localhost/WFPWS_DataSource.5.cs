@@ -9,14 +9,10 @@ namespace WFPCSBase.localhost {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.33440")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="WFPWS_DataSourceSoap", Namespace="http://wfp-service.example/")]
     public partial class WFPWS_DataSource : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_ExeWTSelectSQLDS", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTSelectSQLDS", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTSelectSQLDS(string Objname, int TaskID, string Param, string UserName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_ExeWTSelectSQLDS", new object[] {
                         Objname,
@@ -48,14 +44,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTSelectSQLDSOperationCompleted(object arg) {
-            if ((this.WFP_SYS_ExeWTSelectSQLDSCompleted != null)) {
+            if ((this.q != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_ExeWTSelectSQLDSCompleted(this, new WFP_SYS_ExeWTSelectSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.q(this, new WFP_SYS_ExeWTSelectSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_ExeWTInsertSQLDS", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTInsertSQLDS", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTInsertSQLDS(string Objname, int TaskID, string Param, string UserName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_ExeWTInsertSQLDS", new object[] {
                         Objname,
@@ -87,14 +83,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTInsertSQLDSOperationCompleted(object arg) {
-            if ((this.WFP_SYS_ExeWTInsertSQLDSCompleted != null)) {
+            if ((this.r != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_ExeWTInsertSQLDSCompleted(this, new WFP_SYS_ExeWTInsertSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.r(this, new WFP_SYS_ExeWTInsertSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_ExeWTInsertSQLCHK", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTInsertSQLCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTInsertSQLCHK(string Objname, int TaskID, string Param, string UserName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_ExeWTInsertSQLCHK", new object[] {
@@ -127,14 +123,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTInsertSQLCHKOperationCompleted(object arg) {
-            if ((this.WFP_SYS_ExeWTInsertSQLCHKCompleted != null)) {
+            if ((this.s != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_ExeWTInsertSQLCHKCompleted(this, new WFP_SYS_ExeWTInsertSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.s(this, new WFP_SYS_ExeWTInsertSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_ExeWTUpdateSQLDS", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTUpdateSQLDS", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTUpdateSQLDS(string Objname, int TaskID, string Param, string UserName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_ExeWTUpdateSQLDS", new object[] {
                         Objname,
@@ -166,14 +162,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTUpdateSQLDSOperationCompleted(object arg) {
-            if ((this.WFP_SYS_ExeWTUpdateSQLDSCompleted != null)) {
+            if ((this.t != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_ExeWTUpdateSQLDSCompleted(this, new WFP_SYS_ExeWTUpdateSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.t(this, new WFP_SYS_ExeWTUpdateSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_ExeWTUpdateSQLCHK", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTUpdateSQLCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTUpdateSQLCHK(string Objname, int TaskID, string Param, string UserName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_ExeWTUpdateSQLCHK", new object[] {
@@ -206,14 +202,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTUpdateSQLCHKOperationCompleted(object arg) {
-            if ((this.WFP_SYS_ExeWTUpdateSQLCHKCompleted != null)) {
+            if ((this.u != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_ExeWTUpdateSQLCHKCompleted(this, new WFP_SYS_ExeWTUpdateSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.u(this, new WFP_SYS_ExeWTUpdateSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_ExeWTDeleteSQLDS", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTDeleteSQLDS", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTDeleteSQLDS(string Objname, int TaskID, string Param, string UserName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_ExeWTDeleteSQLDS", new object[] {
                         Objname,
@@ -245,14 +241,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTDeleteSQLDSOperationCompleted(object arg) {
-            if ((this.WFP_SYS_ExeWTDeleteSQLDSCompleted != null)) {
+            if ((this.v != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_ExeWTDeleteSQLDSCompleted(this, new WFP_SYS_ExeWTDeleteSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.v(this, new WFP_SYS_ExeWTDeleteSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_ExeWTDeleteSQLCHK", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTDeleteSQLCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTDeleteSQLCHK(string Objname, int TaskID, string Param, string UserName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_ExeWTDeleteSQLCHK", new object[] {
@@ -285,14 +281,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTDeleteSQLCHKOperationCompleted(object arg) {
-            if ((this.WFP_SYS_ExeWTDeleteSQLCHKCompleted != null)) {
+            if ((this.w != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_ExeWTDeleteSQLCHKCompleted(this, new WFP_SYS_ExeWTDeleteSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.w(this, new WFP_SYS_ExeWTDeleteSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_BuildExcelCHK", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_BuildExcelCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool WFP_SYS_BuildExcelCHK(int WorkAppID, string FilePath, string FileName, System.Data.DataSet DS, string UserName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_BuildExcelCHK", new object[] {
                         WorkAppID,
@@ -326,14 +322,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_BuildExcelCHKOperationCompleted(object arg) {
-            if ((this.WFP_SYS_BuildExcelCHKCompleted != null)) {
+            if ((this.x != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_BuildExcelCHKCompleted(this, new WFP_SYS_BuildExcelCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.x(this, new WFP_SYS_BuildExcelCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_SaveRecordStreamCHK", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_SaveRecordStreamCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void WFP_SYS_SaveRecordStreamCHK(string UserName, int TaskID, string Worktable, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] MydsByte, string encryptKey1, string encryptKey2) {
             this.Invoke("WFP_SYS_SaveRecordStreamCHK", new object[] {
                         UserName,
@@ -364,14 +360,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_SaveRecordStreamCHKOperationCompleted(object arg) {
-            if ((this.WFP_SYS_SaveRecordStreamCHKCompleted != null)) {
+            if ((this.y != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_SaveRecordStreamCHKCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.y(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_GetRecordStreamCHK", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_GetRecordStreamCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_GetRecordStreamCHK(int TaskID, string WorkTable, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_GetRecordStreamCHK", new object[] {
@@ -400,14 +396,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_GetRecordStreamCHKOperationCompleted(object arg) {
-            if ((this.WFP_SYS_GetRecordStreamCHKCompleted != null)) {
+            if ((this.z != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_GetRecordStreamCHKCompleted(this, new WFP_SYS_GetRecordStreamCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.z(this, new WFP_SYS_GetRecordStreamCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_Upload", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_Upload", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_Upload([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] ZipFileStream, string FileName, string FileExt) {
             object[] results = this.Invoke("WFP_SYS_Upload", new object[] {
                         ZipFileStream,
@@ -433,15 +429,15 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_UploadOperationCompleted(object arg) {
-            if ((this.WFP_SYS_UploadCompleted != null)) {
+            if ((this.aa != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_UploadCompleted(this, new WFP_SYS_UploadCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.aa(this, new WFP_SYS_UploadCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <param name="ZipFileStream">因UploadImage在Ps调用时著体积过大会报错,在此接口加上XmlElement(DataType = "base64Binary"),以免错误</param>
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_UploadImage", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadImage", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadImage([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] ZipFileStream, string FileName, string FileExt) {
             object[] results = this.Invoke("WFP_SYS_UploadImage", new object[] {
                         ZipFileStream,
@@ -467,14 +463,14 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_UploadImageOperationCompleted(object arg) {
-            if ((this.WFP_SYS_UploadImageCompleted != null)) {
+            if ((this.ab != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.WFP_SYS_UploadImageCompleted(this, new WFP_SYS_UploadImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ab(this, new WFP_SYS_UploadImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://wfp-service.example/WFP_SYS_UploadNZCHK", RequestNamespace="http://wfp-service.example/", ResponseNamespace="http://wfp-service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadNZCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadNZCHK([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] FileStream, string FileName, string FileExt, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_UploadNZCHK", new object[] {
                         FileStream,

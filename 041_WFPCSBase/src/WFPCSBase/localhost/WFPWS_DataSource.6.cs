@@ -49,7 +49,7 @@ namespace WFPCSBase.localhost {
         /// means parameter names become element names, so renaming a parameter here changes the
         /// message sent.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_UploadCHK", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadCHK([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] ZipFileStream, string FileName, string FileExt, string encryptKey1, string encryptKey2) {
             // This is a synchronous, blocking call. A server fault arrives as a SoapException and
             // a transport failure as a WebException, so the return line is reached only on
@@ -105,7 +105,7 @@ namespace WFPCSBase.localhost {
         /// operation name differs. A wrong name here sends the bytes to the wrong server-side
         /// handler without any client-side error.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_UploadImageCHK", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadImageCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadImageCHK([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] ZipFileStream, string FileName, string FileExt, string encryptKey1, string encryptKey2) {
             // The byte array is sent as base64 inside the envelope, so the message is about a
             // third larger than the raw data. For example, 3 MB of input becomes roughly 4 MB on
@@ -156,7 +156,7 @@ namespace WFPCSBase.localhost {
         /// The table upload follows the same five-argument order as the other upload operations:
         /// bytes, name, extension, then the two keys.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_UploadTableCHK", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadTableCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadTableCHK([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] ZipFileStream, string FileName, string FileExt, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_UploadTableCHK", new object[] {
                         ZipFileStream,
@@ -200,7 +200,7 @@ namespace WFPCSBase.localhost {
         /// <summary>
         /// This is the only download that takes no key arguments; it sends just the file name.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_Download", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_Download", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_Download(string FileName) {
             // A single-element argument array; the name is serialized as the FileName element.
@@ -237,7 +237,7 @@ namespace WFPCSBase.localhost {
         /// Same signature as WFP_SYS_DownloadCHK but a different operation name. The two must not
         /// be swapped, because the client cannot tell which server handler answered.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_DownloadNZCHK", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_DownloadNZCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_DownloadNZCHK(string FileName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_DownloadNZCHK", new object[] {
@@ -278,7 +278,7 @@ namespace WFPCSBase.localhost {
         /// <summary>
         /// A key-checked download. The keys are sent with every call; this proxy keeps no session.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_DownloadCHK", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_DownloadCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_DownloadCHK(string FileName, string encryptKey1, string encryptKey2) {
             object[] results = this.Invoke("WFP_SYS_DownloadCHK", new object[] {
@@ -319,7 +319,7 @@ namespace WFPCSBase.localhost {
         /// Returns nothing. Success is shown only by the absence of an exception, so a caller
         /// cannot read back what was stored.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_FileToDBStreamCHK", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_FileToDBStreamCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void WFP_SYS_FileToDBStreamCHK(string FileName, string TableName, string FieldName, int Objid, string UserName, string encryptKey1, string encryptKey2) {
             // The result array is ignored because the operation has no return element.
             this.Invoke("WFP_SYS_FileToDBStreamCHK", new object[] {
@@ -369,7 +369,7 @@ namespace WFPCSBase.localhost {
         /// the file name. Calls written by analogy with the other method will send the values to
         /// the wrong fields.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_DBStreamToFileCHK", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_DBStreamToFileCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_DBStreamToFileCHK(string TableName, string FieldName, string FileName, int Objid, string UserName, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] MydsByte, string encryptKey1, string encryptKey2) {
             // The array order must follow the signature exactly, with MydsByte sixth and the two
             // keys last.
@@ -422,7 +422,7 @@ namespace WFPCSBase.localhost {
         /// Takes the DBStreamToFile arguments with the template file name added in front. All later
         /// positions shift by one.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_ModelToFileCHK", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ModelToFileCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_ModelToFileCHK(string ModelFileName, string TableName, string FieldName, string FileName, int Objid, string UserName, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] MydsByte, string encryptKey1, string encryptKey2) {
             // Nine arguments are sent in signature order, with the template name first.
             object[] results = this.Invoke("WFP_SYS_ModelToFileCHK", new object[] {
@@ -475,7 +475,7 @@ namespace WFPCSBase.localhost {
         /// Passes and returns DataSet objects, which are serialized as XML with their schema. Large
         /// sets therefore produce much larger messages than the byte-array version below.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_ExeWTSelectSQLOutCHKDS", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTSelectSQLOutCHKDS", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTSelectSQLOutCHKDS(string Objname, int TaskID, string Param, string UserName, System.Data.DataSet updata, string encryptKey1, string encryptKey2) {
             // updata is sent as a DataSet here. In WFP_SYS_ExeWTSelectSQLOut the same argument
             // name carries bytes, so the two operations cannot share calling code.
@@ -516,9 +516,9 @@ namespace WFPCSBase.localhost {
         /// Forwards the result only when the handler field is set.
         /// </summary>
         private void OnWFP_SYS_ExeWTSelectSQLOutCHKDSOperationCompleted(object arg) {
-            if ((this.am != null)) {
+            if ((this.WFP_SYS_ExeWTSelectSQLOutCHKDSCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.am(this, new WFP_SYS_ExeWTSelectSQLOutCHKDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.WFP_SYS_ExeWTSelectSQLOutCHKDSCompleted(this, new WFP_SYS_ExeWTSelectSQLOutCHKDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -526,7 +526,7 @@ namespace WFPCSBase.localhost {
         /// The three WordKey arguments come before UserName and the two encryption keys. Positions
         /// matter because the arguments are all strings, so the compiler cannot catch a swap.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_ExeWTRunSQL", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTRunSQL", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTRunSQL(string SqlType, string Param, string WordKey1, string WordKey2, string WordKey3, string UserName, string encryptKey1, string encryptKey2) {
             // Eight string arguments are sent in signature order.
@@ -568,9 +568,9 @@ namespace WFPCSBase.localhost {
         /// Forwards the result only when the handler field is set.
         /// </summary>
         private void OnWFP_SYS_ExeWTRunSQLOperationCompleted(object arg) {
-            if ((this.an != null)) {
+            if ((this.WFP_SYS_ExeWTRunSQLCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.an(this, new WFP_SYS_ExeWTRunSQLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.WFP_SYS_ExeWTRunSQLCompleted(this, new WFP_SYS_ExeWTRunSQLCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -578,7 +578,7 @@ namespace WFPCSBase.localhost {
         /// Unlike the CHKDS form, this operation takes no key arguments, and it sends updata as
         /// base64 bytes rather than as a DataSet.
         /// </summary>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://service.example/WFP_SYS_ExeWTSelectSQLOut", RequestNamespace="http://service.example/", ResponseNamespace="http://service.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTSelectSQLOut", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTSelectSQLOut(string Objname, int TaskID, string Param, string UserName, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] updata) {
             // Five arguments are sent in signature order.
@@ -615,9 +615,9 @@ namespace WFPCSBase.localhost {
         /// Forwards the result only when the handler field is set.
         /// </summary>
         private void OnWFP_SYS_ExeWTSelectSQLOutOperationCompleted(object arg) {
-            if ((this.ao != null)) {
+            if ((this.WFP_SYS_ExeWTSelectSQLOutCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ao(this, new WFP_SYS_ExeWTSelectSQLOutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.WFP_SYS_ExeWTSelectSQLOutCompleted(this, new WFP_SYS_ExeWTSelectSQLOutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -9,7 +9,7 @@ namespace WFPCSBase.localhost {
     /// <remarks/>
     public partial class WFPWS_DataSource : System.Web.Services.Protocols.SoapHttpClientProtocol {
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_ExeWTSelectSQLOutCHK", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTSelectSQLOutCHK", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_ExeWTSelectSQLOutCHK(string Objname, int TaskID, string Param, string UserName, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] updata, string encryptKey1, string encryptKey2) {
             // The first argument is the web method name. It must match the C# method carrying the
@@ -73,7 +73,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_WFInport", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_WFInport", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_WFInport([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] Bakdata, string UserName, string encrypt, string strkey) {
             // Bakdata goes on the wire as base64 text, about 4/3 of its raw size: a 3,000,000-byte
@@ -121,7 +121,7 @@ namespace WFPCSBase.localhost {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_ExeWTDPSSQL", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTDPSSQL", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTDPSSQL(string Objname, string Param, string UserName, System.Data.DataSet updata, string encryptKey1, string encryptKey2, System.Int32 nettype) {
             // A DataSet goes both ways as its schema plus its rows. Large sets make the message
             // grow with both columns and rows, so row count alone does not show the size.
@@ -173,7 +173,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_JBytesSQL", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_JBytesSQL", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_JBytesSQL([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] argsBts) {
             // All inputs travel inside the single byte array, so the message has only one element.
@@ -211,7 +211,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_BytesCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_BytesCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_BytesCA([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] argsBts) {
             // Like WFP_SYS_JBytesSQL, the whole request is one opaque byte array, and its layout
@@ -249,7 +249,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_ExeWTableCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_ExeWTableCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet WFP_SYS_ExeWTableCA(string CmdType, string Objname, int TaskID, string Param, string UserName, System.Data.DataSet updata, string encryptKey1, string encryptSign) {
             // CmdType comes first, ahead of Objname, unlike the other table calls. Keep this
             // order, since it sets the element order in the request.
@@ -301,7 +301,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_SaveRecordStreamCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_SaveRecordStreamCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void WFP_SYS_SaveRecordStreamCA(string UserName, int TaskID, string Worktable, string Param, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] MydsByte, string encryptKey1, string encryptSign) {
             // The method has no return value, so the results array is ignored. Success is known
             // only because no exception was thrown.
@@ -350,7 +350,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_GetRecordStreamCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_GetRecordStreamCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
         public byte[] WFP_SYS_GetRecordStreamCA(int TaskID, string Worktable, string Param, string encryptKey1, string encryptSign) {
             // Unlike the save call, this takes no UserName. The order is TaskID, Worktable, Param
@@ -397,7 +397,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_BuildExcelCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_BuildExcelCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool WFP_SYS_BuildExcelCA(int WorkAppID, string FilePath, string FileName, string Param, System.Data.DataSet DS, string UserName, string encryptKey1, string encryptSign) {
             // FilePath and FileName are sent to the server and read there, so they must be valid
             // on the server, not on this machine.
@@ -450,7 +450,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_UploadNZCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadNZCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadNZCA([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] FileStream, string FileName, string FileExt, string Param, string encryptKey1, string encryptSign) {
             // FileStream is the whole file in memory, sent as base64, so a 30 MB file needs about
             // 40 MB of message text.
@@ -498,7 +498,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_UploadCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadCA([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] ZipFileStream, string FileName, string FileExt, string Param, string encryptKey1, string encryptSign) {
             // The whole archive is held in memory and sent as base64 text, about a third larger
             // than its raw size.
@@ -546,7 +546,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_UploadImageCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadImageCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadImageCA([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] ZipFileStream, string FileName, string FileExt, string Param, string encryptKey1, string encryptSign) {
             // Same message shape as WFP_SYS_UploadCA. Only the web method name sends it to a
             // different server operation.
@@ -594,7 +594,7 @@ namespace WFPCSBase.localhost {
         }
 
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://dataservice.example/WFP_SYS_UploadTableCA", RequestNamespace="http://dataservice.example/", ResponseNamespace="http://dataservice.example/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://centaur.cn/WFP_SYS_UploadTableCA", RequestNamespace="http://centaur.cn/", ResponseNamespace="http://centaur.cn/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string WFP_SYS_UploadTableCA([System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] ZipFileStream, string FileName, string FileExt, string Param, string encryptKey1, string encryptSign) {
             // Same message shape as the other uploads. The method name alone picks the table
             // operation on the server.

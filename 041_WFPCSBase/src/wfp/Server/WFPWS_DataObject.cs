@@ -10,9 +10,9 @@ using System.Web;
 using System.Security.Cryptography;
 using System.IO;
 using System.Reflection;
-using wfp.WFPDataSource;
-using wfp.WFPPublic;
-using wfp.WFPPublic.BytesQuery;
+using WFPDataSource;
+using WFPPublic;
+using WFPPublic.BytesQuery;
 
 namespace wfp.Server
 {
@@ -493,7 +493,7 @@ namespace wfp.Server
                 // When the reply cannot be decoded, the server's InfoMessage, if any, replaces the
                 // decoding error in err. On success err still carries InfoMessage, so a non-empty
                 // err does not by itself mean failure here.
-                if (!result.LoadFromBytes(rdata, ref err))
+                if (!result.LoadFromBytes(rdata, out err))
                 {
                     if (!string.IsNullOrEmpty(result.InfoMessage))
                     {
@@ -562,7 +562,7 @@ namespace wfp.Server
             {
                 byte[] rdata = myPubdata.WFP_SYS_BytesSQL(args.ToBytes());
                 result = new ExeSQLSEResult();
-                if (!result.LoadFromBytes(rdata, ref err))
+                if (!result.LoadFromBytes(rdata, out err))
                 {
                     return null;
                 }
@@ -631,7 +631,7 @@ namespace wfp.Server
             {
                 byte[] rdata = myPubdata.WFP_SYS_BytesSQL(args.ToBytes());
                 result = new ExeSQLSEResult();
-                if (!result.LoadFromBytes(rdata, ref err))
+                if (!result.LoadFromBytes(rdata, out err))
                 {
                     return null;
                 }

@@ -471,7 +471,7 @@ namespace wfp.Server
 
                 result = new ExeSQLSEResult();
 
-                if (!result.LoadFromBytes(bytes, ref err))
+                if (!result.LoadFromBytes(bytes, out err))
                 {
                     if (!string.IsNullOrEmpty(result.InfoMessage))
                     {
@@ -568,7 +568,7 @@ namespace wfp.Server
             {
                 byte[] bytes = myPubdata.WFP_SYS_BytesSQL(buffer);
                 result = new ExeSQLSEResult();
-                if (!result.LoadFromBytes(bytes, ref err))
+                if (!result.LoadFromBytes(bytes, out err))
                 {
                     if (string.IsNullOrEmpty(err))
                     {
@@ -688,7 +688,7 @@ namespace wfp.Server
                 NMyPubdata.Dispose();
                 
                 result = new ExeSQLSEResult();
-                if (!result.LoadFromBytes(bytes, ref err))
+                if (!result.LoadFromBytes(bytes, out err))
                 {
                     if (string.IsNullOrEmpty(err))
                     {

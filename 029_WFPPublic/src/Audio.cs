@@ -1,0 +1,44 @@
+using System;
+using System.Media;
+
+namespace WFPPublic
+{
+    /// <summary>
+    /// 提示音
+    /// </summary>
+    public static class Audio
+    {
+        private static readonly SystemSound[] m_Sounds = new SystemSound[]
+        {
+            SystemSounds.Beep, SystemSounds.Asterisk, SystemSounds.Exclamation, SystemSounds.Hand, SystemSounds.Question
+        };
+
+        /// <summary>
+        /// 蜂鸣
+        /// </summary>
+        /// <param name="frequency">频率(Hz)</param>
+        /// <param name="duration">时长(毫秒)</param>
+        public static void Beep(int frequency, int duration)
+        {
+            try
+            {
+                Console.Beep(frequency, duration);
+            }
+            catch (Exception ex)
+            {
+                RunLog.WriteLog("蜂鸣失败：" + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 播放系统声音:0 默认, 1 星号, 2 感叹号, 3 错误, 4 询问;其他值不发声
+        /// </summary>
+        public static void PlaySysSound(int index)
+        {
+            if (index >= 0 && index < m_Sounds.Length)
+            {
+                m_Sounds[index].Play();
+            }
+        }
+    }
+}
