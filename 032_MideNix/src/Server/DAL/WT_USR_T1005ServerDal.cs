@@ -41,7 +41,7 @@ namespace MideNix.Server.DAL
 
          public DataSet SelectPackerList()
         {
-            return this.WTSelectDataSet("WT_USR_T1007\u001F_06");
+            return this.WTSelectDataSet("WT_USR_T1007_06");
         }
 
 
