@@ -523,9 +523,12 @@ namespace DortaRo
                         // stop requests will not match.
                         string dickey = dr["功能"].ToString() + dr["主帐号"].ToString() + dr["店铺编号"].ToString();  //暂时用主账号+功能
                         // Duplicate rows are ignored. Nothing here ever removes a stop request.
-                        if (!dic_exit.ContainsKey(dickey))
+                        lock (dic_exit)
                         {
-                            dic_exit.Add(dickey, dickey);
+                            if (!dic_exit.ContainsKey(dickey))
+                            {
+                                dic_exit.Add(dickey, dickey);
+                            }
                         }
                     }
 
@@ -819,8 +822,13 @@ namespace DortaRo
                 try
                 {
                     DataRow dr = dtApplication.Rows[i];
-                    if (!dic_Lock.ContainsKey(dr["主帐号"].ToString()))
-                        dic_Lock.Add(dr["主帐号"].ToString(), false);
+                    // One ExcuteRun thread per task type calls this at the same time; the lock keeps
+                    // their first Add for a new account from corrupting the dictionary.
+                    lock (dic_Lock)
+                    {
+                        if (!dic_Lock.ContainsKey(dr["主帐号"].ToString()))
+                            dic_Lock.Add(dr["主帐号"].ToString(), false);
+                    }
                     // The thread name is the task type, then 主帐号, then 店铺编号 when that column
                     // exists. ThreadGuardByDic matches workers and expiries by this name.
                     string tname = type + dr["主帐号"] + (dtApplication.Columns.Contains("店铺编号") ? dr["店铺编号"].ToString() : "");

@@ -28,7 +28,13 @@ namespace DortaRo
         Delivery_Error = 4,
         Delivery_NotNeed = 2,
         Delivery_Success = 1,
-        Delivery_Failure = 3
+        Delivery_Failure = 3,
+
+        // The plug-ins' own names, with the number of their meaning.
+        成功 = 1,
+        无需发货 = 2, 系统已发货 = 2,
+        失败 = 3, 发货失败 = 3,
+        未发货 = 4, 订单获取错误 = 4
     }
 
     //批量发货返回值

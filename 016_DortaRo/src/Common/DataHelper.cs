@@ -196,7 +196,7 @@ namespace DortaRo.Common
         /// the same count but other columns is kept. Example: 10 columns with add_Identity expect
         /// 12.
         /// </summary>
-        public static StringBuilder GetCreateTableSql(DataTable dt, string Dbname, string ShopId, string is_Guard, string[] specialCol, bool add_Identity)
+        public static StringBuilder GetCreateTableSql(DataTable dt, string Dbname, string ShopId, string is_Guard, string[] specialCol = null, bool add_Identity = true)
         {
             int count = dt.Columns.Count;
             if (add_Identity)
@@ -282,7 +282,7 @@ namespace DortaRo.Common
         /// Same batch as GetCreateTableSql. Only the table name order differs: ShopId + TableName +
         /// Type.
         /// </summary>
-        public static StringBuilder GetCreateTableSqltwo(DataTable dt, string Dbname, string ShopId, string Type, string[] specialCol, bool add_Identity)
+        public static StringBuilder GetCreateTableSqltwo(DataTable dt, string Dbname, string ShopId, string Type, string[] specialCol = null, bool add_Identity = true)
         {
             int count = dt.Columns.Count;
             if (add_Identity)

@@ -21,7 +21,7 @@ namespace DortaRo.Common
         /// <summary>
         /// 写入日志
         /// </summary>
-        public static void WriteLogs(string Type, string Url, string DataType, string Data, string Path, bool IsUseful)
+        public static void WriteLogs(string Type, string Url, string DataType, string Data, string Path, bool IsUseful = false)
         {
             // An empty path falls back to the application folder.
             if (string.IsNullOrEmpty(Path))
@@ -102,7 +102,7 @@ namespace DortaRo.Common
         /// <summary>
         /// 加锁，写入日志
         /// </summary>
-        public static void WriteLogs_Lock(string Type, string Url, string DataType, string Data, string Path, bool IsUseful)
+        public static void WriteLogs_Lock(string Type, string Url, string DataType, string Data, string Path, bool IsUseful = false)
         {
             // Appends one line while holding a byte-range lock at the file end, so writers sharing
             // the file get separate regions. Failures go to rundebug.log in the startup folder.
@@ -142,7 +142,10 @@ namespace DortaRo.Common
                             if (offset >= fs.Length)//不会覆盖已写入文件的内容
                             {
                                 fs.Lock(offset, length);//为新写入的上锁,且锁不会重复
-                                lockDic[offset] = length;
+                                // Many workers write at once; unguarded, the shared dictionary gets
+                                // corrupted and every later write spins in this loop.
+                                lock (lockDic)
+                                    lockDic[offset] = length;
                                 Lock = false;
                             }
                             else

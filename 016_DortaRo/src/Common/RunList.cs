@@ -40,10 +40,14 @@ namespace DortaRo.Common
         public static bool stopRun(Dictionary<string, string> dic, DataRow dr,string op)
         {
             string shopName = op + dr["主帐号"].ToString() + (dr.Table.Columns.Contains("店铺编号") ? dr["店铺编号"].ToString() : "");
-            if (dic.ContainsKey(shopName))
+            // Workers check at the same time as StopRunList adds; the lock keeps the dictionary whole.
+            lock (dic)
             {
-                dic.Remove(shopName);
-                return true;
+                if (dic.ContainsKey(shopName))
+                {
+                    dic.Remove(shopName);
+                    return true;
+                }
             }
             return false;
         }

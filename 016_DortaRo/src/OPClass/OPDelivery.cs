@@ -143,7 +143,7 @@ namespace DortaRo.OPClass
                                                     IsGuaranteeTrade, resultCode, ddlScFh, remark, opType, "订单发货中",
                                                     drDFH["原始编号"].ToString(), drDFH["btnid"].ToString(),
                                                     drDFH["快递公司"].ToString(), drDFH["快递单号"].ToString(),
-                                                    drDFH["系统编号"].ToString(), responeStr, requestUrl,
+                                                    drDFH["系统编号"].ToString(), requestUrl, responeStr,
                                                     drDFH["子订单列表"].ToString(), drDFH["是否子订单发货"].ToString(),
                                                     ylnum, bjnum, mlsnum, jhnum, out Err_Msg1);
                                     }
@@ -193,7 +193,7 @@ namespace DortaRo.OPClass
                                         IsGuaranteeTrade, ((int)deliRes.resultCode).ToString(), ddlScFh, remark, opType, "订单发货中",
                                         dr["原始编号"].ToString(), dr["btnid"].ToString(),
                                         dr["快递公司"].ToString(), dr["快递单号"].ToString(),
-                                        dr["系统编号"].ToString(), deliRes.responeStr, deliRes.requestUrl,
+                                        dr["系统编号"].ToString(), deliRes.requestUrl, deliRes.responeStr,
                                         dr["子订单列表"].ToString(), dr["是否子订单发货"].ToString(),
                                         ylnum, bjnum, mlsnum, jhnum, out Err_Msg1);
                                 }
