@@ -178,7 +178,7 @@ namespace IxmeBex
                 string FeedsubmissionList = "";
 
                 MarketplaceWebServiceConfig config = new MarketplaceWebServiceConfig();
-                config.ServiceURL = "https://mws.amazonservices.com.cn";
+                config.ServiceURL = JsonRestClient.ServiceURL;
 
 
 

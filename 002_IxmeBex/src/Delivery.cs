@@ -163,9 +163,9 @@ namespace IxmeBex
             try
             {
                 MarketplaceWebServiceConfig config = new MarketplaceWebServiceConfig();
-                // Every call builds a fresh client against this fixed service URL; the later
-                // private helpers depend on the service field set here.
-                config.ServiceURL = "https://mws.amazonservices.com.cn";
+                // Every call builds a fresh client against the service URL (appSettings
+                // IxmeBex.ServiceURL); the later private helpers depend on the service field set here.
+                config.ServiceURL = JsonRestClient.ServiceURL;
                 service = new MarketplaceWebService.MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0", config);
 
                 // Writes amazonDeliveryReport.txt under filepath, and the next line reopens it, so

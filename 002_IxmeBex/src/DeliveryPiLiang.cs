@@ -250,7 +250,7 @@ namespace IxmeBex
                 {
 
                     MarketplaceWebServiceConfig ws = new MarketplaceWebServiceConfig();
-                    ws.ServiceURL = "https://mws.amazonservices.com.cn";
+                    ws.ServiceURL = JsonRestClient.ServiceURL;
                     service = new MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0", ws);
                     FileStream fs = System.IO.File.Open(filepath + "Message.xml", FileMode.Open, FileAccess.Read);
 
@@ -495,13 +495,13 @@ namespace IxmeBex
                         foreach (XmlNode xns in reps)
                         {
                             // Each Result in the report is matched by its MessageID against the
-                            // MessageIDs of the current batch.
+                            // MessageID asked for, one of the current batch.
                             if (xns.SelectSingleNode("MessageID") != null)
                             {
-                                MessageID = xns.SelectSingleNode("MessageID").InnerText;
+                                string resultMessageID = xns.SelectSingleNode("MessageID").InnerText;
                                 foreach (KeyValuePair<string, string> kv in dic_pingjie)
                                 {//根据批次号从结果集中找发货状态
-                                    if (MessageID == kv.Key)
+                                    if (resultMessageID == MessageID && MessageID == kv.Key)
                                     {
                                         if (xns.SelectSingleNode("ResultCode") != null)
                                         {

@@ -163,7 +163,7 @@ namespace IxmeBex
                 string submitno = "";   //提交反馈编码
                 string tempStr = "";  //主要存储获得报告状态
                 MarketplaceWebServiceConfig config = new MarketplaceWebServiceConfig();
-                config.ServiceURL = "https://mws.amazonservices.com.cn";
+                config.ServiceURL = JsonRestClient.ServiceURL;
 
                 service =new MarketplaceWebService.MarketplaceWebServiceClient(
                     AWSAccessKeyId,

@@ -61,7 +61,7 @@ namespace IxmeBex
                 filepath1 = filepath;
 
                 MarketplaceWebServiceConfig config = new MarketplaceWebServiceConfig();
-                config.ServiceURL = "https://mws.amazonservices.com.cn";
+                config.ServiceURL = JsonRestClient.ServiceURL;
                 service = new MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0", config);
 
                 MarketplaceWebService.Model.RequestReportRequest request = new MarketplaceWebService.Model.RequestReportRequest();

@@ -23,6 +23,19 @@ namespace IxmeBex
         private static int respon_ii = 1;
         private const string path = @"..\";
         /// <summary>
+        /// The service host (appSettings key IxmeBex.ServiceURL, default the MWS China host).
+        /// </summary>
+        public static readonly string ServiceURL = System.Configuration.ConfigurationManager.AppSettings["IxmeBex.ServiceURL"] ?? "https://mws.amazonservices.com.cn";
+
+        /// <summary>
+        /// The feed calls go to the service root; every other call goes to the Orders path.
+        /// </summary>
+        public static bool IsFeedAction(string MethodName)
+        {
+            return MethodName == "SubmitFeed" || MethodName == "GetFeedSubmissionList" ||
+                    MethodName == "GetFeedSubmissionResult";
+        }
+        /// <summary>
         /// 上传数据
         /// </summary>
         /// <param name="params"></param>
@@ -38,14 +51,13 @@ namespace IxmeBex
             {
                 // Feed calls go to the service root and every other call goes to the Orders path.
                 // The query string carries all parameters, the signature included.
-                if (MethodName == "SubmitFeed" || MethodName == "GetFeedSubmissionList" ||
-                    MethodName == "GetFeedSubmissionResult")
+                if (IsFeedAction(MethodName))
                 {
-                    url = "https://mws.amazonservices.com.cn?" + GetParams(@params);
+                    url = ServiceURL + "?" + GetParams(@params);
                 }
                 else
                 {
-                    url = "https://mws.amazonservices.com.cn/Orders/2011-01-01?" + GetParams(@params);
+                    url = ServiceURL + "/Orders/2011-01-01?" + GetParams(@params);
                 }
       
                 RequestUrl = url;
@@ -152,10 +164,11 @@ namespace IxmeBex
                         else
                             respon_ii = 1;
                      }
-                // Text containing either marker phrase goes to the _err log and is turned into an
-                // empty string, which RetryApi reads as failure and retries. Any other text, an
-                // exception message included, is returned as the answer.
-                if (str.Contains("服务器不可用") || str.Contains("错误的请求"))
+                // Text containing a marker phrase of a 503 or 400 answer (the Chinese or the English
+                // framework message) goes to the _err log and is turned into an empty string, which
+                // RetryApi reads as failure and retries. Any other text, an exception message
+                // included, is returned as the answer.
+                if (str.Contains("服务器不可用") || str.Contains("错误的请求") || str.Contains("Service Unavailable") || str.Contains("Bad Request"))
                 {
                     Log.WriteLogs(method, url, MethodName, str, filename + "_err", false);
                     str = "";

@@ -940,12 +940,13 @@ namespace IxmeBex
             {
 
 
-                ParseTrade(AmazonOrderId, "ListOrderItemsByNextToken", xml, false);
+                // Here AmazonOrderId holds the next token; the page names its order itself.
+                ParseTrade(GetnodeValue(xml, "AmazonOrderId"), "ListOrderItemsByNextToken", xml, false);
 
                 // The method keeps calling itself until a page comes back without NextToken. Each
                 // page's items are parsed as they arrive.
                 nexttoken = GetnodeValue(xml, "NextToken");
-                if (nexttoken != "")
+                if (!string.IsNullOrEmpty(nexttoken))
                 {
                     string xmlNext = GetSingleTrade("ListOrderItemsByNextToken", req_parms, AmazonOrderIdRow, nexttoken, false);
                 }
