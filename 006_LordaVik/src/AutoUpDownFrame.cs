@@ -1,4 +1,6 @@
 using DortaRo;
+using DortaRo.Json;
+using Common = DortaRo.Common;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Data;
 using System.Xml;
 using DortaRo;
+using DortaRo.Json;
 
 namespace LordaVik
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using DortaRo;
+using DortaRo.Json;
 using DortaRo.Common;
 using DortaRo.Interface;
 using Newtonsoft.Json;
@@ -489,6 +490,11 @@ namespace LordaVik
 
 
             return info.ToString();
+        }
+
+        public DataTable GetFailRequest(string filename, out int DelTradeCount)
+        {
+            return Log.ReadLog(filename, out DelTradeCount);
         }
 
         /// <summary>

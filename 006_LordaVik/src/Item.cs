@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using System.Xml;
 using DortaRo;
+using DortaRo.Json;
 using DortaRo.Common;
 using Newtonsoft.Json;
 using LordaVik;

@@ -8,6 +8,7 @@
  using System.Xml;
  using System.Xml.Serialization;
  using DortaRo;
+ using DortaRo.Json;
  using DortaRo.Interface;
  using DortaRo.Common;
 
@@ -121,7 +122,7 @@ namespace LordaVik
                   Trade trade = new Trade();
                   string response = string.Empty;
                   int page = 1;
-                  int totalcount = 0;
+                  totalcount = 0;
                   string reString1 = string.Empty;
                   // The start is moved back by cut_date_mi minutes so the window overlaps the
                   // previous run. For example, a start of 10:00:00 with a value of 5 is sent as
@@ -321,7 +322,7 @@ namespace LordaVik
         {
             DataTable dt = new DataTable();
             DelTradeCount = 0;
-            dt = Log.ReadLog(filename, ref DelTradeCount);        
+            dt = Log.ReadLog(filename, out DelTradeCount);        
             return dt;
         }
         public  int Gettotalcount(XmlNodeList xmlNode, string nodeName)
