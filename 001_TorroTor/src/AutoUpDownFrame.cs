@@ -1,6 +1,5 @@
 using DortaRo;
 using DortaRo.Common;
-using DortaRo.Common.Model;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

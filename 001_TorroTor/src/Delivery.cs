@@ -273,6 +273,8 @@ namespace TorroTor
 
             if (Kdbycode == "")
             {
+                // Nothing was sent: a failure, so the waybill is not taken as shipped.
+                result.resultCode = DeliveryResultCode.失败;
                 result.errMsg = string.Format("发货错误：选择的物流公司{0},在阿里巴巴平台没有返回对应的物流编号。", wlgslx);
                 result.responeStr = result.errMsg;
                 return result;

@@ -215,7 +215,8 @@ namespace TorroTor
                     if (rep_sb.Length > 10)
                     {
                         XmlDocument doc2 = JsonConvert.DeserializeXmlNode(rep_sb.ToString());
-                        ParseDetailItem(doc2);
+                        // The workers add to the one MyItemData, one at a time.
+                        lock (MyItemData) ParseDetailItem(doc2);
                         rep_sb.Remove(0, rep_sb.Length);
                     }
                     req_dic2.Add(offer_id, j.ToString());

@@ -116,7 +116,7 @@ namespace TorroTor
             // so any parameter changed later would invalidate it.
             string sigure = Signature.GetSignature(apiPath, req_params, secretkey, encoding);
             DicOper.InsOrModDicKey(req_params, "_aop_signature", sigure);
-            string urlTrue = ("https://gw.open.china.alibaba.com/openapi/" + apiPath);
+            string urlTrue = (ApiUrl + apiPath);
             string Datastr = invokeAPI(urlTrue, req_params, filename,out RequsetUrl);
             return Datastr;
         }
@@ -169,6 +169,8 @@ namespace TorroTor
                 outStream = response.GetResponseStream();
                 resStream = new StreamReader(outStream, Encoding.GetEncoding(encoding));
                 string results = resStream.ReadToEnd();
+                // Closing hands the connection back; Mono keeps it busy until then (two per host).
+                resStream.Close();
                 // Order list and order detail responses are turned from JSON into XML and returned
                 // without the success check or logging, because the order parsers read XML.
                 if (url.Contains("cn.alibaba.open/trade.order.orderDetail.get") || url.Contains("cn.alibaba.open/trade.order.orderList.get"))
@@ -251,5 +253,9 @@ namespace TorroTor
         }
         private static readonly DateTime dtStandard = new DateTime(1970, 1, 1, 0, 0, 0, 0);
         static string encoding ="utf-8";
+        /// <summary>
+        /// Gateway base address: appSettings TorroTor.ApiUrl of the host, else the platform's own.
+        /// </summary>
+        internal static readonly string ApiUrl = System.Configuration.ConfigurationManager.AppSettings["TorroTor.ApiUrl"] ?? "https://gw.open.china.alibaba.com/openapi/";
     }
 }

@@ -126,7 +126,7 @@ namespace TorroTor
             try
             {
                 string apiName = "param2/1/system.oauth2/getToken/" + appkey;
-                string url = "https://gw.open.china.alibaba.com/openapi/" + apiName;
+                string url = RestClient.ApiUrl + apiName;
                 Dictionary<string, string> req_dic = new Dictionary<string, string>();
                 req_dic.Add("grant_type", "refresh_token");
                 req_dic.Add("client_id", appkey);
@@ -188,6 +188,8 @@ namespace TorroTor
                 reqStream = httpWebResponse.GetResponseStream();
                 sr = new StreamReader(reqStream, Encoding.GetEncoding(encoding));
                 result = sr.ReadToEnd();
+                // Closing hands the connection back; Mono keeps it busy until then (two per host).
+                sr.Close();
                 // A failed log write must not turn a successful response into a failure.
                 try
                 {

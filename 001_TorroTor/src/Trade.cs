@@ -128,7 +128,7 @@ namespace TorroTor
                 if (page_Max_do == 0) { page_Max_do = 999999; }
                 // A blank start page means page 1.
                 if (QSend_SDate == 0) { QSend_SDate = 1; }
-                DortaRo.Check.CheckRight(appKey,secretKey,refreshToken,out result.errmsg);
+                Check.CheckRight(appKey,secretKey,refreshToken,out result.errmsg);
                 if (!string.IsNullOrEmpty(result.errmsg)){ return null; }
                 result.errmsg = null;
                 
@@ -497,7 +497,7 @@ namespace TorroTor
         {
             string datetime;
             Dictionary<string, string> req_parms = new Dictionary<string, string>();
-            DortaRo.DicOper.InsOrModDicKey(req_parms, "returnFields", "offerId,productFeatureList,skuArray");
+            DicOper.InsOrModDicKey(req_parms, "returnFields", "offerId,productFeatureList,skuArray");
             System.Text.StringBuilder result = new System.Text.StringBuilder();
             foreach (DataRow dr in dt_ItemInfo.Rows)
             {
@@ -515,7 +515,7 @@ namespace TorroTor
                         result.Append(RestClient.RetryApi(req_parms, "1/cn.alibaba.open/offer.get/" + appKey, appKey, secretKey, refreshToken, 3, filename, filename_list, null, out datetime));
                         JSONConvert jc = new JSONConvert();
                         
-                        var obj = jc.DeserializeObject(result.ToString());
+                        var obj = JSONConvert.DeserializeObject(result.ToString());
                         if (obj != null && obj.ContainsKey("result") && ((JSONObject)obj["result"]).ContainsKey("toReturn"))
                         {
                             JSONArray ja = ((JSONObject)obj["result"])["toReturn"] as JSONArray;

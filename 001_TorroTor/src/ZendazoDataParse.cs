@@ -16,6 +16,7 @@ namespace TorroTor
     {
         private static Dictionary<string, string> moneyDic;
         private static Dictionary<string, string> timeDic;
+        private static readonly object dicLock = new object();
 
         #region Echo解析方式
 
@@ -236,7 +237,8 @@ namespace TorroTor
             , string keyCol,string filepath_base)
         {
             #region 字典处理
-            Dic();
+            // The detail threads of one download parse at the same time; the lock keeps the first fill whole.
+            lock (dicLock) Dic();
             #endregion
             #region 解析
             if (string.IsNullOrEmpty(responeData))

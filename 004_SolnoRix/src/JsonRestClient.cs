@@ -15,6 +15,10 @@ namespace SolnoRix
 {
     public  class JsonRestClient
     {
+        /// <summary>
+        /// API address: appSettings SolnoRix.ApiUrl of the host, else the platform's own.
+        /// </summary>
+        static readonly string ApiUrl = System.Configuration.ConfigurationManager.AppSettings["SolnoRix.ApiUrl"] ?? "http://api.open.dangdang.com/openapi/rest?";
 
         public static string invokeAPI(IDictionary<string, string> @params,string method,string MethodName, string filename, out string RequestUrl)
         {
@@ -24,7 +28,7 @@ namespace SolnoRix
             try
             {
                 JudgeFrequency(MethodName);
-                string Url = "http://api.open.dangdang.com/openapi/rest?";
+                string Url = ApiUrl;
                 String query = GetParams(@params);
                 RequestUrl = Url + query;
                 HttpWebRequest req = null;

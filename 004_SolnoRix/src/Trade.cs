@@ -221,9 +221,6 @@ namespace SolnoRix
                 MyTradeList_temp = DataSchemas.SetTradeDt();
                 MyTradeInfo = DataSchemas.SetTradeItemDt();
 
-                //加载之前失败的
-                ExcuteFailRequest(dt, MyTradeList_temp, "订单下载");
-
                 // nodeDic is filled only once per instance and is reused on later calls. 订单备注 and
                 // 买家留言 both map to the same node, "remark".
                 if (nodeDic.Count == 0)
@@ -244,6 +241,8 @@ namespace SolnoRix
                     nodeDic["买家留言"] = "remark";
 
                 }
+                //加载之前失败的 (after nodeDic is filled, which the retried pages are parsed with)
+                ExcuteFailRequest(dt, MyTradeList_temp, "订单下载");
                 list = Init.LoadTradeTime(dr, list);
                 if (!string.IsNullOrEmpty(status))
                     list["os"] = status;

@@ -23,7 +23,7 @@ namespace IxlaRex
         {
             errmsg = ""; 
             //传参分析
-            method = "https://www.mogujie.com/openapi/api_v1_api/index";
+            method = JsonRestClient.ApiUrl;
             MethodName = "post";       
             base.Set(drShop,"订单发货", runbatch);
             // This local hides the field and is only copied to it at the end, after the permission
@@ -56,7 +56,7 @@ namespace IxlaRex
             bool flag = false;
             result = new DeliveryResult();
             Dictionary<string, string> request_dic_new = Init.InitDeliveryList(drShop);
-            method = "https://www.mogujie.com/openapi/api_v1_api/index";
+            method = JsonRestClient.ApiUrl;
             request_dic_new["method"] = "youdian.trade.get";
             request_dic_new["tid"] = tid;
 
@@ -120,6 +120,8 @@ namespace IxlaRex
             
             if (drData["快递公司名称"].ToString() == "虚拟发货")
             {
+                // Nothing is sent: a failure, so the waybill is not taken as shipped.
+                deliveryResult_two.resultCode = DeliveryResultCode.失败;
                 deliveryResult_two.errMsg = "该平台不支持虚拟发货操作！";
                 deliveryResult_two.responeStr = deliveryResult_two.errMsg;
                 return deliveryResult_two;
@@ -132,7 +134,7 @@ namespace IxlaRex
 
             }
             Dictionary<string, string> req_dic = Init.InitDeliveryList(drShop);
-            method = "https://www.mogujie.com/openapi/api_v1_api/index";
+            method = JsonRestClient.ApiUrl;
             MethodName = "post";
             req_dic["method"] = "youdian.logistics.send";
             req_dic["tid"] = order_no;

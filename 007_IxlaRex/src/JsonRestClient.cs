@@ -21,6 +21,10 @@ namespace IxlaRex
     public class JsonRestClient
     {
         /// <summary>
+        /// API address: appSettings IxlaRex.ApiUrl of the host, else the platform's own.
+        /// </summary>
+        public static readonly string ApiUrl = System.Configuration.ConfigurationManager.AppSettings["IxlaRex.ApiUrl"] ?? "https://www.mogujie.com/openapi/api_v1_api/index";
+        /// <summary>
         /// 该api的调用方法
         /// </summary>
         /// <param name="params">请求参数集合,key1=val1&key2=val2.....&keyn=valn</param>
@@ -55,6 +59,9 @@ namespace IxlaRex
                     request = WebRequest.Create(url) as HttpWebRequest;
                     request.Method = "post";
                     request.ContentType = "application/x-www-form-urlencoded";
+                    // The body stays empty; its length is declared, which Mono does not do by itself
+                    // (a post without a length is refused with 411).
+                    request.ContentLength = 0;
 
 
                     request.Timeout = (30000);

@@ -124,7 +124,7 @@ namespace IxlaRex
             split_Time = 0;
             split_TimeB = 0;
             string seller_nick = "";
-            method = "https://www.mogujie.com/openapi/api_v1_api/index";
+            method = JsonRestClient.ApiUrl;
             Dictionary<string, string> req_dic = TradeInit(dr, "");
             Dictionary<int, int> PageSplit = new Dictionary<int, int>();
             req_dic["app_key"] = app_key;
@@ -157,7 +157,7 @@ namespace IxlaRex
                 page_Max = 1;
                 responeXml.Remove(0, responeXml.Length);
             }
-                PageSplit = EdbDataCheck.PageSplit(counts, page_size, dr["同步方式"].ToString(),ref split_Time,ref split_TimeB);
+                PageSplit = EdbDataCheck.PageSplit(counts, page_size, dr["同步方式"].ToString(),out split_Time,out split_TimeB);
             return PageSplit;
         }
         /// <summary>
@@ -287,7 +287,7 @@ namespace IxlaRex
             FileIO.CreateFilePath(filepath);
 
             Dictionary<string, string> req_dic = TradeInit(dr,runbatch);
-              method = "https://www.mogujie.com/openapi/api_v1_api/index";
+              method = JsonRestClient.ApiUrl;
             req_dic["app_key"] = app_key;
             req_dic["method"] = "youdian.trade.sold.get";
             req_dic["access_token"] = access_token;
@@ -427,6 +427,14 @@ namespace IxlaRex
         }
 
         /// <summary>
+        /// The failed requests kept in the *_use.txt retry file (emptied once read).
+        /// </summary>
+        public DataTable GetFailRequest(string filename, out int DelTradeCount)
+        {
+            return Log.ReadLog(filename, out DelTradeCount);
+        }
+
+        /// <summary>
         /// Fetches one order by tid through youdian.trade.get. Returns null when tid is empty,
         /// since lookup by buyer is not offered.
         /// </summary>
@@ -439,7 +447,7 @@ namespace IxlaRex
             MyTradeInfo = DataSchemas.SetTradeItemDt();
 
             Dictionary<string, string> req_dic = TradeInit(dr, runbatch);
-            method = "https://www.mogujie.com/openapi/api_v1_api/index";
+            method = JsonRestClient.ApiUrl;
 
             req_dic["app_key"] = app_key;
             req_dic["method"] = "youdian.trade.get";
