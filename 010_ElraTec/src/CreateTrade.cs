@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Web;
 using DortaRo.Interface;
 using DortaRo.Common;
+using Zendazo.TaoBao.FenXiao;
 using System.Data;
 
 namespace ElraTec

@@ -1,5 +1,6 @@
 using DortaRo;
 using DortaRo.Common;
+using Zendazo.TaoBao.FenXiao;
 using System.Data;
 using System;
 using System.Collections.Generic;
@@ -69,7 +70,7 @@ namespace ElraTec
                     return null;
                 }
 
-                string action = "taobao.traderates.get ";
+                string action = "taobao.traderates.get";
                 string start_date = dr["开始时间"].ToString();
                 string end_date = dr["结束时间"].ToString();
                 DateTime dEndTime = DateTime.Now.AddMinutes(-2);

@@ -8,6 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using DortaRo;
 using DortaRo.Common;
+using Zendazo.TaoBao.FenXiao;
 using ElraTec;
 
 using System.Web;
@@ -177,7 +178,8 @@ namespace ElraTec
         //加密秘钥
 
         private const string keys = "REPLACE_WITH_KEY"; 
-        private static string[] urllist = { "http://vm85.gateway.example/restrds/api.aspx", "http://vm98.gateway.example/restrds/api.aspx" };
+        // appSettings ElraTec.RelayUrls (comma list) points the relays at another host.
+        private static string[] urllist = (System.Configuration.ConfigurationManager.AppSettings["ElraTec.RelayUrls"] ?? "http://vm85.gateway.example/restrds/api.aspx,http://vm98.gateway.example/restrds/api.aspx").Split(',');
         private static Random ra = null;
         static TaobaoJsonRestClient() 
         {
@@ -202,7 +204,7 @@ namespace ElraTec
                     int ram = ra.Next(0, urllist.Length);
                     url_jump = urllist[ram];
                 }
-                string strUrl = "http://gw.api.taobao.com/router/rest";
+                string strUrl = System.Configuration.ConfigurationManager.AppSettings["TaobaoRouterUrl"] ?? "http://gw.api.taobao.com/router/rest";
                 StringBuilder query = new StringBuilder();
                 string strGetParams = GetParams(@params);
                 Input = strGetParams;
@@ -418,9 +420,10 @@ namespace ElraTec
             bool retSwitch = true;
             string ErrMsg = "";
             isInvalidKey = string.Empty;
-            string account = @params["centaur_account"].ToString();
-            string accountPwd = @params["centaur_pwd"].ToString();
-            string server = @params["centaur_server"].ToString();
+            // 014's callers hold no relay account: without centaur_* the call goes out unsigned for the relay.
+            string account = @params.ContainsKey("centaur_account") ? @params["centaur_account"] : string.Empty;
+            string accountPwd = @params.ContainsKey("centaur_pwd") ? @params["centaur_pwd"] : string.Empty;
+            string server = @params.ContainsKey("centaur_server") ? @params["centaur_server"] : string.Empty;
             while ((retriedCount < retrymax) && retSwitch)
             {
                 @params["centaur_account"] = account;

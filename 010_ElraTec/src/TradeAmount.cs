@@ -6,6 +6,7 @@ using DortaRo;
 using System.Windows.Forms;
 using System.Xml;
 using DortaRo.Common;
+using Zendazo.TaoBao.FenXiao;
 using System.Data;
 using System.Xml.Serialization;
 

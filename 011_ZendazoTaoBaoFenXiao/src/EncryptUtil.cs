@@ -10,7 +10,7 @@ namespace Zendazo.TaoBao.FenXiao
     /// <summary>
     /// Helpers for the request signature and for AES with a fixed all-zero IV.
     /// </summary>
-    class EncryptUtil
+    public class EncryptUtil
     {
         static byte[] _key1 = new byte[16];
 

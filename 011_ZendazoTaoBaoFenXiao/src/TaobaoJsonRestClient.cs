@@ -17,7 +17,8 @@ namespace Zendazo.TaoBao.FenXiao
 {
     public class TaobaoJsonRestClient
     {
-        private static string[] urllist = new string[] { "http://node1.gateway.example/restrds/api.aspx", "http://node2.gateway.example/restrds/api.aspx" };
+        // appSettings FenXiao.RelayUrls (comma list) points the relays at another host.
+        private static string[] urllist = (System.Configuration.ConfigurationManager.AppSettings["FenXiao.RelayUrls"] ?? "http://node1.gateway.example/restrds/api.aspx,http://node2.gateway.example/restrds/api.aspx").Split(',');
         private static Random ra = null;
 
         private static string URLCatch = "";
@@ -44,7 +45,7 @@ namespace Zendazo.TaoBao.FenXiao
                     url_jump = urllist[index];
                 }
                 string getParamTemp = "";
-                string url = "http://gw.api.taobao.com/router/rest";
+                string url = System.Configuration.ConfigurationManager.AppSettings["TaobaoRouterUrl"] ?? "http://gw.api.taobao.com/router/rest";
                 if (!String.IsNullOrEmpty(url_jump.Trim()))
                 {
                     //添加网关参数

@@ -213,7 +213,7 @@ namespace Zendazo.TaoBao.FenXiao
                 // to PageSplit for planning the split.
                 totalCount = 200000;
             }
-            return PageSplit(totalCount, page_size, dr["同步方式"].ToString(), ref split_Time, ref split_TimeB);
+            return PageSplit(totalCount, page_size, dr["同步方式"].ToString(), out split_Time, out split_TimeB);
         }
 
         /// <summary>

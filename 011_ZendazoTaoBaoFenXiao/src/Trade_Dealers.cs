@@ -178,7 +178,7 @@ namespace Zendazo.TaoBao.FenXiao
                 // is passed to PageSplit in place of a real count.
                 total_Count = 300000;
             }
-            return DortaRo.ZendazoDataCheck.PageSplit(total_Count, page_size, dr["同步方式"].ToString(), ref split_Time, ref split_TimeB);
+            return DortaRo.ZendazoDataCheck.PageSplit(total_Count, page_size, dr["同步方式"].ToString(), out split_Time, out split_TimeB);
         }
 
         public DataSet GetTrade(System.Data.DataRow dr, out DortaRo.Trade_Result result, string runbatch, string status, bool is_Guard)

@@ -152,6 +152,9 @@ CREATE TABLE T接口_待发货快递单 (
   快递单号 VARCHAR(100) NOT NULL DEFAULT '', 子订单列表 VARCHAR(1000) NOT NULL DEFAULT '', 是否子订单发货 VARCHAR(10) NOT NULL DEFAULT '0',
   订单包裹数量 VARCHAR(10) NOT NULL DEFAULT '', 订单可发包裹数量 VARCHAR(10) NOT NULL DEFAULT '',
   美丽说编号 VARCHAR(100) NOT NULL DEFAULT '', 建行物流编号 VARCHAR(100) NOT NULL DEFAULT '',
+  -- Taobao: mailType 在线下单 = online send; 是否经销单 True = a dealer order (011); 子订单退款 1 = a line waiting
+  -- for the seller's refund consent may still ship (014).
+  mailType VARCHAR(20) NOT NULL DEFAULT '', 是否经销单 VARCHAR(10) NOT NULL DEFAULT '', 子订单退款 VARCHAR(10) NOT NULL DEFAULT '0',
   发货状态 VARCHAR(20) NOT NULL DEFAULT '待发货', 发货结果 TEXT, 发货次数 INT NOT NULL DEFAULT 0, 发货时间 DATETIME,
   UNIQUE KEY UK_待发货 (主帐号, 系统编号)
 ) DEFAULT CHARSET=utf8mb4;
@@ -323,7 +326,10 @@ CREATE TABLE T接口_订单全链路 (
   ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   主帐号 VARCHAR(50) NOT NULL, 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL, 原始编号 VARCHAR(200) NOT NULL,
   订单编号 VARCHAR(200) NOT NULL DEFAULT '', 快递公司 VARCHAR(100) NOT NULL DEFAULT '', 快递单号 VARCHAR(100) NOT NULL DEFAULT '',
-  操作类型 VARCHAR(50) NOT NULL DEFAULT '', 操作结果 TEXT, 更新时间 DATETIME
+  操作类型 VARCHAR(50) NOT NULL DEFAULT '', 操作结果 TEXT, 更新时间 DATETIME,
+  -- Taobao full-link message (010 TradeRelease): sub-order ids, platform state, time and service agent.
+  外部平台子单号 VARCHAR(1000) NOT NULL DEFAULT '', 平台状态 VARCHAR(50) NOT NULL DEFAULT '', 操作时间 DATETIME NULL,
+  客服ID VARCHAR(100) NOT NULL DEFAULT ''
 ) DEFAULT CHARSET=utf8mb4;
 
 -- Alert mail queue (Utils.InsertEmail).

@@ -205,7 +205,8 @@ END$$
 CREATE OR REPLACE PROCEDURE Pr_T接口_发货_读取待发货快递单(IN p_操作员 VARCHAR(50), IN p_dbname VARCHAR(50), IN p_shoptype VARCHAR(50), IN p_version VARCHAR(10))
 BEGIN
   SELECT 系统编号, 原始编号, 交易编号, 快递公司, 快递公司名称, btnid, 快递单号, 子订单列表, 是否子订单发货, 订单包裹数量,
-         订单可发包裹数量, 美丽说编号, 建行物流编号, '0' AS 合并, '1' AS `check`, 发货状态 AS 状态
+         订单可发包裹数量, 美丽说编号, 建行物流编号, '0' AS 合并, '1' AS `check`, 发货状态 AS 状态,
+         mailType, 是否经销单, 子订单退款
     FROM T接口_待发货快递单
    WHERE 主帐号 = fn_T接口_帐套(p_dbname) AND 店铺编号 = p_shoptype AND 发货状态 = '待发货'
    ORDER BY ID;
@@ -215,7 +216,8 @@ END$$
 CREATE OR REPLACE PROCEDURE pr_T接口_发货_读取发货守护数据(IN p_操作员 VARCHAR(50), IN p_dbname VARCHAR(50), IN p_shopid VARCHAR(50), IN p_platform VARCHAR(50))
 BEGIN
   SELECT 系统编号, 原始编号, 交易编号, 快递公司, 快递公司名称, btnid, 快递单号, 子订单列表, 是否子订单发货, 订单包裹数量,
-         订单可发包裹数量, 美丽说编号, 建行物流编号, '0' AS 合并, '1' AS `check`, 发货状态 AS 状态
+         订单可发包裹数量, 美丽说编号, 建行物流编号, '0' AS 合并, '1' AS `check`, 发货状态 AS 状态,
+         mailType, 是否经销单, 子订单退款
     FROM T接口_待发货快递单
    WHERE 主帐号 = fn_T接口_帐套(p_dbname) AND 店铺编号 = p_shopid AND 发货状态 = '发货失败'
    ORDER BY ID;
@@ -392,13 +394,17 @@ END$$
 -- product off sale. msg stays empty when there is work.
 CREATE OR REPLACE PROCEDURE pr_T接口_上下架_网店产品_读取(IN p_dbname VARCHAR(50), IN p_wfpuser VARCHAR(50), IN p_shopid VARCHAR(50), IN p_shoptype VARCHAR(50))
 BEGIN
-  SELECT ID AS 编号, 商品id, 商品数字id, 商品属性, 品名, 条形码, 图片库存, 是否主产品, 是否启用上下架, 自动上下架状态,
+  SELECT ID AS 编号, 商品id, 商品数字id, 商品属性, 品名, 条形码, 图片库存,
+         -- a bit column in the Taobao plug-ins' eyes ("True"/"False")
+         IF(是否主产品 IN ('1', 'True'), 'True', 'False') AS 是否主产品, 是否启用上下架, 自动上下架状态,
          IFNULL(上次更新数量, '') AS 上次更新数量, IF(CAST(图片库存 AS SIGNED) > 0, '可以上架', '下架') AS 操作类型,
-         '' AS 操作结果, '' AS msg,
+         '' AS 操作结果, '' AS msg, '' AS 存在状态,
          -- what 同步商品 kept in 数据 that Amazon's stock feed reads (002_IxmeBex)
          IFNULL(fn_T接口_值(数据, '子产品存在'), '') AS 子产品存在, IFNULL(fn_T接口_值(数据, '配送渠道'), '') AS 配送渠道,
          IFNULL(fn_T接口_值(数据, '商品发货准备时间'), '') AS 商品发货准备时间,
-         IFNULL(fn_T接口_值(数据, '上次商品发货准备时间'), '') AS 上次商品发货准备时间
+         IFNULL(fn_T接口_值(数据, '上次商品发货准备时间'), '') AS 上次商品发货准备时间,
+         -- what the Taobao plug-ins read (010/014 是否更新条形码, 011 skuid)
+         IFNULL(fn_T接口_值(数据, '是否更新条形码'), 'False') AS 是否更新条形码, IFNULL(fn_T接口_值(数据, 'skuid'), '') AS skuid
     FROM T接口_网店产品
    WHERE 主帐号 = fn_T接口_帐套(p_dbname) AND 店铺编号 = p_shopid AND IFNULL(图片库存, '') <> ''
      AND 图片库存 <> IFNULL(上次更新数量, '')
@@ -448,7 +454,8 @@ END$$
 -- ---------------------------------------------------------------- 订单全链路
 CREATE OR REPLACE PROCEDURE pr_T接口_订单全链路_读取(IN p_dbname VARCHAR(50), IN p_wfpuser VARCHAR(50), IN p_shopid VARCHAR(50), IN p_shoptype VARCHAR(50))
 BEGIN
-  SELECT ID AS 编号, 原始编号, 订单编号, 快递公司, 快递单号, 操作类型, '' AS 操作结果 FROM T接口_订单全链路
+  SELECT ID AS 编号, 原始编号, 订单编号, 快递公司, 快递单号, 操作类型, '' AS 操作结果,
+         原始编号 AS 外部平台单号, 外部平台子单号, 平台状态, 操作时间, 客服ID FROM T接口_订单全链路
    WHERE 主帐号 = fn_T接口_帐套(p_dbname) AND 店铺编号 = p_shopid AND 操作结果 IS NULL ORDER BY ID;
 END$$
 

@@ -15,7 +15,10 @@ namespace DortaRo {
     public enum RemarkResultCode {
         Remark_Failure = 2,
         Remark_Success = 1,
-        Remark_Error = 3
+        Remark_Error = 3,
+
+        // The Taobao plug-in's names for the same outcomes (OPRemark counts more than 1 as failed).
+        成功 = 1, 未执行 = 2, 系统异常 = 3
     }
 
     //标记订单返回值

@@ -297,7 +297,7 @@ namespace EldaDor_TaoBao
                 parms.Add("outer_id", outer_id); //商家外部编码
 
 
-            sbData.Append(TaobaoJsonRestClient.RetryApi(parms, "", method, retryMax, secrets, filename, null, null, out retryInfo, out isInvalidKey));
+            sbData.Append(ElraTec.TaobaoJsonRestClient.RetryApi(parms, "", method, retryMax, secrets, filename, null, null, out retryInfo, out isInvalidKey));
 
 
             // A response of 10 characters or fewer is treated as a failed call, not as data.
@@ -368,7 +368,7 @@ namespace EldaDor_TaoBao
             parms.Add("num_iid", num_iid);
             parms.Add("num", num);
 
-            sbData.Append(TaobaoJsonRestClient.RetryApi(parms, "", method, retryMax, secrets, filename, null, null, out retryInfo, out isInvalidKey));
+            sbData.Append(ElraTec.TaobaoJsonRestClient.RetryApi(parms, "", method, retryMax, secrets, filename, null, null, out retryInfo, out isInvalidKey));
 
 
             if (sbData.Length > 10)  //返回xml数据长度大于10的情况下
@@ -429,7 +429,7 @@ namespace EldaDor_TaoBao
             parms.Add("method", method);
             parms.Add("num_iid", num_iid);
 
-            sbData.Append(TaobaoJsonRestClient.RetryApi(parms, "", method, retryMax, secrets, filename, null, null, out retryInfo, out isInvalidKey));
+            sbData.Append(ElraTec.TaobaoJsonRestClient.RetryApi(parms, "", method, retryMax, secrets, filename, null, null, out retryInfo, out isInvalidKey));
 
 
             if (sbData.Length > 10)  //返回xml数据长度大于10的情况下

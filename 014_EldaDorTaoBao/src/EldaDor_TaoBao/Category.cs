@@ -99,7 +99,7 @@ namespace EldaDor_TaoBao
             {
 
 
-                sbData.Append(TaobaoJsonRestClient.RetryApi(dixInfo, "get", methodName, retryMax, secrets, filename, null, null, out path, out isInvalidKey));
+                sbData.Append(ElraTec.TaobaoJsonRestClient.RetryApi(dixInfo, "get", methodName, retryMax, secrets, filename, null, null, out path, out isInvalidKey));
 
                 // Parsing goes ahead only when the body contains "true" somewhere; any other
                 // response falls through to the error mapping below.

@@ -38,7 +38,7 @@ namespace EldaDor_TaoBao
             string filename =string.Format ("{0}\\CheckRight_TaoBao_{1}_",Application.StartupPath,app_key) ;
             // The last two out arguments here come in the reverse order of other callers, so msg
             // receives the retry info and is overwritten below.
-            response = TaobaoJsonRestClient.RetryApi(dicPara, "", "taobao.user.seller.get", 5, secrets, filename, null,null, out isInvalidKey, out msg);
+            response = ElraTec.TaobaoJsonRestClient.RetryApi(dicPara, "", "taobao.user.seller.get", 5, secrets, filename, null,null, out isInvalidKey, out msg);
             // "不可以重试" is how RetryApi's response marks a non-retryable failure.
             if (response.Contains("不可以重试"))
             {
@@ -81,7 +81,7 @@ namespace EldaDor_TaoBao
 
             string isInvalidKey = string.Empty;
             string filename =string.Format ("{0}\\CheckRight_TaoBao_{1}_",Application.StartupPath,app_key) ;
-            response = TaobaoJsonRestClient.RetryApi(dicPara, "", "taobao.wlb.order.page.get", 5, secrets, filename, null,null, out isInvalidKey, out err);
+            response = ElraTec.TaobaoJsonRestClient.RetryApi(dicPara, "", "taobao.wlb.order.page.get", 5, secrets, filename, null,null, out isInvalidKey, out err);
             if (response.ToLower().Contains("error_response")&&!response.Contains("对不起,不是仓储用户,没有权限"))
             {
               
@@ -118,7 +118,7 @@ namespace EldaDor_TaoBao
             string isInvalidKey = string.Empty;
             // Unlike CheckRight, this log file name uses the session rather than the app key.
             string filename =string.Format ("{0}\\CheckRight_TaoBao_{1}_",Application.StartupPath,session) ;
-            response = TaobaoJsonRestClient.RetryApi(dicPara, "", "taobao.user.seller.get", 5, secrets, filename, null,null, out isInvalidKey, out msg);
+            response = ElraTec.TaobaoJsonRestClient.RetryApi(dicPara, "", "taobao.user.seller.get", 5, secrets, filename, null,null, out isInvalidKey, out msg);
             if (response.Contains("<code>0</code>"))
             {
                 msg = "";

@@ -175,7 +175,7 @@ namespace EldaDor_TaoBao
                 
 
                 dix["fields"] = "tid,status,created,modified,pay_time,consign_time";
-                sbData.Append(TaobaoJsonRestClient.RetryApi(dix, "", method, retryMax, secrets, filename, filename_list, "",  out retryInfo, out arg_out.errmsg));
+                sbData.Append(ElraTec.TaobaoJsonRestClient.RetryApi(dix, "", method, retryMax, secrets, filename, filename_list, "",  out retryInfo, out arg_out.errmsg));
                 if (!string.IsNullOrEmpty(arg_out.errmsg))
                     return null;
 
@@ -197,7 +197,7 @@ namespace EldaDor_TaoBao
 
                         dix["page_no"] = i.ToString(); //页数
                         dix["fields"] = "tid,status,created,modified,pay_time,consign_time";
-                        sbData.Append(TaobaoJsonRestClient.RetryApi(dix, "", method, retryMax, secrets, filename, filename_list, "",  out retryInfo, out arg_out.errmsg));
+                        sbData.Append(ElraTec.TaobaoJsonRestClient.RetryApi(dix, "", method, retryMax, secrets, filename, filename_list, "",  out retryInfo, out arg_out.errmsg));
                         // An error on any page returns retData before MyTradeList is added, so
                         // pages already read are dropped.
                         if (!string.IsNullOrEmpty(arg_out.errmsg))

@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using DortaRo;
 using DortaRo.Common;
+using ElraTec;
 using System.Xml;
 
 namespace EldaDor_TaoBao
@@ -355,7 +356,7 @@ namespace EldaDor_TaoBao
                 {
                     dic["sub_tid"] = Sub_tids;
                     dic["is_split"] = "1";                    
-                    response = TaobaoJsonRestClient.RetryApi(dic, string.Empty, serviceurl, retryMax, secrets, filename, null, null, out result.requestUrl, out isInvalidKey);                   
+                    response = ElraTec.TaobaoJsonRestClient.RetryApi(dic, string.Empty, serviceurl, retryMax, secrets, filename, null, null, out result.requestUrl, out isInvalidKey);                   
                 }
                 else
                 {
@@ -365,7 +366,7 @@ namespace EldaDor_TaoBao
             }
             else
             {
-                response = TaobaoJsonRestClient.RetryApi(dic, string.Empty, serviceurl, retryMax, secrets, filename, null, null, out result.requestUrl, out isInvalidKey);                
+                response = ElraTec.TaobaoJsonRestClient.RetryApi(dic, string.Empty, serviceurl, retryMax, secrets, filename, null, null, out result.requestUrl, out isInvalidKey);                
             }
            
             if (IsZiOrder)
@@ -377,7 +378,7 @@ namespace EldaDor_TaoBao
                 {
                     dic.Remove("sub_tid");
                     dic.Remove("is_split");
-                    response = TaobaoJsonRestClient.RetryApi(dic, string.Empty, serviceurl, retryMax, secrets, filename, null, null, out result.requestUrl, out isInvalidKey);
+                    response = ElraTec.TaobaoJsonRestClient.RetryApi(dic, string.Empty, serviceurl, retryMax, secrets, filename, null, null, out result.requestUrl, out isInvalidKey);
                    
                 }
             }

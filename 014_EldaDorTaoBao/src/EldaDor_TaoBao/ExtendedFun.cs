@@ -107,7 +107,7 @@ namespace EldaDor_TaoBao
                     return null;
                 }
 
-                string Method = "taobao.traderates.get ";
+                string Method = "taobao.traderates.get";
                 string startTime = dr["开始时间"].ToString();
                 string endTime = dr["结束时间"].ToString();
                 // When parsing fails, TryParse sets MinValue, so these defaults do not survive a
@@ -163,7 +163,7 @@ namespace EldaDor_TaoBao
                         responseXml.Remove(0, responseXml.Length);
 
 
-                        responseXml.Append(TaobaoJsonRestClient.RetryApi(d, "", Method, retryMax, secrets, filename, null, null, out requestUrl, out errMsg));
+                        responseXml.Append(ElraTec.TaobaoJsonRestClient.RetryApi(d, "", Method, retryMax, secrets, filename, null, null, out requestUrl, out errMsg));
                         if (!string.IsNullOrEmpty(errMsg)) return null;
                     
 

@@ -106,7 +106,7 @@ namespace EldaDor_TaoBao
                 }
                 if (!string.IsNullOrEmpty(url_jump)) d.Add("url_jump", url_jump);
 
-                responeStr = TaobaoJsonRestClient.RetryApi(d, "", method, retryMax, secrets, filepath, filepath, "tid", out result.requestUrl, out isInvalidKey);
+                responeStr = ElraTec.TaobaoJsonRestClient.RetryApi(d, "", method, retryMax, secrets, filepath, filepath, "tid", out result.requestUrl, out isInvalidKey);
                 result.responeStr = responeStr;
                 // The "不可以重试" prefix is stripped and the rest is shown. Only an exact "invalid app
                 // key" remainder gets the shop-settings message.
@@ -203,11 +203,11 @@ namespace EldaDor_TaoBao
             {
                 req_dic["tid"] = tid;
                 req_dic["flag"] = flag;
-                req_dic["memo "] = memo;
+                req_dic["memo"] = memo;
                 req_dic["method"] = "taobao.trade.memo.update";
                 if (!string.IsNullOrEmpty(url_jump)) req_dic["url_jump"] = url_jump;
 
-                responeStr = TaobaoJsonRestClient.RetryApi(req_dic, string.Empty, method, retryMax, secrets, filename, filename, "", out result.requestUrl, out isInvalidKey);
+                responeStr = ElraTec.TaobaoJsonRestClient.RetryApi(req_dic, string.Empty, method, retryMax, secrets, filename, filename, "", out result.requestUrl, out isInvalidKey);
                 result.responeStr = responeStr;
                 // Posted before the result checks, so error replies are reported as well.
                 downInfoHandler.PostMsg(downLoaderInfo, tid, Operation, tid, result.requestUrl, responeStr);

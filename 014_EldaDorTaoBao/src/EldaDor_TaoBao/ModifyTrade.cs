@@ -182,7 +182,7 @@ namespace EldaDor_TaoBao
                 // This uses MyTradeList_temp, so it must run after the table is created and before
                 // the page loop fills the same table.
                 ExcuteFailRequest(dt_temp, MyTradeList_temp, "订单下载");
-                restr.Append(TaobaoJsonRestClient.RetryApi(dic, "", method, 5, secrets, filename, filename_list, null , out path, out arg_out.errmsg));
+                restr.Append(ElraTec.TaobaoJsonRestClient.RetryApi(dic, "", method, 5, secrets, filename, filename_list, null , out path, out arg_out.errmsg));
                 if (!string.IsNullOrEmpty(arg_out.errmsg)) return null;
                 // This first call only reads total_results. Its body is discarded below, and rows
                 // come only from the page loop, which requests page 1 again.
@@ -214,7 +214,7 @@ namespace EldaDor_TaoBao
                     for (int ii = 1; ii <= page_Max; ii++)
                     {
                         dic["page_no"] = ii.ToString();
-                        restr.Append(TaobaoJsonRestClient.RetryApi(dic, "", method, 5, secrets, filename, filename_list, null , out path, out arg_out.errmsg));
+                        restr.Append(ElraTec.TaobaoJsonRestClient.RetryApi(dic, "", method, 5, secrets, filename, filename_list, null , out path, out arg_out.errmsg));
                         if (!string.IsNullOrEmpty(arg_out.errmsg)) return null;
                         // A response of 10 characters or fewer is treated as empty and adds no
                         // rows for that page.
@@ -250,7 +250,7 @@ namespace EldaDor_TaoBao
                 {
                     string path = null;
                     Dictionary<string, string> dic = GetDicFromStr(dr["请求"].ToString(), "UTF-8"); 
-                    string res = TaobaoJsonRestClient.RetryApi(dic, "", "", retryMax, secrets, filename, filename_list, null, out path, out isInvalidKey);
+                    string res = ElraTec.TaobaoJsonRestClient.RetryApi(dic, "", "", retryMax, secrets, filename, filename_list, null, out path, out isInvalidKey);
                     // The first retry that returns an invalid-key message stops processing. Later
                     // failed requests are left unreplayed, and the rows already added stay.
                     if (!string.IsNullOrEmpty(isInvalidKey)) return; //授权码验证

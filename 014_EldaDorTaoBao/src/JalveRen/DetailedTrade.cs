@@ -10,10 +10,11 @@ using System.Windows.Forms;
 using System.Net.Security;
 using System.Threading;
 using DortaRo;
+using EldaDor_TaoBao;
 using DortaRo.Tools;
 using DortaRo.Interface;
 
-namespace JalveRen
+namespace ElraTec
 {
     public class DetailedTrade : EdbDataCheck, IDetailedTrade
     {
@@ -298,7 +299,7 @@ namespace JalveRen
                 int count = 0;
                 // Each worker starts at its own index o; rows with an empty order number are
                 // skipped.
-                for (int j = int.Parse(o.ToString()); j < MyTradeList_temp.Rows.Count; j++)
+                for (int j = int.Parse(o.ToString()); j < MyTradeList_temp.Rows.Count; )
                 {
                     try
                     {
@@ -385,9 +386,8 @@ namespace JalveRen
                                     count = 0;
                                 }
                             }
-                            // Both branches advance j by ThreadNum here and the for loop adds one
-                            // more, so thread o visits o, o+ThreadNum+1, and so on; the stride is
-                            // ThreadNum+1, not ThreadNum.
+                            // Every path advances j by ThreadNum, so thread o visits o,
+                            // o+ThreadNum, and so on.
                             j = j + ThreadNum;
                         }
                         else

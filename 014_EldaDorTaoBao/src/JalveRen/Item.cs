@@ -11,12 +11,13 @@ using System.Collections;
 using System.Data.SqlClient;
 using System.Text;
 using DortaRo;
+using EldaDor_TaoBao;
 using System.Collections.Generic;
 using DortaRo.Common;
 using System.Data.Odbc;
 using System.Data.OleDb;
 
-namespace JalveRen
+namespace ElraTec
 {
 /// <summary>
 ///Item 的摘要说明
@@ -721,7 +722,7 @@ public class Item:EdbDataCheck, IItem
     {
         msg = null;
 
-        Dictionary<string, string> dic = JalveRen.Init.InitItemList(dr);
+        Dictionary<string, string> dic = ElraTec.Init.InitItemList(dr);
 
         dic.TryGetValue("secrets", out secrets);
         dic.TryGetValue("app_key", out app_key);

@@ -8,14 +8,15 @@ using Top.Api;
 using Top.Api.Request;
 using Top.Api.Response;
 using Top.Api.Util;
-using JalveRen;
+using EldaDor_TaoBao;
 using bririTra;
 using System.Threading;
 using DortaRo;
 using System.Diagnostics;
 using DortaRo.Common;
+using Common = DortaRo.Common;
 
-namespace JalveRen
+namespace ElraTec
 {
     public class OrdersMonitors : EdbDataCheck
     {
@@ -203,10 +204,10 @@ namespace JalveRen
                     {
                         // When the shared DownInfoHandler.i flag is 1, paging stops and the final
                         // completion message is not sent. Rows already parsed are still returned.
-                        if (DownInfoHandler.i == 1)
+                        if (bririTra.DownInfoHandler.i == 1)
                             break;
 
-                        downInfoHandler.Progress(downLoaderInfo, page_st, page_en, string.Format(string.Format("正在执行：时间段内共{0}页，第{1}页,请稍等......", total_page, page_en_index + 1)), Operation, step1);
+                        downInfoHandler.Progress(downLoaderInfo, page_st, page_en, string.Format(string.Format("正在执行：时间段内共{0}页，第{1}页,请稍等......", total_page, page_en_index + 1)), Operation, step1, "", "");
                         dic["page_no"] = page_en.ToString();
                          responeXml = TaobaoJsonRestClient.RetryApi(dic, "", method, retryMax, secrets, filename, filename_list, null, out total_records, out result.errmsg);
                         
@@ -222,8 +223,8 @@ namespace JalveRen
                         page_en_index++;
                     }
                      
-                    if (DownInfoHandler.i != 1)
-                        downInfoHandler.Progress(downLoaderInfo, page_st, page_en, string.Format(string.Format("执行完成：时间段内共{0}页", total_page.ToString(),total_page)), Operation, step1);
+                    if (bririTra.DownInfoHandler.i != 1)
+                        downInfoHandler.Progress(downLoaderInfo, page_st, page_en, string.Format(string.Format("执行完成：时间段内共{0}页", total_page.ToString(),total_page)), Operation, step1, "", "");
 
                 }
 

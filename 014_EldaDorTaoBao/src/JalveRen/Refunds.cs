@@ -1,4 +1,5 @@
 using DortaRo;
+using EldaDor_TaoBao;
 using DortaRo.Common;
 using Top.Api;
 using Top.Api.Request;
@@ -11,7 +12,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Threading;
 
-namespace JalveRen
+namespace ElraTec
 {
     public class Refunds : EdbDataCheck, ITradeRefunds
     {

@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using DortaRo.Common;
 using DortaRo;
 
-namespace JalveRen
+namespace ElraTec
 {
     class TaobaoApi
     {

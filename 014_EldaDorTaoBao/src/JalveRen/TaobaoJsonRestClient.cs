@@ -10,9 +10,10 @@ using System.Net;
 using System.Security.Cryptography;
 using DortaRo.Common;
 using DortaRo;
+using Zendazo.TaoBao.FenXiao;
 using Top.Api.DataType;
 
-namespace JalveRen
+namespace EldaDor_TaoBao
 {
     public class TaobaoJsonRestClient
     {
@@ -29,9 +30,9 @@ namespace JalveRen
              try
              {
                  
-                 // The gateway URL is fixed here; the url_jump argument is not used in this
-                 // method.
-                 string baseServerUrl = "http://gw.api.taobao.com/router/rest";
+                 // The gateway URL comes from appSettings TaobaoRouterUrl (default the Taobao
+                 // router); the url_jump argument is not used in this method.
+                 string baseServerUrl = System.Configuration.ConfigurationManager.AppSettings["TaobaoRouterUrl"] ?? "http://gw.api.taobao.com/router/rest";
                   // The parameter dictionary must contain app_key, app_secret,
                   // trade_order_info_cols, cp_code, shipping_address and session. A missing key
                   // throws, and that path ends in the empty-string return below.

@@ -6,8 +6,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using DortaRo.Common;
+using EldaDor_TaoBao;
 
-namespace JalveRen
+namespace ElraTec
 {
     /// <summary>
     /// 下载淘宝订单

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Windows.Forms;
 
-namespace JalveRen
+namespace ElraTec
 {
   /// <summary>
   /// Checks the shop's API credentials (app key, secret and session) passed in when the object was

@@ -8,10 +8,11 @@ using System.Security.Cryptography;
 using System.Web;
 using DortaRo;
 using DortaRo.Common;
+using EldaDor_TaoBao;
 using System.Windows.Forms;
 
 
-namespace JalveRen
+namespace ElraTec
 {
     internal class TradeExtend : EdbDataCheck ,ITrade
     {
