@@ -40,5 +40,21 @@ namespace WFPPublic
                 m_Sounds[index].Play();
             }
         }
+
+        /// <summary>
+        /// 播放声音文件(.wav;相对路径从程序目录起)
+        /// </summary>
+        public static void PlayVoiSound(string file)
+        {
+            try
+            {
+                string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
+                new SoundPlayer(path).Play();
+            }
+            catch (Exception ex)
+            {
+                RunLog.WriteLog("播放声音失败：" + file + " " + ex.Message);
+            }
+        }
     }
 }

@@ -528,6 +528,20 @@ namespace WFPPublic
         }
 
         /// <summary>
+        /// 按显示顺序取 DataGridView 的可见列(Mono 的 GetFirstColumn/GetColumnCount 找不到列)
+        /// </summary>
+        private static List<DataGridViewColumn> visibleColumns(DataGridView dgvout)
+        {
+            List<DataGridViewColumn> cols = new List<DataGridViewColumn>();
+            foreach (DataGridViewColumn dc in dgvout.Columns)
+            {
+                if (dc.Visible) cols.Add(dc);
+            }
+            cols.Sort(delegate(DataGridViewColumn a, DataGridViewColumn b) { return a.DisplayIndex.CompareTo(b.DisplayIndex); });
+            return cols;
+        }
+
+        /// <summary>
         /// 把 DataGridView 内容导入到xls中
         /// </summary>
         /// <param name="dgvout">DataGridVeiw 控件</param>
@@ -535,7 +549,7 @@ namespace WFPPublic
         public static void putout_DataGrid_xls(DataGridView dgvout, string filename)
         {
             int rowcst = dgvout.Rows.Count;
-            int colcst = dgvout.Columns.GetColumnCount(DataGridViewElementStates.Visible);
+            int colcst = visibleColumns(dgvout).Count;
             // An empty grid writes nothing, not even a header, and leaves the file untouched.
             if (rowcst > 0)
             {
@@ -560,7 +574,7 @@ namespace WFPPublic
 
                 buf = "<tr>";
                 //写表头
-                for (DataGridViewColumn dc = dgvout.Columns.GetFirstColumn(DataGridViewElementStates.Visible); dc != null; dc = dgvout.Columns.GetNextColumn(dc, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
+                foreach (DataGridViewColumn dc in visibleColumns(dgvout))
                     buf += "<td class=x127 width=" + dc.Width.ToString() + " align=\"center\">" + dc.Name + "</td>";
                 buf += "</tr>";
                 sw.WriteLine(buf);
@@ -570,7 +584,7 @@ namespace WFPPublic
                 for (int ro = 0; ro < rowcst; ro++)
                 {
                     buf = "<tr>";
-                    for (DataGridViewColumn dc = dgvout.Columns.GetFirstColumn(DataGridViewElementStates.Visible); dc != null; dc = dgvout.Columns.GetNextColumn(dc, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
+                    foreach (DataGridViewColumn dc in visibleColumns(dgvout))
                     {
                         #region 写列
                         if (dgvout.Rows[ro].Cells[dc.Index].Value != null)
@@ -727,14 +741,13 @@ namespace WFPPublic
         public static void putout_DataGrid_Text(DataGridView dgvout, string filename)
         {
             int rowcst = dgvout.Rows.Count;
-            int colcst = dgvout.Columns.GetColumnCount(DataGridViewElementStates.Visible);
+            int colcst = visibleColumns(dgvout).Count;
             if (colcst > 0)
             {
                 String buf="";
                 StringBuilder resculst = new StringBuilder();
                 //写表头
-                for (DataGridViewColumn dc = dgvout.Columns.GetFirstColumn(DataGridViewElementStates.Visible); dc != null; 
-                    dc = dgvout.Columns.GetNextColumn(dc, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
+                foreach (DataGridViewColumn dc in visibleColumns(dgvout))
                     buf+=dc.HeaderText+"\t";
                 resculst.AppendLine(buf);
                 System.IO.File.WriteAllText(filename, buf, Encoding.GetEncoding("GB2312"));
@@ -743,8 +756,7 @@ namespace WFPPublic
                 for (int ro = 0; ro < rowcst; ro++)
                 {
                     buf = "";
-                    for (DataGridViewColumn dc = dgvout.Columns.GetFirstColumn(DataGridViewElementStates.Visible); dc != null;
-                        dc = dgvout.Columns.GetNextColumn(dc, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
+                    foreach (DataGridViewColumn dc in visibleColumns(dgvout))
                     {
                         #region 格式
                         if (dgvout.Rows[ro].Cells[dc.Index].Value != null)
@@ -785,7 +797,7 @@ namespace WFPPublic
                 String buf = "";
                 StringBuilder resculst = new StringBuilder();
                 //写表头
-                for (DataGridViewColumn dc = dgvout.Columns.GetFirstColumn(DataGridViewElementStates.Visible); dc != null; dc = dgvout.Columns.GetNextColumn(dc, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
+                foreach (DataGridViewColumn dc in visibleColumns(dgvout))
                     buf += "\"" + dc.HeaderText + "\",";
                 // Drops the trailing comma. If no column is visible, buf is empty and Remove(-1)
                 // throws.
@@ -796,7 +808,7 @@ namespace WFPPublic
                 for (int ro = 0; ro < rowcst; ro++)
                 {
                     buf = "";
-                    for (DataGridViewColumn dc = dgvout.Columns.GetFirstColumn(DataGridViewElementStates.Visible); dc != null; dc = dgvout.Columns.GetNextColumn(dc, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
+                    foreach (DataGridViewColumn dc in visibleColumns(dgvout))
                     {
                         #region 格式
                         if (dgvout.Rows[ro].Cells[dc.Index].Value != null)

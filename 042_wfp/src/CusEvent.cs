@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Reflection;
 using System.IO;
-using Request_table;
 using wfp.classlibrary;
 using WFPPublic;
 

@@ -894,7 +894,11 @@ namespace wfp
                             DialogResult DR_Dle = MessageBox.Show((IWin32Window)Utility.AppMainform, "确认删除本记录吗？", "实际数据删除确认", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                             if (DR_Dle == DialogResult.Yes)
                             {
-                                DG_PWT.Rows.Remove(DG_PWT.CurrentRow);
+                                // The bound row is deleted through its DataRowView: Mono's Rows.Remove first
+                                // commits the grid's pending new row and leaves the current row in place.
+                                DataRowView delRow = DG_PWT.CurrentRow.DataBoundItem as DataRowView;
+                                if (delRow != null) delRow.Delete();
+                                else DG_PWT.Rows.Remove(DG_PWT.CurrentRow);
                             }
                         }
                     }

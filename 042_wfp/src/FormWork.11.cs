@@ -21,6 +21,7 @@ using DevExpress.XtraTreeList.Export;
 using DevExpress.XtraTreeList;
 
 using WFPPublic;
+using BytesQuery = WFPPublic.BytesQuery;
 using wfp.classlibrary;
 
 namespace wfp
@@ -158,9 +159,10 @@ namespace wfp
             {
                 // Binding keeps its pending-edit state in the non-public field "modified". Only
                 // bindings with that flag set are written back, so untouched controls cannot
-                // overwrite source values.
+                // overwrite source values. Mono's Binding has no such field (its OnPropertyChanged
+                // bindings have already written the value), so nothing is written there.
                 System.Reflection.FieldInfo info = item.DataBindings[i].GetType().GetField("modified", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                if (WFPPublic.Utility.GetBoolValue(info.GetValue(item.DataBindings[i]), false))
+                if (info != null && WFPPublic.Utility.GetBoolValue(info.GetValue(item.DataBindings[i]), false))
                     item.DataBindings[i].WriteValue();
             }
             foreach (Control item1 in item.Controls)

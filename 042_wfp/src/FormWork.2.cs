@@ -12,7 +12,6 @@ using wfp.classlibrary;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.XtraVerticalGrid;
-using wfp.svc;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Data;
 using System.IO;
@@ -646,7 +645,7 @@ namespace wfp
             }
             catch (System.Exception ex)
             {
-                this.RaiseErrorMessage("Excel生成失败：" + ex.Message);
+                RaiseErrorMessage("Excel生成失败：" + ex.Message);
                 RunLog.WriteLog("excel生成错误:" + ex.Message + "   文件名：" + Filename);
                 print = "";
             }
@@ -700,7 +699,7 @@ namespace wfp
                         TSWorkAppText.Text = "下载报表模板文件...";
                     }
                     //下载报表
-                    byte[] ModeBts = WFPWS_DataSource.WFP_SYS_DownloadNZ(NewFileName, ref errMessage);
+                    byte[] ModeBts = WFPWS_DataSource.WFP_SYS_DownloadNZ(NewFileName, out errMessage);
                     // A reply whose HTTP header cannot be recognised is retried with the other
                     // download call.
                     if (errMessage.Contains("未能识别 HTTP 头"))

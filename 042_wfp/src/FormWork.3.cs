@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
-using WFPSystem;
 
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -637,7 +636,7 @@ namespace wfp
 
             if (TSWorkAppText != null)
                 TSWorkAppText.Text = "下载报表模板文件...";       //20160305
-            byte[] bModelfile = WFPWS_DataSource.WFP_SYS_DownloadNZ(ModelFileName, ref errmsg);
+            byte[] bModelfile = WFPWS_DataSource.WFP_SYS_DownloadNZ(ModelFileName, out errmsg);
             // The first download method can fail on this header error. The plain download is then
             // tried, and its errmsg replaces the first one.
             if (errmsg.Contains("未能识别 HTTP 头"))

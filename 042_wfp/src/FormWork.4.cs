@@ -10,7 +10,6 @@ using WFPPublic.BytesQuery;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System.IO;
-using wfp.baseclass;
 
 namespace wfp
 {
@@ -716,9 +715,9 @@ namespace wfp
                     {
                         WFPWorkTable mtmpWorkTable2 = createWorkTable(nextWorkTable);
                         if (!mtmpWorkTable2.RunOnLoad && !mtmpWorkTable2.ISWF)
-                            m_TaskList.AddRefreshWorkTable(mtmpWorkTable, null, true);
+                            m_TaskList.AddRefreshWorkTable(mtmpWorkTable, null, true, null);
                         else
-                            m_TaskList.AddRefreshWorkTable(mtmpWorkTable, mtmpWorkTable2, true);
+                            m_TaskList.AddRefreshWorkTable(mtmpWorkTable, mtmpWorkTable2, true, null);
                     }
                 }
             }
@@ -741,7 +740,7 @@ namespace wfp
                             WFPTabPage tabpage = new WFPTabPage(row[1].ToString());
                             tabpage.Name = row[0].ToString();
                             Mytabctrl.TabPages.Add(tabpage);
-                            m_TaskList.Add(mtmpWorkTable2);
+                            m_TaskList.Add(mtmpWorkTable2, true, null);
                             addAndRefreshWTS(mtmpWorkTable2, mtmpWorkTable2.RefreshWTS, true);
                         }
                     }
@@ -754,7 +753,7 @@ namespace wfp
                         WFPTabPage tabpage = new WFPTabPage(mtmpWorkTable2.Objjc);
                         tabpage.Name = Objname;
                         Mytabctrl.TabPages.Add(tabpage);
-                        m_TaskList.Add(mtmpWorkTable2);
+                        m_TaskList.Add(mtmpWorkTable2, true, null);
                         addAndRefreshWTS(mtmpWorkTable2, mtmpWorkTable2.RefreshWTS, true);
                     }
                 }

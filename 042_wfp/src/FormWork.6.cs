@@ -8,7 +8,6 @@ using wfp.classlibrary.WFP;
 using WFPPublic.Base_Control;
 using WFPPublic;
 using DevExpress.XtraTreeList;
-using WFPPublic.Base_Control.Button;
 using DevExpress.XtraTab;
 
 
@@ -917,7 +916,7 @@ namespace wfp
                     {
                         string c = dg.Rows[ri].Cells["wfpcolor"].Value as string;
                         System.Drawing.Color co = System.Drawing.Color.Empty;
-                        if (Utility.GetNameColor(c, ref co))
+                        if (Utility.GetNameColor(c, out co))
                         {
                             if (co != dg.Rows[ri].DefaultCellStyle.BackColor)
                             {

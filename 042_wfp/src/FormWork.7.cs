@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using WFPPublic.Base_Control;
-using wfp.baseclass;
 using wfp.classlibrary;
 using wfp.classlibrary.DataGridViewEx;
 using wfp.classlibrary.winForm;
@@ -844,7 +843,7 @@ namespace wfp
                 // The key includes the user and the service address, so cached code tables are
                 // never shared across logins or servers.
                 string cacheKey = userName + "_" + DataCtrl.DelFileNameStr(WFPConfig.WebServiceUrl) + "_WT_SYS_ShowCodeTable_" + codeName;//加上WEBSERVICE地址识别
-                myDs = Common.WFPPublic.GetCacheDataset(cacheKey, 1);
+                myDs = classlibrary.Common.WFPPublic.GetCacheDataset(cacheKey, 1);
                 if (myDs == null)
                 {
                     string errmsg;
@@ -860,20 +859,20 @@ namespace wfp
                     } while (trycount <= wfp.classlibrary.WFPConfig.trytimes && !string.IsNullOrEmpty(errmsg) && errmsg.Contains("网络问题"));
                     if (!string.IsNullOrEmpty(errmsg))
                     {
-                        IOctrl.MsgShow("获取代码表失败：" + errmsg, "获取代码表", MessageType.error);
+                        IOctrl.MsgShow("获取代码表失败：" + errmsg, "获取代码表", MessageIcon.Error);
                         return null;
                     }
                     else
                     {
                         // Only successful results are cached. On failure null is returned after
                         // the message, and the next call queries again.
-                        Common.WFPPublic.SetCacheDataset(myDs, cacheKey);
+                        classlibrary.Common.WFPPublic.SetCacheDataset(myDs, cacheKey);
                     }
                 }
             }
             catch (Exception ex)
             {
-                IOctrl.MsgShow("获得代码表失败：" + ex.Message, "获得代码表", MessageType.error);
+                IOctrl.MsgShow("获得代码表失败：" + ex.Message, "获得代码表", MessageIcon.Error);
                 return null;
             }
 

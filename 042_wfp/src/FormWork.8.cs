@@ -16,11 +16,8 @@ using DevExpress.XtraTreeList;
 using Microsoft.VisualBasic;
 using WFPPublic;
 using WFPPublic.Base_Control;
-using WFPPublic.wtHelp;
 using wfp.classlibrary;
 using wfp.classlibrary.BASC;
-using wfp.classlibrary.chart;
-using wfp.dataset;
 using ZedGraph;
 
 

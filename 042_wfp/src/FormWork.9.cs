@@ -1,18 +1,13 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using PublicVbFun;
 using wfp.classlibrary;
 using WFPPublic;
-using WFPPublic.BaseClass;
 using WFPPublic.Base_Control;
 using System.Drawing;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using wfp.baseclass;
 using DevExpress.Utils.Menu;
-using wfp.classlibrary.chart;
-using wfp.ver_erp;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;
 using DevExpress.Printing;
@@ -740,7 +735,7 @@ namespace wfp
                 }
                 // Every action except Close validates the whole form first. A failed validation
                 // with no message aborts without showing anything.
-                if (!Utility.PerformValidate(button.FindForm(), true, ref errmsg))
+                if (!Utility.PerformValidate(button.FindForm(), true, out errmsg))
                 {
                     if (!String.IsNullOrEmpty(errmsg))
                     {
@@ -819,8 +814,8 @@ namespace wfp
         private string MyClinkValueHandler(ZedGraph.ZedGraphControl control, ZedGraph.GraphPane pane, ZedGraph.CurveItem curve, int iPt)
         {
             ZedGraph.PointPair val = curve[iPt];
-            DataRow dr = val.PointDataRow;
-            IGrid myGrid = ((WFPWorkTable)control.WFPWorkTable).Grid;
+            DataRow dr = val.Tag as DataRow;
+            IGrid myGrid = ((WFPWorkTable)((WFPGraphCtrl)control).WFPWorkTable).Grid;
             if (myGrid == null) return "";
             for (int i = 0; i < myGrid.RowCount(); i++)
             {
@@ -828,7 +823,7 @@ namespace wfp
                 // the grid, not an equal copy.
                 if (myGrid.GetDataRows(i) == dr)
                 {
-                    int col = myGrid.ColumnIndex(val.dataColname);
+                    int col = myGrid.ColumnIndex(curve.Tag as string);
                     // When the point's column is not in the grid, -1 selects the row without a
                     // column.
                     if (col != -1)

@@ -24,11 +24,8 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using wfp.classlibrary;
-using WFPChart;
 using WFPPublic;
 using WFPPublic.BytesQuery;
-using WFPWLAnalyse;
-using wfpEvent;
 using wfp.classlibrary.Common;
 using DevExpress.XtraTreeList.Nodes;
 
@@ -191,7 +188,6 @@ namespace wfp
         #region 显示窗口动画特效
         [DllImport("user32")]
         private static extern bool AnimateWindow(IntPtr hwnd, int dwTime, int dwFlags);
-        private Color MyFromBGColor = Color.FromArgb(219, 234, 252);
 
 
         #endregion
@@ -836,7 +832,7 @@ namespace wfp
                             //用于标记控件是否验证
                             if (drSettings[0].Table.Columns.Contains("Regex"))
                                 ctrlV.Regex = drSettings[0]["Regex"].ToString(); //设置验证正则表达式
-                            ctrlV.Descript = this.getCtrDesc(dataTable, fieldIndex, drSettings); //设置描述
+                            ctrlV.Descript = getCtrDesc(dataTable, fieldIndex, drSettings); //设置描述
                         }
 
                         // Top is visibleIndex * ctrlheight + AddTop. For example, index 2, height

@@ -11,11 +11,8 @@ namespace wfp
 
 	//自定义控件
 	using WFPPublic.Base_Control;
-	using WFPPublic.Base_Extend;
 	using WFPPublic;
 	using wfp.classlibrary;
-	using WfpStats;
-	using GridViewMenu;
 
 	using DevExpress.XtraGrid;
 	using DevExpress.XtraGrid.Views.Grid;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Media;
 using System.Data;
-using alisoftjob;
 using wfp.classlibrary;
 
 namespace wfp

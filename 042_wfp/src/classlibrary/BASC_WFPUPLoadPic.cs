@@ -182,7 +182,7 @@ namespace wfp.classlibrary
                             // On failure the previous stored name is kept, so the picture is
                             // rebuilt from the earlier image.
                             upFile = Txt_MyFileName.Text;
-                            Utility.ShowMessage("图片上传失败!\r\n" + errMess, "图片上传", WFPPublic.Icon.Error);
+                            Utility.ShowMessage("图片上传失败!\r\n" + errMess, "图片上传", MessageIcon.Error);
                         }
 
                         // The image URL is the web service URL with "/WFPWS_DataSource.asmx"

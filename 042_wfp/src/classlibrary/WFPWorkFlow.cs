@@ -33,6 +33,10 @@ namespace wfp.classlibrary
         public bool BS;
         public string UserName;
         /// <summary>
+        /// 自定义控件的附加数据（FormWork 建自定义控件时传入）
+        /// </summary>
+        public object UserData;
+        /// <summary>
         /// Only the name and user are stored here. GetInfo or Start make the service calls.
         /// </summary>
         public WFPWorkFlow(string WorkFlowName, string User_Name)

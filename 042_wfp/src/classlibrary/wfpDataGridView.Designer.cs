@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WFPPublic;
 using wfp.classlibrary.DataGridViewEx;
-using DataGridViewCheckBoxColumn = wfp.classlibrary.DataGridViewEx.DataGridViewCheckBoxColumn;
-using DataGridViewCheckBoxEditingControl = wfp.classlibrary.DataGridViewEx.DataGridViewCheckBoxEditingControl;
 using DataGridViewCheckBoxCell = System.Windows.Forms.DataGridViewCheckBoxCell;
-using DataGridViewSaveMode = wfp.classlibrary.DataGridViewEx.DataGridViewSaveMode;
 
 namespace wfp.classlibrary
 {
@@ -122,7 +119,7 @@ namespace wfp.classlibrary
             {
                 if (!string.IsNullOrEmpty(savefd1.FileName))
                 {
-                    IOctrl.putout_DataGrid_Text(this, savefd1.FileName);
+                    IOctrl.putout_DataGrid_Text((DataGridView)this, savefd1.FileName);
                     IOctrl.OpenFileFolder(savefd1.FileName, "导出成功!", FindForm());
                     wfp.UserOperationLog.WriteOperationLog(m_memu, m_workTableName, "导出文本文件", (this.RowCount * this.ColumnCount), this.KeysString, "所有显示列");
                 }
@@ -136,7 +133,7 @@ namespace wfp.classlibrary
             if (savefd1.ShowDialog(Utility.AppMainform) == DialogResult.OK)
             {
                 strPath = savefd1.FileName;
-                IOctrl.putout_DataGrid_xls(this, strPath);
+                IOctrl.putout_DataGrid_xls((DataGridView)this, strPath);
                 IOctrl.OpenFileFolder(savefd1.FileName, "导出成功!", FindForm());
                 wfp.UserOperationLog.WriteOperationLog(m_memu, m_workTableName, "导出Excel文件", (this.RowCount * this.ColumnCount), this.KeysString, "所有显示列");
             }
@@ -150,7 +147,7 @@ namespace wfp.classlibrary
             if (savefd1.ShowDialog(Utility.AppMainform) == DialogResult.OK)
             {
                 strPath = savefd1.FileName;
-                IOctrl.putout_DataGrid_csv(this, strPath);
+                IOctrl.putout_DataGrid_csv((DataGridView)this, strPath);
                 IOctrl.OpenFileFolder(savefd1.FileName, "导出成功!", FindForm());
                 wfp.UserOperationLog.WriteOperationLog(m_memu, m_workTableName, "导出CSV文件", (this.RowCount * this.ColumnCount), this.KeysString, "所有显示列");
 

@@ -10,10 +10,7 @@ using System.IO;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
 using System.Drawing;
-using DataGridViewCheckBoxColumn = wfp.classlibrary.DataGridViewEx.DataGridViewCheckBoxColumn;
-using DataGridViewCheckBoxEditingControl = wfp.classlibrary.DataGridViewEx.DataGridViewCheckBoxEditingControl;
 using DataGridViewCheckBoxCell = System.Windows.Forms.DataGridViewCheckBoxCell;
-using DataGridViewSaveMode = wfp.classlibrary.DataGridViewEx.DataGridViewSaveMode;
 using System.Text;
 
 namespace wfp.classlibrary
@@ -714,7 +711,7 @@ namespace wfp.classlibrary
                         }
                     }
                     break;
-                case ListChangedType.Deleted:
+                case ListChangedType.ItemDeleted:
                     break;
 
                 case ListChangedType.ItemMoved:

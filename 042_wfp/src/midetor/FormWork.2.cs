@@ -14,7 +14,7 @@ using NPOI.SS.Util;
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
 
-using utility = MIDETORPublic.Utility;
+using utility = WFPPublic.Utility;
 using DevExpress;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
@@ -33,22 +33,18 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Data;
 
-using midetor.classlibrary.chart;
-using midetor.classlibrary.Common;
-using MIDETORPublic;
-using MIDETORPublic.Base_Control;
-using MIDETORPublic.Controls;
-using MIDETORPublic.GanttChart;
-using midetor.classlibrary;
-using midetor.Server;
+using wfp.classlibrary.Common;
+using WFPPublic;
+using WFPPublic.Base_Control;
+using wfp.classlibrary;
+using wfp.Server;
 using System.Web.Services;
 using System.Net.Cache;
 using System.Web;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
-using RestInterface;
 
-namespace midetor
+namespace wfp
 {
     public partial class FormWork : FormBase
     {
@@ -58,15 +54,15 @@ namespace midetor
         /// </summary>
         internal static ThreadList m_TaskList = new ThreadList();
         /// <summary>
-        /// Reloads a MIDETORDataGridView from dataTable and re-wires its row handlers. SaveBackData
+        /// Reloads a WFPDataGridView from dataTable and re-wires its row handlers. SaveBackData
         /// runs first, even when the grid is not of that type. Grid events stay disabled from here
         /// until the new data source is set.
         /// </summary>
-        internal void TableGrid_Refresh(MIDETORPublic.IGrid grid, DataTable dataTable, string workTableName)
+        internal void TableGrid_Refresh(WFPPublic.IGrid grid, DataTable dataTable, string workTableName)
         {
 
             SaveBackData(workTableName, dataTable);
-            MIDETORDataGridView dataGrid = grid as MIDETORDataGridView;
+            WFPDataGridView dataGrid = grid as WFPDataGridView;
             if (dataGrid == null)
                 return;
             if (dataGrid != null && dataGrid.AccessibleDefaultActionDescription != null)
@@ -74,6 +70,12 @@ namespace midetor
 
             dataGrid.RememberCurrentCell();
             DataView dataView = dataGrid.DataSource as DataView;
+            // Mono's DataGridView misses the rows Clear and Merge change in a bound table, so the grid is
+            // unbound while the table reloads and bound again below (binding-complete handling is held off
+            // while it is empty).
+            dataGrid.issubmitEidt = false;
+            dataGrid.DataSource = null;
+            dataGrid.issubmitEidt = true;
             dataGrid.DisableEvents = true;
 
             if (dataView != null)
@@ -111,7 +113,7 @@ namespace midetor
             {
                 dataGrid.SetCurrentCell(dataGrid.CurrentCellColIndex, dataGrid.CurrentCellRowIndex);
             }
-            MIDETORWorkTable workTable = m_Work.WorkTables[workTableName];
+            WFPWorkTable workTable = m_Work.WorkTables[workTableName];
             // Each refresh allows inserts again.
             workTable.CanInsert = true;
             // A sum row is added only to editable tables (isEdit == 1) that request one.
@@ -193,7 +195,7 @@ namespace midetor
                 Control[] res = Controls.Find("TV_" + dataView.Table.TableName, true);
                 if (res.Length == 0)
                     return;
-                MIDETORTreeView TreeCtrl = res[0] as MIDETORTreeView;
+                WFPTreeView TreeCtrl = res[0] as WFPTreeView;
                 if (TreeCtrl == null)
                     return;
                 DataGridViewRow row = dataGrid.CurrentRow;
@@ -221,7 +223,7 @@ namespace midetor
                 Control[] res = Controls.Find("LINC_" + dataView.Table, true);
                 if (res.Length != 0)
                 {
-                    MIDETORGraphCtrl TreeCtrl = res[0] as MIDETORGraphCtrl;
+                    WFPGraphCtrl TreeCtrl = res[0] as WFPGraphCtrl;
                     if (TreeCtrl != null)
                         TreeCtrl.Show_LineAny(dataView.Table, workTable.TaskRecord.WorkFieldSet);
                 }
@@ -233,7 +235,7 @@ namespace midetor
                 Control[] res = Controls.Find("BARC_" + dataView.Table, true);
                 if (res.Length != 0)
                 {
-                    MIDETORGraphCtrl TreeCtrl = res[0] as MIDETORGraphCtrl;
+                    WFPGraphCtrl TreeCtrl = res[0] as WFPGraphCtrl;
                     if (TreeCtrl != null)
                         TreeCtrl.Show_BarAny(dataView.Table, workTable.TaskRecord.WorkFieldSet);
                 }
@@ -254,7 +256,7 @@ namespace midetor
             // steps never make the refresh throw.
             try
             {
-                DataRow[] colArray = MIDETORConfig.GetXmlUIStyle(dataGrid.Name + "_SortCol");
+                DataRow[] colArray = WFPConfig.GetXmlUIStyle(dataGrid.Name + "_SortCol");
 
                 // The saved sort is applied only if its column still exists. A pjc of "Ascending"
                 // gives "Asc" and any other value gives "desc". For example pvalue "Qty" with pjc
@@ -324,13 +326,13 @@ namespace midetor
         }
 
         /// <summary>
-        /// Overload for MIDETORGridControl. It replaces the view's table instead of merging into it
+        /// Overload for WFPGridControl. It replaces the view's table instead of merging into it
         /// and attaches no row handlers. The tree lookup here uses Objname, not TableName.
         /// </summary>
-        internal void TableGrid_Refresh(MIDETORWorkTable workTable, DataTable dataTable)
+        internal void TableGrid_Refresh(WFPWorkTable workTable, DataTable dataTable)
         {
             DataView dataView = workTable.Grid.ViewSource;
-            MIDETORGridControl grid = workTable.Grid as MIDETORGridControl;
+            WFPGridControl grid = workTable.Grid as WFPGridControl;
             if (grid == null)
                 return;
             dataView.Table = dataTable;
@@ -345,9 +347,9 @@ namespace midetor
                 Control[] res = Controls.Find("TV_" + workTable.Objname, true);
                 // A missing tree control returns early and skips the charts, the pie chart,
                 // DisableControls and the WFPFUN handling below.
-                if (res.Length == 0 || !(res[0] is MIDETORTreeView))
+                if (res.Length == 0 || !(res[0] is WFPTreeView))
                     return;
-                MIDETORTreeView TreeCtrl = res[0] as MIDETORTreeView;
+                WFPTreeView TreeCtrl = res[0] as WFPTreeView;
                 DataRow row = grid.CurrentRow();
                 if (row != null)
                 {
@@ -364,20 +366,20 @@ namespace midetor
             {
                 Control[] res = Controls.Find("LINC_" + dataTable, true);
                 if (res.Length != 0)
-                    ((MIDETORGraphCtrl)res[0]).Show_LineAny(dataTable, workTable.TaskRecord.WorkFieldSet);
+                    ((WFPGraphCtrl)res[0]).Show_LineAny(dataTable, workTable.TaskRecord.WorkFieldSet);
             }
             if (toolWkCtrl.IndexOf("B") != -1)
             {
                 Control[] res = Controls.Find("BARC_" + dataTable, true);
                 if (res.Length != 0)
-                    ((MIDETORGraphCtrl)res[0]).Show_BarAny(dataTable, workTable.TaskRecord.WorkFieldSet);
+                    ((WFPGraphCtrl)res[0]).Show_BarAny(dataTable, workTable.TaskRecord.WorkFieldSet);
             }
             // Only this overload draws a pie chart.
             if (toolWkCtrl.IndexOf("P") != -1)
             {
                 Control[] res = Controls.Find("PIEC_" + dataTable, true);
                 if (res.Length != 0)
-                    ((MIDETORChartControl)res[0]).ShowPie(dataTable);
+                    ((WFPChartControl)res[0]).ShowPie(dataTable);
             }
 
             DisableControls(workTable.Objname, dataTable.Rows.Count == 0);
@@ -476,18 +478,18 @@ namespace midetor
                                 {
                                     // A normal add first uploads the raw bytes through UploadNZ.
                                     // Only when the reply mentions the unrecognised HTTP header
-                                    // does it retry with zipped bytes through MIDETOR_SYS_Upload.
-                                    retUploadFileName = WFPWS_DataSource.MIDETOR_SYS_UploadNZ(outPutFile, AppFile, strFileExt, out retMsg); //上传模板  zip
+                                    // does it retry with zipped bytes through WFP_SYS_Upload.
+                                    retUploadFileName = WFPWS_DataSource.WFP_SYS_UploadNZ(outPutFile, AppFile, strFileExt, out retMsg); //上传模板  zip
 
                                     if (retMsg.Contains("未能识别 HTTP 头"))
-                                        retUploadFileName = WFPWS_DataSource.MIDETOR_SYS_Upload(DataCtrl.ZipByte(outPutFile), AppFile, strFileExt, out retMsg); //上传模板
+                                        retUploadFileName = WFPWS_DataSource.WFP_SYS_Upload(DataCtrl.ZipByte(outPutFile), AppFile, strFileExt, out retMsg); //上传模板
                                 }
                                 else
                                 {
                                     // Overwriting always uploads zipped bytes, then writes the
                                     // uploaded file into WFPSYS_File.FileData for the FileID of
                                     // the selected template.
-                                    retUploadFileName = WFPWS_DataSource.MIDETOR_SYS_Upload(DataCtrl.ZipByte(outPutFile), AppFile, strFileExt, out retMsg); //上传模板
+                                    retUploadFileName = WFPWS_DataSource.WFP_SYS_Upload(DataCtrl.ZipByte(outPutFile), AppFile, strFileExt, out retMsg); //上传模板
 
                                     if (!string.IsNullOrEmpty(retMsg))
                                     {
@@ -495,7 +497,7 @@ namespace midetor
                                     }
 
                                     //更新数据库中WFPSYS_File.FiledData，
-                                    WFPWS_DataSource.MIDETOR_SYS_FileToDBStream(retUploadFileName, "WFPSYS_File", "FileData", int.Parse(m_Work.GetWorkApp.Rows[((ToolStripComboBox)workTool.Items["WorkAppList"]).SelectedIndex]["FileID"].ToString()), UserName, ref retMsg);
+                                    WFPWS_DataSource.WFP_SYS_FileToDBStream(retUploadFileName, "WFPSYS_File", "FileData", int.Parse(m_Work.GetWorkApp.Rows[((ToolStripComboBox)workTool.Items["WorkAppList"]).SelectedIndex]["FileID"].ToString()), UserName, out retMsg);
                                 }
 
                                 if (!string.IsNullOrEmpty(retMsg))
@@ -538,7 +540,7 @@ namespace midetor
                             fileDialog.FileName = downFileName;
                             if (fileDialog.ShowDialog() == DialogResult.OK)
                             {
-                                var arrDown = WFPWS_DataSource.MIDETOR_SYS_Download(downFileName, out var retMsg);
+                                var arrDown = WFPWS_DataSource.WFP_SYS_Download(downFileName, out var retMsg);
                                 if (arrDown != null)
                                 {
                                     FileStream fs = new FileStream(fileDialog.FileName, FileMode.OpenOrCreate);
@@ -597,7 +599,7 @@ namespace midetor
             var arrDown = default(byte[]);
             try
             {
-                arrDown = WFPWS_DataSource.MIDETOR_SYS_Download(serverFilename, out var retMsg);
+                arrDown = WFPWS_DataSource.WFP_SYS_Download(serverFilename, out var retMsg);
                 if (arrDown == null)
                 {
                     DataSet outputDataSet = new DataSet();
@@ -606,9 +608,9 @@ namespace midetor
                     // "自定模板_W1_u_A.xls" with Objname "W1" becomes "W1__A.xls". A name with no
                     // underscore makes Substring throw, and the catch below returns null.
                     var serverFilename1 = m_Work.Objname + "_" + serverFilename.Substring(serverFilename.LastIndexOf("_"));
-                    retMsg = WFPWS_DataSource.MIDETOR_SYS_DBStreamToFile("WFPSYS_File", "FileData", serverFilename1, downFileID, userName, DataCtrl.ZipDataset(outputDataSet), ref retMsg);
+                    retMsg = WFPWS_DataSource.WFP_SYS_DBStreamToFile("WFPSYS_File", "FileData", serverFilename1, downFileID, userName, DataCtrl.ZipDataset(outputDataSet), out retMsg);
                     //从服务器压缩文件中下载
-                    arrDown = WFPWS_DataSource.MIDETOR_SYS_Download(serverFilename1, out retMsg);
+                    arrDown = WFPWS_DataSource.WFP_SYS_Download(serverFilename1, out retMsg);
                 }
                 // A non-empty message from the last server call returns null even if bytes were
                 // downloaded. Bytes are returned only when that message is empty.
@@ -651,7 +653,7 @@ namespace midetor
                 return m_Work.Objjc + UserName + DateTime.Today.Year.ToString() + DateTime.Today.Month.ToString() + DateTime.Today.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + fileExt;
             }
             string outFileName = GetNewFileName(".xls");
-            XmlElement printXml = MIDETORConfig.xmlConfig_Read("print", "excelprint", "printloc");
+            string printXml = WFPConfig.xmlConfig_Read("print", "excelprint", "printloc");
             int myIndex = ((ToolStripComboBox)but.Owner.Items["WorkAppList"]).SelectedIndex;
             string mycode = myIndex.ToString();
             int fileid = Utility.GetIntValue(m_Work.GetWorkApp.Rows[((ToolStripComboBox)but.Owner.Items["WorkAppList"]).SelectedIndex]["FileID"], 0);
@@ -660,7 +662,7 @@ namespace midetor
             // 0. Spreadsheet templates are designed in Excel itself.
             if (1 == appTsPrintType.SelectedIndex || 2 == appTsPrintType.SelectedIndex)
             {
-                if (midetor.classlibrary.Common.MIDETORPublic.requestserverfile.RequestFile() == 0)
+                if (wfp.classlibrary.Common.WFPPublic.requestserverfile.RequestFile() == 0)
                 {
                     outFileName = GetNewFileName(".repx");
 
@@ -685,7 +687,7 @@ namespace midetor
         void btn_appPType_SelectedIndexChanged(object sender, EventArgs e)
         {
             // The print type is stored per work Objname each time the selection changes.
-            MIDETORConfig.xmlConfig_Save("print", "printtype", m_Work.Objname, (object)appTsPrintType.SelectedIndex);
+            WFPConfig.xmlConfig_Save("print", "printtype", m_Work.Objname, appTsPrintType.SelectedIndex.ToString());
         }
 
         /// <summary>
@@ -701,7 +703,7 @@ namespace midetor
             string mycode = ((ToolStripComboBox)item.Owner.Items["WorkAppList"]).Text;
             int myIndex = ((ToolStripComboBox)item.Owner.Items["WorkAppList"]).SelectedIndex;
             string myid = myIndex.ToString();
-            XmlElement printXml = MIDETORConfig.xmlConfig_Read("print", "excelprint", "printloc");
+            string printXml = WFPConfig.xmlConfig_Read("print", "excelprint", "printloc");
             int fileid = int.Parse(m_Work.GetWorkApp.Rows[((ToolStripComboBox)item.Owner.Items["WorkAppList"]).SelectedIndex]["FileID"].ToString());
             string filename = m_Work.Objjc + UserName + DateTime.Today.Year.ToString() + DateTime.Today.Month.ToString()
                 + DateTime.Today.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString();
@@ -760,24 +762,24 @@ namespace midetor
                 }
             }
         }
-        private static MIDETORFormImages m_Images = null;
+        private static WFPFormImages m_Images = null;
 
         /// <summary>
         /// Pairs a target work table with the name of the table it came from. ToString gives the
         /// nested type name, then Objname, Objjc and the source name, for example
-        /// "midetor.FormWork+ResultObj:T1-Tab-T0".
+        /// "wfp.FormWork+ResultObj:T1-Tab-T0".
         /// </summary>
         class ResultObj
         {
-            MIDETORWorkTable m_WorkTable;
+            WFPWorkTable m_WorkTable;
             string m_FromWorkTable;
-            public ResultObj(MIDETORWorkTable workTable, string fromWorkTable)
+            public ResultObj(WFPWorkTable workTable, string fromWorkTable)
             {
                 m_WorkTable = workTable;
                 m_FromWorkTable = fromWorkTable;
             }
 
-            public MIDETORWorkTable WorkTable
+            public WFPWorkTable WorkTable
             {
                 get { return m_WorkTable; }
                 set { m_WorkTable = value; }

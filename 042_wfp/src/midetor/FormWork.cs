@@ -13,21 +13,19 @@ using DevExpress.XtraReports.UI;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using WFPCSBase;
-using MIDETORPublic;
-using midetor.classlibrary;
-using midetor.classlibrary.msgForm;
-using MIDETORDatasetSurrogate;
-using MIDETORPublic.BytesQuery;
+using WFPPublic;
+using wfp.classlibrary;
+using WFPPublic.BytesQuery;
 
-namespace midetor
+namespace wfp
 {
-    public partial class FormWork : MIDETORPublic.Base_Control.FormBase
+    public partial class FormWork : WFPPublic.Base_Control.FormBase
     {
         private void MyToolStripCopyItem_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem copyItem = sender as ToolStripMenuItem;
 
-            MIDETORDataGridView Temptdg = Find_GridControl(copyItem.AccessibleName) as MIDETORDataGridView;
+            WFPDataGridView Temptdg = Find_GridControl(copyItem.AccessibleName) as WFPDataGridView;
 
             // Grid names are "DG_" plus the work table key (see BuildControls), so stripping the
             // prefix yields the WorkTables key.
@@ -324,7 +322,7 @@ namespace midetor
         {
             try
             {
-                foreach (MIDETORWorkTable eachTable in m_Work.WorkTables)
+                foreach (WFPWorkTable eachTable in m_Work.WorkTables)
                 {
                     // Query conditions are saved only for tables flagged IsSeveQuery that hold
                     // exactly one result row, and whose WorkTableCtrl contains "C" only once, at
@@ -430,27 +428,27 @@ namespace midetor
             this.ResumeLayout(false);
         }
 
-        internal void BuildControls(MIDETORWorkTable midetorWorkTable)
+        internal void BuildControls(WFPWorkTable wfpWorkTable)
         {
-            DataTable lTable = midetorWorkTable.TaskRecord.ExecuteResult;
+            DataTable lTable = wfpWorkTable.TaskRecord.ExecuteResult;
             // Back data is saved before the early return, so it is kept even when no matching tab
             // page exists.
-            SaveBackData(midetorWorkTable.Objname, lTable);
-            string lKey = midetorWorkTable.Objname;
+            SaveBackData(wfpWorkTable.Objname, lTable);
+            string lKey = wfpWorkTable.Objname;
             Control[] lCs = this.Controls.Find(lKey, true);
             if (lCs.Length == 0) return;
 
-            MIDETORSplitContainer toolbarSplit = null;
-            MIDETORTabPage lctrl = (MIDETORTabPage)lCs[0];
+            WFPSplitContainer toolbarSplit = null;
+            WFPTabPage lctrl = (WFPTabPage)lCs[0];
             if (lctrl != null)
             {
-                VDisable_TabPage(lKey, midetorWorkTable.Visible, midetorWorkTable.Enable);
+                VDisable_TabPage(lKey, wfpWorkTable.Visible, wfpWorkTable.Enable);
                 // The toolbar split is reused when present, so rebuilding a table does not stack
                 // duplicate containers.
-                toolbarSplit = lctrl.Controls["toolbar_split" + lKey] as MIDETORSplitContainer;
+                toolbarSplit = lctrl.Controls["toolbar_split" + lKey] as WFPSplitContainer;
                 if (toolbarSplit == null)
                 {
-                    toolbarSplit = new MIDETORSplitContainer();
+                    toolbarSplit = new WFPSplitContainer();
                     toolbarSplit.Name = "toolbar_split" + lKey;
                     toolbarSplit.Orientation = Orientation.Horizontal;
                     toolbarSplit.SplitterDistance = 30;
@@ -470,15 +468,15 @@ namespace midetor
             }
 
             DataView lView = new DataView(lTable);
-            DataRow[] layout = MIDETORConfig.GetXmlUIStyle(lKey);
-            MIDETORSplitContainer lsp = null;
+            DataRow[] layout = WFPConfig.GetXmlUIStyle(lKey);
+            WFPSplitContainer lsp = null;
             if (toolbarSplit.Panel2.Controls.ContainsKey("split_" + lKey))
             {
-                lsp = toolbarSplit.Panel2.Controls["split_" + lKey] as MIDETORSplitContainer;
+                lsp = toolbarSplit.Panel2.Controls["split_" + lKey] as WFPSplitContainer;
             }
             else
             {
-                lsp = new MIDETORSplitContainer();
+                lsp = new WFPSplitContainer();
                 lsp.Name = "split_" + lKey;
                 lsp.BackColor = MyFromBGColor;
                 lsp.Panel1.BackColor = MyFromBGColor;
@@ -491,10 +489,10 @@ namespace midetor
                     lsp.SplitterDistance = Utility.GetIntValue(layout[0]["pvalue"], 0);
                     lsp.Resize += new EventHandler(SplitDistance_Resize);
                 }
-                else if (midetorWorkTable.SplDistance != 0)
+                else if (wfpWorkTable.SplDistance != 0)
                 {
-                    lsp.AccessibleDescription = midetorWorkTable.SplDistance.ToString();
-                    lsp.SplitterDistance = midetorWorkTable.SplDistance;
+                    lsp.AccessibleDescription = wfpWorkTable.SplDistance.ToString();
+                    lsp.SplitterDistance = wfpWorkTable.SplDistance;
                     lsp.Resize += new EventHandler(SplitDistance_Resize);
                 }
                 lsp.DoubleClick += new EventHandler(SplitContainer_SaveDis);
@@ -507,7 +505,7 @@ namespace midetor
             SplitGroupPanel Pane1, Pane2;
             // In style "1" the split is horizontal and Pane2, which receives the grid controls, is
             // the top panel. Otherwise Pane1 is on the left and Pane2 on the right.
-            if (midetorWorkTable.FormStyle == "1")
+            if (wfpWorkTable.FormStyle == "1")
             {
                 Pane1 = lsp.Panel2;
                 Pane2 = lsp.Panel1;
@@ -523,27 +521,27 @@ namespace midetor
             Pane1.BackColor = MyFromBGColor;
             Pane2.BackColor = MyFromBGColor;
 
-            MIDETORDataGridView lgrid = new MIDETORDataGridView();
+            WFPDataGridView lgrid = new WFPDataGridView();
             // Other handlers recover the key with Name.Substring(3), so this prefix must stay
             // three characters long.
             lgrid.Name = "DG_" + lKey;
             lgrid.AutoGenerateColumns = false;
-            lgrid.RightExport = midetorWorkTable.RightExport;
+            lgrid.RightExport = wfpWorkTable.RightExport;
             lgrid.Dock = DockStyle.Fill;
             lgrid.BackgroundColor = Color.LightCyan;
             lgrid.ShowCellToolTips = true;
-            lgrid.GetMemuName(midetorWorkTable);
-            if (midetorWorkTable.RightInsert)
+            lgrid.GetMemuName(wfpWorkTable);
+            if (wfpWorkTable.RightInsert)
             {
                 lgrid.AllowUserToAddRows = true;
             }
-            if (midetorWorkTable.SumRow)
+            if (wfpWorkTable.SumRow)
             {
                 lgrid.isAddSumRow = true;
             }
-            MIDETORTreeView lTree = new MIDETORTreeView();
+            WFPTreeView lTree = new WFPTreeView();
             lTree.BackColor = Color.White;
-            lTree.AppMIDETORWorkTable = midetorWorkTable;
+            lTree.AppWFPWorkTable = wfpWorkTable;
             lTree.ImageList = TreeImgList;
             lTree.HideSelection = false;
 
@@ -554,7 +552,7 @@ namespace midetor
             ToolStripComboBox filterSel = null;
             // The filter selector is created only on the first build. On later builds it is passed
             // on as null.
-            if (!midetorWorkTable.WorkCreated)
+            if (!wfpWorkTable.WorkCreated)
             {
                 filterSel = new ToolStripComboBox();
 
@@ -569,7 +567,7 @@ namespace midetor
                 // Grid events stay off while columns and data are bound. DataSource is set before
                 // they are turned back on.
                 lgrid.DisableEvents = true;
-                BuildControls_DGCtrls(ref lTable, ref lView, ref lKey, ref midetorWorkTable, ref lgrid, ref singRowHeight, ref filterRows, ref FilterHeight, ref i, ref filterSel, ref Pane2);
+                BuildControls_DGCtrls(ref lTable, ref lView, ref lKey, ref wfpWorkTable, ref lgrid, ref singRowHeight, ref filterRows, ref FilterHeight, ref i, ref filterSel, ref Pane2);
 
                 lgrid.DataSource = lView; ;
                 lgrid.DisableEvents = false;
@@ -597,7 +595,7 @@ namespace midetor
 
             // The previous grid's current cell is read before Grid is replaced, so it can be
             // restored on the new grid after a refresh.
-            MIDETORDataGridView existGrid = midetorWorkTable.Grid as MIDETORDataGridView;
+            WFPDataGridView existGrid = wfpWorkTable.Grid as WFPDataGridView;
             int currCellCI = 0,currCellRI=0;
             if (existGrid != null)
             {
@@ -605,21 +603,21 @@ namespace midetor
                 currCellRI = existGrid.CurrentCellRowIndex;
             }
 
-            midetorWorkTable.Grid = lgrid;
-            regTableEvents(midetorWorkTable, lView);
+            wfpWorkTable.Grid = lgrid;
+            regTableEvents(wfpWorkTable, lView);
             
-            showControls(midetorWorkTable, lTable, toolbarSplit, lView, lsp, layout, Pane1, Pane2, lgrid, lTree, singRowHeight, FilterHeight, ref filterRows, filterSel);
+            showControls(wfpWorkTable, lTable, toolbarSplit, lView, lsp, layout, Pane1, Pane2, lgrid, lTree, singRowHeight, FilterHeight, ref filterRows, filterSel);
 
             if (lgrid.Columns.Contains("totalFlag"))
             {
                 lgrid.Columns["totalFlag"].Visible = false;
             }
 
-            if (midetorWorkTable.SumRow)
+            if (wfpWorkTable.SumRow)
             {
                 DataGrid_SetSumStyle(lgrid);
             }
-            if (midetorWorkTable.WorkCreated && midetorWorkTable.IsRefreshWTS)
+            if (wfpWorkTable.WorkCreated && wfpWorkTable.IsRefreshWTS)
             {                
                 try
                 {
@@ -643,7 +641,7 @@ namespace midetor
             {
                 // The first build only arms the flag, so the next rebuild restores the current
                 // cell.
-                midetorWorkTable.IsRefreshWTS = true;
+                wfpWorkTable.IsRefreshWTS = true;
             }
             int lViewCount = 0;
             if (lView != null && lView.Table != null)
@@ -658,7 +656,7 @@ namespace midetor
             lgrid.RowEnter += new DataGridViewCellEventHandler(dg_RowEnter);
             lgrid.RowsRemoved += new DataGridViewRowsRemovedEventHandler(dg_RowsRemoved);
 
-            if (midetorWorkTable.NavType)
+            if (wfpWorkTable.NavType)
             {
                 // With NavType, any change of selection runs the same handler as a double-click.
                 lgrid.SelectionChanged += new EventHandler(TableGrid_DBClick);
@@ -667,18 +665,18 @@ namespace midetor
 
         private void dg_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            // The type check is exact, so subclasses of MIDETORDataGridView take the plain
+            // The type check is exact, so subclasses of WFPDataGridView take the plain
             // DataGridView branch.
-            if (sender.GetType().Equals(typeof(MIDETORDataGridView)))
+            if (sender.GetType().Equals(typeof(WFPDataGridView)))
             {
-                MIDETORDataGridView lDG = sender as MIDETORDataGridView;
+                WFPDataGridView lDG = sender as WFPDataGridView;
 
                 // Only grids in submit-edit mode react. The plain DataGridView branch has no such
                 // condition.
                 if (lDG != null && lDG.Visible && lDG.issubmitEidt)
                 {
                     string lstr = lDG.Name.Substring(3);
-                    MIDETORWorkTable lobjW = createWorkTable(lstr, true);
+                    WFPWorkTable lobjW = createWorkTable(lstr, true);
                     DataView lDV = lDG.DataSource as DataView;
                     lobjW.CanInsert = true;
                     // After a removal, inserting is allowed again, and the dependent controls are
@@ -693,7 +691,7 @@ namespace midetor
                 if ((dg != null ) && dg.Visible)
                 {
                     string dgname = dg.Name.Substring(3);
-                    MIDETORWorkTable dgwkObj = createWorkTable(dgname, true);
+                    WFPWorkTable dgwkObj = createWorkTable(dgname, true);
                     DataView dgview = dg.DataSource as DataView;
                     dgwkObj.CanInsert = true;
                     DisableControls(dgname, dgview == null || dgview.Count == 0);
@@ -703,7 +701,7 @@ namespace midetor
 
         private void dg_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            MIDETORDataGridView grid = sender as MIDETORDataGridView;
+            WFPDataGridView grid = sender as WFPDataGridView;
             if (grid != null)
             {
                 if (!grid.issubmitEidt)
@@ -713,7 +711,7 @@ namespace midetor
 
                 System.Data.DataView lview = grid.DataSource as DataView;
                 string gridname = grid.Name.Substring(3);
-                MIDETORWorkTable wkObj = createWorkTable(gridname, true);
+                WFPWorkTable wkObj = createWorkTable(gridname, true);
 
                 DataGridViewRow row = grid.Rows[e.RowIndex];
                 try
@@ -721,8 +719,9 @@ namespace midetor
                     DataRowView rowv = row.DataBoundItem as DataRowView;
                     Boolean cansave = true;
                     // && binds tighter than ||, so saving is blocked for the new-row placeholder,
-                    // for a detached row, and for any row in the Added state.
-                    if (row.IsNewRow || (rowv.Row != null && rowv.Row.RowState == DataRowState.Detached || rowv.Row.RowState == DataRowState.Added))
+                    // for a detached row, and for any row in the Added state. Under Mono a row that is
+                    // being removed has no bound item and is blocked too.
+                    if (row.IsNewRow || rowv == null || (rowv.Row != null && rowv.Row.RowState == DataRowState.Detached || rowv.Row.RowState == DataRowState.Added))
                     {
                         cansave = false;
                     }

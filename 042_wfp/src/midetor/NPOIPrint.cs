@@ -12,11 +12,11 @@ using NPOI.POIFS.FileSystem;
 using System.Text.RegularExpressions;
 using NPOI.DDF;
 using NPOI.SS.Util;
-using MIDETORPublic;
+using WFPPublic;
 using NPOI.HSSF;
 using NPOI.HSSF.Record;
 
-namespace midetor
+namespace wfp
 {
     /// <summary>
     /// Fills a template sheet from a DataSet. State lives in fields and carries between steps,
@@ -231,7 +231,7 @@ namespace midetor
                         // Width (1/256 of a character) is scaled by 9/8, then 32 is added for each
                         // whole 2100 of the scaled value, all in integer arithmetic. Example: 2048
                         // becomes 2304, plus 32 gives 2336; 4096 becomes 4608, plus 64 gives 4672.
-                        ColWidth = sht.GetColumnWidth(i) * 9 / 8;
+                        ColWidth = (int)sht.GetColumnWidth(i) * 9 / 8;
                         ColWidths.Add(i, ColWidth / 2100 * 32 + ColWidth);
                     }
                 }
@@ -337,7 +337,7 @@ namespace midetor
             #region 边框设置
 
             BorderInfo bf = null;
-            if (cell.CellStyle.BorderBottom != BorderStyle.None)
+            if (cell.CellStyle.BorderBottom != NPOI.SS.UserModel.BorderStyle.None)
             {
                 bf = new BorderInfo();
                 bf.Bottom = cell.CellStyle.BorderBottom;
@@ -437,7 +437,7 @@ namespace midetor
                 return;
             }
 
-            int index = DS.Tables[tableName].Columns.IndexOf("MIDETOR_SEL");
+            int index = DS.Tables[tableName].Columns.IndexOf("WFP_SEL");
 
             bool IsSelString = false;
 
@@ -451,19 +451,19 @@ namespace midetor
             if (index != -1)
             {
                 // Selection is honoured when there is only a detail table, no detail table, or a
-                // saved detail table; otherwise only MIDETOR_NOW decides.
+                // saved detail table; otherwise only WFP_NOW decides.
                 if ((string.IsNullOrEmpty(MasterTableName) && !string.IsNullOrEmpty(ChildTableName))
                     || (string.IsNullOrEmpty(ChildTableName) || isChildTableSaved == "True"))
                 {
                     // 删除选中的行
                     if (IsSelString)
                     {
-                        DataRow[] drs = DS.Tables[tableName].Select(" MIDETOR_SEL = 'False' ");
-                        // If no row is selected, the rows not flagged MIDETOR_NOW are removed
+                        DataRow[] drs = DS.Tables[tableName].Select(" WFP_SEL = 'False' ");
+                        // If no row is selected, the rows not flagged WFP_NOW are removed
                         // instead, so only the flagged rows print.
                         if (drs.Length == DS.Tables[tableName].Rows.Count)
                         {
-                            drs = DS.Tables[tableName].Select(" MIDETOR_NOW = false ");
+                            drs = DS.Tables[tableName].Select(" WFP_NOW = false ");
                         }
                         foreach (DataRow dr in drs)
                         {
@@ -472,10 +472,10 @@ namespace midetor
                     }
                     else
                     {
-                        DataRow[] drs = DS.Tables[tableName].Select(" MIDETOR_SEL = false ");
+                        DataRow[] drs = DS.Tables[tableName].Select(" WFP_SEL = false ");
                         if (drs.Length == DS.Tables[tableName].Rows.Count)
                         {
-                            drs = DS.Tables[tableName].Select(" MIDETOR_NOW = false ");
+                            drs = DS.Tables[tableName].Select(" WFP_NOW = false ");
                         }
                         foreach (DataRow dr in drs)
                         {
@@ -483,21 +483,21 @@ namespace midetor
                         }
                     }
                     // 删除列
-                    DS.Tables[tableName].Columns.Remove("MIDETOR_SEL");
-                    DS.Tables[tableName].Columns.Remove("MIDETOR_NOW");
+                    DS.Tables[tableName].Columns.Remove("WFP_SEL");
+                    DS.Tables[tableName].Columns.Remove("WFP_NOW");
 
                     GetDataTableRelation(DS);
                 }
                 else
                 {
-                    DataRow[] drs = DS.Tables[tableName].Select(" MIDETOR_NOW = false ");
+                    DataRow[] drs = DS.Tables[tableName].Select(" WFP_NOW = false ");
                     foreach (DataRow dr in drs)
                     {
                         DS.Tables[tableName].Rows.Remove(dr);
                     }
                     // 删除列
-                    DS.Tables[tableName].Columns.Remove("MIDETOR_SEL");
-                    DS.Tables[tableName].Columns.Remove("MIDETOR_NOW");
+                    DS.Tables[tableName].Columns.Remove("WFP_SEL");
+                    DS.Tables[tableName].Columns.Remove("WFP_NOW");
 
                     GetDataTableRelation(DS);
                 }
@@ -519,13 +519,13 @@ namespace midetor
                 return;
             }
             // 删除子表中的NOW，SEL列
-            if (DS.Tables[ChildTableName].Columns.Contains("MIDETOR_SEL"))
+            if (DS.Tables[ChildTableName].Columns.Contains("WFP_SEL"))
             {
-                DS.Tables[ChildTableName].Columns.Remove("MIDETOR_SEL");
+                DS.Tables[ChildTableName].Columns.Remove("WFP_SEL");
             }
-            if (DS.Tables[ChildTableName].Columns.Contains("MIDETOR_NOW"))
+            if (DS.Tables[ChildTableName].Columns.Contains("WFP_NOW"))
             {
-                DS.Tables[ChildTableName].Columns.Remove("MIDETOR_NOW");
+                DS.Tables[ChildTableName].Columns.Remove("WFP_NOW");
             }
             if (isChildTableSaved == "True")
             {
@@ -1035,7 +1035,7 @@ namespace midetor
                     anchor = new HSSFClientAnchor(anchor_temp.Dx1, anchor_temp.Dy1, anchor_temp.Dx2, anchor_temp.Dy2,
                         anchor_temp.Col1, anchor_temp.Row1 + StartIndex, anchor_temp.Col2, anchor_temp.Row2 + StartIndex);
 
-                    anchor.AnchorType = 2;
+                    anchor.AnchorType = (AnchorType)2;
                     picture = (HSSFPicture)patriarch.CreatePicture(anchor, i + 1);
                     picture.LineStyle = LineStyle.DashDotGel;
                 }
@@ -1404,7 +1404,7 @@ namespace midetor
             stylexx2 = (HSSFCellStyle)wb.CreateCellStyle();
             font1 = (HSSFFont)wb.CreateFont();
             font2 = (HSSFFont)wb.CreateFont();
-            stylexx.Alignment = HorizontalAlignment.Center;
+            stylexx.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
             font1.FontHeight = 20 * 20;
             font1.Boldweight = 700;
             stylexx.SetFont(font1);

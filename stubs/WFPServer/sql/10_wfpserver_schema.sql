@@ -183,24 +183,26 @@ CREATE TABLE IF NOT EXISTS wt_worktable (
 
 -- Field settings of a work table. The server sends the rows of the requested Objname as Tables[0] of every
 -- select-like reply (WorkFieldSet: FieldKey = 1 marks key columns); WT_SYS_WorkFieldSet reads them too.
+-- The flags travel as booleans (FormWork casts FieldKey, Visible, Hidden, ... to bool); FieldOrder is the sort
+-- direction of the column in the grid (ASC/DESC, NULL = unsorted).
 CREATE TABLE IF NOT EXISTS wt_workfieldset (
   WorkTable     varchar(100) NOT NULL,
   Objname       varchar(100) NOT NULL,
   Objjc         varchar(100) NULL,
-  FieldKey      int NOT NULL DEFAULT 0,
+  FieldKey      tinyint(1) NOT NULL DEFAULT 0,
   FieldType     varchar(20)  NULL,
   CtrlName      varchar(50)  NULL,
   FieldDefault  varchar(255) NULL,
   FieldLen      int NOT NULL DEFAULT 0,
   FieldCode     varchar(500) NULL,
   FieldFilter   varchar(255) NULL,
-  FieldOrder    int NOT NULL DEFAULT 0,
-  Visible       int NOT NULL DEFAULT 1,
-  Hidden        int NOT NULL DEFAULT 0,
-  Enable        int NOT NULL DEFAULT 1,
-  RightEdit     int NOT NULL DEFAULT 1,
-  RightSelect   int NOT NULL DEFAULT 1,
-  MastInput     int NOT NULL DEFAULT 0,
+  FieldOrder    varchar(10) NULL,
+  Visible       tinyint(1) NOT NULL DEFAULT 1,
+  Hidden        tinyint(1) NOT NULL DEFAULT 0,
+  Enable        tinyint(1) NOT NULL DEFAULT 1,
+  RightEdit     tinyint(1) NOT NULL DEFAULT 1,
+  RightSelect   tinyint(1) NOT NULL DEFAULT 1,
+  MastInput     tinyint(1) NOT NULL DEFAULT 0,
   Regex         varchar(255) NULL,
   Tips          varchar(255) NULL,
   CtrlTitle     varchar(100) NULL,
@@ -216,6 +218,10 @@ CREATE TABLE IF NOT EXISTS wt_workfieldset (
   Part          varchar(60) NOT NULL,
   PRIMARY KEY (WorkTable, Objname)
 );
+ALTER TABLE wt_workfieldset MODIFY FieldKey tinyint(1) NOT NULL DEFAULT 0, MODIFY FieldOrder varchar(10) NULL,
+  MODIFY Visible tinyint(1) NOT NULL DEFAULT 1, MODIFY Hidden tinyint(1) NOT NULL DEFAULT 0,
+  MODIFY Enable tinyint(1) NOT NULL DEFAULT 1, MODIFY RightEdit tinyint(1) NOT NULL DEFAULT 1,
+  MODIFY RightSelect tinyint(1) NOT NULL DEFAULT 1, MODIFY MastInput tinyint(1) NOT NULL DEFAULT 0;
 
 -- WT_SYS_WorkTableLink (WFPWork.WorTablekLink): how a link opens its target; LinkAlert is the confirmation
 -- text WFP_SYS_ExeWTRunCA 'LinkAlertExp' returns.

@@ -107,10 +107,10 @@ VALUES ('L_DEMO_Item', 'A', '确定打开物品清单吗？', 'WFPServer');
 INSERT INTO wt_worktable (Objname, Objjc, Objexplain, WorkTableCtrl, Part)
 VALUES ('WT_DEMO_Item', '物品', '演示物品表', 'G', 'WFPServer');
 INSERT INTO wt_workfieldset (WorkTable, Objname, Objjc, FieldKey, FieldType, CtrlName, FieldLen, FieldOrder, CtrlTitle, MastInput, Part) VALUES
-('WT_DEMO_Item', 'ItemID',   '编号', 1, 'int',    'BASC_NUMTEXT', 10,  1, '编号', 0, 'WFPServer'),
-('WT_DEMO_Item', 'ItemName', '名称', 0, 'string', 'BASC_TEXTBOX', 50,  2, '名称', 1, 'WFPServer'),
-('WT_DEMO_Item', 'Qty',      '数量', 0, 'int',    'BASC_NUMTEXT', 10,  3, '数量', 0, 'WFPServer'),
-('WT_DEMO_Item', 'Memo',     '备注', 0, 'string', 'BASC_TEXTBOX', 200, 4, '备注', 0, 'WFPServer');
+('WT_DEMO_Item', 'ItemID',   '编号', 1, 'int',    'BASC_NUMTEXT', 10,  'ASC', '编号', 0, 'WFPServer'),
+('WT_DEMO_Item', 'ItemName', '名称', 0, 'string', 'BASC_TEXTBOX', 50,  NULL,  '名称', 1, 'WFPServer'),
+('WT_DEMO_Item', 'Qty',      '数量', 0, 'int',    'BASC_NUMTEXT', 10,  NULL,  '数量', 0, 'WFPServer'),
+('WT_DEMO_Item', 'Memo',     '备注', 0, 'string', 'BASC_TEXTBOX', 200, NULL,  '备注', 0, 'WFPServer');
 
 INSERT INTO sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
 ('WT_DEMO_Item', 'Select',

@@ -85,14 +85,13 @@ namespace WFPServer
                         LoadUpload(cn, args.UpdateBytes);
                         results = Execute(cn, sql, db, name => ValueOf(args.Param, name, session, args.TaskID, db), out affected);
                     }
-                    if (results.Count == 0)
+                    // Without a result set, a data change answers one row RowsAffected; a query answers only the
+                    // field settings (026's WT_USR_T1008_28 check reads a second table as a refusal).
+                    if (results.Count == 0 && dataChange)
                     {
                         DataTable t = new DataTable();
-                        if (dataChange)
-                        {
-                            t.Columns.Add("RowsAffected", typeof(int));
-                            t.Rows.Add(affected);
-                        }
+                        t.Columns.Add("RowsAffected", typeof(int));
+                        t.Rows.Add(affected);
                         results.Add(t);
                     }
                     foreach (DataTable t in results)

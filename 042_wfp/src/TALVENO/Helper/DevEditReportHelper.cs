@@ -5,7 +5,6 @@ using DevExpress.XtraReports.UI;
 using System.Windows.Forms;
 using WFPPublic;
 using wfp.Server;
-using wfp.Server.Com;
 using System.Data;
 using System.IO;
 using WFPCSBase;

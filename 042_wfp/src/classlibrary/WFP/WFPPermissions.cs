@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using wfp.classlibrary.Common;
 using WFPPublic;
+using BytesQuery = WFPPublic.BytesQuery;
 using System.Windows.Forms;
 
 namespace wfp.classlibrary.WFP

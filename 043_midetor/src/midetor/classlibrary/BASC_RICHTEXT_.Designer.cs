@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     partial class BASC_RICHTEXT 
     {

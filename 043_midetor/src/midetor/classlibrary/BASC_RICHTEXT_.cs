@@ -1,5 +1,5 @@
 using System;
-using MIDETORPublic;
+using WFPPublic;
 using System.Drawing;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
@@ -7,12 +7,12 @@ using System.ComponentModel;
 using System.Data;
 using System.Text.RegularExpressions;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     [ToolboxBitmap(typeof(RichTextBox))]
     public partial class BASC_RICHTEXT : DevExpress.XtraEditors.MemoEdit, IValidateable, IWFPCtrlApp
     {
-        MIDETORCtrlApp _appCtrl;
+        WFPCtrlApp _appCtrl;
         private BASC_RICHTEXT myrtext;
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace midetor.classlibrary
         #region IWFPCtrlApp 成员
 
         [Browsable(false)]
-        public MIDETORCtrlApp appCtrl
+        public WFPCtrlApp appCtrl
         {
             get
             {
@@ -80,7 +80,7 @@ namespace midetor.classlibrary
                 // instance.
                 if (_appCtrl == null)
                 {
-                    _appCtrl = new MIDETORCtrlApp();
+                    _appCtrl = new WFPCtrlApp();
                 }
                 return _appCtrl;
             }

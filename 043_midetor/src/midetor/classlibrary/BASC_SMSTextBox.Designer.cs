@@ -1,6 +1,6 @@
 using System;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     partial class BASC_SMSTextBox
     {

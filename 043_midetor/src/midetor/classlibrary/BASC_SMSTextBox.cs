@@ -2,11 +2,11 @@ using System;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using System.Data;
-using MIDETORPublic;
+using WFPPublic;
 using System.Text.RegularExpressions;
 using System.ComponentModel;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 短信文本框

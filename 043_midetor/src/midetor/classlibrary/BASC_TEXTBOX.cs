@@ -12,10 +12,10 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
-using MIDETORPublic;
+using WFPPublic;
 using System.Text.RegularExpressions;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 单行文本框
@@ -135,9 +135,9 @@ namespace midetor.classlibrary
         #endregion
 
         #region IWFPCtrlApp 成员
-        MIDETORCtrlApp _appCtrl;
+        WFPCtrlApp _appCtrl;
         [Browsable(false)]
-        public MIDETORCtrlApp appCtrl
+        public WFPCtrlApp appCtrl
         {
             get
             {
@@ -145,7 +145,7 @@ namespace midetor.classlibrary
                 // instance.
                 if (_appCtrl == null)
                 {
-                    _appCtrl = new MIDETORCtrlApp();
+                    _appCtrl = new WFPCtrlApp();
                 }
                 return _appCtrl;
             }

@@ -1,18 +1,18 @@
 using System.Windows.Forms;
-using MIDETORPublic.ControlSetClass;
+using WFPPublic.ControlSetClass;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 可浮动分组框
     /// </summary>
-    public class MIDETORDockPanel:GroupBox
+    public class WFPDockPanel:GroupBox
     {
         private ControlRunMobile controlRunMobile;
         /// <summary>
         /// 构造函数
         /// </summary>
-        public MIDETORDockPanel()
+        public WFPDockPanel()
         {
             // ControlRunMobile is attached to this group box from construction, so it is in place
             // before the box is shown.

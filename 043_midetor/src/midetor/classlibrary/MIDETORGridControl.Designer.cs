@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using MIDETORPublic;
+using WFPPublic;
 
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Designer;
@@ -17,9 +17,9 @@ using DevExpress.XtraGrid.Views.Layout;
 
 #endregion
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
-    public partial class MIDETORGridControl : DevExpress.XtraGrid.GridControl
+    public partial class WFPGridControl : DevExpress.XtraGrid.GridControl
     {
         /// <summary> 
         /// 必需的设计器变量。
@@ -85,7 +85,7 @@ namespace midetor.classlibrary
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Down)});
             this.repositoryItemImageEdit1.Name = "repositoryItemImageEdit1";
             // 
-            // MIDETORGridControl
+            // WFPGridControl
             // 
             this.MainView = this.gridView1;
             this.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {

@@ -19,16 +19,16 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
-using MIDETORPublic;
+using WFPPublic;
 
 #endregion
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 表格数据显示控件
     /// </summary>
-    public partial class MIDETORGridControl : GridControl,MIDETORPublic.IGrid
+    public partial class WFPGridControl : GridControl,WFPPublic.IGrid
     {
         private int m_CurrentIndex = -1;
         private int m_FocusedColumnIndex = -1;
@@ -66,7 +66,7 @@ namespace midetor.classlibrary
 
         #region 属性设置
 
-        public MIDETORGridControl()
+        public WFPGridControl()
         {
             InitializeComponent();
             m_CurrentIndex = -1;
@@ -77,7 +77,7 @@ namespace midetor.classlibrary
             gridView1.OptionsView.ColumnAutoWidth = false;
             this.gridView1.IndicatorWidth = 50;
 
-            this.Load += new EventHandler(MIDETORGridControl_Load);
+            this.Load += new EventHandler(WFPGridControl_Load);
             this.gridView1.OptionsBehavior.AllowAddRows = DevExpress.Utils.DefaultBoolean.True;
             this.gridView1.OptionsBehavior.KeepFocusedRowOnUpdate = true;
             this.gridView1.OptionsBehavior.Editable = false;
@@ -95,14 +95,14 @@ namespace midetor.classlibrary
 
             this.gridView1.RowCellClick += new RowCellClickEventHandler(gridView1_RowCellClick);
             this.gridView1.CustomDrawCell += new RowCellCustomDrawEventHandler(gridView1_CustomDrawCell);
-            this.DataSourceChanged += new EventHandler(MIDETORGridControl_DataSourceChanged);
+            this.DataSourceChanged += new EventHandler(WFPGridControl_DataSourceChanged);
 
             this.gridView1.StartSorting += new EventHandler(gridView1_StartSort);
         }
 
         void gridView1_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
         {
-            if (e.Column is MIDETORGridLinkLabelColumn)
+            if (e.Column is WFPGridLinkLabelColumn)
             {
                 e.Appearance.ForeColor = System.Drawing.Color.Blue;
                 System.Drawing.Font fnt = e.Appearance.Font;
@@ -127,7 +127,7 @@ namespace midetor.classlibrary
         /// </summary>
         void gridView1_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            if (e.Column is MIDETORGridLinkLabelColumn)
+            if (e.Column is WFPGridLinkLabelColumn)
             {
                 try
                 {
@@ -148,7 +148,7 @@ namespace midetor.classlibrary
                         }
                         if (linkedUrl != null)
                         {
-                            if (MIDETORPublic.IOctrl.StartMIDETORExe(linkedUrl, "MIDETOR.EXE") == 0)
+                            if (WFPPublic.IOctrl.StartWFPExe(linkedUrl, "WFP.EXE") == 0)
                             {
                                 System.Diagnostics.Process.Start(linkedUrl);
                             }
@@ -175,7 +175,7 @@ namespace midetor.classlibrary
             m_HideColumns.Add(colName);
         }
 
-        void MIDETORGridControl_Load(object sender, EventArgs e)
+        void WFPGridControl_Load(object sender, EventArgs e)
         {
             //加载表格显示配置
             loadConfig();
@@ -293,7 +293,7 @@ namespace midetor.classlibrary
             }
         }
 
-        void MIDETORGridControl_DataSourceChanged(object sender, EventArgs e)
+        void WFPGridControl_DataSourceChanged(object sender, EventArgs e)
         {
             DataView dv = this.DataSource as DataView;
 
@@ -318,7 +318,7 @@ namespace midetor.classlibrary
             for (int i = 0; i < columnNumbers; i++)
             {
                 GridColumn gridCol = this.Columns[i];
-                if (gridCol is MIDETORGridPictureColumn)
+                if (gridCol is WFPGridPictureColumn)
                 {
                     newDataTable.Columns[gridCol.FieldName].DataType = typeof(byte[]);
                 }
@@ -333,7 +333,7 @@ namespace midetor.classlibrary
                     {
                         if (dtargetImageInfo == null)
                         {
-                            dtargetImageInfo = MIDETORPublic.Utility.BitmapToBytes(midetor.classlibrary.Properties.Resources.loadpicture, System.Drawing.Imaging.ImageFormat.Gif);
+                            dtargetImageInfo = WFPPublic.Utility.BitmapToBytes(wfp.classlibrary.Properties.Resources.loadpicture, System.Drawing.Imaging.ImageFormat.Gif);
                         }
 
                         dr[j] = dtargetImageInfo;
@@ -352,12 +352,12 @@ namespace midetor.classlibrary
 
         void gridView1_CustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
         {
-            MIDETORGridComboBoxColumn gridCol = e.Column as MIDETORGridComboBoxColumn;
+            WFPGridComboBoxColumn gridCol = e.Column as WFPGridComboBoxColumn;
             if (gridCol != null && gridCol.DataSource != null)
             {
                 e.DisplayText = gridCol.GetDisplayText(e.Value);
             }
-            else if (e.Column is MIDETORGridLinkLabelColumn && e.Value != null)
+            else if (e.Column is WFPGridLinkLabelColumn && e.Value != null)
             {
                 string strValue = e.Value.ToString();
                 string[] separator = { "{**}" };
@@ -384,7 +384,7 @@ namespace midetor.classlibrary
             string strColor = ViewSource[e.RowHandle]["WFPCOLOR"].ToString();
             System.Drawing.Color color = Color.Empty;
 
-            if (MIDETORPublic.Utility.GetNameColor(strColor, ref color))
+            if (WFPPublic.Utility.GetNameColor(strColor, out color))
             {
                 if (color != e.Appearance.BackColor) e.Appearance.BackColor = color;
             }
@@ -539,14 +539,14 @@ namespace midetor.classlibrary
             {
                 foreach (GridColumn gridCol in Columns)
                 {
-                    if (gridCol is MIDETORGridPictureColumn)
+                    if (gridCol is WFPGridPictureColumn)
                     {
                         if (isRefresh)
                         {
                             //先使用默认图片
                             if (loadImageBts == null)
                             {
-                                loadImageBts = MIDETORPublic.Utility.BitmapToBytes(midetor.classlibrary.Properties.Resources.loadpicture,System.Drawing.Imaging.ImageFormat.Gif);
+                                loadImageBts = WFPPublic.Utility.BitmapToBytes(wfp.classlibrary.Properties.Resources.loadpicture,System.Drawing.Imaging.ImageFormat.Gif);
                             }
                             gridView1.SetRowCellValue(i, gridCol, loadImageBts);
                         }
@@ -863,7 +863,7 @@ namespace midetor.classlibrary
                 if (dlg.ShowDialog() == DialogResult.OK && !String.IsNullOrEmpty(dlg.FileName))
                 {
                     IOctrl.putout_DataGrid_Text(this, dlg.FileName);
-                    MIDETORPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
+                    WFPPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
 
                     tsmenuOutfile(m_memu, m_workTableName, "导出文本文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
@@ -877,11 +877,11 @@ namespace midetor.classlibrary
                 dlg.Filter = "电子表格xls|*.xls|网页文件*.htm|*.htm";
                 dlg.FileName = "dgv" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".xls";
                 string filename;
-                if (dlg.ShowDialog(MIDETORPublic.Utility.AppMainform) == DialogResult.OK)
+                if (dlg.ShowDialog(WFPPublic.Utility.AppMainform) == DialogResult.OK)
                 {
                     filename = dlg.FileName;
                     IOctrl.putout_DataGrid_xls(this, filename);
-                    MIDETORPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
+                    WFPPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
                     //记录操作行为
                     tsmenuOutfile(m_memu, m_workTableName, "导出Excel文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
@@ -895,11 +895,11 @@ namespace midetor.classlibrary
                 dlg.Filter = "CSV文件|*.csv";
                 dlg.FileName = "dgv" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".csv";
                 string filename;
-                if (dlg.ShowDialog(MIDETORPublic.Utility.AppMainform) == DialogResult.OK)
+                if (dlg.ShowDialog(WFPPublic.Utility.AppMainform) == DialogResult.OK)
                 {
                     filename = dlg.FileName;
                     IOctrl.putout_DataGrid_csv(this, filename);
-                    MIDETORPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
+                    WFPPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
                     //记录操作行为
                     tsmenuOutfile(m_memu, m_workTableName, "导出Excel文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
@@ -1069,7 +1069,7 @@ namespace midetor.classlibrary
                 GridColumn gridCol = this.Columns[colName];
                 if (gridCol != null)
                 {
-                    MIDETORGridComboBoxColumn realGridCol = gridCol as MIDETORGridComboBoxColumn;
+                    WFPGridComboBoxColumn realGridCol = gridCol as WFPGridComboBoxColumn;
                     if (realGridCol != null)
                     {
                         realGridCol.DataSource = dataSource;
@@ -1297,7 +1297,7 @@ namespace midetor.classlibrary
             }
         }
 
-        string MIDETORPublic.IGrid.Name
+        string WFPPublic.IGrid.Name
         {
             get
             {

@@ -7,17 +7,17 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 多层表头的列
     /// </summary>
-    public class MIDETORGridMultilayerColumn: BandedGridColumn
+    public class WFPGridMultilayerColumn: BandedGridColumn
     {
         /// <summary>
         /// 新构造 
         /// </summary>
-        public MIDETORGridMultilayerColumn()
+        public WFPGridMultilayerColumn()
         {
             // Sorting uses the shown text rather than the underlying value.
             SortMode = DevExpress.XtraGrid.ColumnSortMode.DisplayText;

@@ -10,12 +10,12 @@ using System.Data;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 下拉框编辑框
     /// </summary>
-    public class MIDETORGridMultilayerComboBoxColumn: MIDETORGridMultilayerColumn
+    public class WFPGridMultilayerComboBoxColumn: WFPGridMultilayerColumn
     {
         /// <summary>
         /// 数据源
@@ -28,7 +28,7 @@ namespace midetor.classlibrary
         /// <summary>
         /// 新构造 
         /// </summary>
-        public MIDETORGridMultilayerComboBoxColumn()
+        public WFPGridMultilayerComboBoxColumn()
         {
             // Sorts by shown text, so values sort the way their displayed names read.
             SortMode = DevExpress.XtraGrid.ColumnSortMode.DisplayText;

@@ -7,17 +7,17 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 下划线标签列
     /// </summary>
-    public class MIDETORGridMultilayerLinkLabelColumn: MIDETORGridMultilayerColumn
+    public class WFPGridMultilayerLinkLabelColumn: WFPGridMultilayerColumn
     {
         /// <summary>
         /// 构造函数
         /// </summary>
-        public MIDETORGridMultilayerLinkLabelColumn()
+        public WFPGridMultilayerLinkLabelColumn()
         {
             // Link cells use the default sort mode instead of display text.
             SortMode = DevExpress.XtraGrid.ColumnSortMode.Default;

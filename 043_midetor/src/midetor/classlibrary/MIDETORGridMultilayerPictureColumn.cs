@@ -8,12 +8,12 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// wfp图片编辑框
     /// </summary>
-    public class MIDETORGridMultilayerPictureColumn : MIDETORGridMultilayerColumn
+    public class WFPGridMultilayerPictureColumn : WFPGridMultilayerColumn
     {
         /// <summary>
         /// 仓库图片编辑器
@@ -22,7 +22,7 @@ namespace midetor.classlibrary
         /// <summary>
         /// 构造
         /// </summary>
-        public MIDETORGridMultilayerPictureColumn()
+        public WFPGridMultilayerPictureColumn()
         {
             // Picture cells use the grid's default sort mode instead of display text.
             SortMode = DevExpress.XtraGrid.ColumnSortMode.Default;
@@ -32,7 +32,7 @@ namespace midetor.classlibrary
         /// </summary>
         /// <param name="dg">表格</param>
         /// <param name="fieldName">字段</param>
-        public MIDETORGridMultilayerPictureColumn(MIDETORGridMultilayerControl dg, string fieldName)
+        public WFPGridMultilayerPictureColumn(WFPGridMultilayerControl dg, string fieldName)
         {
             SortMode = DevExpress.XtraGrid.ColumnSortMode.Default;
             // Images are clipped, not scaled, to the cell.

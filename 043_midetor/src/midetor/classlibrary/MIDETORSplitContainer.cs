@@ -2,9 +2,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
-    public class MIDETORSplitContainer : DevExpress.XtraEditors.SplitContainerControl
+    public class WFPSplitContainer : DevExpress.XtraEditors.SplitContainerControl
     {
         /// <summary>
         /// These track only what was set through the Collapsed properties. Direct changes to
@@ -15,7 +15,7 @@ namespace midetor.classlibrary
         bool issplitterfixed = false;
         int position;
         private System.ComponentModel.IContainer components;
-        public MIDETORSplitContainer()
+        public WFPSplitContainer()
         {
             InitializeComponent();
         }

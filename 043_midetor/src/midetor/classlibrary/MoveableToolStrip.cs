@@ -4,12 +4,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using MIDETORPublic;
-using MIDETORPublic.Base_Control;
+using WFPPublic;
+using WFPPublic.Base_Control;
 using System.Xml;
 using System.IO;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 自定义项显示按钮
@@ -96,7 +96,7 @@ namespace midetor.classlibrary
             this.mnuHelp.Text = "帮助";
             this.mnuHelp.Click += new System.EventHandler(this.mnuHelpText_Click);
             // 
-            // MIDETORToolStrip
+            // WFPToolStrip
             // 
             this.ContextMenuStrip = this.contextMenuStrip1;
             this.contextMenuStrip1.ResumeLayout(false);

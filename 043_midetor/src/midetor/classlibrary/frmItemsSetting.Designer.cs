@@ -1,4 +1,4 @@
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     partial class frmItemsSetting
     {

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using MIDETORPublic.Base_Control;
+using WFPPublic.Base_Control;
 
-namespace midetor.classlibrary
+namespace wfp.classlibrary
 {
     /// <summary>
     /// 项目显示列表

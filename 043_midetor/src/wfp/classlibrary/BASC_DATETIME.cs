@@ -4,7 +4,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.Utils;
 using WFPPublic;
-using WFPPublic.db;
 using WFPCSBase;
 
 namespace wfp.classlibrary

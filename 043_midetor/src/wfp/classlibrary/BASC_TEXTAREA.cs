@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using WFPPublic;
-using WFPPublic.db;
 using System.Text.RegularExpressions;
 
 namespace wfp.classlibrary

@@ -218,7 +218,7 @@ namespace wfp.classlibrary
         
         private string schoolurl_handle(string url)
         {
-            return WFPconfig.getSchoolUrl(url, this.appCtrl.Login_Usr, this.appCtrl.Garvetraver);
+            return WFPConfig.getSchoolUrl(url, this.appCtrl.Login_Usr, this.appCtrl.Vipsoftver);
         }
 
         /// <summary>

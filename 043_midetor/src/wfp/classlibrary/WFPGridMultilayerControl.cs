@@ -501,7 +501,7 @@ namespace wfp.classlibrary
             // DataView order agree; StartSort keeps them matched for sorting.
             string strColor = ViewSource[e.RowHandle]["WFPCOLOR"].ToString();
             Color c = Color.Empty;
-            if (WFPPublic.Utility.GetNameColor(strColor, ref c))
+            if (WFPPublic.Utility.GetNameColor(strColor, out c))
             {
                 if (c != e.Appearance.BackColor)
                 {
@@ -1184,7 +1184,7 @@ namespace wfp.classlibrary
                 for (int i = 0; i < Columns.Count; i++)
                 {
                     if (m_HideColumns.IndexOf(Columns[i].Name) == -1)
-                        f.AddColumns(Columns[i].Name, Columns[i].OwnerBand.Caption, Columns[i].ToolTip, Columns[i].DisplayFormat.FormatString, Columns[i].Visible);
+                        f.AddColumns(Columns[i].Name, Columns[i].OwnerBand.Caption, Columns[i].ToolTip, Columns[i].DisplayFormat.FormatString, Columns[i].Visible, null);
                 }
                 if (f.ShowDialog(owner) == DialogResult.OK)
                 {

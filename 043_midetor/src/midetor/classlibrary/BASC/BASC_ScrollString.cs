@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Diagnostics;
 
-namespace midetor.classlibrary.BASC
+namespace wfp.classlibrary.BASC
 {
     /// <summary>
     /// Scrolls its text leftward across the control. The part after the last "url:" is opened by a

@@ -1,0 +1,360 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using wfp;
+using wfp.classlibrary;
+using Xunit;
+
+namespace WfpClient.Tests
+{
+    /// <summary>
+    /// One test per job of wfp.exe, through the login window, the main window and FormWork as the program joins
+    /// them. The demo works are 042_wfp/sql/50_wfp_client.sql.
+    /// </summary>
+    public class WfpJobsTests : IClassFixture<ServerFixture>, IDisposable
+    {
+        readonly ServerFixture m_Server;
+        MDIForm m_Main;
+
+        public WfpJobsTests(ServerFixture server)
+        {
+            m_Server = server;
+        }
+
+        public void Dispose()
+        {
+            if (m_Main != null && !m_Main.IsDisposed)
+            {
+                foreach (Form f in m_Main.MdiChildren) f.Dispose();
+                m_Main.Dispose();
+            }
+        }
+
+        FormWork openOrders()
+        {
+            m_Main = Ui.LoginAndOpenMain(m_Server.Address);
+            FormWork fw = m_Main.StartWFPForm(m_Main.FindMenuNode("W_WFPDEMO"), "W_WFPDEMO", "订单");
+            Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_Order") != null && grid(fw, "WT_WFP_Order").Rows.Count > 1
+                && grid(fw, "WT_WFP_OrderLine") != null && grid(fw, "WT_WFP_OrderLine").Rows.Count > 1), "订单没有打开");
+            return fw;
+        }
+
+        static WFPDataGridView grid(FormWork fw, string table)
+        {
+            return Ui.Find<WFPDataGridView>(fw, "DG_" + table);
+        }
+
+        static ToolStrip strip(FormWork fw, string table)
+        {
+            return Ui.Find<ToolStrip>(fw, "ToolStrip_" + table);
+        }
+
+        [Fact]
+        public void Login_refuses_a_wrong_password_and_opens_the_main_window_with_the_menu()
+        {
+            FormLogin bad = new FormLogin();
+            bad.ServerUrl = m_Server.Address;
+            bad.UserName = "demo";
+            bad.Password = "wrong";
+            Assert.False(bad.Login());
+            Assert.Contains("用户名或密码错误", bad.Message);
+
+            m_Main = Ui.LoginAndOpenMain(m_Server.Address);
+            Assert.Equal("demo", WFPConfig.Login_Usr);
+            Assert.Equal("demo000001", WFPConfig.getDBname());
+            Assert.NotNull(m_Main.FindMenuNode("W_WFPDEMO"));
+            Assert.NotNull(m_Main.FindMenuNode("WK_WFPDOC"));
+        }
+
+        [Fact]
+        public void Opening_a_work_loads_its_tables_and_picking_an_order_moves_to_its_lines()
+        {
+            FormWork fw = openOrders();
+            WFPDataGridView orders = grid(fw, "WT_WFP_Order");
+            WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+            Assert.Equal("SO0001", orders.ViewSource[0]["OrderNo"]);
+            Assert.Contains(lines.ViewSource.Cast<DataRowView>(), r => r["Item"] as string == "垫片");
+
+            orders.CurrentCell = orders.Rows[1].Cells[orders.Columns["OrderNo"].Index];
+            Ui.Raise(orders, "OnDoubleClick", EventArgs.Empty);
+            // Each load builds a new grid for the table, so it is looked up again.
+            Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_OrderLine").ViewSource.Count == 1
+                && (string)grid(fw, "WT_WFP_OrderLine").ViewSource[0]["Item"] == "扳手"), "明细没有跟到 SO0002");
+        }
+        [Fact]
+        public void Refresh_pages_through_the_orders_searches_on_the_server_and_filters_in_the_grid()
+        {
+            FormWork fw = openOrders();
+            Assert.Equal(200, grid(fw, "WT_WFP_Order").ViewSource.Count);
+            WFPC_Pager pager = Ui.Find<WFPC_Pager>(fw, "Pager_WT_WFP_Order");
+            Assert.Equal(230, pager.RowCount);
+            Ui.Find<Button>(pager, "PagerNext").PerformClick();
+            Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_Order").ViewSource.Count == 30
+                && (string)grid(fw, "WT_WFP_Order").ViewSource[0]["OrderNo"] == "SO0201"), "第二页没有出来");
+
+            ToolStrip ts = strip(fw, "WT_WFP_Order");
+            ts.Items["FiltTxt_WT_WFP_Order"].Text = "华东";
+            ts.Items["SearBtn_WT_WFP_Order"].PerformClick();
+            Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_Order").ViewSource.Count == 76), "搜索没有从服务器取到 76 条");
+            Assert.All(grid(fw, "WT_WFP_Order").ViewSource.Cast<DataRowView>(), r => Assert.Equal("华东贸易", r["Customer"]));
+
+            ts = strip(fw, "WT_WFP_Order");
+            ts.Items["FiltTxt_WT_WFP_Order"].Text = "SO000";
+            ts.Items["FiltBtn_WT_WFP_Order"].PerformClick();
+            Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_Order").ViewSource.Count == 3), "过滤后应剩 SO0003、SO0006、SO0009");
+
+            ts.Items["AllDBtn_WT_WFP_Order"].PerformClick();
+            Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_Order").ViewSource.Count == 200), "刷新没有回到全部");
+        }
+
+        [Fact]
+        public void Rows_added_edited_saved_and_deleted_in_the_grid_reach_the_database()
+        {
+            Ui.Exec("DELETE FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item NOT IN ('螺丝', '垫片')");
+            FormWork fw = openOrders();
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                strip(fw, "WT_WFP_OrderLine").Items["AddeBtn_WT_WFP_OrderLine"].PerformClick();
+                WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+                DataGridViewRow row = lines.CurrentRow;
+                DataRowView newRow = (DataRowView)row.DataBoundItem;
+                newRow["Item"] = "螺母";
+                newRow["Qty"] = 5;
+                strip(fw, "WT_WFP_OrderLine").Items["UpdaBtn_WT_WFP_OrderLine"].PerformClick();
+                Assert.True(Ui.Pump(() => Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item = '螺母' AND Qty = 5")) == 1),
+                    "新行没有保存：" + string.Join(" | ", dialogs.Seen));
+
+                lines = grid(fw, "WT_WFP_OrderLine");
+                DataRowView added = lines.ViewSource.Cast<DataRowView>().First(r => r["Item"] as string == "螺母");
+                added["Qty"] = 6;
+                added.EndEdit();
+                Assert.True(Ui.Pump(() => Convert.ToInt32(Ui.Scalar("SELECT Qty FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item = '螺母'")) == 6),
+                    "修改没有保存：" + string.Join(" | ", dialogs.Seen));
+
+                Func<int> findRow = () => grid(fw, "WT_WFP_OrderLine").ViewSource.Cast<DataRowView>().ToList().FindIndex(r => r["Item"] as string == "螺母");
+                Assert.True(Ui.Pump(() => findRow() >= 0), "刷新后找不到新行");
+                lines = grid(fw, "WT_WFP_OrderLine");
+                lines.CurrentCell = lines.Rows[findRow()].Cells[0];
+                strip(fw, "WT_WFP_OrderLine").Items["DeleBtn_WT_WFP_OrderLine"].PerformClick();
+                Assert.True(Ui.Pump(() => Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item = '螺母'")) == 0),
+                    "删除没有到数据库：" + string.Join(" | ", dialogs.Seen));
+                Assert.True(Ui.Pump(() => dialogs.Seen.Any(s => s.Contains("删除成功"))), string.Join(" | ", dialogs.Seen));
+            }
+        }
+        [Fact]
+        public void A_link_to_a_table_whose_memo_names_a_plug_in_starts_the_plug_in()
+        {
+            FormWork fw = openOrders();
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                strip(fw, "WT_WFP_Order").Items["Btn_WT_WFP_Plugin"].PerformClick();
+                Assert.True(Ui.Pump(() => dialogs.Seen.Any(s => s.StartsWith("WFPCSWork.Form1"))), "插件没有打开：" + string.Join(" | ", dialogs.Seen));
+            }
+        }
+
+        [Fact]
+        public void Change_password_refuses_a_wrong_old_password_and_stores_the_new_one()
+        {
+            m_Main = Ui.LoginAndOpenMain(m_Server.Address);
+            string[][] tries = { new[] { "bad", "demo456" }, new[] { "demo123", "demo456" } };
+            int attempt = 0;
+            try
+            {
+                using (DialogWatcher dialogs = new DialogWatcher())
+                {
+                    dialogs.Handler = f =>
+                    {
+                        if (!(f is WFPCSWork.FormResetPassWord)) return false;
+                        if (attempt == tries.Length) { f.Close(); return true; }
+                        Ui.Find<TextBox>(f, "txt_OldPass").Text = tries[attempt][0];
+                        Ui.Find<TextBox>(f, "txt_NewPass").Text = tries[attempt][1];
+                        Ui.Find<TextBox>(f, "txt_ReNewPass").Text = tries[attempt][1];
+                        attempt++;
+                        // Clicked after this tick returns: the click shows a message box the watcher answers.
+                        f.BeginInvoke(new Action(() => Ui.Find<Button>(f, "btn_PassSet").PerformClick()));
+                        return true;
+                    };
+                    m_Main.ShowResetPassWord();
+                    Assert.Contains(dialogs.Seen, s => s.Contains("原密码错误"));
+                    Assert.Contains(dialogs.Seen, s => s.Contains("密码修改成功"));
+                }
+                Assert.Equal(1L, Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.sys_user WHERE UserName = 'demo' AND UserPass = MD5('demo456')")));
+            }
+            finally
+            {
+                Ui.Exec("UPDATE wfpserver.sys_user SET UserPass = MD5('demo123') WHERE UserName = 'demo'");
+            }
+        }
+
+        [Fact]
+        public void Lock_screen_hides_the_main_window_until_the_password_is_given()
+        {
+            m_Main = Ui.LoginAndOpenMain(m_Server.Address);
+            FormLock lockForm = m_Main.LockScreen();
+            Assert.True(Ui.Pump(() => !m_Main.Visible), "主窗口没有隐藏");
+            LockUse lockUse = Ui.Find<LockUse>(lockForm, "lockUse1");
+            Assert.False(lockUse.Unlock("wrong"));
+            Assert.False(m_Main.Visible);
+            Assert.True(lockUse.Unlock("demo123"));
+            Assert.True(Ui.Pump(() => m_Main.Visible && lockForm.IsDisposed), "解锁后主窗口没有回来");
+        }
+
+        [Fact]
+        public void The_number_format_option_groups_thousands_in_number_boxes()
+        {
+            string before = WFPConfig.xmlConfig_Read("wfpcontrol", "wfpnumtext", "vformat");
+            m_Main = Ui.LoginAndOpenMain(m_Server.Address);
+            try
+            {
+                using (DialogWatcher dialogs = new DialogWatcher())
+                {
+                    dialogs.Handler = f =>
+                    {
+                        if (!(f is formLocSet)) return false;
+                        Ui.Find<CheckBox>(f, "chknum").Checked = true;
+                        Ui.Find<Button>(f, "butok").PerformClick();
+                        return true;
+                    };
+                    m_Main.ShowLocSet();
+                }
+                Assert.Equal("1", WFPConfig.xmlConfig_Read("wfpcontrol", "wfpnumtext", "vformat"));
+
+                FormWork fw = m_Main.StartWFPForm(null, "WK_WFPDOC", "资料");
+                Assert.True(Ui.Pump(() => Ui.Find<BASC_NUMTEXT>(fw, "ctrlWT_WFP_DocPrice") != null
+                    && Ui.Find<BASC_NUMTEXT>(fw, "ctrlWT_WFP_DocPrice").Text.Contains("1,234,567")), "单价没有千分位");
+            }
+            finally
+            {
+                WFPConfig.xmlConfig_Save("wfpcontrol", "wfpnumtext", "vformat", before == "1" ? "1" : "0");
+            }
+        }
+        [Fact]
+        public void Grid_menu_copies_exports_csv_and_chooses_columns()
+        {
+            FormWork fw = openOrders();
+            string csv = Path.Combine(Path.GetTempPath(), "wfp-lines-" + Guid.NewGuid().ToString("N") + ".csv");
+            long logged = Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.wt_operationlog"));
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                dialogs.FilePath = csv;
+                WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+                Ui.Raise(lines, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 20, 20, 0));
+                ToolStripItem copy = lines.conMenudgv.Items["RightClickCopy"];
+                copy.PerformClick();
+                Assert.True(Ui.Pump(() => dialogs.Seen.Any(s => s.Contains("复制成功"))), string.Join(" | ", dialogs.Seen));
+                Assert.Contains("螺丝", Clipboard.GetText());
+
+                ((ToolStripMenuItem)lines.conMenudgv.Items["tsmenuOut"]).DropDownItems["tsmenuOutcsv"].PerformClick();
+                Assert.True(Ui.Pump(() => File.Exists(csv) && File.ReadAllText(csv, System.Text.Encoding.GetEncoding("GB2312")).Contains("垫片")),
+                    "没有导出：" + string.Join(" | ", dialogs.Seen));
+                string[] csvLines = File.ReadAllLines(csv, System.Text.Encoding.GetEncoding("GB2312"));
+                Assert.Equal("\"行号\",\"订单号\",\"物品\",\"数量\"", csvLines[0]);
+                Assert.True(Ui.Pump(() => Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.wt_operationlog")) >= logged + 2), "复制、导出没有记入操作日志");
+
+                dialogs.Handler = f =>
+                {
+                    if (f.GetType().Name != "frmItemsSetting") return false;
+                    ListView list = Ui.Find<ListView>(f, "lvwVisibleableItems");
+                    list.Items.Cast<ListViewItem>().First(i => i.Text == "数量").Checked = false;
+                    f.BeginInvoke(new Action(() => Ui.Find<Button>(f, "btnSave").PerformClick()));
+                    return true;
+                };
+                lines.conMenudgv.Items["settingColumns"].PerformClick();
+                Assert.True(Ui.Pump(() => lines.Columns.Cast<DataGridViewColumn>().Any(c => c.HeaderText == "数量" && !c.Visible)), "数量列没有隐藏");
+            }
+            File.Delete(csv);
+        }
+        [Fact]
+        public void Report_template_is_uploaded_downloaded_and_filled_by_Excel_print()
+        {
+            string template = Path.Combine(Path.GetTempPath(), "wfp-template-" + Guid.NewGuid().ToString("N") + ".xls");
+            NPOI.HSSF.UserModel.HSSFWorkbook wb = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = wb.CreateSheet("Sheet1");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("订单号");
+            sheet.GetRow(0).CreateCell(1).SetCellValue("#WT_WFP_Order#.#OrderNo#");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("#WT_WFP_OrderLine#.#Item#");
+            sheet.GetRow(1).CreateCell(1).SetCellValue("#WT_WFP_OrderLine#.#Qty#");
+            using (FileStream fs = File.Create(template)) wb.Write(fs);
+            string downloaded = Path.ChangeExtension(template, ".down.xls");
+            Ui.Exec("UPDATE wfpserver.WFPSYS_File SET FileData = NULL WHERE WorkName = 'W_WFPDEMO'");
+
+            FormWork fw = openOrders();
+            ToolStrip appBar = Ui.Find<ToolStrip>(fw, "WorkAppToolBar");
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                Ui.Click(appBar.Items["WorkAppAll"]);
+                dialogs.FilePath = template;
+                Ui.Click(appBar.Items["WorkAppAdd"]);
+                Assert.True(Ui.Pump(() => Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.WFPSYS_File WHERE WorkName = 'W_WFPDEMO' AND FileData IS NOT NULL")) == 1),
+                    "模板没有上传：" + string.Join(" | ", dialogs.Seen));
+
+                dialogs.FilePath = downloaded;
+                Ui.Click(appBar.Items["WorkAppDown"]);
+                Assert.True(Ui.Pump(() => File.Exists(downloaded) && new FileInfo(downloaded).Length == new FileInfo(template).Length), "模板没有下载：" + string.Join(" | ", dialogs.Seen));
+
+                string excelPath = wfp.classlibrary.Common.WFPPublic.GetExcelPath();
+                DateTime start = DateTime.Now.AddSeconds(-1);
+                Ui.Click(appBar.Items["WorkAppOpen"]);
+                Func<FileInfo> output = () => new DirectoryInfo(excelPath).GetFiles("*.xls").Where(f => f.LastWriteTime >= start && !f.Name.Contains("__"))
+                    .OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
+                Assert.True(Ui.Pump(() => output() != null), "没有生成 Excel：" + string.Join(" | ", dialogs.Seen));
+                NPOI.HSSF.UserModel.HSSFWorkbook filled;
+                using (FileStream fs = File.OpenRead(output().FullName)) filled = new NPOI.HSSF.UserModel.HSSFWorkbook(fs);
+                string cells = string.Join(",", Enumerable.Range(0, filled.GetSheetAt(0).LastRowNum + 1).Select(r => filled.GetSheetAt(0).GetRow(r))
+                    .Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()));
+                Assert.Contains("SO0001", cells);
+                Assert.Contains("螺丝", cells);
+            }
+            File.Delete(template);
+            File.Delete(downloaded);
+        }
+        [Fact]
+        public void Layout_edit_mode_saves_a_moved_control_position()
+        {
+            Ui.Exec("DELETE FROM wfpserver.wt_layout WHERE UserName = 'demo' AND WorkTable = 'WT_WFP_Doc'");
+            m_Main = Ui.LoginAndOpenMain(m_Server.Address);
+            FormWork fw = m_Main.StartWFPForm(null, "WK_WFPDOC", "资料");
+            Assert.True(Ui.Pump(() => Ui.Find<Control>(fw, "ctrlWT_WFP_DocTitle") != null), "资料没有打开");
+            Control title = Ui.Find<Control>(fw, "ctrlWT_WFP_DocTitle");
+            ContextMenu menu = title.ContextMenu;
+            // The menu's source control is what a right click on the control sets.
+            typeof(ContextMenu).GetField("src_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(menu, title);
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "编辑").PerformClick();
+                title.Location = new System.Drawing.Point(title.Left + 40, title.Top + 30);
+                menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "保存").PerformClick();
+                Assert.Contains(dialogs.Seen, s => s.Contains("是否确定保存当前控件布局"));
+            }
+            Assert.Equal(Convert.ToInt64(title.Left), Convert.ToInt64(Ui.Scalar("SELECT CtrlLeft FROM wfpserver.wt_layout WHERE UserName = 'demo' AND WorkTable = 'WT_WFP_Doc' AND Objname = 'Title'")));
+            Assert.Equal(Convert.ToInt64(title.Top), Convert.ToInt64(Ui.Scalar("SELECT CtrlTop FROM wfpserver.wt_layout WHERE UserName = 'demo' AND WorkTable = 'WT_WFP_Doc' AND Objname = 'Title'")));
+        }
+        [Fact]
+        public void Upload_control_sends_the_file_and_the_row_keeps_its_stored_name()
+        {
+            Ui.Exec("UPDATE demo000001.wfp_doc SET FileName = NULL");
+            string file = Path.Combine(Path.GetTempPath(), "wfp-upload-" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, "说明书正文");
+            m_Main = Ui.LoginAndOpenMain(m_Server.Address);
+            FormWork fw = m_Main.StartWFPForm(null, "WK_WFPDOC", "资料");
+            Assert.True(Ui.Pump(() => Ui.Find<BASC_WFPUPLoad>(fw, "ctrlWT_WFP_DocFileName") != null), "资料没有打开");
+            BASC_WFPUPLoad upload = Ui.Find<BASC_WFPUPLoad>(fw, "ctrlWT_WFP_DocFileName");
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                dialogs.FilePath = file;
+                Ui.Find<Button>(upload, "Btn_MyUpload").PerformClick();
+                Assert.True(Ui.Pump(() => dialogs.Seen.Any(s => s.Contains("文件上传成功"))), string.Join(" | ", dialogs.Seen));
+                string stored = Ui.Find<TextBox>(upload, "Txt_MyFileName").Text;
+                Assert.False(string.IsNullOrEmpty(stored));
+                Assert.Contains(Directory.GetFiles(m_Server.Files, "*", SearchOption.AllDirectories), f => Path.GetFileName(f).StartsWith(Path.GetFileNameWithoutExtension(stored)));
+
+                strip(fw, "WT_WFP_Doc").Items["UpdaBtn_WT_WFP_Doc"].PerformClick();
+                Assert.True(Ui.Pump(() => stored.Equals(Ui.Scalar("SELECT FileName FROM demo000001.wfp_doc WHERE DocID = 1"))),
+                    "行没有保存上传的文件名：" + string.Join(" | ", dialogs.Seen));
+            }
+            File.Delete(file);
+        }
+    }
+}
