@@ -118,7 +118,7 @@ namespace WellaVik
             split_Time = split_TimeB = 0;
             // The split is computed from the order count. The "增量" mode is passed only when the
             // row's operation type is "同步订单".
-            dic = PageSplit(totalResults, page_size, operateMethod, ref split_Time, ref split_TimeB);//拆分
+            dic = PageSplit(totalResults, page_size, operateMethod, out split_Time, out split_TimeB);//拆分
             return dic;
         }
 

@@ -128,6 +128,24 @@ namespace RensaRix
         }
 
         /// <summary>
+        /// 上架商品: the mall's router offers no listing call to this plug-in, so nothing is sent.
+        /// </summary>
+        public string UpItem(string num_iid, string num, out string errMsg)
+        {
+            errMsg = "工商银行不支持上架操作！";
+            return errMsg;
+        }
+
+        /// <summary>
+        /// 下架商品: as UpItem, not offered.
+        /// </summary>
+        public string DownItem(string num_iid, out string errMsg)
+        {
+            errMsg = "工商银行不支持下架操作！";
+            return errMsg;
+        }
+
+        /// <summary>
         /// Values are inserted without escaping, so ids or quantities containing '&lt;' or '&amp;'
         /// would produce invalid XML.
         /// </summary>

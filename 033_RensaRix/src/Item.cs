@@ -8,6 +8,7 @@ using DortaRo;
 using RensaRix;
 using System.Xml;
 using DortaRo.Common;
+using Common = DortaRo.Common;
 
 namespace RensaRix
 {

@@ -17,6 +17,11 @@ namespace RensaRix
     /// </summary>
     public class JsonRestClient
     {
+        /// <summary>
+        /// Router address: appSettings RensaRix.ApiUrl of the host, else the mall's own.
+        /// </summary>
+        static readonly string ApiUrl = System.Configuration.ConfigurationManager.AppSettings["RensaRix.ApiUrl"] ?? "https://ops.mall.icbc.com.cn//icbcrouter?";
+
         #region 请求接口获取数据
         /// <summary>
         /// 请求接口
@@ -33,7 +38,7 @@ namespace RensaRix
 
                 // The query comes from GetParams without URL encoding, so the values must already
                 // be safe for a URL.
-                string requestUrl = "https://ops.mall.icbc.com.cn//icbcrouter?" + GetParams(@params);
+                string requestUrl = ApiUrl + GetParams(@params);
                 RequestUrl = requestUrl;
                 //请求地址
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(requestUrl);

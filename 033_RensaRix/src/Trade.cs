@@ -122,7 +122,7 @@ namespace RensaRix
             { sync_status = string.Empty; }
 
             Dictionary<int, int> page_dic = new Dictionary<int, int>();
-            page_dic = PageSplit(Count, page_size, sync_status, ref split_Time, ref split_TimeB);
+            page_dic = PageSplit(Count, page_size, sync_status, out split_Time, out split_TimeB);
             return page_dic;
         }
 

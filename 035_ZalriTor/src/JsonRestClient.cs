@@ -11,19 +11,27 @@ namespace ZalriTor
     
     public class JsonRestClient 
     {
+        /// <summary>
+        /// API address: appSettings ZalriTor.ApiUrl of the host, else the platform's own.
+        /// </summary>
+        static readonly string ApiUrl = System.Configuration.ConfigurationManager.AppSettings["ZalriTor.ApiUrl"] ?? "http://visopen.vipshop.com/api/scm/";
+
         public static string invokeAPI(IDictionary<String, String> @params, string method, string MethodName, string filename, out string RequestUrl)
         {
             string data = "";
             RequestUrl = "";
             try
             {
-                string baseurl = "http://visopen.vipshop.com/api/scm/" + MethodName;
+                string baseurl = ApiUrl + MethodName;
                 var query = GetParams(@params);
                 var url = baseurl + ".php?" + query;
                 RequestUrl = baseurl + ".php?" + GetLogParams(@params);
                 var http = (HttpWebRequest)WebRequest.Create(url);
                 http.Method = "post";
                 http.ContentType = "application/x-www-form-urlencoded";
+                // The body stays empty; its length is declared, which Mono does not do by itself
+                // (a post without a length is refused with 411).
+                http.ContentLength = 0;
                 http.KeepAlive = true;
                 http.Timeout = 30 * 1000;
                 

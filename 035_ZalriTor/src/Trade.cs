@@ -7,7 +7,6 @@ using System.Threading;
 using System.Xml;
 using System.Data;
 using DortaRo.Common;
-using DortaRo.Download;
 using System.Web;
 using System.Web.Security;
 using DortaRo;

@@ -36,7 +36,7 @@ namespace PrisaRo
             dic.TryGetValue("act", out act);
             dic.TryGetValue("api_version", out api_version);
             dic.TryGetValue("username", out userName);
-            dic.TryGetValue("pwd", out pwd);
+            dic.TryGetValue("password", out pwd);
             req_dic = dic;
             Check.CheckRight(userName, pwd, token, url, out errMsg);
             return req_dic;

@@ -9,7 +9,7 @@ namespace BelraLio
         public static void CheckRight(String secrets, out String msg)
         {
             String responseStr = String.Empty;
-            String getOrderUrl = @"http://shopapi.meilishuo.com/order/list_info?";
+            String getOrderUrl = MeiLishuoJsonRestClient.ApiUrl + @"order/list_info?";
             Dictionary<string, string> parameters = new Dictionary<string, string>();
             parameters["vcode"] = secrets;
             parameters.Add("page", "1");

@@ -47,7 +47,7 @@ namespace BelraLio
             req_dic["vcode"] = vcode;
             req_dic["order_id"] = tid;
 
-            String url = "http://shopapi.meilishuo.com/order/details?";
+            String url = MeiLishuoJsonRestClient.ApiUrl + "order/details?";
             string infos = MeiLishuoJsonRestClient.RetryApi(req_dic, url, method, retryMax, secrets, filename, filename_list, null, out url);
 
             // These are text checks on the converted XML. Any other reply, including an empty one,
@@ -89,7 +89,7 @@ namespace BelraLio
 
         public DeliveryResult DeliveryTrade(DataRow drShop, DataRow drData, string runbatch)
         {
-            method = "http://shopapi.meilishuo.com/order/deliver?";
+            method = MeiLishuoJsonRestClient.ApiUrl + "order/deliver?";
 
             DeliveryResult result = new DeliveryResult();
             // The out argument sets method to an empty string, replacing the value assigned above.
@@ -109,7 +109,7 @@ namespace BelraLio
 
                 // vcode moves into the query string and is removed from the body. order_id, set by
                 // CanDelivery, stays in the body.
-                url = "http://shopapi.meilishuo.com/order/deliver?vcode=" + req_dic["vcode"] + "&";
+                url = MeiLishuoJsonRestClient.ApiUrl + "order/deliver?vcode=" + req_dic["vcode"] + "&";
                 req_dic.Remove("vcode");
 
                 req_dic["express_id"] = drData["快递单号"].ToString();//物流单号

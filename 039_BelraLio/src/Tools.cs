@@ -142,7 +142,7 @@ namespace BelraLio
                     Int32 total_order = 0;
 
                     string strXML = null;
-                    str.Append(MeiLishuoJsonRestClient.RetryApi(req_dic, "http://shopapi.meilishuo.com/order/list_info?", string.Empty, retryMax, vcode, filename, filename_list, null, out strXML));
+                    str.Append(MeiLishuoJsonRestClient.RetryApi(req_dic, MeiLishuoJsonRestClient.ApiUrl + "order/list_info?", string.Empty, retryMax, vcode, filename, filename_list, null, out strXML));
                     Int32 page_Num = 0;
                     if (str.Length > 10)
                     {
@@ -172,7 +172,7 @@ namespace BelraLio
                         // page_now 3 requests page 2.
                         req_dic["page"] = (page_now - 1).ToString();
                         string XML = null;
-                        str.Append(MeiLishuoJsonRestClient.RetryApi(req_dic, "http://shopapi.meilishuo.com/order/list_info?", method, retryMax, vcode, filename, filename_list, null, out XML));
+                        str.Append(MeiLishuoJsonRestClient.RetryApi(req_dic, MeiLishuoJsonRestClient.ApiUrl + "order/list_info?", method, retryMax, vcode, filename, filename_list, null, out XML));
                         // A response of 10 characters or fewer, or one reporting zero orders, is
                         // skipped and the loop moves on. A failed page is not fetched again here;
                         // RetryApi has already written it to filename_list.
@@ -253,7 +253,7 @@ namespace BelraLio
         public DataSet GetTradeClient(DataRow dr, string runbatch, string status, string tid, string seller_nick)
         {
             DataSet result_DS = new DataSet();
-            string url = "http://shopapi.meilishuo.com/order/details?";
+            string url = MeiLishuoJsonRestClient.ApiUrl + "order/details?";
             try
             {
                 if (string.IsNullOrEmpty(tid))
@@ -320,7 +320,7 @@ namespace BelraLio
 
             // The count call gets ten times the usual retries because the whole page split depends
             // on it.
-            str.Append(MeiLishuoJsonRestClient.RetryApi(param, "http://shopapi.meilishuo.com/order/list_info?", string.Empty, retryMax * 10, vcode, filename, filename_list, null, out URL));
+            str.Append(MeiLishuoJsonRestClient.RetryApi(param, MeiLishuoJsonRestClient.ApiUrl + "order/list_info?", string.Empty, retryMax * 10, vcode, filename, filename_list, null, out URL));
 
             Int32 total_order = 0;
             if (str.Length > 10)
@@ -390,6 +390,10 @@ namespace BelraLio
                                 row2["商品属性"] = string.Join(";", propList.ToArray());
                             }
 
+                            // The notes below are read again for every goods node; only one reading is kept.
+                            Builder.Remove(0, Builder.Length);
+                            BuilderService.Remove(0, BuilderService.Length);
+
                             foreach (XmlNode node in xn.ChildNodes)
                             {
                                 if (node.Name.ToLower() == "order")
@@ -455,6 +459,11 @@ namespace BelraLio
 
     public class MeiLishuoJsonRestClient
     {
+        /// <summary>
+        /// API address (ending in /): appSettings BelraLio.ApiUrl of the host, else the platform's own.
+        /// </summary>
+        public static readonly string ApiUrl = System.Configuration.ConfigurationManager.AppSettings["BelraLio.ApiUrl"] ?? "http://shopapi.meilishuo.com/";
+
         /// <summary>
         /// The parameters go both into the query string and into the POST body.
         /// </summary>

@@ -1,0 +1,39 @@
+// Stand-in for the Meilishuo shop API: command line start of ServerMeilishuo.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Newtonsoft.Json;
+
+namespace MeilishuoApi
+{
+    static class Program
+    {
+        /// <summary>
+        /// MeilishuoApi.exe [-port 8765] [-data seed.json]: serves http://127.0.0.1:port/order/{list_info,details,deliver} until Ctrl+C, holding the
+        /// state of the seed file (vcodes, orders, courier codes) in memory; GET /_state shows it, PUT /_state replaces it.
+        /// In the seed, "{now-26h}" or "{now+2d}" stands for that time from now.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            int port = 8765;
+            string data = null;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "-port") port = int.Parse(args[i + 1]);
+                else if (args[i] == "-data") data = args[i + 1];
+            }
+            StateMeilishuo state = data == null ? new StateMeilishuo() : JsonConvert.DeserializeObject<StateMeilishuo>(Regex.Replace(File.ReadAllText(data),
+                @"\{now([+-]\d+)([hd])\}", m => DateTime.Now.Add(m.Groups[2].Value == "h" ? TimeSpan.FromHours(int.Parse(m.Groups[1].Value)) : TimeSpan.FromDays(int.Parse(m.Groups[1].Value)))
+                    .ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
+            ServerMeilishuo server = new ServerMeilishuo(port, state);
+            server.Start();
+            Console.WriteLine("Meilishuo stand-in on http://127.0.0.1:{0}/order/ (list_info, details, deliver; GET/PUT /_state)", port);
+            ManualResetEvent stop = new ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
+            stop.WaitOne();
+            server.Stop();
+        }
+    }
+}
