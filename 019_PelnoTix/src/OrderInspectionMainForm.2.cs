@@ -10,7 +10,6 @@ using TALVENO.Helper;
 using wfp;
 using System.Net.NetworkInformation;
 using PelnoTix.Helper;
-using PelnoTix.Server.Model;
 using PelnoTix.View;
 using DevExpress.XtraGrid.Columns;
 

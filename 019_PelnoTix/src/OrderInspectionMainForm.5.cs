@@ -15,8 +15,6 @@ using TALVENO.Helper;
 using PelnoTix.Helper;
 using PelnoTix.Server.BLL;
 using wfp.classlibrary;
-using wfp.Winform;
-using wfp.classlibrary.Object;
 using wfp.Server;
 
 namespace PelnoTix

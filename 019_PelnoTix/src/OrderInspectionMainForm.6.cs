@@ -155,7 +155,6 @@ namespace PelnoTix
         #endregion
         #region 产品GirdView事件--CellValueChanging
 
-        int HandNum;
         /// <summary>
         /// 产品GirdView事件--CellValueChanging
         /// </summary>

@@ -16,6 +16,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 
 using PelnoTix.Helper;
+using TALVENO.Localhost.BLL.Helper;
 using PelnoTix.View;
 
 using wfp.classlibrary;
@@ -24,7 +25,6 @@ namespace PelnoTix
 {
 	public partial class OrderInspectionMainForm : Form
 	{
-		private DevExpress.XtraGrid.Views.Grid.GridView gvBox;
 
 		#region 装箱操作
 		private void sbSaveBox_Click(object sender, EventArgs e)

@@ -10,6 +10,7 @@ using System.IO;
 using DevExpress.XtraTab;
 using DevExpress.XtraGrid.Views.Grid;
 using PelnoTix.Helper;
+using TALVENO.Localhost.BLL.Helper;
 using PelnoTix.View;
 using TALVENO.Helper;
 
@@ -56,11 +57,11 @@ namespace PelnoTix
                         if (batch.ShowDialog() == DialogResult.OK)
                         {
                             this.txtExpressWaybill.Focus();
-                            XMLHelper xmlHelper = new XMLHelper();
+                            XMLHelper batchXmlHelper = new XMLHelper();
                             config EDBPOCconfig = new config();
                             // After the group-buy dialog succeeds, the combo falls back to the
                             // saved mode, which fires this handler again with that mode.
-                            comboBoxEdit1.Text = xmlHelper.G_GetXml(EDBPOCconfig.PathConfig, "验货设置", "验货模式", "普通验货");
+                            comboBoxEdit1.Text = batchXmlHelper.G_GetXml(EDBPOCconfig.PathConfig, "验货设置", "验货模式", "普通验货");
                         }                                          
                     }
                     break;

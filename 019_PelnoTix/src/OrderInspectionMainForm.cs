@@ -7,8 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using wfp.classlibrary;
-using wfp.classlibrary.Utilities;
-using wfp.classlibrary.Helper;
 using System.IO;
 using TALVENO;
 using TALVENO.Helper;
@@ -18,9 +16,7 @@ using PelnoTix.View;
 using System.Collections;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
-using wfp.classlibrary.Common;
-using PelnoTix.Common;
-using PelnoTix.SubForm;
+using TALVENO.Localhost.BLL.Helper;
 
 
 namespace PelnoTix

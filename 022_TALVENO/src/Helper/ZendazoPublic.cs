@@ -85,6 +85,28 @@ namespace TALVENO.Helper
         }
 
         /// <summary>
+        /// 编码表(编码,名称)整理成下拉框用的 Objname/objjc 两列;null 时为空表
+        /// </summary>
+        public System.Data.DataTable DataCode(System.Data.DataTable dt)
+        {
+            if (dt == null)
+            {
+                dt = new System.Data.DataTable();
+            }
+            if (!dt.Columns.Contains("Objname") && dt.Columns.Count > 0)
+            {
+                dt.Columns[0].ColumnName = "Objname";
+            }
+            if (!dt.Columns.Contains("objjc") && dt.Columns.Count > 1)
+            {
+                dt.Columns[1].ColumnName = "objjc";
+            }
+            if (!dt.Columns.Contains("Objname")) dt.Columns.Add("Objname");
+            if (!dt.Columns.Contains("objjc")) dt.Columns.Add("objjc");
+            return dt;
+        }
+
+        /// <summary>
         /// 窗体使用主窗体的图标
         /// </summary>
         public static void SetFormICO(Form form)

@@ -236,6 +236,10 @@ namespace TALVENO.MODEL
         public DateTime TQ0002 { get; set; }
         public DateTime TQ0010 { get; set; }
         public DateTime TQ0029 { get; set; }
+        /// <summary>
+        /// 运费口径
+        /// </summary>
+        public string AD0005 { get; set; } = "";
         private WFPUSER_T0408CollectionModelAid _t0408 = new WFPUSER_T0408CollectionModelAid();
         /// <summary>
         /// 订单明细
@@ -244,6 +248,22 @@ namespace TALVENO.MODEL
         {
             get { return _t0408; }
             set { _t0408 = value; }
+        }
+
+        /// <summary>
+        /// 一单完成后清空本单的数据(明细、客户、金额、状态、发票),保留订单编号、下单者、
+        /// 分销商等级、仓库、店铺、录入员和业务员,供下一单使用
+        /// </summary>
+        public void refresh()
+        {
+            T0408.Clear();
+            TC0348 = ""; EC0151 = ""; AC0020 = ""; EC0514 = ""; EC0141 = ""; ED1000 = ""; ED1001 = ""; ED1002 = "";
+            EC0142 = ""; EC0516 = ""; AC0543 = ""; AM0002 = ""; AC0565 = "";
+            AD0006 = ""; AD0510 = ""; AD0545 = ""; TD0421 = ""; TD0423 = ""; TD0424 = ""; TD0425 = ""; TC0031 = "";
+            AC0550 = ""; AC0551 = "";
+            AB0003 = false; EC0981 = ""; TC0262 = ""; ED1011 = ""; TC0035 = "";
+            EM0945 = 0; AM0030 = 0; AM0060 = 0; TM0034 = 0; EM0934 = 0; AM0008 = 0; TM0021 = 0; EM0949 = 0;
+            TM0067 = 0; EM0974 = 0; AM0005 = 0; TI0110 = 0;
         }
     }
 }

@@ -7,7 +7,6 @@ namespace PelnoTix
     using DevExpress.XtraGrid.Drawing;
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-    using TALVENO.Entity;
     using TALVENO.Helper;
     using PelnoTix.Server.BLL;
     using System;

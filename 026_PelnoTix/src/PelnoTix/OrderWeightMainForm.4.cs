@@ -14,7 +14,6 @@ using System.Text.RegularExpressions;
 
 using PelnoTix.View;
 using WFPPublic;
-using wfp.View;
 namespace PelnoTix
 {
     public partial class OrderWeightMainForm : Form
@@ -193,7 +192,7 @@ namespace PelnoTix
                 dr["进货价"] = dariesProduct[0]["进货价"].ToString();
                 dr["销售价"] = dariesProduct[0]["销售价"].ToString();
                 dr["重量"] = dariesProduct[0]["重量"].ToString();
-                OrderWeightMainForm.OperaDataTable(3, dr);
+                OperaDataTable(3, dr);
             }
             catch (System.Exception ex)
             {
@@ -209,7 +208,6 @@ namespace PelnoTix
         /// <param name="cPackagingData"></param>
         /// <param name="strCangKu"></param>
         /// <param name="strProductID"></param>
-        public delegate void selectValuesComboBox(DataTable cPackagingData, string strCangKu, string strProductID);
         //为批量 订单完全一致
         public void UpdatePackagingInfo(DataTable cPackagingData, string strCangKu, string strProductID)
         {
@@ -250,7 +248,7 @@ namespace PelnoTix
                 dr["进货价"] = dariesProduct[0]["进货价"].ToString();
                 dr["销售价"] = dariesProduct[0]["销售价"].ToString();
                 dr["重量"] = dariesProduct[0]["重量"].ToString();
-                OrderWeightMainForm.OperaDataTable(3, dr);
+                OperaDataTable(3, dr);
             }
             catch (System.Exception ex)
             {
@@ -435,7 +433,7 @@ namespace PelnoTix
                     {
                         this.GridVeWieghtinfo.Rows.RemoveAt(this.GridVeWieghtinfo.Rows.Count - 1);
                     }
-                    System.IO.File.Delete(Application.StartupPath + "UserOrderWeightData.xml");
+                    System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, "UserOrderWeightData.xml"));
                 }
                 catch
                 {
@@ -481,8 +479,8 @@ namespace PelnoTix
             }
             // The XML file is deleted and then written again from WeightSystem.myst1, so the file
             // reflects the table after the removal.
-            System.IO.File.Delete(Application.StartupPath + "UserOrderWeightData.xml");
-            OrderWeightMainForm.WeightSystem.myst1.WriteXml(System.Windows.Forms.Application.StartupPath + "UserOrderWeightData.xml");
+            System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, "UserOrderWeightData.xml"));
+            OrderWeightMainForm.WeightSystem.myst1.WriteXml(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "UserOrderWeightData.xml"));
         }
 
         private void 此条重新上传ToolStripMenuItem_Click(object sender, EventArgs e)

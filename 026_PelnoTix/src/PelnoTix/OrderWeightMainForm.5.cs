@@ -3,11 +3,8 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using TALVENO.BLL;
-using TALVENO.COMMON;
 using TALVENO.MODEL;
 using PelnoTix;
-using IWshRuntimeLibrary;
 using System;
 using System.Data;
 using System.IO;
@@ -35,11 +32,10 @@ namespace PelnoTix
             {
                 try
                 {
-                    // StartupPath has no trailing separator, so the file name is joined straight
-                    // onto the folder name rather than placed inside it.
-                    if (File.Exists(Application.StartupPath + "UserOrderWeightData.xml"))
+                    // The data file sits in the program folder.
+                    if (File.Exists(System.IO.Path.Combine(Application.StartupPath, "UserOrderWeightData.xml")))
                     {
-                        myst1.ReadXml(Application.StartupPath + "UserOrderWeightData.xml");
+                        myst1.ReadXml(System.IO.Path.Combine(Application.StartupPath, "UserOrderWeightData.xml"));
                         if (myst1 != null && myst1.Tables.Count > 0)
                         {
                             // Files from before the rename still call the scan-number column 快递单号;
@@ -57,7 +53,7 @@ namespace PelnoTix
                 {
                     // Any read failure deletes the file, so the recorded weighings in it are lost
                     // and an empty table is built below.
-                    File.Delete(Application.StartupPath + "UserOrderWeightData.xml");
+                    File.Delete(System.IO.Path.Combine(Application.StartupPath, "UserOrderWeightData.xml"));
                 }
 
                 // A file that loaded with at least one table supplies the schema; otherwise the
@@ -125,14 +121,14 @@ namespace PelnoTix
             {
                 try
                 {
-                    if (File.Exists(Application.StartupPath + "UserPackagingData.xml"))
+                    if (File.Exists(System.IO.Path.Combine(Application.StartupPath, "UserPackagingData.xml")))
                     {
-                        myst1.ReadXml(Application.StartupPath + "UserPackagingData.xml");
+                        myst1.ReadXml(System.IO.Path.Combine(Application.StartupPath, "UserPackagingData.xml"));
                     }
                 }
                 catch
                 {
-                    File.Delete(Application.StartupPath + "UserPackagingData.xml");
+                    File.Delete(System.IO.Path.Combine(Application.StartupPath, "UserPackagingData.xml"));
                 }
 
                 if (myst1.Tables.Count >= 1)

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using PelnoTix.View;
 using System.Text.RegularExpressions;
-using DCHelper;
 using DevExpress;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;

@@ -14,7 +14,9 @@ namespace PelnoTix
             Application.EnableVisualStyles();
             // Must run before the first window is created, or it throws.
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new ProductWeihtMainForm());
+            // 先登录(服务器地址取配置文件 appSettings WFPServerUrl),成功后打开主窗体
+            if (new TALVENO.Helper.UserLoginForm("订单称重").ShowDialog() != DialogResult.OK) return;
+            Application.Run(new OrderWeightMainForm());
         }
     }
 }

@@ -203,6 +203,8 @@ namespace WFPServer
         {
             string db = ParamText(list, "AGT_TRAD.");
             if (string.IsNullOrEmpty(db)) db = session.DBName;
+            // A switch in the '<database>.<schema>.' form (045's WMS) names the database before the first dot.
+            if (db.IndexOf('.') > 0) db = db.Substring(0, db.IndexOf('.'));
             if (!DbName.IsMatch(db)) throw new Exception("数据库名无效：" + db);
             return db;
         }

@@ -56,7 +56,9 @@ namespace TALVENO.Server.BLL
             快递用户权限表,
             产品库存显示方式表,
             组合套装相关产品,
-            自定义属性
+            自定义属性,
+            IosOrderSynchronous,
+            IosPrintInfoSynchronous
                     }
         public string maxrowver = "";
         public string err = "";

@@ -1,0 +1,508 @@
+namespace PelnoTix
+{
+    partial class OrderWeightMainForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        #region Windows 窗体设计器生成的代码
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this.称重参数查看ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.我的排名ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.查看入库今日包材ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.帮助HToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.删除此行ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.此条重新上传ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.全部重新上传ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.panelWeigh = new System.Windows.Forms.Panel();
+            this.lblPackagers = new System.Windows.Forms.Label();
+            this.cobPackagers = new System.Windows.Forms.ComboBox();
+            this.txtPackagers = new System.Windows.Forms.TextBox();
+            this.chbIsManual = new System.Windows.Forms.CheckBox();
+            this.labPackagersMsg = new System.Windows.Forms.Label();
+            this.lblZhXY = new System.Windows.Forms.Label();
+            this.txtZhXY = new System.Windows.Forms.TextBox();
+            this.lblOrderNo = new System.Windows.Forms.Label();
+            this.txtOrderNo = new System.Windows.Forms.TextBox();
+            this.lblPackaging = new System.Windows.Forms.Label();
+            this.txtPackaging = new System.Windows.Forms.TextBox();
+            this.chPackaging = new System.Windows.Forms.CheckBox();
+            this.lblPiWeight = new System.Windows.Forms.Label();
+            this.txtPiWeight = new System.Windows.Forms.TextBox();
+            this.lblDanwei = new System.Windows.Forms.Label();
+            this.chbIsSyncWeight = new System.Windows.Forms.CheckBox();
+            this.chbIsBatchWeight = new System.Windows.Forms.CheckBox();
+            this.chbIsOrderSame = new System.Windows.Forms.CheckBox();
+            this.chbHebing = new System.Windows.Forms.CheckBox();
+            this.hebing = new System.Windows.Forms.Button();
+            this.ckbIgnore = new System.Windows.Forms.CheckBox();
+            this.LabMsg = new DevExpress.XtraEditors.LabelControl();
+            this.labError = new System.Windows.Forms.Label();
+            this.grbWeightSetup = new System.Windows.Forms.GroupBox();
+            this.checkUsb = new System.Windows.Forms.CheckBox();
+            this.lblBaud = new System.Windows.Forms.Label();
+            this.cobSetingWeight = new System.Windows.Forms.ComboBox();
+            this.ckbKg = new DevExpress.XtraEditors.CheckEdit();
+            this.ckbG = new DevExpress.XtraEditors.CheckEdit();
+            this.ckbQuickWeight = new System.Windows.Forms.CheckBox();
+            this.chbOutIsDelErrmsg = new System.Windows.Forms.CheckBox();
+            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+            this.grbSound = new System.Windows.Forms.GroupBox();
+            this.chbSystemSound = new System.Windows.Forms.CheckBox();
+            this.chbKlangSound = new System.Windows.Forms.CheckBox();
+            this.lblErrorVoice = new System.Windows.Forms.Label();
+            this.ckbErrorVoice = new System.Windows.Forms.ComboBox();
+            this.lblRightVoice = new System.Windows.Forms.Label();
+            this.ckdRightVoice = new System.Windows.Forms.ComboBox();
+            this.lblRate = new System.Windows.Forms.Label();
+            this.txtRateSound = new System.Windows.Forms.TextBox();
+            this.lblSoundTime = new System.Windows.Forms.Label();
+            this.txtSountTime = new System.Windows.Forms.TextBox();
+            this.BeepSound = new System.Windows.Forms.Button();
+            this.tabList = new System.Windows.Forms.TabControl();
+            this.tabWeigh = new System.Windows.Forms.TabPage();
+            this.GridVeWieghtinfo = new System.Windows.Forms.DataGridView();
+            this.tabInspection = new System.Windows.Forms.TabPage();
+            this.dateTimeStart = new System.Windows.Forms.DateTimePicker();
+            this.dateTimeEnd = new System.Windows.Forms.DateTimePicker();
+            this.Ref_btn = new System.Windows.Forms.Button();
+            this.dataGridView1 = new System.Windows.Forms.DataGridView();
+            ((System.ComponentModel.ISupportInitialize)(this.ckbKg.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ckbG.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.GridVeWieghtinfo)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
+            this.menuStrip1.SuspendLayout();
+            this.contextMenuStrip1.SuspendLayout();
+            this.panelWeigh.SuspendLayout();
+            this.grbWeightSetup.SuspendLayout();
+            this.grbSound.SuspendLayout();
+            this.tabList.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuStrip1
+            // 
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.称重参数查看ToolStripMenuItem,
+            this.我的排名ToolStripMenuItem,
+            this.查看入库今日包材ToolStripMenuItem,
+            this.toolStripMenuItem1,
+            this.帮助HToolStripMenuItem});
+            this.menuStrip1.Location = new System.Drawing.Point(0, 0);
+            this.menuStrip1.Name = "menuStrip1";
+            this.menuStrip1.Size = new System.Drawing.Size(1000, 25);
+            this.menuStrip1.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.menuStrip1_ItemClicked);
+            this.称重参数查看ToolStripMenuItem.Name = "称重参数查看ToolStripMenuItem";
+            this.称重参数查看ToolStripMenuItem.Text = "称重参数查看";
+            this.称重参数查看ToolStripMenuItem.Click += new System.EventHandler(this.称重参数查看ToolStripMenuItem_Click);
+            this.我的排名ToolStripMenuItem.Name = "我的排名ToolStripMenuItem";
+            this.我的排名ToolStripMenuItem.Text = "我的排名";
+            this.我的排名ToolStripMenuItem.Click += new System.EventHandler(this.我的排名ToolStripMenuItem_Click);
+            this.查看入库今日包材ToolStripMenuItem.Name = "查看入库今日包材ToolStripMenuItem";
+            this.查看入库今日包材ToolStripMenuItem.Text = "查看入库今日包材";
+            this.查看入库今日包材ToolStripMenuItem.Click += new System.EventHandler(this.查看入库今日包材ToolStripMenuItem_Click);
+            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
+            this.toolStripMenuItem1.Text = "清除错误信息";
+            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.帮助HToolStripMenuItem.Name = "帮助HToolStripMenuItem";
+            this.帮助HToolStripMenuItem.Text = "帮助(&H)";
+            this.帮助HToolStripMenuItem.Click += new System.EventHandler(this.帮助HToolStripMenuItem_Click);
+            // 
+            // contextMenuStrip1
+            // 
+            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.删除此行ToolStripMenuItem,
+            this.此条重新上传ToolStripMenuItem,
+            this.全部重新上传ToolStripMenuItem});
+            this.contextMenuStrip1.Name = "contextMenuStrip1";
+            this.contextMenuStrip1.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip1_Opening);
+            this.删除此行ToolStripMenuItem.Name = "删除此行ToolStripMenuItem";
+            this.删除此行ToolStripMenuItem.Text = "删除此行";
+            this.删除此行ToolStripMenuItem.Click += new System.EventHandler(this.删除此行ToolStripMenuItem_Click);
+            this.此条重新上传ToolStripMenuItem.Name = "此条重新上传ToolStripMenuItem";
+            this.此条重新上传ToolStripMenuItem.Text = "此条重新上传";
+            this.此条重新上传ToolStripMenuItem.Click += new System.EventHandler(this.此条重新上传ToolStripMenuItem_Click);
+            this.全部重新上传ToolStripMenuItem.Name = "全部重新上传ToolStripMenuItem";
+            this.全部重新上传ToolStripMenuItem.Text = "全部重新上传";
+            this.全部重新上传ToolStripMenuItem.Click += new System.EventHandler(this.全部重新上传ToolStripMenuItem_Click);
+            // 
+            // panelWeigh
+            // 
+            this.panelWeigh.Controls.AddRange(new System.Windows.Forms.Control[] {
+            this.lblPackagers, this.cobPackagers, this.txtPackagers, this.chbIsManual, this.labPackagersMsg,
+            this.lblZhXY, this.txtZhXY, this.lblOrderNo, this.txtOrderNo, this.lblPackaging, this.txtPackaging, this.chPackaging,
+            this.lblPiWeight, this.txtPiWeight, this.lblDanwei, this.chbIsSyncWeight, this.chbIsBatchWeight, this.chbIsOrderSame,
+            this.chbHebing, this.hebing, this.ckbIgnore, this.LabMsg, this.labError});
+            this.panelWeigh.Location = new System.Drawing.Point(0, 25);
+            this.panelWeigh.Name = "panelWeigh";
+            this.panelWeigh.Size = new System.Drawing.Size(640, 300);
+            this.lblPackagers.AutoSize = true;
+            this.lblPackagers.Location = new System.Drawing.Point(12, 15);
+            this.lblPackagers.Name = "lblPackagers";
+            this.lblPackagers.Text = "打包员：";
+            this.cobPackagers.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobPackagers.Location = new System.Drawing.Point(90, 12);
+            this.cobPackagers.Name = "cobPackagers";
+            this.cobPackagers.Size = new System.Drawing.Size(160, 20);
+            this.cobPackagers.SelectedIndexChanged += new System.EventHandler(this.cobPackagers_SelectedIndexChanged);
+            this.txtPackagers.Location = new System.Drawing.Point(90, 12);
+            this.txtPackagers.Name = "txtPackagers";
+            this.txtPackagers.Size = new System.Drawing.Size(160, 21);
+            this.txtPackagers.Visible = false;
+            this.txtPackagers.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox1_KeyDown);
+            this.txtPackagers.Leave += new System.EventHandler(this.txtPackagers_Leave);
+            this.chbIsManual.AutoSize = true;
+            this.chbIsManual.Location = new System.Drawing.Point(260, 14);
+            this.chbIsManual.Name = "chbIsManual";
+            this.chbIsManual.Text = "手动输入打包员";
+            this.chbIsManual.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+            this.labPackagersMsg.AutoSize = true;
+            this.labPackagersMsg.ForeColor = System.Drawing.Color.Blue;
+            this.labPackagersMsg.Location = new System.Drawing.Point(390, 15);
+            this.labPackagersMsg.Name = "labPackagersMsg";
+            this.lblZhXY.AutoSize = true;
+            this.lblZhXY.Location = new System.Drawing.Point(12, 45);
+            this.lblZhXY.Name = "lblZhXY";
+            this.lblZhXY.Text = "装箱员：";
+            this.txtZhXY.Location = new System.Drawing.Point(90, 42);
+            this.txtZhXY.Name = "txtZhXY";
+            this.txtZhXY.Size = new System.Drawing.Size(160, 21);
+            this.txtZhXY.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtZhXY_KeyUp);
+            this.lblOrderNo.AutoSize = true;
+            this.lblOrderNo.Location = new System.Drawing.Point(12, 80);
+            this.lblOrderNo.Name = "lblOrderNo";
+            this.lblOrderNo.Text = "扫描单号：";
+            this.txtOrderNo.Font = new System.Drawing.Font("Tahoma", 14F);
+            this.txtOrderNo.Location = new System.Drawing.Point(90, 74);
+            this.txtOrderNo.Name = "txtOrderNo";
+            this.txtOrderNo.Size = new System.Drawing.Size(260, 30);
+            this.txtOrderNo.TabIndex = 0;
+            this.txtOrderNo.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtOrderNo_KeyDown);
+            this.txtOrderNo.TextChanged += new System.EventHandler(this.txtOrderNo_TextChanged);
+            this.lblPackaging.AutoSize = true;
+            this.lblPackaging.Location = new System.Drawing.Point(12, 120);
+            this.lblPackaging.Name = "lblPackaging";
+            this.lblPackaging.Text = "包材：";
+            this.txtPackaging.Location = new System.Drawing.Point(90, 117);
+            this.txtPackaging.Name = "txtPackaging";
+            this.txtPackaging.Size = new System.Drawing.Size(160, 21);
+            this.txtPackaging.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtPackaging_KeyPress);
+            this.chPackaging.AutoSize = true;
+            this.chPackaging.Location = new System.Drawing.Point(260, 119);
+            this.chPackaging.Name = "chPackaging";
+            this.chPackaging.Text = "添加多个包材";
+            this.chPackaging.CheckedChanged += new System.EventHandler(this.chPackaging_CheckedChanged);
+            this.lblPiWeight.AutoSize = true;
+            this.lblPiWeight.Location = new System.Drawing.Point(12, 155);
+            this.lblPiWeight.Name = "lblPiWeight";
+            this.lblPiWeight.Text = "重量：";
+            this.txtPiWeight.Enabled = false;
+            this.txtPiWeight.Location = new System.Drawing.Point(90, 152);
+            this.txtPiWeight.Name = "txtPiWeight";
+            this.txtPiWeight.Size = new System.Drawing.Size(160, 21);
+            this.txtPiWeight.Leave += new System.EventHandler(this.txtPiWeight_Leave);
+            this.lblDanwei.AutoSize = true;
+            this.lblDanwei.Location = new System.Drawing.Point(256, 155);
+            this.lblDanwei.Name = "lblDanwei";
+            this.lblDanwei.Text = "kg";
+            this.chbIsSyncWeight.AutoSize = true;
+            this.chbIsSyncWeight.Location = new System.Drawing.Point(12, 188);
+            this.chbIsSyncWeight.Name = "chbIsSyncWeight";
+            this.chbIsSyncWeight.Text = "同步称重";
+            this.chbIsSyncWeight.CheckedChanged += new System.EventHandler(this.chbIsSyncWeight_CheckedChanged);
+            this.chbIsBatchWeight.AutoSize = true;
+            this.chbIsBatchWeight.Location = new System.Drawing.Point(110, 188);
+            this.chbIsBatchWeight.Name = "chbIsBatchWeight";
+            this.chbIsBatchWeight.Text = "批量称重";
+            this.chbIsBatchWeight.CheckedChanged += new System.EventHandler(this.chbIsBatchWeight_CheckedChanged);
+            this.chbIsOrderSame.AutoSize = true;
+            this.chbIsOrderSame.Enabled = false;
+            this.chbIsOrderSame.Location = new System.Drawing.Point(200, 188);
+            this.chbIsOrderSame.Name = "chbIsOrderSame";
+            this.chbIsOrderSame.Text = "批量订单产品相同";
+            this.chbIsOrderSame.CheckedChanged += new System.EventHandler(this.chbIsOrderSame_CheckedChanged);
+            this.chbHebing.AutoSize = true;
+            this.chbHebing.Location = new System.Drawing.Point(340, 188);
+            this.chbHebing.Name = "chbHebing";
+            this.chbHebing.Text = "合并分包重量";
+            this.hebing.Location = new System.Drawing.Point(450, 184);
+            this.hebing.Name = "hebing";
+            this.hebing.Size = new System.Drawing.Size(60, 23);
+            this.hebing.Text = "合并";
+            this.hebing.Click += new System.EventHandler(this.hebing_Click);
+            this.ckbIgnore.AutoSize = true;
+            this.ckbIgnore.Location = new System.Drawing.Point(520, 188);
+            this.ckbIgnore.Name = "ckbIgnore";
+            this.ckbIgnore.Text = "忽略误差重量";
+            this.ckbIgnore.CheckedChanged += new System.EventHandler(this.ckbIgnore_CheckedChanged);
+            this.LabMsg.Appearance.Font = new System.Drawing.Font("Tahoma", 12F);
+            this.LabMsg.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            this.LabMsg.Location = new System.Drawing.Point(12, 220);
+            this.LabMsg.Name = "LabMsg";
+            this.LabMsg.Size = new System.Drawing.Size(620, 45);
+            this.labError.Location = new System.Drawing.Point(12, 270);
+            this.labError.Name = "labError";
+            this.labError.Size = new System.Drawing.Size(620, 24);
+            this.labError.Click += new System.EventHandler(this.labError_Click);
+            // 
+            // grbWeightSetup
+            // 
+            this.grbWeightSetup.Controls.AddRange(new System.Windows.Forms.Control[] {
+            this.checkUsb, this.lblBaud, this.cobSetingWeight, this.ckbKg, this.ckbG, this.ckbQuickWeight, this.chbOutIsDelErrmsg, this.simpleButton1});
+            this.grbWeightSetup.Location = new System.Drawing.Point(650, 30);
+            this.grbWeightSetup.Name = "grbWeightSetup";
+            this.grbWeightSetup.Size = new System.Drawing.Size(340, 130);
+            this.grbWeightSetup.Text = "电子秤设置";
+            this.grbWeightSetup.Paint += new System.Windows.Forms.PaintEventHandler(this.grbWeightSetup_Paint);
+            this.checkUsb.AutoSize = true;
+            this.checkUsb.Location = new System.Drawing.Point(12, 22);
+            this.checkUsb.Name = "checkUsb";
+            this.checkUsb.Text = "USB电子秤";
+            this.checkUsb.CheckedChanged += new System.EventHandler(this.checkUsb_CheckedChanged);
+            this.lblBaud.AutoSize = true;
+            this.lblBaud.Location = new System.Drawing.Point(120, 24);
+            this.lblBaud.Name = "lblBaud";
+            this.lblBaud.Text = "波特率：";
+            this.cobSetingWeight.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cobSetingWeight.Items.AddRange(new object[] { "1200", "9600" });
+            this.cobSetingWeight.Location = new System.Drawing.Point(180, 20);
+            this.cobSetingWeight.Name = "cobSetingWeight";
+            this.cobSetingWeight.Size = new System.Drawing.Size(80, 20);
+            this.cobSetingWeight.SelectedIndex = 1;
+            this.cobSetingWeight.SelectedIndexChanged += new System.EventHandler(this.comboBox2_SelectedIndexChanged);
+            this.ckbKg.Location = new System.Drawing.Point(12, 50);
+            this.ckbKg.Name = "ckbKg";
+            this.ckbKg.Properties.Caption = "Kg";
+            this.ckbKg.Size = new System.Drawing.Size(60, 19);
+            this.ckbKg.Checked = true;
+            this.ckbKg.CheckedChanged += new System.EventHandler(this.checkEdit1_CheckedChanged);
+            this.ckbG.Location = new System.Drawing.Point(80, 50);
+            this.ckbG.Name = "ckbG";
+            this.ckbG.Properties.Caption = "g";
+            this.ckbG.Size = new System.Drawing.Size(60, 19);
+            this.ckbG.CheckedChanged += new System.EventHandler(this.checkEdit2_CheckedChanged);
+            this.ckbQuickWeight.AutoSize = true;
+            this.ckbQuickWeight.Location = new System.Drawing.Point(150, 51);
+            this.ckbQuickWeight.Name = "ckbQuickWeight";
+            this.ckbQuickWeight.Text = "快速称重";
+            this.chbOutIsDelErrmsg.AutoSize = true;
+            this.chbOutIsDelErrmsg.Location = new System.Drawing.Point(12, 80);
+            this.chbOutIsDelErrmsg.Name = "chbOutIsDelErrmsg";
+            this.chbOutIsDelErrmsg.Text = "退出时删除错误信息";
+            this.chbOutIsDelErrmsg.CheckedChanged += new System.EventHandler(this.chbOutIsDelErrmsg_CheckedChanged);
+            this.simpleButton1.Location = new System.Drawing.Point(250, 95);
+            this.simpleButton1.Name = "simpleButton1";
+            this.simpleButton1.Size = new System.Drawing.Size(80, 25);
+            this.simpleButton1.Text = "升级";
+            this.simpleButton1.Click += new System.EventHandler(this.simpleButton1_Click);
+            // 
+            // grbSound
+            // 
+            this.grbSound.Controls.AddRange(new System.Windows.Forms.Control[] {
+            this.chbSystemSound, this.chbKlangSound, this.lblErrorVoice, this.ckbErrorVoice, this.lblRightVoice, this.ckdRightVoice,
+            this.lblRate, this.txtRateSound, this.lblSoundTime, this.txtSountTime, this.BeepSound});
+            this.grbSound.Location = new System.Drawing.Point(650, 165);
+            this.grbSound.Name = "grbSound";
+            this.grbSound.Size = new System.Drawing.Size(340, 155);
+            this.grbSound.Text = "声音设置";
+            this.chbSystemSound.AutoSize = true;
+            this.chbSystemSound.Checked = true;
+            this.chbSystemSound.Location = new System.Drawing.Point(12, 22);
+            this.chbSystemSound.Name = "chbSystemSound";
+            this.chbSystemSound.Text = "系统声音";
+            this.chbSystemSound.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+            this.chbKlangSound.AutoSize = true;
+            this.chbKlangSound.Location = new System.Drawing.Point(120, 22);
+            this.chbKlangSound.Name = "chbKlangSound";
+            this.chbKlangSound.Text = "蜂鸣声";
+            this.chbKlangSound.CheckedChanged += new System.EventHandler(this.checkBox2_CheckedChanged);
+            string[] sounds = new string[] { "默认", "星号", "感叹号", "错误", "询问" };
+            this.lblErrorVoice.AutoSize = true;
+            this.lblErrorVoice.Location = new System.Drawing.Point(12, 52);
+            this.lblErrorVoice.Name = "lblErrorVoice";
+            this.lblErrorVoice.Text = "错误提示音：";
+            this.ckbErrorVoice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.ckbErrorVoice.Items.AddRange(sounds);
+            this.ckbErrorVoice.Location = new System.Drawing.Point(100, 48);
+            this.ckbErrorVoice.Name = "ckbErrorVoice";
+            this.ckbErrorVoice.Size = new System.Drawing.Size(80, 20);
+            this.ckbErrorVoice.SelectedIndex = 3;
+            this.ckbErrorVoice.SelectedIndexChanged += new System.EventHandler(this.comboBox3_SelectedIndexChanged);
+            this.lblRightVoice.AutoSize = true;
+            this.lblRightVoice.Location = new System.Drawing.Point(12, 82);
+            this.lblRightVoice.Name = "lblRightVoice";
+            this.lblRightVoice.Text = "正确提示音：";
+            this.ckdRightVoice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.ckdRightVoice.Items.AddRange(sounds);
+            this.ckdRightVoice.Location = new System.Drawing.Point(100, 78);
+            this.ckdRightVoice.Name = "ckdRightVoice";
+            this.ckdRightVoice.Size = new System.Drawing.Size(80, 20);
+            this.ckdRightVoice.SelectedIndex = 1;
+            this.ckdRightVoice.SelectionChangeCommitted += new System.EventHandler(this.ckdRightVoice_SelectionChangeCommitted);
+            this.lblRate.AutoSize = true;
+            this.lblRate.Location = new System.Drawing.Point(12, 115);
+            this.lblRate.Name = "lblRate";
+            this.lblRate.Text = "频率：";
+            this.txtRateSound.Location = new System.Drawing.Point(55, 112);
+            this.txtRateSound.Name = "txtRateSound";
+            this.txtRateSound.Size = new System.Drawing.Size(50, 21);
+            this.txtRateSound.Text = "800";
+            this.lblSoundTime.AutoSize = true;
+            this.lblSoundTime.Location = new System.Drawing.Point(115, 115);
+            this.lblSoundTime.Name = "lblSoundTime";
+            this.lblSoundTime.Text = "时长：";
+            this.txtSountTime.Location = new System.Drawing.Point(158, 112);
+            this.txtSountTime.Name = "txtSountTime";
+            this.txtSountTime.Size = new System.Drawing.Size(50, 21);
+            this.txtSountTime.Text = "300";
+            this.BeepSound.Location = new System.Drawing.Point(220, 110);
+            this.BeepSound.Name = "BeepSound";
+            this.BeepSound.Size = new System.Drawing.Size(80, 23);
+            this.BeepSound.Text = "试听蜂鸣";
+            this.BeepSound.Click += new System.EventHandler(this.BeepSound_Click);
+            // 
+            // tabList
+            // 
+            this.tabList.Controls.Add(this.tabWeigh);
+            this.tabList.Controls.Add(this.tabInspection);
+            this.tabList.Location = new System.Drawing.Point(0, 330);
+            this.tabList.Name = "tabList";
+            this.tabList.Size = new System.Drawing.Size(1000, 330);
+            this.tabWeigh.Controls.Add(this.GridVeWieghtinfo);
+            this.tabWeigh.Name = "tabWeigh";
+            this.tabWeigh.Text = "待上传/异常称重";
+            this.GridVeWieghtinfo.AllowUserToAddRows = false;
+            this.GridVeWieghtinfo.AllowUserToOrderColumns = true;
+            this.GridVeWieghtinfo.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.GridVeWieghtinfo.Name = "GridVeWieghtinfo";
+            this.GridVeWieghtinfo.ReadOnly = true;
+            this.GridVeWieghtinfo.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.GridVeWieghtinfo.ColumnDisplayIndexChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dbwieghtinfo_ColumnDisplayIndexChanged);
+            this.GridVeWieghtinfo.CellMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.GridVeWieghtinfo_CellMouseClick);
+            this.tabInspection.Controls.Add(this.dateTimeStart);
+            this.tabInspection.Controls.Add(this.dateTimeEnd);
+            this.tabInspection.Controls.Add(this.Ref_btn);
+            this.tabInspection.Controls.Add(this.dataGridView1);
+            this.tabInspection.Name = "tabInspection";
+            this.tabInspection.Text = "已验货订单";
+            this.dateTimeStart.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.dateTimeStart.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.dateTimeStart.Location = new System.Drawing.Point(8, 8);
+            this.dateTimeStart.Name = "dateTimeStart";
+            this.dateTimeStart.Size = new System.Drawing.Size(160, 21);
+            this.dateTimeEnd.CustomFormat = "yyyy-MM-dd HH:mm:ss";
+            this.dateTimeEnd.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.dateTimeEnd.Location = new System.Drawing.Point(180, 8);
+            this.dateTimeEnd.Name = "dateTimeEnd";
+            this.dateTimeEnd.Size = new System.Drawing.Size(160, 21);
+            this.Ref_btn.Location = new System.Drawing.Point(350, 7);
+            this.Ref_btn.Name = "Ref_btn";
+            this.Ref_btn.Size = new System.Drawing.Size(75, 23);
+            this.Ref_btn.Text = "刷新";
+            this.Ref_btn.Click += new System.EventHandler(this.Ref_btn_Click);
+            this.dataGridView1.AllowUserToAddRows = false;
+            this.dataGridView1.Location = new System.Drawing.Point(0, 36);
+            this.dataGridView1.Name = "dataGridView1";
+            this.dataGridView1.ReadOnly = true;
+            this.dataGridView1.Size = new System.Drawing.Size(990, 264);
+            // 
+            // OrderWeightMainForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1000, 660);
+            this.Controls.Add(this.tabList);
+            this.Controls.Add(this.grbSound);
+            this.Controls.Add(this.grbWeightSetup);
+            this.Controls.Add(this.panelWeigh);
+            this.Controls.Add(this.menuStrip1);
+            this.MainMenuStrip = this.menuStrip1;
+            this.Name = "OrderWeightMainForm";
+            this.Text = "订单称重";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormWeight_FormClosing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormWeight_FormClosed);
+            this.Load += new System.EventHandler(this.OrderWeightMainForm_Load);
+            this.Shown += new System.EventHandler(this.OrderWeightMainForm_Shown);
+            ((System.ComponentModel.ISupportInitialize)(this.ckbKg.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ckbG.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.GridVeWieghtinfo)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
+            this.menuStrip1.ResumeLayout(false);
+            this.contextMenuStrip1.ResumeLayout(false);
+            this.panelWeigh.ResumeLayout(false);
+            this.grbWeightSetup.ResumeLayout(false);
+            this.grbSound.ResumeLayout(false);
+            this.tabList.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+        #endregion
+
+        private System.Windows.Forms.MenuStrip menuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem 称重参数查看ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 我的排名ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 查看入库今日包材ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem 帮助HToolStripMenuItem;
+        private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
+        private System.Windows.Forms.ToolStripMenuItem 删除此行ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 此条重新上传ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 全部重新上传ToolStripMenuItem;
+        private System.Windows.Forms.Panel panelWeigh;
+        private System.Windows.Forms.Label lblPackagers;
+        private System.Windows.Forms.ComboBox cobPackagers;
+        private System.Windows.Forms.TextBox txtPackagers;
+        private System.Windows.Forms.CheckBox chbIsManual;
+        private System.Windows.Forms.Label labPackagersMsg;
+        private System.Windows.Forms.Label lblZhXY;
+        private System.Windows.Forms.TextBox txtZhXY;
+        private System.Windows.Forms.Label lblOrderNo;
+        private System.Windows.Forms.TextBox txtOrderNo;
+        private System.Windows.Forms.Label lblPackaging;
+        private System.Windows.Forms.TextBox txtPackaging;
+        private System.Windows.Forms.CheckBox chPackaging;
+        private System.Windows.Forms.Label lblPiWeight;
+        private System.Windows.Forms.TextBox txtPiWeight;
+        private System.Windows.Forms.Label lblDanwei;
+        private System.Windows.Forms.CheckBox chbIsSyncWeight;
+        private System.Windows.Forms.CheckBox chbIsBatchWeight;
+        private System.Windows.Forms.CheckBox chbIsOrderSame;
+        private System.Windows.Forms.CheckBox chbHebing;
+        private System.Windows.Forms.Button hebing;
+        private System.Windows.Forms.CheckBox ckbIgnore;
+        private DevExpress.XtraEditors.LabelControl LabMsg;
+        private System.Windows.Forms.Label labError;
+        private System.Windows.Forms.GroupBox grbWeightSetup;
+        private System.Windows.Forms.CheckBox checkUsb;
+        private System.Windows.Forms.Label lblBaud;
+        private System.Windows.Forms.ComboBox cobSetingWeight;
+        private DevExpress.XtraEditors.CheckEdit ckbKg;
+        private DevExpress.XtraEditors.CheckEdit ckbG;
+        private System.Windows.Forms.CheckBox ckbQuickWeight;
+        private System.Windows.Forms.CheckBox chbOutIsDelErrmsg;
+        private DevExpress.XtraEditors.SimpleButton simpleButton1;
+        private System.Windows.Forms.GroupBox grbSound;
+        private System.Windows.Forms.CheckBox chbSystemSound;
+        private System.Windows.Forms.CheckBox chbKlangSound;
+        private System.Windows.Forms.Label lblErrorVoice;
+        private System.Windows.Forms.ComboBox ckbErrorVoice;
+        private System.Windows.Forms.Label lblRightVoice;
+        private System.Windows.Forms.ComboBox ckdRightVoice;
+        private System.Windows.Forms.Label lblRate;
+        private System.Windows.Forms.TextBox txtRateSound;
+        private System.Windows.Forms.Label lblSoundTime;
+        private System.Windows.Forms.TextBox txtSountTime;
+        private System.Windows.Forms.Button BeepSound;
+        private System.Windows.Forms.TabControl tabList;
+        private System.Windows.Forms.TabPage tabWeigh;
+        private System.Windows.Forms.DataGridView GridVeWieghtinfo;
+        private System.Windows.Forms.TabPage tabInspection;
+        private System.Windows.Forms.DateTimePicker dateTimeStart;
+        private System.Windows.Forms.DateTimePicker dateTimeEnd;
+        private System.Windows.Forms.Button Ref_btn;
+        private System.Windows.Forms.DataGridView dataGridView1;
+    }
+}
