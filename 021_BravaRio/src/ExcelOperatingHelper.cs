@@ -310,12 +310,13 @@ namespace BravaRio
                     return false;
                 }
 
-                if (app != null)
+                if (app != null && app.Hwnd != 0)
                 {
                     int generatedProcessID;
 
                     // An Excel instance started through interop can outlive its COM objects, so
                     // its process is found by window handle and killed once the file is saved.
+                    // Without an Excel window (Hwnd 0) there is no Excel process to end.
                     GetWindowThreadProcessId(new IntPtr(app.Hwnd), out generatedProcessID);
                     Process proc = Process.GetProcessById(generatedProcessID);
                     proc.Kill();

@@ -94,7 +94,7 @@ namespace BravaRio
     {
       DataSet dataSet = new DataSet();
       SystemShowServerBLL showServerBll = new SystemShowServerBLL();
-      DataSet ds = showServerBll.SelectMenuImport();
+      DataSet ds = showServerBll.SelectMenuImportCsv();
       if (!string.IsNullOrEmpty(showServerBll.Err))
       {
         MyHelper.ShowMessage("提示", showServerBll.Err, "提示");
@@ -235,10 +235,13 @@ namespace BravaRio
       else
       {
         string str = this.LoadExcelData();
-        // An empty result means the grid now holds the loaded sheet, so there is nothing to
-        // report.
+        // An empty result means the grid now holds the loaded sheet, which the server then
+        // previews.
         if (string.IsNullOrEmpty(str))
+        {
+          this.PreviewTable();
           return;
+        }
         MyHelper.ShowMessage("提示", str, "提示");
       }
     }

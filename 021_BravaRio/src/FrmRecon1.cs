@@ -82,6 +82,7 @@ namespace BravaRio
         private DevExpress.XtraEditors.TextEdit txtClientid;
         private DevExpress.XtraEditors.LabelControl lblClientid;
         private DevExpress.XtraEditors.SimpleButton btnDiffSearch;
+        private DevExpress.XtraEditors.SimpleButton btnVer;
         private System.Windows.Forms.ComboBox RecmbBillType;
         private DevExpress.XtraEditors.LabelControl labelControl12;
         private DevExpress.XtraTab.XtraTabPage xtraTabPage1;
@@ -143,7 +144,7 @@ namespace BravaRio
         {
             DataSet ds = new DataSet();
             SystemShowServerBLL baseServer = new SystemShowServerBLL();
-            ds = baseServer.SelectMenuListRecon();
+            ds = baseServer.SelectMenuListReRecon();
             if (string.IsNullOrEmpty(baseServer.Err))
             {
                 if (ds.Tables.Count > 1)
@@ -798,6 +799,7 @@ namespace BravaRio
             this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
             this.labelControl12 = new DevExpress.XtraEditors.LabelControl();
             this.btnDiffSearch = new DevExpress.XtraEditors.SimpleButton();
+            this.btnVer = new DevExpress.XtraEditors.SimpleButton();
             this.RecmbBillType = new System.Windows.Forms.ComboBox();
             this.gcReceivableList = new DevExpress.XtraGrid.GridControl();
             this.gvReceivableList = new DevExpress.XtraGrid.Views.Grid.GridView();
@@ -1314,6 +1316,7 @@ namespace BravaRio
             this.splitContainerControl3.Panel1.Controls.Add(this.labelControl3);
             this.splitContainerControl3.Panel1.Controls.Add(this.labelControl12);
             this.splitContainerControl3.Panel1.Controls.Add(this.btnDiffSearch);
+            this.splitContainerControl3.Panel1.Controls.Add(this.btnVer);
             this.splitContainerControl3.Panel1.Controls.Add(this.RecmbBillType);
             this.splitContainerControl3.Panel1.Text = "Panel1";
             this.splitContainerControl3.Panel2.Controls.Add(this.gcReceivableList);
@@ -1372,6 +1375,15 @@ namespace BravaRio
             this.btnDiffSearch.TabIndex = 76;
             this.btnDiffSearch.Text = "查询";
             this.btnDiffSearch.Click += new System.EventHandler(this.simpleButton1_Click);
+            // 
+            // btnVer
+            // 
+            this.btnVer.Location = new System.Drawing.Point(636, 12);
+            this.btnVer.Name = "btnVer";
+            this.btnVer.Size = new System.Drawing.Size(75, 20);
+            this.btnVer.TabIndex = 77;
+            this.btnVer.Text = "手工对账";
+            this.btnVer.Click += new System.EventHandler(this.btnVer_Click);
             // 
             // RecmbBillType
             // 

@@ -250,6 +250,7 @@ namespace DevExpress.XtraBars
         public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; Link = new BarItemLink(this); }
         public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, string caption, bool beginGroup, bool visible, bool editable, int width, Image glyph, BarItemPaintStyle paintStyle)
             : this(item, beginGroup) { }
+        public LinkPersistInfo(BarLinkUserDefines userDefine, BarItem item, BarItemPaintStyle paintStyle) : this(item, false) { }
         public BarItem Item { get; set; }
         public bool BeginGroup { get; set; }
         internal BarItemLink Link { get; private set; }
@@ -332,6 +333,7 @@ namespace DevExpress.XtraBars
         public Size FloatSize { get; set; }
         public bool Visible { get { return visible; } set { visible = value; Refresh(); } }
         public OptionsBar OptionsBar { get; } = new OptionsBar();
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public LinksInfo LinksPersistInfo { get; private set; }
         public BarItemLinkCollection ItemLinks { get { return new BarItemLinkCollection(LinksPersistInfo, this); } }
         public Control StandaloneBarDockControl { get; set; }
@@ -411,7 +413,13 @@ namespace DevExpress.XtraBars
     /// <summary>The strip along one side of the form that holds the bars docked there.</summary>
     public class BarDockControl : Panel
     {
-        public BarDockControl() { CausesValidation = false; }
+        public BarDockControl()
+        {
+            CausesValidation = false;
+            Appearance = new AppearanceObject();
+            Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+        }
+        public AppearanceObject Appearance { get; private set; }
         public BarManager Manager { get; internal set; }
         public BarDockStyle DockStyle
         {
@@ -488,6 +496,7 @@ namespace DevExpress.XtraBars
         public BarManager(IContainer container) : this() { container.Add(this); }
         public Bars Bars { get; private set; }
         public BarItems Items { get; private set; }
+        public XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new XtraEditors.Repository.RepositoryItemCollection();
         public BarDockControls DockControls { get; private set; }
         public Bar MainMenu { get; set; }
         public Bar StatusBar { get; set; }

@@ -654,6 +654,13 @@ namespace DevExpress.XtraEditors
             RaisePopupEvents(true);
         }
         public override void ClosePopup() { drop.Close(); }
+        /// <summary>Items added already checked give the edit value while it is empty (the edit value follows the checked items).</summary>
+        protected override void ApplyProperties()
+        {
+            if (editValue != null && Convert.ToString(editValue) != "") return;
+            var vals = Properties.Items.GetCheckedValues();
+            if (vals.Length > 0) editValue = string.Join(Sep, vals.Select(x => Convert.ToString(x)).ToArray());
+        }
 
         void TakeChecks()
         {
@@ -702,6 +709,17 @@ namespace DevExpress.XtraEditors
         public new CheckedListBoxItemCollection Items { get; } = new CheckedListBoxItemCollection();
         public void CheckAll() { for (int i = 0; i < base.Items.Count; i++) SetItemChecked(i, true); }
         public void UnCheckAll() { for (int i = 0; i < base.Items.Count; i++) SetItemChecked(i, false); }
+        /// <summary>The values of the checked items: bound to a DataSource, each item's ValueMember field; otherwise the items.</summary>
+        public new ArrayList CheckedItems
+        {
+            get
+            {
+                var values = new ArrayList();
+                foreach (object item in base.CheckedItems)
+                    values.Add(DataSource != null && !string.IsNullOrEmpty(ValueMember) ? FilterItemOnProperty(item, ValueMember) : item);
+                return values;
+            }
+        }
     }
 
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
@@ -832,6 +850,7 @@ namespace DevExpress.XtraEditors
     {
         public SplitGroupPanel() { BorderStyle = BorderStyles.NoBorder; }
         public bool ShowCaption { get; set; }
+        public int MinSize { get; set; }
     }
 
     public enum SplitFixedPanel { None, Panel1, Panel2 }

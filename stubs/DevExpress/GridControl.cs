@@ -82,6 +82,8 @@ namespace DevExpress.XtraGrid
             }
         }
         public BaseView FocusedView { get { return MainView; } set { } }
+        /// <summary>The view under a point of the control (no detail views here: the main view, or null outside).</summary>
+        public BaseView GetViewAt(Point pt) { return ClientRectangle.Contains(pt) ? MainView : null; }
         public BaseView DefaultView { get { return MainView; } }
         public event EventHandler DataSourceChanged;
         public object MenuManager { get; set; }

@@ -379,6 +379,7 @@ namespace DevExpress.XtraEditors.Repository
         public string ValueMember { get { return valueMember; } set { valueMember = value ?? ""; OnChanged(); } }
         public BestFitMode BestFitMode { get; set; }
         public bool ShowFooter { get; set; }
+        public bool AutoComplete { get; set; } = true;
         public event EventHandler ProcessNewValue;
 
         internal IList List

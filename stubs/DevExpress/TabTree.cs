@@ -259,7 +259,7 @@ namespace DevExpress.XtraTreeList
             if (list == null) return;
             var props = ListBindingHelper.GetListItemProperties(list);
             if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns)
-                foreach (PropertyDescriptor pd in props) if (pd.Name != keyField && pd.Name != parentField) Columns.AddField(pd.Name).Visible = true;
+                foreach (PropertyDescriptor pd in props) if (!string.Equals(pd.Name, keyField, StringComparison.OrdinalIgnoreCase) && !string.Equals(pd.Name, parentField, StringComparison.OrdinalIgnoreCase)) Columns.AddField(pd.Name).Visible = true;
             var key = props.Find(keyField, true);
             var parent = props.Find(parentField, true);
             BeginUnboundLoad();

@@ -42,6 +42,18 @@ namespace BravaRio.Server.BLL
 
         }
         /// <summary>
+        /// 查询对账核销菜单
+        /// </summary>
+        public DataSet SelectMenuListReRecon()
+        {
+            SystemShowServerDAL dal = new SystemShowServerDAL();
+            DataSet ds = new DataSet();
+            ds = dal.SelectMenuListReRecon();
+            err = dal.err;
+
+            return ds;
+        }
+        /// <summary>
         /// 查询版本菜单权限
         /// </summary>
         /// <returns></returns>
@@ -63,6 +75,15 @@ namespace BravaRio.Server.BLL
             ds = dal.SelectMenuImport();
             err = dal.err;
 
+            return ds;
+        }
+        //收款导入菜单查询
+        public DataSet SelectMenuImportCsv()
+        {
+            SystemShowServerDAL dal = new SystemShowServerDAL();
+            DataSet ds = new DataSet();
+            ds = dal.SelectMenuImportCsv();
+            err = dal.err;
             return ds;
         }
         //导出excel权限查询

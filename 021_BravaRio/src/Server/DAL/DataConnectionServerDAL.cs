@@ -87,7 +87,7 @@ namespace BravaRio.Server.DAL
                         {
                             wfp.Server.WFPWS_DataSource.setServerUrl("http://platform.example", 0);
                             string param2 = HttpContext.Current.Session["MainAccount"].ToString();
-                            ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_SYS_UserServadd", 0, "", param2, ref err);
+                            ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_SYS_UserServadd", 0, "", param2, out err);
                             if (string.IsNullOrEmpty(err) && ds != null && ds.Tables.Count >= 2
                                 && !string.IsNullOrEmpty(ds.Tables[1].Rows[0][0].ToString()))
                             {
@@ -103,7 +103,7 @@ namespace BravaRio.Server.DAL
                         if (HttpContext.Current.Session["ServerIP"] != null && HttpContext.Current.Session["ServerIP"].ToString() != "")
                         {
                             wfp.Server.WFPWS_DataSource.setServerUrl(HttpContext.Current.Session["ServerIP"].ToString(), 0);
-                            ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(Objname, 0, GetParam(), "", ref err);
+                            ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(Objname, 0, GetParam(), "", out err);
                         }
                         else
                         {
@@ -128,7 +128,7 @@ namespace BravaRio.Server.DAL
                         wfp.Server.WFPWS_DataSource.EncKey1 = "ENC_KEY_1_PLACEHOLDER";
                         wfp.Server.WFPWS_DataSource.EncKey2 = "ENC_KEY_2_PLACEHOLDER";
                         wfp.Server.WFPWS_DataSource.EncKey3 = "ENC_KEY_3_PLACEHOLDER";
-                        ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(Objname, 0, GetParam(), WFPPublic.Utility.LoginUser, ref err);
+                        ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(Objname, 0, GetParam(), WFPPublic.Utility.LoginUser, out err);
                     }
                     else
                     {
@@ -159,7 +159,7 @@ namespace BravaRio.Server.DAL
             wfp.Server.WFPWS_DataSource.EncKey1 = "ENC_KEY_1_PLACEHOLDER";
             wfp.Server.WFPWS_DataSource.EncKey2 = "ENC_KEY_2_PLACEHOLDER";
             wfp.Server.WFPWS_DataSource.EncKey3 = "ENC_KEY_3_PLACEHOLDER";
-            return wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(Objname, 0, GetParam(), WFPPublic.Utility.LoginUser, updata, ref err);
+            return wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(Objname, 0, GetParam(), WFPPublic.Utility.LoginUser, updata, out err);
         }
     }
 }
