@@ -337,7 +337,7 @@ namespace PelnoTix
                         {
                             modelt0404.AC0016 = Ddl_kxc.SelectRow["仓库编号"].ToString();//下单库房
                         }
-                        PelnoTix.View.SearchProduct fsp = new PelnoTix.View.SearchProduct(modelt0404, txtKeyWord.Text.Trim());
+                        PelnoTix.View.OrderEntrySearchProductAidForm fsp = new PelnoTix.View.OrderEntrySearchProductAidForm(modelt0404, txtKeyWord.Text.Trim());
                         fsp.ShowDialog();
                         //带回来的选中的那条记录，并加入到购物车里面
                         posShoppingCar1.InitializeLoad(modelt0404);
@@ -351,7 +351,7 @@ namespace PelnoTix
                     {
                         modelt0404.AC0016 = Ddl_kxc.SelectRow["仓库编号"].ToString();//下单库房
                     }
-                    PelnoTix.View.SearchProduct fsp = new PelnoTix.View.SearchProduct(modelt0404, txtKeyWord.Text.Trim());
+                    PelnoTix.View.OrderEntrySearchProductAidForm fsp = new PelnoTix.View.OrderEntrySearchProductAidForm(modelt0404, txtKeyWord.Text.Trim());
                     fsp.ShowDialog();
                     //带回来的选中的那条记录，并加入到购物车里面
                     posShoppingCar1.InitializeLoad(modelt0404);
@@ -704,7 +704,7 @@ namespace PelnoTix
                     {
                         modelt0404.AC0016 = Ddl_kxc.SelectRow["仓库编号"].ToString();//下单库房
                     }
-                    PelnoTix.View.SearchProduct fsp = new PelnoTix.View.SearchProduct(modelt0404, txtKeyWord.Text.Trim());
+                    PelnoTix.View.OrderEntrySearchProductAidForm fsp = new PelnoTix.View.OrderEntrySearchProductAidForm(modelt0404, txtKeyWord.Text.Trim());
                     fsp.ShowDialog();
                     //带回来的选中的那条记录，并加入到购物车里面
                     posShoppingCar1.InitializeLoad(modelt0404);
@@ -718,7 +718,7 @@ namespace PelnoTix
                 {
                     modelt0404.AC0016 = Ddl_kxc.SelectRow["仓库编号"].ToString();//下单库房
                 }
-                PelnoTix.View.SearchProduct fsp = new PelnoTix.View.SearchProduct(modelt0404, txtKeyWord.Text.Trim());
+                PelnoTix.View.OrderEntrySearchProductAidForm fsp = new PelnoTix.View.OrderEntrySearchProductAidForm(modelt0404, txtKeyWord.Text.Trim());
                 fsp.ShowDialog();
                 //带回来的选中的那条记录，并加入到购物车里面
                 posShoppingCar1.InitializeLoad(modelt0404);
@@ -756,7 +756,7 @@ namespace PelnoTix
             string errMsg = "[##]" + WFPConfig.DBSwitch;
             errMsg += "[##]" + "'WFPUSER','" + WFPConfig.Login_Usr + "'";//只查当前登陆
 
-            dt = WFPWS_DataSource.WTSelectDataTable("WT_USR_T0906_21", errMsg, ref err);
+            dt = WFPWS_DataSource.WTSelectDataTable("WT_USR_T0906_21", errMsg, out err);
 
             if (dt != null)
             {

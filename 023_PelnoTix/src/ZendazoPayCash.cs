@@ -14,6 +14,7 @@ using wfp.classlibrary;
 using System.Data;
 using System.Data.Sql;
 using wfp.Server;
+using WFPUSER_T0404ServerBLL = PelnoTix.Server.BLL.WFPUSER_T0404ServerBLL;
 
 namespace PelnoTix
 {
@@ -108,7 +109,7 @@ namespace PelnoTix
         {
             DataTable dt = new DataTable();
             string err = "";
-            dt = WFPWS_DataSource.WTSelectDataTable("WT_USR_T0906_20", "", ref err);
+            dt = WFPWS_DataSource.WTSelectDataTable("WT_USR_T0906_20", "", out err);
 
             if (!string.IsNullOrEmpty(err))
             {
@@ -590,7 +591,7 @@ namespace PelnoTix
             {
                 DataSet otherDs = new DataSet();
                 string err = "";
-                otherDs = WFPWS_DataSource.WTSelectDataSet("WT_USR_T0906_22", "", ref err);
+                otherDs = WFPWS_DataSource.WTSelectDataSet("WT_USR_T0906_22", "", out err);
                 if (otherDs != null && otherDs.Tables.Count == 2)
                 {
                     foreach (DataRow dr in otherDs.Tables[1].Rows)

@@ -45,6 +45,8 @@ namespace DevExpress.XtraEditors
             Inner.MouseMove += (s, e) => OnMouseMove(e);
             Inner.LostFocus += (s, e) => OnLostFocus(e);
             Inner.TextChanged += (s, e) => OnTextChanged(e);
+            // The editor's context menu is the one a right click on its box shows.
+            ContextMenuChanged += (s, e) => Inner.ContextMenu = ContextMenu;
             Size = DefaultSize;
         }
 

@@ -241,7 +241,7 @@ namespace PelnoTix.UserControls
             {
                 DataTable temp = new DataTable();
                 EdbPublic edb = new EdbPublic();
-                temp = edb.DataCode(currBll.SelectShopInfoByUserName(OrderEntryPeopleUserControl.edb_cMainAccount));
+                temp = edb.DataCode(currBll.SelectShopInfoByUserName(OrderEntryPeopleUserControl.zendazo_cMainAccount));
                 // A null table shows no message but is still bound. An empty one clears the shop
                 // code and shows a message.
                 if (temp != null && temp.Rows.Count == 0)
@@ -264,7 +264,7 @@ namespace PelnoTix.UserControls
         public void BindExpressInfo()
         {
             WFPCODE_TD0006LocalhostBLL currBll = new WFPCODE_TD0006LocalhostBLL();
-            Txt_shrpswl.DataSource = currBll.SelectLogisticsListByUserName(OrderEntryPeopleUserControl.edb_cMainAccount);
+            Txt_shrpswl.DataSource = currBll.SelectLogisticsListByUserName(OrderEntryPeopleUserControl.zendazo_cMainAccount);
             Txt_shrpswl.DisplayMember = "objjc";
             Txt_shrpswl.ValueMember = "Objname";
             Txt_shrpswl.SelectedIndex = -1;

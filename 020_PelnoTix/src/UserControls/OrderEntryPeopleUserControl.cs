@@ -377,7 +377,7 @@ namespace PelnoTix.UserControls
             long tmpLong = 0;
             string path = ZendazoPublic.GetDataPath();
             //根据数据库连接 确定是哪个数据库
-            string dbName = wfp.Server.WFPWS_DataSource.DBSwitch.Replace(".", "").Replace("'", "").Split(',')[1];
+            string dbName = wfp.classlibrary.WFPConfig.DBSwitch.Replace(".", "").Replace("'", "").Split(',')[1];
 
             string pp = dbName + "_order.db";
             // Without isload, an existing file over 200000 bytes is treated as already loaded and
@@ -483,8 +483,7 @@ namespace PelnoTix.UserControls
         {
             if (boxYwy.Text != null)
             {
-                boxYwy.Text.ToString().Replace("System.Data.DataRowView", "");
-                modelt0404.TC0359 = boxYwy.Text;
+                modelt0404.TC0359 = boxYwy.Text.ToString().Replace("System.Data.DataRowView", "");
             }
             else
             {

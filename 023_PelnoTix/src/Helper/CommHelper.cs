@@ -7,13 +7,14 @@ using PelnoTix.MODEL;
 using TALVENO.MODEL;
 using TALVENO.Helper;
 using System.Data;
+using WFPUSER_T0408Model = PelnoTix.MODEL.WFPUSER_T0408Model;
 
 namespace PelnoTix.Helper
 {
     /// <summary>
     /// Static helpers that shape receipt print tables and read a few local environment values.
     /// </summary>
-    public class CommHelper
+    public partial class CommHelper
     {
         /// <summary>
         /// 获取小票的dataTable样式

@@ -67,7 +67,7 @@ namespace PelnoTix.View
             BindPrinterDatasource();
             //获取参数表数据
             string strErr = "";
-            ds = wfp.Server.WFPWS_DataSource.WTSelectDataSet("WT_USR_T0906_22", "", ref strErr);
+            ds = wfp.Server.WFPWS_DataSource.WTSelectDataSet("WT_USR_T0906_22", "", out strErr);
             // Parameter rows come from the second table. With a null result or fewer than two
             // tables, the checkboxes keep their local or default state.
             if (ds != null && ds.Tables.Count >= 2)
@@ -104,7 +104,7 @@ namespace PelnoTix.View
             string strErr = "";
             // Success is "1" in 提示 of the reply's second table, first row. The local file is saved
             // afterwards even when the reply is null or reports failure.
-            ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T0906_23", 1, UpdateCh(), WFPConfig.Login_Usr, ref strErr);
+            ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T0906_23", 1, UpdateCh(), WFPConfig.Login_Usr, out strErr);
             if (ds != null)
             {
                 if (ds.Tables.Count == 2)

@@ -77,7 +77,7 @@ namespace PelnoTix.View
             {
                 string AC0003 = gvT0404.GetFocusedRowCellValue("订单编号").ToString();
                 string strResult = "";
-                ds2 = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T0906_24", 1, "[##]'订单编码','" + AC0003 + "'", WFPConfig.Login_Usr, ref strResult);
+                ds2 = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T0906_24", 1, "[##]'订单编码','" + AC0003 + "'", WFPConfig.Login_Usr, out strResult);
                 if (string.IsNullOrEmpty(strResult))
                 {
                     if (ds2.Tables.Count == 3)

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using TALVENO.Helper;
 using TALVENO.MODEL;
-using PelnoTix.DataSource;
 using PelnoTix.MODEL;
 using PelnoTix.View;
 using DevExpress.XtraReports.UserDesigner;
@@ -18,6 +17,8 @@ using PelnoTix.Helper;
 using wfp.Server;
 using wfp.classlibrary;
 using WFPUSER_T0408Model = PelnoTix.MODEL.WFPUSER_T0408Model;
+using WFPUSER_T0404LocalhostBLL = PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL;
+using WFPUSER_T0408LocalhostBLL = PelnoTix.Localhost.BLL.WFPUSER_T0408LocalhostBLL;
 
 namespace PelnoTix.ZENDAZOUserControl
 {
@@ -88,7 +89,7 @@ namespace PelnoTix.ZENDAZOUserControl
             if (!File.Exists("../UserData/pos快捷键设置.xml"))
             {
                 string err = "";
-                ds = WFPWS_DataSource.WTSelectDataSet("WT_USR_T0906_12", "", ref err);
+                ds = WFPWS_DataSource.WTSelectDataSet("WT_USR_T0906_12", "", out err);
 
                 // The server result is used only when it has exactly two tables, the second
                 // holding the hotkeys. The local file must hold exactly one.
@@ -472,7 +473,7 @@ namespace PelnoTix.ZENDAZOUserControl
             DataSet dsModel = new DataSet();
             //获取数据源
             string err = "";
-            dsModel = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T0906_24", 1, "[##]'订单编码',''", WFPConfig.Login_Usr, ref err);
+            dsModel = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T0906_24", 1, "[##]'订单编码',''", WFPConfig.Login_Usr, out err);
             OpenXtraReport(dsModel);
         }
 
@@ -742,7 +743,7 @@ namespace PelnoTix.ZENDAZOUserControl
             }
             if (result == DialogResult.No)
             {
-                ds = server.DownLoadSystemModel(new DataSet());
+                ds = server.DownLoadPosModel(new DataSet());
             }
             if (result == DialogResult.Cancel)
             {

@@ -6,18 +6,11 @@ using TALVENO.MODEL;
 
 namespace PelnoTix.Localhost.DAL
 {
-    class WFPUSER_T0304LocalhostDAL : TALVENO.Localhost.DAL.SQLiteDBHelpLocalhostDAL
+    /// <summary>
+    /// Excel导入购物车的查询;类的其余部分、字段modelt0404和构造函数在023的WFPUSER_T0304LocalhostDAL.cs
+    /// </summary>
+    partial class WFPUSER_T0304LocalhostDAL
     {
-        private TALVENO.MODEL.WFPUSER_T0404Model modelt0404 = new TALVENO.MODEL.WFPUSER_T0404Model();
-
-        public WFPUSER_T0304LocalhostDAL()
-        { }
-
-        public WFPUSER_T0304LocalhostDAL(WFPUSER_T0404Model _modelt0404)
-        {
-            modelt0404 = _modelt0404;
-        }
-
         #region Excel导入购物车
         /// <summary>
         /// Excel导入购物车

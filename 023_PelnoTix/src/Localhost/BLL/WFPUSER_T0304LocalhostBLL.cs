@@ -28,8 +28,10 @@ namespace PelnoTix.Localhost.BLL
         {
             DataTable dt = new DataTable();
 
-            // This overwrites EC0139 on the model, which may be shared through the constructor.
+            // This overwrites EC0139 and AC0016 on the model, which may be shared through the
+            // constructor. AC0016 is the warehouse the stock lookups below read.
             modelt0404.EC0139 = loginUser;
+            modelt0404.AC0016 = ckbh;
             // Logins containing the a or b markers are treated as administrator accounts, in any
             // case. All others use the distributor query.
             if (modelt0404.EC0139.ToLower().IndexOf("zendazo_a") >= 0 || modelt0404.EC0139.ToLower().IndexOf("ecj_a") >= 0
@@ -51,7 +53,7 @@ namespace PelnoTix.Localhost.BLL
         /// <returns>该产品信息</returns>
         public DataTable GetProductInfo(string barcode)
         {
-            return Dal.GetProductInfo(barcode);
+            return Dal.GetProductInfo(barcode, modelt0404.AC0016);
         }
 
         /// <summary>
@@ -62,6 +64,7 @@ namespace PelnoTix.Localhost.BLL
         /// <returns></returns>
         public DataTable SelectSuitInfo(string barcode, string ckbh, string loginUser)
         {
+            modelt0404.AC0016 = ckbh;
             return Dal.SelectSuitInfo(barcode, ckbh, loginUser);
         }
 
@@ -72,7 +75,7 @@ namespace PelnoTix.Localhost.BLL
         /// <returns></returns>
         public DataTable GetTZProductInfo(string barcode)
         {
-            return Dal.GetTZProductInfo(barcode);
+            return Dal.GetTZProductInfo(barcode, modelt0404.AC0016);
         }
 
         /// <summary>

@@ -21,11 +21,11 @@ namespace PelnoTix.Localhost.BLL
 
             if (_loginUser.IndexOf("zendazo_a") >= 0)
             {
-                dt = dal.GetZendazo_aInfo(_loginUser);
+                dt = dal.GetEdb_aInfo(_loginUser);
             }
             else if (_loginUser.IndexOf("zendazo_b") >= 0)
             {
-                dt = dal.GetZendazo_bInfo(_loginUser);
+                dt = dal.GetEdb_bInfo(_loginUser);
             }
 
             return dt;

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using TALVENO.DAL.Interface;
 using PelnoTix.MODEL;
 using System.Data;
 using System.Data.SQLite;

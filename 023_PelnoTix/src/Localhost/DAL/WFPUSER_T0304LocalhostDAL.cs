@@ -3,7 +3,6 @@ using System.Linq;
 using TALVENO.Localhost.BLL;
 using System.Data;
 using System.Data.SQLite;
-using TALVENO.Localhost.Common;
 
 namespace PelnoTix.Localhost.DAL
 {
@@ -12,22 +11,23 @@ namespace PelnoTix.Localhost.DAL
     /// every query is parameterised and returns at most the rows SQLite yields, with barcode
     /// matches limited to one row.
     /// </summary>
-    public class WFPUSER_T0304LocalhostDAL : TALVENO.Localhost.DAL.WFPUSER_T0304LocalhostDAL
+    public partial class WFPUSER_T0304LocalhostDAL : TALVENO.Localhost.DAL.WFPUSER_T0304LocalhostDAL
     {
         /// <summary>
-        /// Login context for the distributor lookup; the parameterless constructor leaves this as
-        /// an empty model, so EC0139 and AD0502 are only set when built with a model.
+        /// Login context for the distributor lookup and the Excel import; the parameterless
+        /// constructor leaves this as an empty model, so EC0139 and AD0502 are only set when built
+        /// with a model.
         /// </summary>
         TALVENO.MODEL.WFPUSER_T0404Model modelt0404 = new TALVENO.MODEL.WFPUSER_T0404Model();
         WFPCODE_TD0504LocalhostBLL btd0504 = new WFPCODE_TD0504LocalhostBLL();
         public WFPUSER_T0304LocalhostDAL() { }
         /// <summary>
-        /// Passes the model to the base class; the field above keeps its own new instance, so the
-        /// distributor query reads that field, not the model given here.
+        /// Passes the model to the base class and keeps it in the field above.
         /// </summary>
         public WFPUSER_T0304LocalhostDAL(TALVENO.MODEL.WFPUSER_T0404Model modelt0404)
             : base(modelt0404)
         {
+            this.modelt0404 = modelt0404;
         }
         /// <summary>
         /// 查询管理员的产品资料信息

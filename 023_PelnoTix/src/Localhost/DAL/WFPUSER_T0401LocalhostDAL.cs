@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.SQLite;
-using TALVENO.Localhost.Common;
 
 namespace PelnoTix.Localhost.DAL
 {

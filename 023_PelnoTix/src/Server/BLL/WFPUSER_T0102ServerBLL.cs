@@ -83,5 +83,17 @@ namespace PelnoTix.Server.BLL
             Err = t0102dal.err;
             return myst2;
         }
+
+        /// <summary>
+        /// 当前登录账号的业务员列表(Tables[1]:objname)
+        /// </summary>
+        /// <returns>DataSet</returns>
+        public DataSet BingYWYData()
+        {
+            WFPUSER_T0102ServerDAL t0102dal = new WFPUSER_T0102ServerDAL();
+            myst2 = t0102dal.BingYWYData();
+            Err = t0102dal.err;
+            return myst2;
+        }
     }
 }

@@ -32,14 +32,13 @@ namespace PelnoTix.Server.BLL
             return myst2;
         }
         /// <summary>
-        /// This method calls DownLoadPosModel, so it returns the same result as DownLoadPosModel
-        /// for the same input.
+        /// 下载公共模板
         /// </summary>
         public DataSet DownLoadSystemModel(DataSet myst1)
         {
             WFPUSER_T1818ServerDAL T1818dal = new WFPUSER_T1818ServerDAL();
             DataSet myst2 = new DataSet();
-            myst2 = T1818dal.DownLoadPosModel(myst1);
+            myst2 = T1818dal.DownLoadSystemModel(myst1);
             Err = T1818dal.err;
             return myst2;
         }

@@ -80,5 +80,15 @@ namespace PelnoTix.Server.DAL
         
            
         }
+
+        /// <summary>
+        /// 业务员列表(只查当前登录账号的)
+        /// </summary>
+        /// <returns>DataSet</returns>
+        public DataSet BingYWYData()
+        {
+            parm.Add("WFPUSER", wfp.classlibrary.WFPConfig.Login_Usr);
+            return this.WTSelectDataSet("WT_USR_T0906_21");
+        }
     }
 }

@@ -39,7 +39,7 @@ namespace lorreRex.Helper
             // template.
             String keyvalue = "自定模版_" + wfp.classlibrary.WFPConfig.getDBname() + "pos";
             String fileName = "repx";
-            String strRetW = wfp.Server.WFPWS_DataSource.WFP_SYS_Upload(WFPPublic.DataCtrl.ZipByte(byteArry), keyvalue, fileName, ref err);
+            String strRetW = wfp.Server.WFPWS_DataSource.WFP_SYS_Upload(WFPPublic.DataCtrl.ZipByte(byteArry), keyvalue, fileName, out err);
 
             // Success depends only on err being empty. The returned string is not checked.
             if (string.IsNullOrEmpty(err))
