@@ -1068,12 +1068,12 @@ namespace wfp
                 }
                 // The window is hidden before the close commands run, so it disappears at once
                 // even if they are slow. It is shown again only when a failure must be reported.
-                AnimateWindow(this.Handle, 0, FormWork.AW_HIDE);
+                animateWindow(FormWork.AW_HIDE);
                 string sqlInfo = null;
                 DataTable dtExcelt = WFPWorkUtility.ExeFormCloseSql(UserName, m_StartForm_WorkType, m_WorkFlow.Objname, m_StartForm_Objname, out sqlInfo);
                 if (!string.IsNullOrEmpty(sqlInfo))
                 {
-                    AnimateWindow(this.Handle, 0, FormWork.AW_ACTIVE);
+                    animateWindow(FormWork.AW_ACTIVE);
                     DialogResult result = MessageBox.Show(Utility.AppMainform, string.Format("关闭命令执行失败：{0}，是否重试？", sqlInfo), "提醒", MessageBoxButtons.YesNoCancel,
                         MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                     if (result == DialogResult.Yes)

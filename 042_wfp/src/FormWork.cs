@@ -189,6 +189,21 @@ namespace wfp
         [DllImport("user32")]
         private static extern bool AnimateWindow(IntPtr hwnd, int dwTime, int dwFlags);
 
+        /// <summary>
+        /// AnimateWindow; where user32 has no such entry (Mono) the window is only hidden (AW_HIDE) or shown.
+        /// </summary>
+        private void animateWindow(int dwFlags)
+        {
+            try
+            {
+                AnimateWindow(this.Handle, 0, dwFlags);
+            }
+            catch (EntryPointNotFoundException)
+            {
+                this.Visible = (dwFlags & FormWork.AW_HIDE) == 0;
+            }
+        }
+
 
         #endregion
 

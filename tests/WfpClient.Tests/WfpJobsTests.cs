@@ -311,7 +311,7 @@ namespace WfpClient.Tests
             File.Delete(downloaded);
         }
         [Fact]
-        public void Layout_edit_mode_saves_a_moved_control_position()
+        public void Layout_edit_mode_saves_a_moved_control_position_which_reopening_the_work_shows()
         {
             Ui.Exec("DELETE FROM wfpserver.wt_layout WHERE UserName = 'demo' AND WorkTable = 'WT_WFP_Doc'");
             m_Main = Ui.LoginAndOpenMain(m_Server.Address);
@@ -321,15 +321,29 @@ namespace WfpClient.Tests
             ContextMenu menu = title.ContextMenu;
             // The menu's source control is what a right click on the control sets.
             typeof(ContextMenu).GetField("src_control", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(menu, title);
-            using (DialogWatcher dialogs = new DialogWatcher())
+            try
             {
-                menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "编辑").PerformClick();
-                title.Location = new System.Drawing.Point(title.Left + 40, title.Top + 30);
-                menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "保存").PerformClick();
-                Assert.Contains(dialogs.Seen, s => s.Contains("是否确定保存当前控件布局"));
+                System.Drawing.Point moved;
+                using (DialogWatcher dialogs = new DialogWatcher())
+                {
+                    menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "编辑").PerformClick();
+                    title.Location = moved = new System.Drawing.Point(title.Left + 40, title.Top + 30);
+                    menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "保存").PerformClick();
+                    Assert.Contains(dialogs.Seen, s => s.Contains("是否确定保存当前控件布局"));
+
+                    // Closing asks nothing (the work has no close command); a question is left unanswered.
+                    dialogs.Handler = f => { f.Close(); return true; };
+                    fw.Close();
+                    Assert.True(Ui.Pump(() => fw.IsDisposed), "资料没有关闭：" + string.Join(" | ", dialogs.Seen));
+                }
+                fw = m_Main.StartWFPForm(null, "WK_WFPDOC", "资料");
+                Assert.True(Ui.Pump(() => Ui.Find<Control>(fw, "ctrlWT_WFP_DocTitle") != null), "资料没有再打开");
+                Assert.Equal(moved, Ui.Find<Control>(fw, "ctrlWT_WFP_DocTitle").Location);
             }
-            Assert.Equal(Convert.ToInt64(title.Left), Convert.ToInt64(Ui.Scalar("SELECT CtrlLeft FROM wfpserver.wt_layout WHERE UserName = 'demo' AND WorkTable = 'WT_WFP_Doc' AND Objname = 'Title'")));
-            Assert.Equal(Convert.ToInt64(title.Top), Convert.ToInt64(Ui.Scalar("SELECT CtrlTop FROM wfpserver.wt_layout WHERE UserName = 'demo' AND WorkTable = 'WT_WFP_Doc' AND Objname = 'Title'")));
+            finally
+            {
+                Ui.Exec("UPDATE wfpserver.wt_workfieldset SET CtrlLeft = 0, CtrlTop = 0, CtrlWidth = 0, CtrlHeight = 0 WHERE WorkTable = 'WT_WFP_Doc' AND Objname = 'Title'");
+            }
         }
         [Fact]
         public void Upload_control_sends_the_file_and_the_row_keeps_its_stored_name()

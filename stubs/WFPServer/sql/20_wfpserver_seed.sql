@@ -57,8 +57,9 @@ INSERT INTO sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
  'REPLACE INTO wfpserver.wt_layout (UserName, WorkTable, Objname, Distance, SplType) VALUES (@SYSUser, '''', @Objname, @Distance, @SplType)',
  'WFPServer', 'WFPWork.SaveSplDistance'),
 ('WT_SYS_SaveCtrlDist', 'sql_name',
- 'REPLACE INTO wfpserver.wt_layout (UserName, WorkTable, Objname, CtrlLeft, CtrlTop, CtrlWidth, CtrlHeight) VALUES (@SYSUser, @MyWorkTableName, @MyWorkFieldName, @MyCtrlLeft, @MyCtrlTop, @MyCtrlWidth, @MyCtrlHeight)',
- 'WFPServer', 'WFPWork.SaveCtrlDistance'),
+ 'REPLACE INTO wfpserver.wt_layout (UserName, WorkTable, Objname, CtrlLeft, CtrlTop, CtrlWidth, CtrlHeight) VALUES (@SYSUser, @MyWorkTableName, @MyWorkFieldName, @MyCtrlLeft, @MyCtrlTop, @MyCtrlWidth, @MyCtrlHeight);
+  UPDATE wfpserver.wt_workfieldset SET CtrlLeft = @MyCtrlLeft, CtrlTop = @MyCtrlTop, CtrlWidth = @MyCtrlWidth, CtrlHeight = @MyCtrlHeight WHERE WorkTable = @MyWorkTableName AND Objname = @MyWorkFieldName',
+ 'WFPServer', 'WFPWork.SaveCtrlDistance: the place goes into the field settings, which every select of the table sends back'),
 ('WT_SYS_WorkTable', 'Select',
  'SELECT * FROM wfpserver.wt_worktable WHERE Objname = @WorkTableName',
  'WFPServer', 'WFPWorkTable.GetInfo'),
@@ -93,7 +94,10 @@ INSERT INTO sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
  'SELECT LinkAlert FROM wfpserver.wt_worktablelink WHERE Objname = @WordKey1 AND IFNULL(LinkAlert, '''') <> ''''',
  'WFPServer', 'WFP_Get_LinkAlert: Tables[0].Rows[0][0] is the confirmation text');
 
--- One small work: W_DEMO (work flow WF_DEMO) showing work table WT_DEMO_Item in a frame.
+-- One small work: W_DEMO (work flow WF_DEMO) showing work table WT_DEMO_Item in a frame. Its one panel links the
+-- table to itself, so the table has RunOnTime = 0 (FormWork loads it as the grade-1 table of the panel; a table that
+-- runs on load is queued only together with a different next table), and its Select takes no ItemID (the link hands
+-- the table the key of its own current row, which would narrow every refresh to that row).
 INSERT INTO wt_workflow (Objname, Objjc, Objexplain, StartWork, ISWF, Part)
 VALUES ('WF_DEMO', '演示流程', '演示用工作流', 'W_DEMO', 0, 'WFPServer');
 INSERT INTO wt_work (Objname, Objjc, Objexplain, WorkFlow, StartForm, FormType, AutoClose, Resizable, Toolbar, Status, WinType, WinState, WinWidth, WinHeight, Part)
@@ -104,8 +108,8 @@ INSERT INTO WFPSYS_File (WorkName, FileName, FileVersion, FileData, Part)
 VALUES ('W_DEMO', '物品清单.xls', '1', NULL, 'WFPServer');
 INSERT INTO wt_worktablelink (Objname, WinType, LinkAlert, Part)
 VALUES ('L_DEMO_Item', 'A', '确定打开物品清单吗？', 'WFPServer');
-INSERT INTO wt_worktable (Objname, Objjc, Objexplain, WorkTableCtrl, Part)
-VALUES ('WT_DEMO_Item', '物品', '演示物品表', 'G', 'WFPServer');
+INSERT INTO wt_worktable (Objname, Objjc, Objexplain, WorkTableCtrl, RunOnTime, Part)
+VALUES ('WT_DEMO_Item', '物品', '演示物品表', 'G', 0, 'WFPServer');
 INSERT INTO wt_workfieldset (WorkTable, Objname, Objjc, FieldKey, FieldType, CtrlName, FieldLen, FieldOrder, CtrlTitle, MastInput, Part) VALUES
 ('WT_DEMO_Item', 'ItemID',   '编号', 1, 'int',    'BASC_NUMTEXT', 10,  'ASC', '编号', 0, 'WFPServer'),
 ('WT_DEMO_Item', 'ItemName', '名称', 0, 'string', 'BASC_TEXTBOX', 50,  NULL,  '名称', 1, 'WFPServer'),
@@ -114,7 +118,7 @@ INSERT INTO wt_workfieldset (WorkTable, Objname, Objjc, FieldKey, FieldType, Ctr
 
 INSERT INTO sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
 ('WT_DEMO_Item', 'Select',
- 'SELECT ItemID, ItemName, Qty, Memo FROM AGT_TRAD.demo_item WHERE (@ItemID IS NULL OR ItemID = @ItemID) AND (@ItemName IS NULL OR ItemName LIKE CONCAT(''%'', @ItemName, ''%'')) ORDER BY ItemID',
+ 'SELECT ItemID, ItemName, Qty, Memo FROM AGT_TRAD.demo_item WHERE (@ItemName IS NULL OR ItemName LIKE CONCAT(''%'', @ItemName, ''%'')) ORDER BY ItemID',
  'WFPServer', 'demo work table'),
 ('WT_DEMO_Item', 'Insert',
  'INSERT INTO AGT_TRAD.demo_item (ItemName, Qty, Memo) VALUES (@ItemName, IFNULL(@Qty, 0), @Memo);

@@ -64,7 +64,8 @@ namespace WFPServer
                 using (MySqlConnection cn = m_Sessions.Open())
                 {
                     string sql = CatalogSql(cn, objname, type);
-                    if (sql == null && !logout && !keepAlive)
+                    // A work without a close command (CloseForm row) closes: the reply is then only the field settings.
+                    if (sql == null && !logout && !keepAlive && type != "CloseForm")
                     {
                         ServerHost.Log("BytesCA {0} ({1}) user {2}: not in catalog", objname, type, session.UserName);
                         return Fail(string.Format("对象 {0} ({1}) 未在服务器目录 wfpserver.sys_catalog 中定义", objname, type));
