@@ -49,7 +49,8 @@ namespace WareHouse.wuliubaoxin
    
     public class ModelWuliubaoWuliu:PublicModel
     {
-        private string url = "http://gw.api.taobao.com/router/rest";
+        // appSettings WlbRouterUrl points the router at another address (default: the Taobao router).
+        private string url = System.Configuration.ConfigurationManager.AppSettings["WlbRouterUrl"] ?? "http://gw.api.taobao.com/router/rest";
         public string Url
         {
             get { return url; }
@@ -299,6 +300,9 @@ namespace WareHouse.wuliubaoxin
             return mustSetDic;
         }
     }
+}
+namespace WareHouse
+{
     public class PubDelegate
     {
 

@@ -1,4 +1,4 @@
-namespace WareHouseForm
+namespace WareHouse.WareHouseForm
 {
     partial class WMS
     {

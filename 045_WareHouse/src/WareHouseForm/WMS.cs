@@ -6,7 +6,7 @@ using System.Data;
 using System.Windows.Forms;
 using WareHouse;
 
-namespace WareHouseForm
+namespace WareHouse.WareHouseForm
 {
     public partial class WMS : Form
     {
@@ -582,6 +582,11 @@ namespace WareHouseForm
                             
                             break;
                     }
+                    // PublicCls.PD is shared by every WMS window: the handlers come off again once the job is done, so a
+                    // later run (or a window opened later) does not call back into this one.
+                    PublicCls.PD.onDownloadInfo -= new PubDelegate.dDownloadInfo(iSync_onDownloadInfo);
+                    PublicCls.PD.onDownLoadProgress -= new PubDelegate.dDownloadProgress(iSync_onDownLoadProgress);
+                    PublicCls.PD.onDownloadMsg -= new PubDelegate.dDownloadMsg(iSync_onDownloadMsg);
                 }
                 #endregion
                 #region 其他仓库逻辑

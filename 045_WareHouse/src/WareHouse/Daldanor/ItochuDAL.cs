@@ -25,8 +25,8 @@ namespace WareHouse.Daldanor
         private const string FtpPassWord = "";
         WuLiuDs wlds = new WareHouse.WuLiuDs();
 
-        common.FTPDemo ftp = new WareHouse.common.FTPDemo(Middleware.PublicCls.publicModel.SetKey1,
-            Middleware.PublicCls.publicModel.SetKey2, Middleware.PublicCls.publicModel.SetKey3);
+        common.FTPDemo ftp = new WareHouse.common.FTPDemo(PublicCls.publicModel.SetKey1,
+            PublicCls.publicModel.SetKey2, PublicCls.publicModel.SetKey3);
 
         public ItochuDAL(string DBSwitch, string UserName)
         {
@@ -375,14 +375,13 @@ namespace WareHouse.Daldanor
             DataSet dsOrder = new DataSet();
             DataTable dt_Head = new DataTable();
             DataTable dt_Body = new DataTable();
-            string filePath = "伊藤忠\\读取退货单\\";
+            string filePath = "伊藤忠\\退货指示\\";
             //由入库数据得到数据集
             dsOrder = InStoreOrder(dt_List, dt_Item);
             string[] arr2 = { "Interface_Record_ID", "User_def3" };
             // Return lines are numbered per Interface_Link_ID before the file is written.
             Data_Logs.SetOrderNum(dsOrder.Tables[1], "Interface_Link_ID", arr2);
-            // The file is written under "伊藤忠\\退货指示\\", but the upload reads from "伊藤忠\\读取退货单\\"
-            // (filePath).
+            // The file is written under "伊藤忠\\退货指示\\" (CreateFile's folder for 退货指示), and uploaded from there.
             fileName = CreateFile("退货指示", ".rc", dsOrder, out err);
             if (err == null)
             {
@@ -427,10 +426,9 @@ namespace WareHouse.Daldanor
             dsOrder = OutStoreOrder(dt_List, dt_Item);
             string[] arr2 = { "Interface_Record_ID", "ERP_Order_Line_Num", "User_def3" };
             Data_Logs.SetOrderNum(dsOrder.Tables[1], "Interface_Link_ID", arr2);
-            string filePath = "伊藤忠\\其他出库单\\";
             // Other outbound orders use the same "出库指示" type and ".sh" extension as customer
-            // shipments, so the file is written under "伊藤忠\\出库指示\\" while the upload reads from
-            // "伊藤忠\\其他出库单\\".
+            // shipments, so the file is written under "伊藤忠\\出库指示\\" and uploaded from there.
+            string filePath = "伊藤忠\\出库指示\\";
             string fileName = CreateFile("出库指示", ".sh", dsOrder, out this.errmsg);
 
             if (this.errmsg == null)

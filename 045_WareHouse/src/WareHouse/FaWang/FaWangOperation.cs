@@ -14,7 +14,8 @@ namespace WareHouse.FaWang
     {
         private string storeType;
         private int SendPage = 20;
-        private string url = "http://www.fineex.com/InterfaceStandardQueuePaging/Public/Receive.aspx";
+        // appSettings FaWangUrl points the interface at another address (default: 发网's).
+        private string url = System.Configuration.ConfigurationManager.AppSettings["FaWangUrl"] ?? "http://www.fineex.com/InterfaceStandardQueuePaging/Public/Receive.aspx";
         private string key = PublicCls.publicModel.SetKey3;
 
         public FaWangOperation(string DBSwitch, string UserName, string store)

@@ -20,7 +20,8 @@ namespace WareHouse.FenroLio
         /// <summary>
         /// webservice地址
         /// </summary>
-        private string Url = "http://logistics.example/STD/ServiceInterFace.asmx";
+        // appSettings FenroLioUrl points the service at another address (default: 科捷's).
+        private string Url = System.Configuration.ConfigurationManager.AppSettings["FenroLioUrl"] ?? "http://logistics.example/STD/ServiceInterFace.asmx";
 
         /// <summary>
         /// 更新控制器

@@ -10,7 +10,7 @@ namespace WareHouse.FenroLio
     /// Sends the ticked grid rows to the provider as items, sales orders or stock orders, and
     /// forwards the worker's progress and messages to the screen.
     /// </summary>
-    public class FenroLioWuliuBLL : InterFaceSync
+    public partial class FenroLioWuliuBLL : InterFaceSync
     {
         /// <summary>
         /// 在这个过程中产生的数据都存在WuLiuDs的实例中

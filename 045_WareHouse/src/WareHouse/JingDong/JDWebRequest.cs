@@ -16,7 +16,8 @@ namespace WareHouse.JingDong
     /// </summary>
     internal class JDWebRequest
     {
-        private string HTTPURL = "http://gw.api.360buy.com/routerjson";
+        // appSettings JDRouterUrl points the router at another address (default: the JD router).
+        private string HTTPURL = System.Configuration.ConfigurationManager.AppSettings["JDRouterUrl"] ?? "http://gw.api.360buy.com/routerjson";
 
         public string HttpRequest(string ResponseStr, string OrderID, out string error)
         {

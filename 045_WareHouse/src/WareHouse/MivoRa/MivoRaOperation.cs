@@ -57,8 +57,9 @@ namespace WareHouse.MivoRa
         /// 每次发送的数目
         /// </summary>
         int SendNum = 50;
-        string urlStr = @"http://wms-gateway.example:8888/datahubWeb/WMSSOAP2/WSERPService/ERP?wsdl";
-        string CancelStr = @"http://wms-gateway.example:8888/datahubWeb/WMSSOAP2/WSERPService/ERP/Service3?wsdl";
+        // appSettings MivoRaUrl / MivoRaCancelUrl point the two services at other addresses (default: the datahub gateway).
+        string urlStr = System.Configuration.ConfigurationManager.AppSettings["MivoRaUrl"] ?? @"http://wms-gateway.example:8888/datahubWeb/WMSSOAP2/WSERPService/ERP?wsdl";
+        string CancelStr = System.Configuration.ConfigurationManager.AppSettings["MivoRaCancelUrl"] ?? @"http://wms-gateway.example:8888/datahubWeb/WMSSOAP2/WSERPService/ERP/Service3?wsdl";
         string wmsSecurityInfo = null;
         string wmsParamInfo = null;
         private string flpassword;
@@ -67,7 +68,7 @@ namespace WareHouse.MivoRa
         private string customerid;
         private string messageid;
         private string stdno;
-        Middleware.ModelEx modelerr = new ModelEx();
+        ModelEx modelerr = new ModelEx();
         public MivoRaOperation(string DBSwitch, string UserName, string store)
         {
             this.DBSwitch = DBSwitch;
@@ -147,6 +148,8 @@ namespace WareHouse.MivoRa
                         System.Data.DataTable dtt = dtProduct.Clone();
                         foreach (System.Data.DataRow dr in dt.Rows)
                         {
+                            // One product per send: dtt holds only the current row, which is row 0.
+                            dtt.Clear();
                             dtt.Rows.Add(dr.ItemArray);
                             //提交数据
                             model = SubmitsData("", "同步商品信息wmsSkuInfo.xml", "wmsSkuInfo", dtt, dtt, 0, 0,
