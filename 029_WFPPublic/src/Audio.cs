@@ -14,6 +14,21 @@ namespace WFPPublic
         };
 
         /// <summary>
+        /// 是否有声卡。Mono 找不到声卡时换用静音设备,而它的播放循环永不结束:每次播放都占住一个线程池线程
+        /// 和一个 CPU(PlaySync 则卡死调用方),所以此时不播放。
+        /// </summary>
+        public static readonly bool HasDevice = CheckDevice();
+
+        private static bool CheckDevice()
+        {
+            Type device = typeof(SoundPlayer).Assembly.GetType("Mono.Audio.AudioDevice");
+            if (device == null) return true;
+            object dev = device.GetMethod("CreateDevice").Invoke(null, new object[] { null });
+            if (dev is IDisposable) ((IDisposable)dev).Dispose();
+            return dev.GetType() != device;
+        }
+
+        /// <summary>
         /// 蜂鸣
         /// </summary>
         /// <param name="frequency">频率(Hz)</param>
@@ -35,7 +50,7 @@ namespace WFPPublic
         /// </summary>
         public static void PlaySysSound(int index)
         {
-            if (index >= 0 && index < m_Sounds.Length)
+            if (HasDevice && index >= 0 && index < m_Sounds.Length)
             {
                 m_Sounds[index].Play();
             }
@@ -46,6 +61,7 @@ namespace WFPPublic
         /// </summary>
         public static void PlayVoiSound(string file)
         {
+            if (!HasDevice) return;
             try
             {
                 string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);

@@ -17,12 +17,13 @@ namespace PelnoTix.Helper
     }
 
     /// <summary>
-    /// 播放提示音:自定义提示音(CustomSoundForm 设置的 wav 文件)优先,否则播放系统声音
+    /// 播放提示音:自定义提示音(CustomSoundForm 设置的 wav 文件)优先,否则播放系统声音;没有声卡时不播放(见 WFPPublic.Audio.HasDevice)
     /// </summary>
     public class PlaySounder
     {
         public void PlaySoundBySoundType(PlaySoundType type, bool iswait)
         {
+            if (!WFPPublic.Audio.HasDevice) return;
             string file = new XMLHelper().G_GetXml(config.PathConfig1, "自定义提示音", type.ToString(), "");
             if (!string.IsNullOrEmpty(file) && File.Exists(file))
             {
@@ -43,6 +44,7 @@ namespace PelnoTix.Helper
 
         public void PlaySoundByFileName(string fileName, bool iswait)
         {
+            if (!WFPPublic.Audio.HasDevice) return;
             try
             {
                 SoundPlayer player = new SoundPlayer(fileName);

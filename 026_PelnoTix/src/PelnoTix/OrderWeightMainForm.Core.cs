@@ -34,9 +34,9 @@ namespace PelnoTix
         /// </summary>
         private string UserName = "";
         /// <summary>
-        /// 打包员(用户名、用户姓名)
+        /// 打包员(用户名、用户姓名);取不到时为空表,打包员查找答"无此用户信息"
         /// </summary>
-        private DataTable PackagersDs = new DataTable();
+        private DataTable PackagersDs = new DataTable { Columns = { "用户名", "用户姓名" } };
         /// <summary>
         /// 全部包材资料(包材条形码、产品明细编号、包材名称、进货价、销售价、重量)
         /// </summary>
