@@ -42,7 +42,7 @@ namespace MeldeNix
                 {
                     try
                     {
-                        string[] dirs = RootDir.Split('\\');
+                        string[] dirs = RootDir.Split('\\', '/');
                         string Dirs = "";
                         for (int i = 0; i < dirs.Length - 1; i++)
                         {

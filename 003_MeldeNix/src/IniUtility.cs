@@ -3,15 +3,12 @@ namespace MeldeNix
     using System.Runtime.InteropServices;
     using System.Text;
 
-    public class IniUtility
+    public partial class IniUtility
     {
         private static string _DefaultPath;
         private string _FilePath;
 
-        [DllImport("kernel32", EntryPoint="WritePrivateProfileString")]
-        private static extern bool WritePrivateProfileString(string section, string key, string val, string filePath);
-        [DllImport("kernel32", EntryPoint="GetPrivateProfileString")]
-        private static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
+        // WritePrivateProfileString/GetPrivateProfileString: managed in IniUtility.Managed.cs (kernel32 is not there under Mono)
      
 
         public static string DefaultPath

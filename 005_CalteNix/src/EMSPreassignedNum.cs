@@ -191,7 +191,7 @@ namespace CalteNix
                 PreHandlePreassignedNumBLL bllTekEms = new PreHandlePreassignedNumBLL();
                 if (bllTekEms != null)
                 {
-                    DataSet emsdss = bllTekEms.UpdateWT_USR_T2014_06(emsparams, emsds, ref emserrStr);
+                    DataSet emsdss = bllTekEms.UpdateWT_USR_T2014_06(emsparams, emsds, out emserrStr);
                     //检查结果集
                     if (string.IsNullOrEmpty(emserrStr))
                     {

@@ -185,7 +185,7 @@ namespace BeldeTec
                 ds.Tables.Add(orderTable);
 
                 //Request 
-                string StrRequestPack = "[##]'express','" + Express.SF + "'";
+                string StrRequestPack = "[##]'express','" + ExpressType.SF + "'";
                 StrRequestPack += "[##]'WFPUSER','" + AppConfiger.UserName + "'";
                 // The trailing dot after the database user name is part of the value sent.
                 StrRequestPack += "[##]'DBSwitch','" + AppConfiger.DBUserName + ".'";
@@ -195,7 +195,7 @@ namespace BeldeTec
                 {
                     // Each batch is written back separately, so a failed update affects only its
                     // own 100 rows.
-                    DataSet result = preBll.UpdateWT_USR_T2014_06(StrRequestPack, ds, ref errorMsg1);
+                    DataSet result = preBll.UpdateWT_USR_T2014_06(StrRequestPack, ds, out errorMsg1);
                     if (string.IsNullOrEmpty(errorMsg1))
                     {
                         if (result != null && result.Tables.Count > 0)
@@ -508,9 +508,9 @@ namespace BeldeTec
             if (preBll != null)
             {
                 // Looks up interface addresses by courier and by the internal/external type.
-                string StrResquest = "[##]'express','" + Express.SF + "'";
+                string StrResquest = "[##]'express','" + ExpressType.SF + "'";
                 StrResquest += "[##]'type','" + isFixedIP + "'";
-                ds = preBll.GetWT_USR_T2014_14(StrResquest, ref errorMsg);
+                ds = preBll.GetWT_USR_T2014_14(StrResquest, out errorMsg);
                 if (!string.IsNullOrEmpty(errorMsg))
                 {
                     LogManager.WriteLog(AppConfiger.LogsDir + "\\SF", "顺丰获取接口信息", errorMsg);

@@ -226,7 +226,7 @@ namespace WelteRio
                 {
                     // RetryApi is given 5, and the same log directory is passed for both log
                     // paths.
-                    ELDADORResponse = TaobaoJsonRestClient.RetryApi(dict, "", ELDADORRequestOrderUrl, 5, ELDADORSecret, errLogPath, errLogPath, "", ref apiMsg, ref apiCode);
+                    ELDADORResponse = TaobaoJsonRestClient.RetryApi(dict, "", ELDADORRequestOrderUrl, 5, ELDADORSecret, errLogPath, errLogPath, "", out apiMsg, out apiCode);
 
                     if (ELDADORResponse.Contains("error_response"))
                     {
@@ -465,7 +465,7 @@ namespace WelteRio
             string msgResult = "请确认系统里的发货地址与您申请电子面单时提交的淘宝发货地址一致";
             try
             {
-                retErrCode = TaobaoJsonRestClient.RetryApi(cp_codeInfo, "", ELDADORRequestOrderUrl, 5, ELDADORSecret, errLogPath, errLogPath, "", ref apiMsg, ref apiCode);
+                retErrCode = TaobaoJsonRestClient.RetryApi(cp_codeInfo, "", ELDADORRequestOrderUrl, 5, ELDADORSecret, errLogPath, errLogPath, "", out apiMsg, out apiCode);
                 // A response counts as failed when it holds "error_response" or is empty. The hint
                 // in msgResult is appended to the log only when the failure text mentions that the
                 // waybill subscription service does not exist; otherwise it is cleared.
@@ -548,7 +548,7 @@ namespace WelteRio
             ds.Tables.Add(ZENDAZO_YZTBDt);
             // The flag "0" marks this call as coming from the apply path, while the update path
             // passes "1". The two named temp-table strings are passed the same way in both paths.
-            DataSet retDs = ELDADORPreAssigneNumBLL.UpdateWT_USR_T2014_36(ds, expressType, logicsType, PayMethod, lup_express, "0", "临时表001", "临时表002", ref ELDADORErrMessage);
+            DataSet retDs = ELDADORPreAssigneNumBLL.UpdateWT_USR_T2014_36(ds, expressType, logicsType, PayMethod, lup_express, "0", "临时表001", "临时表002", out ELDADORErrMessage);
             if (!string.IsNullOrEmpty(ELDADORErrMessage))
             {
                 LogManager.WriteErrLog(MeldeNix.AppConfiger.LogsDir + "\\YZ", "【云栈】EDB程序更新本地数据失败：", ELDADORErrMessage);
@@ -722,7 +722,7 @@ namespace WelteRio
             PreHandlePreassignedNumBLL ELDADORPreAssigneNumBLL = new PreHandlePreassignedNumBLL();
             DataSet ds = new DataSet();
             ds.Tables.Add(ZENDAZO_YZTBDt);
-            DataSet retDs = ELDADORPreAssigneNumBLL.UpdateWT_USR_T2014_36(ds, expressType, logicsType, PayMethod, lup_express, "1", "临时表001", "临时表002", ref ELDADORApplyErrMessage);
+            DataSet retDs = ELDADORPreAssigneNumBLL.UpdateWT_USR_T2014_36(ds, expressType, logicsType, PayMethod, lup_express, "1", "临时表001", "临时表002", out ELDADORApplyErrMessage);
 
             #endregion
             return retDs;

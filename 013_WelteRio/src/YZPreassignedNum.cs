@@ -104,7 +104,7 @@ namespace WelteRio
             if (SelectLocalNum)
             {
                 //更新原表            
-                DataSet dsnew = pp.UpdateWT_USR_T2014_30(ds, expressType, logicsType, PayMethod, "0", lup_express, ref ELDADORApplyErrMessage);
+                DataSet dsnew = pp.UpdateWT_USR_T2014_30(ds, expressType, logicsType, PayMethod, "0", lup_express, out ELDADORApplyErrMessage);
                 //如果执行出错
                 if (!string.IsNullOrEmpty(ELDADORApplyErrMessage))
                 {

@@ -245,7 +245,7 @@ namespace BelteRex
                 preBll = new PreHandlePreassignedNumBLL();
                 if (preBll != null)
                 {
-                    DataSet uDs = preBll.UpdateWT_USR_T2014_06(updateOrderContext, updateResult, ref filedError);
+                    DataSet uDs = preBll.UpdateWT_USR_T2014_06(updateOrderContext, updateResult, out filedError);
                     // Only the second table of the returned set counts as saved orders. Its row
                     // count adds to the running total across batches.
                     if (string.IsNullOrEmpty(filedError))
@@ -350,7 +350,7 @@ namespace BelteRex
                 // This local shadows the field of the same name, so the upload context is left
                 // untouched.
                 string updateContext = "[##]'express','ZJS'";
-                dset = preBll.GetWT_USR_T2014_14(updateContext, ref filedError);
+                dset = preBll.GetWT_USR_T2014_14(updateContext, out filedError);
                 if (!string.IsNullOrEmpty(filedError))
                 {
                     LogManager.WriteLog(AppConfiger.LogsDir + "\\ZJS", "宅急送获取接口信息", filedError);

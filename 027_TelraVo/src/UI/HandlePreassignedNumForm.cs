@@ -126,7 +126,7 @@ namespace TelraVo.UI
             string resultVersion = string.Empty;
             {
                 string msg = "";
-                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T2014_08", 0, "", AppConfiger.UserName, ref msg);
+                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T2014_08", 0, "", AppConfiger.UserName, out msg);
 
                 if (ds != null)
                 {
@@ -163,7 +163,7 @@ namespace TelraVo.UI
         public bool DoAction()
         {
             // Set this before the writes, since it names the ini section both of them use.
-            AppConfiger.Type = FormType.FormHandle;
+            AppConfiger.Type = FormType.ZENDAZO1_Handle;
             string strVer = AppConfiger.Version.ToString();
             WriteCurrVersion();
             WriteLastVersion();

@@ -98,7 +98,7 @@ namespace TelraVo.UI
 
             #region--读取服务器中上次操作数据**代表操作而已
             string message = string.Empty;
-            DataSet resultDS = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T2014_08", 0, "", AppConfiger.UserName, ref message);
+            DataSet resultDS = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T2014_08", 0, "", AppConfiger.UserName, out message);
             // The version is read from the first cell of the second table. With fewer than two
             // tables or no rows, nothing is written and false is returned.
             if (resultDS != null && resultDS.Tables.Count > 1)
@@ -129,7 +129,7 @@ namespace TelraVo.UI
         public bool DoAction()
         {
             // This is set first because the INI writes use Type as their section name.
-            MeldeNix.AppConfiger.Type = MeldeNix.FormType.预分配单号;
+            MeldeNix.AppConfiger.Type = MeldeNix.FormType.ZENDAZO1_PreHandle;
             string appVersion = MeldeNix.AppConfiger.Version.ToString();
             // Both writes run before the comparison, and their results are ignored.
             WriteCurrVersion();//写客户端连接数据库的版本
@@ -148,7 +148,7 @@ namespace TelraVo.UI
                 lastVersion = lastVersion.Substring(lastVersion.IndexOf(".", 2) + 1, lastVersion.Length - lastVersion.IndexOf(".", 2) - 1);
                 if (Convert.ToDouble(IniCurrentVersion) < Convert.ToDouble(IniLastVersion))
                 {
-                    if (System.Windows.Forms.MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
+                    if (System.Windows.Forms.MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                         versionResult = true;
                 }
                 // The trailing part is compared only when the leading parts are equal.
@@ -156,13 +156,13 @@ namespace TelraVo.UI
                 {
                     if (Convert.ToDouble(currVersion) < Convert.ToDouble(lastVersion))
                     {
-                        if (System.Windows.Forms.MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
+                        if (System.Windows.Forms.MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                             versionResult = true;
                     }
                 }
                 #endregion
 
-                // versionResult is true only when a warning was shown and not answered No. In that
+                // versionResult is true only when a warning was shown and answered No. In that
                 // case the dialog is not opened.
                 if (versionResult == false)
                 {

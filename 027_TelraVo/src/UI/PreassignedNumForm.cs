@@ -67,7 +67,7 @@ namespace TelraVo.UI
         private void Init()
         {
             // Type names the Settings.ini section both writes use, so it has to be set first.
-            AppConfiger.Type = FormType.Form;
+            AppConfiger.Type = FormType.ZENDAZO2_Print;
             string strVer = AppConfiger.Version.ToString();
             WriteCurrVersion();
             WriteLastVersion();
@@ -197,7 +197,7 @@ namespace TelraVo.UI
             string resultVersion =string.Empty;
             {
                 string msg = "";
-                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T2014_08", 0, "", AppConfiger.UserName, ref msg);
+                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T2014_08", 0, "", AppConfiger.UserName, out msg);
 
                 if (ds != null)
                 {

@@ -97,7 +97,7 @@ namespace TelraVo.UserControls
                 DataTable rowsOrderTable = orderNoTable.Copy();
                 DataSet dsParam = new DataSet();
                 dsParam.Tables.Add(rowsOrderTable);
-                DataSet dsResult = preBll.GetWT_USR_T2014_38(ordernos,dsParam, ref message);
+                DataSet dsResult = preBll.GetWT_USR_T2014_38(ordernos,dsParam, out message);
                 if (!string.IsNullOrEmpty(message))
                 {
                     //写日志
@@ -119,7 +119,7 @@ namespace TelraVo.UserControls
             if (preBll != null)
             {
                 string paramStr = string.Concat("[##]'WFPUSER','", AppConfiger.UserName, "'");
-                ds = preBll.GetWT_USR_T2014_02(paramStr, ref expressMsg);
+                ds = preBll.GetWT_USR_T2014_02(paramStr, out expressMsg);
                 if (!string.IsNullOrEmpty(expressMsg))
                 {
                     //写日志
@@ -140,7 +140,7 @@ namespace TelraVo.UserControls
                 // parameter set goes out.
                 if (PreassignedNumResult.OrderTable != null && PreassignedNumResult.OrderTable.Rows.Count > 0)
                     dsParam.Tables.Add(PreassignedNumResult.OrderTable);
-                ds = preBll.GetWT_USR_T2014_04(paramStr, dsParam, ref orderMsg);
+                ds = preBll.GetWT_USR_T2014_04(paramStr, dsParam, out orderMsg);
                 if (!string.IsNullOrEmpty(orderMsg))
                 {
                     //写日志
@@ -187,7 +187,7 @@ namespace TelraVo.UserControls
 
                 switch (AppConfiger.Type)
                 {
-                    case FormType.A:
+                    case FormType.ZENDAZO1_PreHandle:
                         foreach (DataRow row in orderTable.Rows)
                         {
                             string expressName = row["物流公司"].ToString();
@@ -217,7 +217,7 @@ namespace TelraVo.UserControls
                             }
                         }
                         break;
-                    case FormType.B:
+                    case FormType.ZENDAZO1_Handle:
                         foreach (DataRow row in orderTable.Rows)
                         {
                             string expressName = row["物流公司"].ToString();
@@ -241,8 +241,8 @@ namespace TelraVo.UserControls
                             }
                         }
                         break;
-                    case FormType.C:
-                        // Type C checks the selected orders in PreassignedNumResult.OrderTable and
+                    case FormType.ZENDAZO2_Print:
+                        // The print type checks the selected orders in PreassignedNumResult.OrderTable and
                         // reads the column 快递公司名称. It has no status check.
                         foreach (DataRow row in PreassignedNumResult.OrderTable.Rows)
                         {
@@ -336,6 +336,8 @@ namespace TelraVo.UserControls
                 expressEnum = "ST";
             else if (expressCompany.Contains("中通"))
                 expressEnum = "ZTO";
+            else if (expressCompany.Contains("天天"))
+                expressEnum = "TTKDEX";
             return expressEnum;
         }
         /// <summary>
@@ -361,12 +363,12 @@ namespace TelraVo.UserControls
                             string result = string.Empty;
                             // The account and password in the courier row are checked before any
                             // number is requested. On failure, result holds the text shown.
-                            if (preassigned.IsValidateCaptcha(rowCompany, ref result))
+                            if (preassigned.IsValidateCaptcha(rowCompany, out result))
                             {
                                 try
                                 {
                                     string message = string.Empty;
-                                    preassigned.ExecAssignedNum(orderTable, lup_expresstype.EditValue.ToString(), lup_logicstype.EditValue.ToString(), lup_PayMethod.EditValue.ToString(),chk_FirstUseLocalNum.Checked,lup_express.EditValue.ToString(), ref message);
+                                    preassigned.ExecAssignedNum(orderTable, lup_expresstype.EditValue.ToString(), lup_logicstype.EditValue.ToString(), lup_PayMethod.EditValue.ToString(),chk_FirstUseLocalNum.Checked,lup_express.EditValue.ToString(), out message);
                                     if (!string.IsNullOrEmpty(message))
                                     {
                                         MessageBox.Show(message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -451,7 +453,7 @@ namespace TelraVo.UserControls
             string message =string.Empty;
             // The parameter is the courier code, for example "[##]'express','SF'".
             string paramStr = string.Concat("[##]'express','", GetExpressEnum(lup_express.Text), "'");
-            DataSet ds = preBll.GetWT_USR_T2014_10(paramStr, ref message);
+            DataSet ds = preBll.GetWT_USR_T2014_10(paramStr, out message);
             if (ds != null && ds.Tables.Count > 1)
             {
                 lup_logicstype.Properties.DataSource = ds.Tables[1];//绑定的值
@@ -470,7 +472,7 @@ namespace TelraVo.UserControls
             lup_PayMethod.Properties.DataSource = null;
             string messageP = string.Empty;
             string paramStrP = string.Concat("[##]'express','", GetExpressEnum(lup_express.Text), "'");
-            DataSet dsP = preBll.GetWT_USR_T2014_16(paramStrP, ref messageP);
+            DataSet dsP = preBll.GetWT_USR_T2014_16(paramStrP, out messageP);
             if (dsP != null && dsP.Tables.Count > 1)
             {
                 lup_PayMethod.Properties.DataSource = dsP.Tables[1];//绑定的值
@@ -496,7 +498,7 @@ namespace TelraVo.UserControls
             // Adds the business type after the courier, for example
             // "[##]'express','SF'[##]'logicsType','x'".
             paramStr = string.Concat(paramStr,"[##]'logicsType','", lup_logicstype.EditValue.ToString(), "'");
-            DataSet ds = preBll.GetWT_USR_T2014_12(paramStr,ref message);
+            DataSet ds = preBll.GetWT_USR_T2014_12(paramStr,out message);
             if (ds != null && ds.Tables.Count > 1)
             {
                 lup_expresstype.Properties.DataSource = ds.Tables[1];//绑定的值
@@ -515,7 +517,11 @@ namespace TelraVo.UserControls
             // yet.
             if (Directory.Exists(AppConfiger.UserDir))
             {
-                System.Diagnostics.Process.Start(AppConfiger.UserDir);
+                // Mono cannot start a folder itself; there the desktop's opener (xdg-open) is given the folder.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + AppConfiger.UserDir.Replace('\\', '/') + "\"");
+                else
+                    System.Diagnostics.Process.Start(AppConfiger.UserDir);
             }
             else
             {
