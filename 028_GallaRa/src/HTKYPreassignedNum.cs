@@ -206,7 +206,7 @@ namespace GallaRa
                 {
                     // Any text in result means the update failed. The failure is logged per batch
                     // and not counted.
-                    DataSet resultds = preBll.UpdateWT_USR_T2014_06(pars, ds, ref result);
+                    DataSet resultds = preBll.UpdateWT_USR_T2014_06(pars, ds, out result);
                     if (string.IsNullOrEmpty(result))
                     {
                         if (resultds != null && resultds.Tables.Count > 0)
@@ -250,7 +250,7 @@ namespace GallaRa
             if (preBll != null)
             {
                 string pars = "[##]'express','HTKY'";
-                resultds = preBll.GetWT_USR_T2014_14(pars, ref result);
+                resultds = preBll.GetWT_USR_T2014_14(pars, out result);
                 // A non-empty result is only logged, and the table check below still decides the
                 // outcome.
                 if (!string.IsNullOrEmpty(result))

@@ -233,7 +233,7 @@ namespace BelsaRa
                 preBll = new PreHandlePreassignedNumBLL();
                 if (preBll != null)
                 {
-                    DataSet dsResult = preBll.UpdateWT_USR_T2014_06(parameter, dsUpdate, ref errorUpdateMsg);
+                    DataSet dsResult = preBll.UpdateWT_USR_T2014_06(parameter, dsUpdate, out errorUpdateMsg);
                     if (string.IsNullOrEmpty(errorUpdateMsg))
                     {
                         if (dsResult != null && dsResult.Tables.Count > 0)
@@ -278,7 +278,7 @@ namespace BelsaRa
             if (preBll != null)
             {
                 string parameter = "[##]'express','YD'";
-                ds = preBll.GetWT_USR_T2014_14(parameter, ref errorMsg);
+                ds = preBll.GetWT_USR_T2014_14(parameter, out errorMsg);
                 if (!string.IsNullOrEmpty(errorMsg))
                 {
                     // The log title names a different courier, but the parameter above always asks

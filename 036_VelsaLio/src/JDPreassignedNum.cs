@@ -181,7 +181,7 @@ namespace VelsaLio
                             preBll = new PreHandlePreassignedNumBLL();
                             if (preBll != null)
                             {
-                                DataSet dsResult = preBll.UpdateWT_USR_T2014_06(preProviceParam, outDs, ref updateErrorInfo);
+                                DataSet dsResult = preBll.UpdateWT_USR_T2014_06(preProviceParam, outDs, out updateErrorInfo);
                                 if (string.IsNullOrEmpty(updateErrorInfo))
                                 {
                                     if (dsResult != null && dsResult.Tables.Count > 0)
@@ -335,7 +335,7 @@ namespace VelsaLio
             if (preBll != null)
             {
                 string preProviceParam = "[##]'express','JD'";
-                ds = preBll.GetWT_USR_T2014_14(preProviceParam, ref errInfo);
+                ds = preBll.GetWT_USR_T2014_14(preProviceParam, out errInfo);
                 if (!string.IsNullOrEmpty(errInfo))
                 {
                     LogManager.WriteLog(AppConfiger.LogsDir + "\\JD", "京东获取接口信息", errInfo);
