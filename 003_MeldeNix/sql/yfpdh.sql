@@ -34,7 +34,11 @@ CREATE TABLE yfp_order (
   商品名称 VARCHAR(200) NULL, 重量 VARCHAR(20) NULL, 成交价格 VARCHAR(20) NULL, 运费 VARCHAR(20) NULL,
   订单总金额 VARCHAR(20) NULL, 代收货款 VARCHAR(20) NULL, 其他备注 VARCHAR(200) NULL,
   原寄地代码 VARCHAR(20) NULL, 目的地代码 VARCHAR(20) NULL, 目的城市区号 VARCHAR(20) NULL, 走货方式 VARCHAR(20) NULL,
-  分拣编码 VARCHAR(20) NULL, 大头笔 VARCHAR(100) NULL
+  分拣编码 VARCHAR(20) NULL, 大头笔 VARCHAR(100) NULL,
+  -- label and sorting fields of HTKY (收件地 ... 发件地) and YD (its pdf_info: 二维码信息 ... 韵达运单编号)
+  收件地 VARCHAR(100) NULL, 收件地代码 VARCHAR(20) NULL, 集包地 VARCHAR(100) NULL, 发件地 VARCHAR(100) NULL,
+  二维码信息 VARCHAR(500) NULL, 始发网点 VARCHAR(100) NULL, 韵达条形码 VARCHAR(50) NULL, 邮包类型 VARCHAR(20) NULL,
+  代签人 VARCHAR(50) NULL, 韵达运单编号 VARCHAR(50) NULL
 );
 
 -- 业务类型 (WT_USR_T2014_10), 快件种类 (WT_USR_T2014_12) and 付款方式 (WT_USR_T2014_20) per courier code.
@@ -69,13 +73,14 @@ CREATE TABLE yfp_version (版本号 VARCHAR(30) NOT NULL);
 
 INSERT INTO yfp_version VALUES ('1.0.0.0');
 
+-- YZ001 (【云栈】): app key, secret and session of the app in stubs/TaobaoRouter's seed.
 INSERT INTO yfp_express (序号, objname, objjc, name, pwd, pwd2, pwd3, name3, name4, name5) VALUES
 (1, 'EMS001', 'EMS', 'ems_account', 'ems_secret', NULL, NULL, NULL, NULL, NULL),
 (2, 'SF001', '顺丰速运', '7550000001', 'sf_checkword', NULL, NULL, '7550000099', NULL, NULL),
 (3, 'ST001', '申通快递', 'sto_customer', NULL, NULL, NULL, NULL, 'sto_site', NULL),
 (4, 'YTO001', '圆通速递', 'K10101010', 'yto_partner_key', NULL, NULL, NULL, NULL, NULL),
 (5, 'ZJS001', '宅急送', 'zjs_client', 'zjs_secret', NULL, NULL, NULL, NULL, NULL),
-(6, 'YZ001', '【云栈】中通快递', NULL, 'yz_app_key', 'yz_app_secret', 'yz_session', NULL, NULL, 'ZTO');
+(6, 'YZ001', '【云栈】中通快递', NULL, '21000001', 'tbsecret0123456789abcdef01234567', '6100a1b2c3d4e5f6session', NULL, NULL, 'ZTO');
 
 INSERT INTO yfp_logicstype (express, 序号, objname, objjc) VALUES
 ('EMS', 1, '1', '标准快递'), ('EMS', 2, '2', '代收货款'),
@@ -127,30 +132,48 @@ INSERT INTO yfp_order (订单编号, 来源, 选中, 店名, 平台名称, 淘�
 DELIMITER $$
 
 -- WT_USR_T2014_04 / _16 / _38: the orders of one flavour. With an uploaded table (the print flavour's selected orders,
--- temporary table tempinto with column 订单编号) those orders; otherwise the selected rows of 来源 p_来源 (any 来源
--- when NULL: _38, the 【云栈】 columns 平台名称/淘系/子订单编号 of the selected orders, serves both flavours).
+-- temporary table tempinto with column 订单编号) those orders, and those of 024's print screen (view qn_yfp_order of
+-- 024_QualeNo/sql, when loaded: the columns it shares with yfp_order); otherwise the selected rows of 来源 p_来源 (any
+-- 来源 when NULL: _38, the 【云栈】 columns 平台名称/淘系/子订单编号 of the selected orders, serves both flavours).
 CREATE OR REPLACE PROCEDURE pr_yfp_订单列表(IN p_来源 VARCHAR(10))
 BEGIN
   DECLARE v_upload INT DEFAULT 1;
+  DECLARE v_cols TEXT;
   BEGIN
     DECLARE CONTINUE HANDLER FOR 1146 SET v_upload = 0;
     DO (SELECT COUNT(*) FROM tempinto);
   END;
   IF v_upload = 1 THEN
-    SELECT o.* FROM yfp_order o WHERE o.订单编号 IN (SELECT 订单编号 FROM tempinto) ORDER BY o.订单编号;
+    DROP TEMPORARY TABLE IF EXISTS yfp_list;
+    CREATE TEMPORARY TABLE yfp_list LIKE yfp_order;
+    INSERT INTO yfp_list SELECT o.* FROM yfp_order o WHERE o.订单编号 IN (SELECT 订单编号 FROM tempinto);
+    SELECT GROUP_CONCAT(CONCAT('`', COLUMN_NAME, '`') ORDER BY ORDINAL_POSITION) INTO v_cols FROM information_schema.COLUMNS
+     WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'qn_yfp_order' AND COLUMN_NAME IN
+       (SELECT COLUMN_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'yfp_order');
+    IF v_cols IS NOT NULL THEN
+      EXECUTE IMMEDIATE CONCAT('INSERT INTO yfp_list (', v_cols, ') SELECT ', v_cols, ' FROM qn_yfp_order',
+        ' WHERE 订单编号 IN (SELECT 订单编号 FROM tempinto) AND 订单编号 NOT IN (SELECT 订单编号 FROM yfp_order)');
+    END IF;
+    SELECT * FROM yfp_list ORDER BY 订单编号;
+    DROP TEMPORARY TABLE yfp_list;
   ELSE
     SELECT o.* FROM yfp_order o WHERE (p_来源 IS NULL OR o.来源 = p_来源) AND o.选中 = 1 ORDER BY o.订单编号;
   END IF;
 END$$
 
--- WT_USR_T2014_06 / _18: saves the numbers of the uploaded table (tempinto) into the orders and returns the
--- saved rows. Its columns depend on the courier: ST sends STO's create result (orderno, billno), the others
--- order rows (订单编号, 快递单号; SF adds 原寄地代码/目的地代码, ZJS 目的城市区号/走货方式/分拣编码).
-CREATE OR REPLACE PROCEDURE pr_yfp_保存单号(IN p_express VARCHAR(20))
+-- WT_USR_T2014_06 / _18: saves the numbers of the uploaded table (tempinto) into the orders (yfp_order, and 024's
+-- through its qn_yfp_save when 024_QualeNo/sql is loaded) and returns the rows saved into an order of either.
+-- Its columns depend on the courier: ST sends STO's create result (orderno, billno), the others order rows
+-- (订单编号, 快递单号; SF adds 原寄地代码/目的地代码, ZJS 目的城市区号/走货方式/分拣编码, HTKY its sorting details,
+-- YD its label fields). Numbers of the local pool p_lup_express (TTKDEX and ST pass it) saved here are marked used.
+CREATE OR REPLACE PROCEDURE pr_yfp_保存单号(IN p_express VARCHAR(20), IN p_lup_express VARCHAR(50))
 BEGIN
+  DECLARE v_qn INT DEFAULT 0;
   DROP TEMPORARY TABLE IF EXISTS yfp_saved;
   CREATE TEMPORARY TABLE yfp_saved (订单编号 VARCHAR(50), 快递单号 VARCHAR(50), 原寄地代码 VARCHAR(20), 目的地代码 VARCHAR(20),
-    目的城市区号 VARCHAR(20), 走货方式 VARCHAR(20), 分拣编码 VARCHAR(20));
+    目的城市区号 VARCHAR(20), 走货方式 VARCHAR(20), 分拣编码 VARCHAR(20), 大头笔 VARCHAR(100),
+    收件地 VARCHAR(100), 收件地代码 VARCHAR(20), 集包地 VARCHAR(100), 发件地 VARCHAR(100),
+    二维码信息 VARCHAR(500), 始发网点 VARCHAR(100), 韵达条形码 VARCHAR(50), 邮包类型 VARCHAR(20), 代签人 VARCHAR(50), 韵达运单编号 VARCHAR(50));
   IF p_express = 'ST' THEN
     INSERT INTO yfp_saved (订单编号, 快递单号) SELECT orderno, billno FROM tempinto WHERE IFNULL(billno, '') <> '';
   ELSEIF p_express = 'SF' THEN
@@ -159,6 +182,13 @@ BEGIN
   ELSEIF p_express = 'ZJS' THEN
     INSERT INTO yfp_saved (订单编号, 快递单号, 目的城市区号, 走货方式, 分拣编码)
       SELECT 订单编号, 快递单号, 目的城市区号, 走货方式, 分拣编码 FROM tempinto WHERE IFNULL(快递单号, '') <> '';
+  ELSEIF p_express = 'HTKY' THEN
+    INSERT INTO yfp_saved (订单编号, 快递单号, 大头笔, 收件地, 目的地代码, 收件地代码, 集包地, 发件地, 原寄地代码)
+      SELECT 订单编号, 快递单号, 大头笔, 收件地, 目的地代码, 收件地代码, 集包地, 发件地, 原寄地代码 FROM tempinto WHERE IFNULL(快递单号, '') <> '';
+  ELSEIF p_express = 'YD' THEN
+    INSERT INTO yfp_saved (订单编号, 快递单号, 二维码信息, 始发网点, 韵达条形码, 邮包类型, 集包地, 收件地代码, 收件地, 代签人, 韵达运单编号)
+      SELECT 订单编号, 快递单号, 二维码信息, 始发网点, 韵达条形码, 邮包类型, 集包地, 收件地代码, 收件地, 代签人, 韵达运单编号
+        FROM tempinto WHERE IFNULL(快递单号, '') <> '';
   ELSE
     INSERT INTO yfp_saved (订单编号, 快递单号) SELECT 订单编号, 快递单号 FROM tempinto WHERE IFNULL(快递单号, '') <> '';
   END IF;
@@ -166,9 +196,24 @@ BEGIN
      SET o.快递单号 = s.快递单号,
          o.原寄地代码 = IFNULL(s.原寄地代码, o.原寄地代码), o.目的地代码 = IFNULL(s.目的地代码, o.目的地代码),
          o.目的城市区号 = IFNULL(s.目的城市区号, o.目的城市区号), o.走货方式 = IFNULL(s.走货方式, o.走货方式),
-         o.分拣编码 = IFNULL(s.分拣编码, o.分拣编码);
-  SELECT o.订单编号, o.快递单号, o.原寄地代码, o.目的地代码, o.目的城市区号, o.走货方式, o.分拣编码
-    FROM yfp_order o JOIN yfp_saved s ON s.订单编号 = o.订单编号 ORDER BY o.订单编号;
+         o.分拣编码 = IFNULL(s.分拣编码, o.分拣编码), o.大头笔 = IFNULL(s.大头笔, o.大头笔),
+         o.收件地 = IFNULL(s.收件地, o.收件地), o.收件地代码 = IFNULL(s.收件地代码, o.收件地代码),
+         o.集包地 = IFNULL(s.集包地, o.集包地), o.发件地 = IFNULL(s.发件地, o.发件地),
+         o.二维码信息 = IFNULL(s.二维码信息, o.二维码信息), o.始发网点 = IFNULL(s.始发网点, o.始发网点),
+         o.韵达条形码 = IFNULL(s.韵达条形码, o.韵达条形码), o.邮包类型 = IFNULL(s.邮包类型, o.邮包类型),
+         o.代签人 = IFNULL(s.代签人, o.代签人), o.韵达运单编号 = IFNULL(s.韵达运单编号, o.韵达运单编号);
+  SELECT COUNT(*) INTO v_qn FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE() AND ROUTINE_NAME = 'qn_yfp_save'
+     AND EXISTS (SELECT 1 FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'qn_yfp_order');
+  IF v_qn > 0 THEN
+    CALL qn_yfp_save();
+    DELETE FROM yfp_saved WHERE 订单编号 NOT IN (SELECT 订单编号 FROM yfp_order) AND 订单编号 NOT IN (SELECT 订单编号 FROM qn_yfp_order);
+  ELSE
+    DELETE FROM yfp_saved WHERE 订单编号 NOT IN (SELECT 订单编号 FROM yfp_order);
+  END IF;
+  UPDATE yfp_localnum l JOIN yfp_saved s ON s.快递单号 = l.单号
+     SET l.状态 = 1, l.订单编号 = s.订单编号, l.使用时间 = IFNULL(l.使用时间, NOW())
+   WHERE l.express = p_lup_express;
+  SELECT s.* FROM yfp_saved s ORDER BY s.订单编号;
   DROP TEMPORARY TABLE yfp_saved;
 END$$
 
@@ -267,8 +312,8 @@ INSERT INTO sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
 ('WT_USR_T2014_02', 'Select', 'SELECT objname, objjc, name, pwd, pwd2, pwd3, name3, name4, name5 FROM AGT_TRAD.yfp_express ORDER BY 序号', '003_MeldeNix', '预分配单号: 物流公司'),
 ('WT_USR_T2014_04', 'Select', 'CALL AGT_TRAD.pr_yfp_订单列表(''预处理'')', '003_MeldeNix', '预分配单号: 订单(预处理, 打印)'),
 ('WT_USR_T2014_16', 'Select', 'CALL AGT_TRAD.pr_yfp_订单列表(''处理中'')', '003_MeldeNix', '预分配单号: 订单(处理中)'),
-('WT_USR_T2014_06', 'Select', 'CALL AGT_TRAD.pr_yfp_保存单号(@express)', '003_MeldeNix', '预分配单号: 保存单号(预处理, 打印)'),
-('WT_USR_T2014_18', 'Select', 'CALL AGT_TRAD.pr_yfp_保存单号(@express)', '003_MeldeNix', '预分配单号: 保存单号(处理中)'),
+('WT_USR_T2014_06', 'Select', 'CALL AGT_TRAD.pr_yfp_保存单号(@express, @lup_express)', '003_MeldeNix', '预分配单号: 保存单号(预处理, 打印)'),
+('WT_USR_T2014_18', 'Select', 'CALL AGT_TRAD.pr_yfp_保存单号(@express, @lup_express)', '003_MeldeNix', '预分配单号: 保存单号(处理中)'),
 ('WT_USR_T2014_08', 'Select', 'SELECT 版本号 FROM AGT_TRAD.yfp_version', '003_MeldeNix', '预分配单号: 最新版本'),
 ('WT_USR_T2014_10', 'Select', 'SELECT objname, objjc FROM AGT_TRAD.yfp_logicstype WHERE express = @express ORDER BY 序号', '003_MeldeNix', '预分配单号: 业务类型'),
 ('WT_USR_T2014_12', 'Select', 'SELECT objname, objjc FROM AGT_TRAD.yfp_expresstype WHERE express = @express AND logicsType = @logicsType ORDER BY 序号', '003_MeldeNix', '预分配单号: 快件种类'),

@@ -108,7 +108,7 @@ namespace MeldeNix
                 var request = (HttpWebRequest)WebRequest.Create(Url);
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
-                
+                request.ContentLength = 0;
                 request.Timeout = 30000;
                 var response = (HttpWebResponse)request.GetResponse();
                 var stream = response.GetResponseStream();
@@ -518,6 +518,7 @@ namespace MeldeNix
                 req.Method = "POST";
                 req.KeepAlive = false;
                 req.ContentType = "application/x-www-form-urlencoded; charset=UTF-8";
+                req.ContentLength = 0;
                 HttpWebResponse rsp = (req.GetResponse() as HttpWebResponse);
                 StreamReader responseReader = new StreamReader(rsp.GetResponseStream(), Encoding.UTF8);
                 s = responseReader.ReadToEnd();

@@ -1,6 +1,7 @@
 // Stand-in for the EMS print-data web service (getPrintDatas, SOAP 1.1): getBillNoBySys hands out waybill numbers,
-// updatePrintEMSDatas records the print data of orders. Requests and replies are Base64 of UTF-8 XML; the account's
-// password travels as its lower-case MD5 hex and is checked.
+// updatePrintEMSDatas records the print data of orders, getBillNoByDs records the print data of orders and hands each
+// its number (024's electronic waybills). Requests and replies are Base64 of UTF-8 XML; the account's password travels
+// as its lower-case MD5 hex and is checked.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -37,6 +38,7 @@ namespace Couriers
             string result;
             if (call.LocalName == "getBillNoBySys") result = GetBillNo(req.DocumentElement);
             else if (call.LocalName == "updatePrintEMSDatas") result = UpdatePrintDatas(req.DocumentElement);
+            else if (call.LocalName == "getBillNoByDs") result = GetBillNoByDs(req.DocumentElement);
             else return Fault("no method " + call.LocalName);
             string reply = Convert.ToBase64String(Encoding.UTF8.GetBytes(result));
             return "<?xml version=\"1.0\" encoding=\"utf-8\"?><soapenv:Envelope xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Body>"
@@ -83,9 +85,37 @@ namespace Couriers
             return "<response><result>0</result><errorDesc></errorDesc></response>";
         }
 
+        /// <summary>
+        /// Each printData (at most 100) gets the next number; the reply pairs it with the order's bigAccountDataId.
+        /// Here result 1 is success and 0 a refusal.
+        /// </summary>
+        string GetBillNoByDs(XmlElement info)
+        {
+            if (!CheckAccount(info)) return Error("0", "账号或密码错误");
+            XmlNodeList datas = info.SelectNodes("printDatas/printData");
+            if (datas.Count < 1 || datas.Count > 100) return Error("0", "printData 须为1-100条");
+            StringBuilder sb = new StringBuilder("<response><result>1</result><errorDesc></errorDesc><assignIds>");
+            foreach (XmlNode d in datas)
+            {
+                Dictionary<string, string> fields = new Dictionary<string, string>();
+                foreach (XmlNode f in d.ChildNodes)
+                    if (f.NodeType == XmlNodeType.Element) fields[f.Name] = f.InnerText;
+                string order = Text(d, "bigAccountDataId"), billno = NextNumber();
+                Record(order, billno, fields);
+                sb.Append("<assignId><bigAccountDataId>").Append(System.Security.SecurityElement.Escape(order)).Append("</bigAccountDataId><billno>")
+                  .Append(billno).Append("</billno></assignId>");
+            }
+            return sb.Append("</assignIds></response>").ToString();
+        }
+
         static string Error(string desc)
         {
-            return "<response><result>1</result><errorDesc>" + System.Security.SecurityElement.Escape(desc) + "</errorDesc></response>";
+            return Error("1", desc);
+        }
+
+        static string Error(string result, string desc)
+        {
+            return "<response><result>" + result + "</result><errorDesc>" + System.Security.SecurityElement.Escape(desc) + "</errorDesc></response>";
         }
 
         static string Fault(string message)

@@ -17,16 +17,10 @@ namespace Couriers
         /// <summary>app_key -> { secret, access_token, customerCode }.</summary>
         public readonly Dictionary<string, string[]> Apps = new Dictionary<string, string[]>();
 
-        /// <summary>Clients call the public port (through a LengthRelay); the frame listens on innerPort.</summary>
-        public JdServer(int port = 8824, int innerPort = 8826) : base(innerPort, "VA", 10100000001, "")
+        public JdServer(int port = 8824) : base(port, "VA", 10100000001, "")
         {
-            PublicPort = port;
-            new LengthRelay(port, innerPort);
             Apps["jd_app_key"] = new[] { "jd_app_secret", "jd_access_token", "010K000001" };
         }
-
-        /// <summary>The port clients call.</summary>
-        public readonly int PublicPort;
 
         public override string Name { get { return "JD"; } }
 

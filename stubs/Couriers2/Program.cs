@@ -35,8 +35,7 @@ namespace Couriers
                 CourierServer s = make();
                 s.Start();
                 servers.Add(s);
-                int port = s is JdServer ? ((JdServer)s).PublicPort : s is TtkdexServer ? ((TtkdexServer)s).PublicPort : s.Port;
-                Console.WriteLine("{0} stand-in on http://127.0.0.1:{1}/", s.Name, port);
+                Console.WriteLine("{0} stand-in on http://127.0.0.1:{1}/", s.Name, s.Port);
             }
             ManualResetEvent stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };

@@ -21,16 +21,10 @@ namespace Couriers
         /// <summary>The partner key the order digest is made with (the client sends the placeholder it holds).</summary>
         public string PartnerKey = "YOUR_PARTNER_KEY";
 
-        /// <summary>Clients call the public port (through a LengthRelay, for the number request); the frame listens on innerPort.</summary>
-        public TtkdexServer(int port = 8825, int innerPort = 8827) : base(innerPort, "", 660100000001, "")
+        public TtkdexServer(int port = 8825) : base(port, "", 660100000001, "")
         {
-            PublicPort = port;
-            new LengthRelay(port, innerPort);
             Customers["tt_customer"] = new[] { "tt_password", "tt_site" };
         }
-
-        /// <summary>The port clients call.</summary>
-        public readonly int PublicPort;
 
         public override string Name { get { return "TTKDEX"; } }
 

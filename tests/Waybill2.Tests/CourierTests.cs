@@ -90,6 +90,23 @@ namespace Waybill2.Tests
         }
 
         [Fact]
+        public void HTKY_sorting_details_and_YD_label_fields_are_saved_and_handed_back()
+        {
+            string[] orders = b.Orders("百世汇通", Backend.Order("U-L1"));
+            Assert.Equal("", Run(ExpressType.HTKY, "HTKY001", false, orders));
+            DataRow saved = b.Query("SELECT * FROM yfp_order WHERE 订单编号 = 'U-L1'").Rows[0];
+            Assert.Equal(new object[] { "北京市-东城区", "北京集包", "深圳市网点" }, new[] { saved["大头笔"], saved["集包地"], saved["发件地"] });
+            Assert.Equal("深圳市网点", PreassignedNumResult.ResultTable.Rows[0]["发件地"]);
+
+            orders = b.Orders("韵达快递", Backend.Order("U-L2"));
+            Assert.Equal("", Run(ExpressType.YD, "YD001", false, orders));
+            string no = b.Number("U-L2");
+            saved = b.Query("SELECT * FROM yfp_order WHERE 订单编号 = 'U-L2'").Rows[0];
+            Assert.Equal(new object[] { "YD|" + no + "|北京市", "北京分拨中心", no }, new[] { saved["二维码信息"], saved["集包地"], saved["韵达运单编号"] });
+            Assert.Equal("YD|" + no + "|北京市", PreassignedNumResult.ResultTable.Rows[0]["二维码信息"]);
+        }
+
+        [Fact]
         public void ZTO_online_applies_the_numbers_and_submits_the_orders_twenty_a_batch()
         {
             string[] orders = b.Orders("中通快递", Backend.Many("Z", 21));
@@ -192,6 +209,16 @@ namespace Waybill2.Tests
             Assert.Equal(issued + 2, b.Ttkdex.Issued.Count);
             Saved(b.Ttkdex, orders);
             Assert.Contains("660000000021", orders.Select(b.Number));
+        }
+
+        [Fact]
+        public void TTKDEX_pool_numbers_it_takes_are_marked_used()
+        {
+            b.Pool("TTKDEX001", "660000000031", "660000000032", "660000000033");
+            string[] orders = b.Orders("天天快递", Backend.Order("U-M1"), Backend.Order("U-M2"));
+            Assert.Equal("", Run(ExpressType.TTKDEX, "TTKDEX001", true, orders));
+            DataTable pool = b.Query("SELECT 状态, 订单编号 FROM yfp_localnum WHERE express = 'TTKDEX001' ORDER BY 单号");
+            Assert.Equal(new[] { "1U-M1", "1U-M2", "0" }, pool.Rows.Cast<DataRow>().Select(r => r[0] + Convert.ToString(r[1])));
         }
 
         [Fact]
