@@ -725,7 +725,8 @@ namespace wfp
         /// <param name="e"></param>
         private void NavBtn_Click(object sender, ToolStripItemClickedEventArgs e)
         {
-          
+            // The overflow button of a narrow toolbar only opens the drop-down of the items that don't fit.
+            if (e.ClickedItem is ToolStripOverflowButton) return;
 
             #region 确定弹框 取消操作步骤
 

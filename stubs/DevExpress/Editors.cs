@@ -656,12 +656,14 @@ namespace DevExpress.XtraEditors
             RaisePopupEvents(true);
         }
         public override void ClosePopup() { drop.Close(); }
-        /// <summary>Items added already checked give the edit value while it is empty (the edit value follows the checked items).</summary>
+        /// <summary>Items added already checked give the edit value while it is empty (the edit value follows the checked items;
+        /// with items and none checked it is "").</summary>
         protected override void ApplyProperties()
         {
             if (editValue != null && Convert.ToString(editValue) != "") return;
             var vals = Properties.Items.GetCheckedValues();
             if (vals.Length > 0) editValue = string.Join(Sep, vals.Select(x => Convert.ToString(x)).ToArray());
+            else if (editValue == null && Properties.Items.Count > 0) editValue = "";
         }
 
         void TakeChecks()
@@ -873,6 +875,8 @@ namespace DevExpress.XtraEditors
             Panel1 = new SplitGroupPanel();
             Panel2 = new SplitGroupPanel();
             splitter.SplitterMoved += (s, e) => { position = FixedSize(); OnSplitterPositionChanged(); if (SplitterMoved != null) SplitterMoved(this, EventArgs.Empty); };
+            // A double click on the splitter bar is the control's DoubleClick (the bar is part of the control).
+            splitter.DoubleClick += (s, e) => OnDoubleClick(e);
             Arrange();
         }
         public SplitGroupPanel Panel1 { get; private set; }

@@ -583,7 +583,8 @@ namespace DevExpress.XtraGrid.Columns
         public int GroupIndex { get { return groupIndex; } set { groupIndex = value; if (value >= 0 && sortOrder == ColumnSortOrder.None) sortOrder = ColumnSortOrder.Ascending; Resort(); } }
         public UnboundColumnType UnboundType { get; set; }
         public string UnboundExpression { get; set; }
-        public Type ColumnType { get { return typeof(object); } }
+        /// <summary>The type of the bound field in the view's data source (object when unbound).</summary>
+        public Type ColumnType { get { var t = View == null ? null : View.FieldType(FieldName); return t ?? typeof(object); } }
         public int ImageIndex { get; set; } = -1;
         public HorzAlignment ImageAlignment { get; set; }
         public string GetTextCaption() { return string.IsNullOrEmpty(caption) ? fieldName : caption; }

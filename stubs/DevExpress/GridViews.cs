@@ -461,6 +461,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         // ---------- values ----------
         PropertyDescriptor Prop(string field) { return props == null || string.IsNullOrEmpty(field) ? null : props.Find(field, true); }
+        /// <summary>The type of the bound field (null when the view has no such field).</summary>
+        internal Type FieldType(string field) { var pd = Prop(field); return pd == null ? null : pd.PropertyType; }
 
         internal object GetListValue(int listIndex, GridColumn col)
         {

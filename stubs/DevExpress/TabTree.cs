@@ -98,6 +98,8 @@ namespace DevExpress.XtraTab
         public event TabPageChangingEventHandler SelectedPageChanging;
         public event EventHandler CloseButtonClick;
         public event TabPageEventHandler TabPageAdded2;
+        /// <summary>A page became the selected one (by click or by code); the page is in the event args.</summary>
+        public new event TabPageEventHandler Selected;
         public DefaultBoolean ShowTabHeader { get; set; }
         public TabHeaderLocation HeaderLocation { get { return (TabHeaderLocation)(int)Alignment; } set { Alignment = (TabAlignment)(int)value; } }
         public ClosePageButtonShowMode ClosePageButtonShowMode { get; set; }
@@ -159,6 +161,7 @@ namespace DevExpress.XtraTab
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
+            if (!syncing && Selected != null && SelectedTabPage != null) Selected(this, new TabPageEventArgs(SelectedTabPage));
             Changed();
         }
 

@@ -95,6 +95,8 @@ namespace WfpClient.Tests
                 && (string)grid(fw, "WT_WFP_Order").ViewSource[0]["OrderNo"] == "SO0201"), "第二页没有出来");
 
             ToolStrip ts = strip(fw, "WT_WFP_Order");
+            // The overflow button of a narrow toolbar only opens its drop-down.
+            Ui.Click(ts.OverflowButton);
             ts.Items["FiltTxt_WT_WFP_Order"].Text = "华东";
             ts.Items["SearBtn_WT_WFP_Order"].PerformClick();
             Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_Order").ViewSource.Count == 76), "搜索没有从服务器取到 76 条");
@@ -224,6 +226,9 @@ namespace WfpClient.Tests
                 FormWork fw = m_Main.StartWFPForm(null, "WK_WFPDOC", "资料");
                 Assert.True(Ui.Pump(() => Ui.Find<BASC_NUMTEXT>(fw, "ctrlWT_WFP_DocPrice") != null
                     && Ui.Find<BASC_NUMTEXT>(fw, "ctrlWT_WFP_DocPrice").Text.Contains("1,234,567")), "单价没有千分位");
+                // The grouped number passes the check that saving makes (FormWork.validateInput).
+                string msg;
+                Assert.True(WFPPublic.Utility.PerformValidate(fw, false, out msg), msg);
             }
             finally
             {
@@ -311,7 +316,7 @@ namespace WfpClient.Tests
             File.Delete(downloaded);
         }
         [Fact]
-        public void Layout_edit_mode_saves_a_moved_control_position_which_reopening_the_work_shows()
+        public void Layout_edit_mode_saves_a_moved_control_and_splitter_which_reopening_the_work_shows()
         {
             Ui.Exec("DELETE FROM wfpserver.wt_layout WHERE UserName = 'demo' AND WorkTable = 'WT_WFP_Doc'");
             m_Main = Ui.LoginAndOpenMain(m_Server.Address);
@@ -324,12 +329,19 @@ namespace WfpClient.Tests
             try
             {
                 System.Drawing.Point moved;
+                int distance;
                 using (DialogWatcher dialogs = new DialogWatcher())
                 {
                     menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "编辑").PerformClick();
                     title.Location = moved = new System.Drawing.Point(title.Left + 40, title.Top + 30);
                     menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "保存").PerformClick();
                     Assert.Contains(dialogs.Seen, s => s.Contains("是否确定保存当前控件布局"));
+
+                    // A double click on the splitter bar between the grid and the controls saves its place.
+                    WFPSplitContainer split = Ui.Find<WFPSplitContainer>(fw, "split_WT_WFP_Doc");
+                    split.SplitterDistance = distance = split.SplitterDistance + 60;
+                    Ui.Raise(split.Controls.OfType<Splitter>().First(), "OnDoubleClick", EventArgs.Empty);
+                    Assert.Contains(dialogs.Seen, s => s.Contains("是否确定保存当前界面布局"));
 
                     // Closing asks nothing (the work has no close command); a question is left unanswered.
                     dialogs.Handler = f => { f.Close(); return true; };
@@ -339,10 +351,12 @@ namespace WfpClient.Tests
                 fw = m_Main.StartWFPForm(null, "WK_WFPDOC", "资料");
                 Assert.True(Ui.Pump(() => Ui.Find<Control>(fw, "ctrlWT_WFP_DocTitle") != null), "资料没有再打开");
                 Assert.Equal(moved, Ui.Find<Control>(fw, "ctrlWT_WFP_DocTitle").Location);
+                Assert.Equal(distance, Ui.Find<WFPSplitContainer>(fw, "split_WT_WFP_Doc").SplitterDistance);
             }
             finally
             {
                 Ui.Exec("UPDATE wfpserver.wt_workfieldset SET CtrlLeft = 0, CtrlTop = 0, CtrlWidth = 0, CtrlHeight = 0 WHERE WorkTable = 'WT_WFP_Doc' AND Objname = 'Title'");
+                Ui.Exec("UPDATE wfpserver.wt_worktable SET SplDistance = 0 WHERE Objname = 'WT_WFP_Doc'");
             }
         }
         [Fact]

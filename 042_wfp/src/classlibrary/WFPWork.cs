@@ -520,6 +520,10 @@ namespace wfp.classlibrary
                     WFPWSDataSource.WFP_SYS_ExeWTSQL(WFPPublic.RunSqlType.sql_name, WFPPublic.WorkType.wt_SYS_Work, null, "WT_SYS_SaveDistance", 0, ParaList1, UserName, out err);
                     timesTemp++;
                 } while (timesTemp <= WFPConfig.trytimes && !string.IsNullOrEmpty(err) && err.Contains("网络问题"));
+                // A stored position is read again when the work is opened next in this run: the cached work table
+                // (Table) or panels of the work (Link) are dropped.
+                if (string.IsNullOrEmpty(err))
+                    Common.WFPPublic.SetCacheDataset(null, UserName + "_" + WFPPublic.DataCtrl.DelFileNameStr(WFPConfig.WebServiceUrl) + (SplType == "Table" ? "_WT_SYS_WorkTable_" + SplName : "_WT_SYS_ShowPanel_" + Objname));
                 // Failures are only shown, never thrown, so the caller cannot tell whether the
                 // position was stored.
                 if (!string.IsNullOrEmpty(err))

@@ -54,8 +54,10 @@ INSERT INTO sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
  'SELECT Objname, WinType, FormStartCheckSql, AutoClose, CloseParent, Resizable, WinState, WinWidth, WinHeight, PartialRefreshWTS FROM wfpserver.wt_worktablelink WHERE Objname = @LinkName',
  'WFPServer', 'WFPWork.WorTablekLink'),
 ('WT_SYS_SaveDistance', 'sql_name',
- 'REPLACE INTO wfpserver.wt_layout (UserName, WorkTable, Objname, Distance, SplType) VALUES (@SYSUser, '''', @Objname, @Distance, @SplType)',
- 'WFPServer', 'WFPWork.SaveSplDistance'),
+ 'REPLACE INTO wfpserver.wt_layout (UserName, WorkTable, Objname, Distance, SplType) VALUES (@SYSUser, '''', @Objname, @Distance, @SplType);
+  UPDATE wfpserver.wt_worktable SET SplDistance = @Distance WHERE @SplType = ''Table'' AND Objname = @Objname;
+  UPDATE wfpserver.wt_showpanel SET SplDistance = @Distance WHERE @SplType = ''Link'' AND Objname = @Objname',
+ 'WFPServer', 'WFPWork.SaveSplDistance: a work table''s splitter (Table) goes into its SplDistance (WT_SYS_WorkTable), a panel''s (Link, named by the link) into the panel''s (WT_SYS_ShowPanel)'),
 ('WT_SYS_SaveCtrlDist', 'sql_name',
  'REPLACE INTO wfpserver.wt_layout (UserName, WorkTable, Objname, CtrlLeft, CtrlTop, CtrlWidth, CtrlHeight) VALUES (@SYSUser, @MyWorkTableName, @MyWorkFieldName, @MyCtrlLeft, @MyCtrlTop, @MyCtrlWidth, @MyCtrlHeight);
   UPDATE wfpserver.wt_workfieldset SET CtrlLeft = @MyCtrlLeft, CtrlTop = @MyCtrlTop, CtrlWidth = @MyCtrlWidth, CtrlHeight = @MyCtrlHeight WHERE WorkTable = @MyWorkTableName AND Objname = @MyWorkFieldName',

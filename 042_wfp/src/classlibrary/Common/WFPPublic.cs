@@ -34,14 +34,15 @@ namespace wfp.classlibrary.Common
         }
 
         /// <summary>
-        /// 缓存结果（null 不缓存）
+        /// 缓存结果（null 去掉该项，下次重新查询）
         /// </summary>
         public static void SetCacheDataset(DataSet ds, string key)
         {
-            if (ds == null || key == null) return;
+            if (key == null) return;
             lock (m_Cache)
             {
-                m_Cache[key] = ds.Copy();
+                if (ds == null) m_Cache.Remove(key);
+                else m_Cache[key] = ds.Copy();
             }
         }
 

@@ -244,7 +244,9 @@ namespace wfp.classlibrary
                 return true;
             }
             int idx = 0;
-            string negativeSymbol = "-0.123456789";
+            // The group separator of the TextFormat display (shown while the box has no focus, and checked by
+            // PerformValidate on saving) counts as numeric; typing and pasting still refuse it.
+            string negativeSymbol = "-0.123456789,";
             idx = NumberText.IndexOf(negativeSymbol[0]);
             if (idx >= 0)
             {
