@@ -1221,6 +1221,11 @@ namespace WFPPublic
         /// hides it to stop.
         /// </summary>
         private static frmsys_busy myfrmbusy;
+        /// <summary>
+        /// Held by loadBusy while it checks isshowbus and makes the window, and by Busy_Stop while it clears
+        /// the flag and closes the window: a stop either comes first (no window is made) or finds the window.
+        /// </summary>
+        private static readonly object busyLock = new object();
          /// <summary>
         /// 显示控制，只运行在UI线程
         /// </summary>
@@ -1234,6 +1239,8 @@ namespace WFPPublic
              System.Threading.Thread tshow = new System.Threading.Thread(loadBusy);
              BushArg arg = new BushArg(owner, msg);
            tshow.SetApartmentState(System.Threading.ApartmentState.STA);
+             // A busy thread never keeps the program running after it ends.
+             tshow.IsBackground = true;
              tshow.Start(arg);
         }
         private class BushArg
@@ -1261,13 +1268,18 @@ namespace WFPPublic
                 {
                     BushArg p = arg as BushArg;
                     if (p == null) return;
-                    if (myfrmbusy == null || myfrmbusy.IsDisposed)
+                    lock (busyLock)
                     {
-                        myfrmbusy = new frmsys_busy();
-                        myfrmbusy.Visible = true;
-                        myfrmbusy.TopMost = true;
+                        // A Busy_Stop that came after the check above has cleared the flag: nothing is shown.
+                        if (isshowbus == 0) return;
+                        if (myfrmbusy == null || myfrmbusy.IsDisposed)
+                        {
+                            myfrmbusy = new frmsys_busy();
+                            myfrmbusy.Visible = true;
+                            myfrmbusy.TopMost = true;
 
-                        myfrmbusy.Owner = p.Owner;
+                            myfrmbusy.Owner = p.Owner;
+                        }
                     }
                     // frmsys_busy_Load ends in Application.Run, so this Invoke returns only after
                     // the busy window's message loop has ended.
@@ -1293,6 +1305,8 @@ namespace WFPPublic
             // The window is created on this new thread, so the thread must be single-threaded
             // apartment before Start.
             tshow.SetApartmentState(System.Threading.ApartmentState.STA);
+            // A busy thread never keeps the program running after it ends.
+            tshow.IsBackground = true;
 
             tshow.Start(arg);
         }
@@ -1300,11 +1314,15 @@ namespace WFPPublic
         {
             try
             {
-                isshowbus = 0;
-                // Closing goes through Invoke because the form belongs to the busy thread. If that
-                // thread has not created the form yet, only the flag change takes effect.
-                if (myfrmbusy != null && !myfrmbusy.IsDisposed)
-                    myfrmbusy.Invoke(new EventHandler(frmsys_busy_hide), new object[] { false });
+                lock (busyLock)
+                {
+                    isshowbus = 0;
+                    // Closing goes through Invoke because the form belongs to the busy thread. If that
+                    // thread has not created the form yet, it sees the cleared flag and makes none.
+                    // The arguments are the handler's own two (Mono's Invoke passes them as they are).
+                    if (myfrmbusy != null && !myfrmbusy.IsDisposed)
+                        myfrmbusy.Invoke(new EventHandler(frmsys_busy_hide), new object[] { null, EventArgs.Empty });
+                }
             }
             catch { }
            

@@ -89,7 +89,12 @@ namespace TaobaoRouter
                     case "taobao.item.update.delisting":
                         return Listing(method, p, method.EndsWith(".listing"));
                     case "taobao.sellercats.list.get":
-                        return Reply(method, new JObject { ["seller_cats"] = new JObject { ["seller_cat"] = Arr("seller_cats") } });
+                        {
+                            // TOP marks a list's container list="true" (014's Category reads the reply only then).
+                            XmlDocument cats = Reply(method, new JObject { ["seller_cats"] = new JObject { ["seller_cat"] = Arr("seller_cats") } });
+                            ((XmlElement)cats.DocumentElement.FirstChild).SetAttribute("list", "true");
+                            return cats;
+                        }
                     case "taobao.traderates.get":
                         return List(method, p, Rates(Get(p, "rate_type"), Get(p, "role"), nick), "trade_rates", "trade_rate", "created", "start_date", "end_date", "result", "result");
                     case "taobao.refunds.receive.get":
@@ -101,7 +106,7 @@ namespace TaobaoRouter
                     case "taobao.fenxiao.orders.get":
                         return FenxiaoOrders(method, p);
                     case "taobao.fenxiao.dealer.requisitionorder.get":
-                        return List(method, p, Arr("dealer_orders"), "dealer_orders", "dealer_order", "applied_time", "start_date", "end_date", "order_status", "order_status");
+                        return List(method, DealerStatus(p), Arr("dealer_orders"), "dealer_orders", "dealer_order", "applied_time", "start_date", "end_date", "order_status", "order_status");
                     case "taobao.fenxiao.dealer.requisitionorder.query":
                         return DealerQuery(method, p);
                     case "taobao.fenxiao.products.get":
@@ -112,6 +117,8 @@ namespace TaobaoRouter
                         return Error("15", "Remote service error", "isv.wlb-not-user", "对不起,不是仓储用户,没有权限");
                     case "taobao.wlb.waybill.get":
                         return Waybill(method, p);
+                    case "taobao.wlb.waybill.update":
+                        return WaybillUpdate(method, p);
                     default:
                         return Error("22", "Invalid method", "isv.invalid-method", "Invalid method: " + method);
                 }
@@ -458,7 +465,11 @@ namespace TaobaoRouter
             return Reply(method, new JObject { ["pid"] = product.Value<string>("pid"), ["modified"] = product.Value<string>("modified") });
         }
 
-        /// <summary>taobao.wlb.waybill.get: one new waybill number per order of trade_order_info_cols.</summary>
+        /// <summary>
+        /// taobao.wlb.waybill.get: one new waybill number per order of trade_order_info_cols, answered as
+        /// results.waybill_apply_new_info[] {waybill_code, short_address, trade_order_info: the order as sent with
+        /// ali_order, its trade_order_list last as {string:[...]}}.
+        /// </summary>
         private XmlDocument Waybill(string method, Dictionary<string, string> p)
         {
             string cp = Get(p, "cp_code");
@@ -477,10 +488,79 @@ namespace TaobaoRouter
             {
                 string code = cp + (100000000 + Arr("waybills").Count + 1).ToString(CultureInfo.InvariantCulture);
                 JObject w = new JObject { ["waybill_code"] = code, ["trade_id"] = o.SelectToken("trade_order_list")?.ToString() ?? o.Value<string>("trade_id") ?? "", ["cp_code"] = cp };
-                Arr("waybills").Add(w.DeepClone());
-                issued.Add(w);
+                Arr("waybills").Add(w);
+                JObject info = OrderInfo(o);
+                info["ali_order"] = "false";
+                issued.Add(new JObject { ["waybill_code"] = code, ["short_address"] = ShortAddress(o), ["trade_order_info"] = Last(info, "trade_order_list") });
             }
-            return Reply(method, new JObject { ["waybill_apply_new_cols"] = new JObject { ["waybill_apply_new_info"] = issued } });
+            return Lists(Reply(method, new JObject { ["results"] = new JObject { ["waybill_apply_new_info"] = issued } }), "waybill_apply_new_info", "string");
+        }
+
+        /// <summary>
+        /// taobao.wlb.waybill.update: the order of trade_order_info now travels with its waybill_code (a number of the
+        /// seller's own pool or one handed out before); kept with the waybills, answered as
+        /// results.waybill_apply_update_info[] {waybill_code, trade_order_info with short_address}.
+        /// </summary>
+        private XmlDocument WaybillUpdate(string method, Dictionary<string, string> p)
+        {
+            string cp = Get(p, "cp_code");
+            if (string.IsNullOrEmpty(cp)) return Error("40", "Missing required arguments:cp_code", null, null);
+            JObject o;
+            try
+            {
+                o = JObject.Parse(Get(p, "trade_order_info") ?? "");
+            }
+            catch (Exception)
+            {
+                return Error("41", "Invalid arguments:trade_order_info", "isv.invalid-parameter", "trade_order_info 须为 JSON 对象");
+            }
+            string code = o.Value<string>("waybill_code");
+            if (string.IsNullOrEmpty(code)) return Error("41", "Invalid arguments:trade_order_info", "isv.invalid-parameter", "waybill_code 不能为空");
+            JObject w = Arr("waybills").Cast<JObject>().FirstOrDefault(x => x.Value<string>("waybill_code") == code && x.Value<string>("cp_code") == cp);
+            if (w == null) Arr("waybills").Add(w = new JObject { ["waybill_code"] = code, ["cp_code"] = cp });
+            w["trade_id"] = o.SelectToken("trade_order_list")?.ToString() ?? "";
+            JObject info = OrderInfo(o);
+            info["short_address"] = ShortAddress(o);
+            JObject updated = new JObject { ["waybill_code"] = code, ["trade_order_info"] = Last(info, "trade_order_list") };
+            return Lists(Reply(method, new JObject { ["results"] = new JObject { ["waybill_apply_update_info"] = new JArray(updated) } }), "waybill_apply_update_info", "string");
+        }
+
+        /// <summary>The order as sent, its trade_order_list as TOP writes a list of strings: {string:[...]}.</summary>
+        private static JObject OrderInfo(JToken order)
+        {
+            JObject info = order is JObject ? (JObject)order.DeepClone() : new JObject();
+            JArray codes = info["trade_order_list"] as JArray;
+            if (codes != null) info["trade_order_list"] = new JObject { ["string"] = codes };
+            return info;
+        }
+
+        private static JObject Last(JObject o, string name)
+        {
+            JToken v = o[name];
+            if (v == null) return o;
+            o.Remove(name);
+            o.Add(name, v);
+            return o;
+        }
+
+        /// <summary>The sorting text printed large on the label (大头笔): the consignee's city and district.</summary>
+        private static string ShortAddress(JToken order)
+        {
+            return ((string)order.SelectToken("consignee_address.city") + " " + (string)order.SelectToken("consignee_address.area")).Trim();
+        }
+
+        /// <summary>
+        /// Elements of these names stay lists in a JSON reply even when they hold one entry (as TOP's JSON does);
+        /// json:Array is Json.NET's mark for that and is not written out.
+        /// </summary>
+        private static XmlDocument Lists(XmlDocument doc, params string[] names)
+        {
+            foreach (string name in names)
+            {
+                foreach (XmlElement e in doc.GetElementsByTagName(name))
+                    e.SetAttribute("Array", "http://james.newtonking.com/projects/json", "true");
+            }
+            return doc;
         }
 
         // ---------------------------------------------------------------- helpers
@@ -490,6 +570,25 @@ namespace TaobaoRouter
             JArray a = State[name] as JArray;
             if (a == null) State[name] = a = new JArray();
             return a;
+        }
+
+        /// <summary>
+        /// The API takes a dealer order's order_status as its number (5 双方已确认待付款, 7 已付款待发货, 8 已发货待收货,
+        /// 9 交易成功, 10 交易关闭); the state keeps the names.
+        /// </summary>
+        private static Dictionary<string, string> DealerStatus(Dictionary<string, string> p)
+        {
+            string name;
+            switch (Get(p, "order_status"))
+            {
+                case "5": name = "BOTH_AGREE_WAIT_PAY"; break;
+                case "7": name = "WAIT_FOR_SUPPLIER_DELIVER"; break;
+                case "8": name = "WAIT_FOR_APPLIER_STORAGE"; break;
+                case "9": name = "TRADE_FINISHED"; break;
+                case "10": name = "TRADE_CLOSED"; break;
+                default: return p;
+            }
+            return Where(p, "order_status", name);
         }
 
         private static Dictionary<string, string> Where(Dictionary<string, string> p, string key, string value)

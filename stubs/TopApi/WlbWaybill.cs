@@ -1,4 +1,4 @@
-// Stand-in for the Taobao TOP SDK (Top.Api): the waybill request taobao.wlb.waybill.get and its reply.
+// Stand-in for the Taobao TOP SDK (Top.Api): the waybill requests taobao.wlb.waybill.get / .update and their replies.
 using System.Collections.Generic;
 using Top.Api.Response;
 
@@ -27,11 +27,36 @@ namespace Top.Api.Request
             };
         }
     }
+
+    public class WlbWaybillUpdateRequest : TopRequest<WlbWaybillUpdateResponse>
+    {
+        public string CpCode { get; set; }
+
+        public string TradeOrderInfo { get; set; }
+
+        public override string GetApiName()
+        {
+            return "taobao.wlb.waybill.update";
+        }
+
+        public override IDictionary<string, string> GetParameters()
+        {
+            return new Dictionary<string, string>
+            {
+                { "cp_code", CpCode },
+                { "trade_order_info", TradeOrderInfo }
+            };
+        }
+    }
 }
 
 namespace Top.Api.Response
 {
     public class WlbWaybillGetResponse : TopResponse
+    {
+    }
+
+    public class WlbWaybillUpdateResponse : TopResponse
     {
     }
 }

@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using MeldeNix;
+using Newtonsoft.Json.Linq;
+using TaobaoRouter;
 using Xunit;
 
 namespace Waybill.Tests
@@ -149,6 +152,57 @@ namespace Waybill.Tests
             Assert.Contains("368900000021", numbers);
             Assert.All(numbers, n => Assert.Contains(n, b.Sto.Orders.Select(o => o.WaybillNo)));
             Assert.Equal(0, b.Query("SELECT * FROM yfp_localnum WHERE express = 'ST001' AND 状态 = 0").Rows.Count);
+        }
+
+        /// <summary>
+        /// The Taobao gateway of YZ (【云栈】): the Taobao stand-in where appSettings TaobaoRouterUrl points, with its seed's
+        /// app, whose keys the YZ001 row holds.
+        /// </summary>
+        static RouterServer Taobao()
+        {
+            int port = new Uri(System.Configuration.ConfigurationManager.AppSettings["TaobaoRouterUrl"]).Port;
+            return new RouterServer(port, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TaobaoRouter.seed.json")));
+        }
+
+        /// <summary>The waybill number the gateway holds for an order code (trade_order_list).</summary>
+        static string Waybill(RouterServer taobao, string code)
+        {
+            lock (taobao.State)
+                return taobao.State["waybills"].Cast<JObject>().Where(w => JArray.Parse((string)w["trade_id"]).Any(c => (string)c == code))
+                    .Select(w => (string)w["waybill_code"]).Single();
+        }
+
+        [Fact]
+        public void YZ_online_gets_a_waybill_per_order_from_the_gateway_and_saves_it_with_its_short_address()
+        {
+            b.Orders(Backend.Order("T-Y1", "【云栈】中通快递", "子订单编号", "S-Y1"), Backend.Order("T-Y2", "【云栈】中通快递", "淘系", "0", "县", "朝阳区"));
+            using (RouterServer taobao = Taobao())
+            {
+                Assert.Equal("", Run(ExpressType.YZ, "YZ001", false));
+                Assert.Matches("^ZTO[0-9]+$", b.Number("T-Y1"));
+                Assert.Equal(Waybill(taobao, "S-Y1"), b.Number("T-Y1"));
+                Assert.Equal(Waybill(taobao, "T-Y2"), b.Number("T-Y2"));
+            }
+            Assert.Equal(new[] { "北京市 东城区", "北京市 朝阳区" }, b.Query("SELECT 大头笔 FROM yfp_order WHERE 订单编号 IN ('T-Y1', 'T-Y2') ORDER BY 订单编号").Rows.Cast<DataRow>().Select(r => (string)r[0]));
+            Assert.Equal(2, PreassignedNumResult.SuccessCount);
+        }
+
+        [Fact]
+        public void YZ_local_pool_first_reports_the_pool_numbers_to_the_gateway_and_marks_them_used()
+        {
+            b.Sql("DELETE FROM yfp_localnum WHERE express = 'YZ001'");
+            foreach (string n in new[] { "530000000091", "530000000092", "530000000093" }) b.Sql("INSERT INTO yfp_localnum (express, 单号) VALUES ('YZ001', @p0)", n);
+            b.Orders(Backend.Order("T-Z1", "【云栈】中通快递", "子订单编号", "S-Z1"), Backend.Order("T-Z2", "【云栈】中通快递", "淘系", "0"));
+            using (RouterServer taobao = Taobao())
+            {
+                Assert.Equal("", Run(ExpressType.YZ, "YZ001", true));
+                Assert.Equal("530000000091", Waybill(taobao, "S-Z1"));
+                Assert.Equal("530000000092", Waybill(taobao, "T-Z2"));
+            }
+            Assert.Equal("530000000091", b.Number("T-Z1"));
+            Assert.Equal("530000000092", b.Number("T-Z2"));
+            DataTable pool = b.Query("SELECT 订单编号 FROM yfp_localnum WHERE express = 'YZ001' ORDER BY 单号");
+            Assert.Equal(new[] { "T-Z1", "T-Z2", "" }, pool.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[0])));
         }
 
         [Fact]

@@ -36,10 +36,6 @@ namespace Waybill.Tests
             action.DBSwitch = "demo000001";
             action.WFPWorkTableName = "W_YFPDH_预分配";
             Assert.True(action.Initialize());
-            // Initialize starts 029's busy window on its own thread and stops it at once; when the start outruns the
-            // stop the window stays up with its own message loop, so it is stopped again once that thread has run.
-            System.Threading.Thread.Sleep(300);
-            IOctrl.Busy_Stop();
             return action;
         }
 

@@ -33,10 +33,18 @@ namespace EldaDor_TaoBao
                  // The gateway URL comes from appSettings TaobaoRouterUrl (default the Taobao
                  // router); the url_jump argument is not used in this method.
                  string baseServerUrl = System.Configuration.ConfigurationManager.AppSettings["TaobaoRouterUrl"] ?? "http://gw.api.taobao.com/router/rest";
-                  // The parameter dictionary must contain app_key, app_secret,
-                  // trade_order_info_cols, cp_code, shipping_address and session. A missing key
+                  // The parameter dictionary must contain app_key, app_secret, cp_code, session and
+                  // trade_order_info (taobao.wlb.waybill.update) or trade_order_info_cols and
+                  // shipping_address (every other MethodName: taobao.wlb.waybill.get). A missing key
                   // throws, and that path ends in the empty-string return below.
                   ITopClient client = new DefaultTopClient(baseServerUrl, @params["app_key"], @params["app_secret"], "json");
+                 if (MethodName == "taobao.wlb.waybill.update")
+                 {
+                     WlbWaybillUpdateRequest update = new WlbWaybillUpdateRequest();
+                     update.CpCode = @params["cp_code"];
+                     update.TradeOrderInfo = @params["trade_order_info"];
+                     return client.Execute<WlbWaybillUpdateResponse>(update, @params["session"]).Body;
+                 }
 
                  WlbWaybillGetRequest req = new WlbWaybillGetRequest();
                 

@@ -18,7 +18,8 @@ namespace JDRouter
     /// <summary>
     /// HTTP server on 127.0.0.1. POST .../routerjson?app_key=..&amp;access_token=..&amp;method=..&amp;timestamp=..&amp;v=2.0[&amp;format=json]&amp;sign=..
     /// with the body 360buy_param_json={...}; GET /state shows the whole store.
-    /// Store: { "shops": [ {app_key, app_secret, access_token, vender_id, shop_name} ],
+    /// POST .../oauth/token (grant_type=password) issues a shop's new access_token (see Token).
+    /// Store: { "shops": [ {app_key, app_secret, access_token, vender_id, shop_name, seller_pin, seller_password} ],
     ///          "orders": [ order as the router shows it, with vender_id; "_print": print-data fields ],
     ///          "wares": [ ware with vender_id, ware_status and "skus": [ {sku_id, outer_id, stock_num, ...} ] ] }.
     /// </summary>
@@ -76,6 +77,15 @@ namespace JDRouter
                 {
                     lock (m_Store) answer = m_Store.ToString(Formatting.Indented);
                 }
+                else if (ctx.Request.Url.AbsolutePath.TrimEnd('/').EndsWith("/oauth/token"))
+                {
+                    string body;
+                    using (StreamReader sr = new StreamReader(ctx.Request.InputStream, Encoding.UTF8))
+                        body = sr.ReadToEnd();
+                    NameValueCollection form = HttpUtility.ParseQueryString(body);
+                    form.Add(ctx.Request.QueryString);
+                    answer = Token(form);
+                }
                 else
                 {
                     string body;
@@ -93,6 +103,30 @@ namespace JDRouter
             {
                 Console.Error.WriteLine("JDRouter: " + ex.Message);
                 try { ctx.Response.Abort(); } catch (Exception) { }
+            }
+        }
+
+        /// <summary>
+        /// The OAuth token service (/oauth/token, grant_type=password): the shop of client_id, its app_secret as
+        /// client_secret and the seller's account (seller_pin, seller_password) get a new access_token, which from
+        /// then on is the only one the router accepts for the shop.
+        /// </summary>
+        public string Token(NameValueCollection p)
+        {
+            lock (m_Store)
+            {
+                if (p["grant_type"] != "password")
+                    return new JObject(new JProperty("code", "301"), new JProperty("error_description", "不支持的grant_type")).ToString(Formatting.None);
+                JObject shop = m_Store["shops"].Children<JObject>().FirstOrDefault(s => (string)s["app_key"] == p["client_id"]);
+                if (shop == null || (string)shop["app_secret"] != p["client_secret"])
+                    return new JObject(new JProperty("code", "302"), new JProperty("error_description", "client_id或client_secret错误")).ToString(Formatting.None);
+                if (string.IsNullOrEmpty(p["username"]) || (string)shop["seller_pin"] != p["username"] || (string)shop["seller_password"] != p["password"])
+                    return new JObject(new JProperty("code", "303"), new JProperty("error_description", "用户名或密码错误")).ToString(Formatting.None);
+                string token = "jdtoken" + Guid.NewGuid().ToString("N").Substring(0, 12);
+                shop["access_token"] = token;
+                return new JObject(new JProperty("access_token", token), new JProperty("code", 0), new JProperty("expires_in", 2592000),
+                    new JProperty("refresh_token", Guid.NewGuid().ToString("N")), new JProperty("time", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")),
+                    new JProperty("token_type", "bearer"), new JProperty("uid", (string)shop["vender_id"]), new JProperty("user_nick", p["username"])).ToString(Formatting.None);
             }
         }
 
