@@ -8,7 +8,6 @@ using wfp.classlibrary;
 using wfp.Controls;
 using wfp.Win32Api;
 using wfp.classlibrary.DEF_BaseClass;
-using _KEYS = bririTra.BLL.OPExecLock;
 using BS = bririTra.BLL;
 
 namespace bririTra
@@ -686,7 +685,11 @@ namespace bririTra
         private void FlagRemarks_Load(object sender, EventArgs e)
         {
             this.ShopInfo_TV.Sort();
-            
+
+            // The plug-in reports through EdbDataCheck's handler, as on the other sync screens.
+            DownInfoHandler d = new DownInfoHandler();
+            d.onProgressMsg += new DownInfoHandler.ProgressMsg(SetProgressMsg);
+            DortaRo.EdbDataCheck.downInfoHandler = d;
         }
 
         protected override void Dispose(bool disposing)

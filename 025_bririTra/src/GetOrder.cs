@@ -657,6 +657,13 @@ namespace bririTra
         /// <param name="shopId">店铺编号</param>
         public void GetJDOauth(string shopId)
         {
+            bririTra.BLL.ShopInfo info = bririTra.BLL.BaseClass.ShopInfoParse(GetShopInfoByShopId(shopId, "代码"));
+            if (!ExeIsJDPlatform(info)) return;
+            // The shop's token is older than 28 days: the seller signs in again for a new one.
+            using (JDOauth oauth = new JDOauth(info.Key1, info.Key2, info.Code, wfp.classlibrary.WFPConfig.LoginUsr, wfp.classlibrary.WFPConfig.DBSwitch))
+            {
+                oauth.ShowDialog(this);
+            }
         }
         /// <summary>
         /// 判断是否是京东平台的二次授权店铺

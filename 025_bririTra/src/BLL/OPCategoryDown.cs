@@ -68,7 +68,7 @@ namespace bririTra.BLL
 
         void SetMsg(string msg)
         {
-            this.Progress(null, 0, 0, msg);
+            this.Progress(null, 0, 0, msg, "", "", "", "");
         }
 
         string CheckErr(ShopInfo shopInfo)

@@ -776,7 +776,7 @@ namespace bririTra.BLL
                             break;
                         }
                         
-                        BaseExcute.WriteDelTradeList(ds2.Tables[0], strLocalFile + "订单明细", ref _dellerr);
+                        BaseExcute.WriteDelTradeList(ds2.Tables[0], strLocalFile + "订单明细", out _dellerr);
                     }
                     // The delete call still runs with an empty batch id when the read returned no
                     // table.

@@ -372,7 +372,7 @@ namespace bririTra.BLL
                         {
                             ds = deliveryOper.GetDeliveryTrade(tradeAccount, drShop["主帐号"].ToString(),drShop["店铺编号"].ToString());
                             if (ds!=null&&ds.Tables.Count>1)
-                                DeliveryTradeCheck.FahuoDataCheck(ds.Tables[1],ref sendQuantity,ref sendRemnant);
+                                DeliveryTradeCheck.FahuoDataCheck(ds.Tables[1],out sendQuantity,out sendRemnant);
                         }
                         else ds = deliveryOper.GetDeliveryGuardTrade(tradeAccount, drShop["主帐号"].ToString(), drShop["平台类型"].ToString(),drShop["店铺编号"].ToString());
                         //返回运行批次

@@ -81,7 +81,7 @@ namespace bririTra.BLL
 
         void SetMsg(string msg)
         {
-            this.Progress(null, 0, 0, msg);
+            this.Progress(null, 0, 0, msg, "", "", "", "");
         }
 
         DataRow OrdersOpInitDr(ShopInfo shopInfo, string starttime, string endtime)

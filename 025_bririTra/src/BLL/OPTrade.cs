@@ -712,7 +712,7 @@ namespace bririTra.BLL
                                 return;
                             }
 
-                            string[] fileNameList = { };
+                            string[] fileNameList = null;
                             try
                             {
                                 SetMsg(shopCode, false, string.Format("开始上传第{0}到第{1}页订单数据", item.Key.ToString(), item.Value.ToString()));
@@ -882,7 +882,7 @@ namespace bririTra.BLL
                             }
                             // The file name is the plug-in's base path plus the fixed suffix for
                             // order details.
-                            BaseExcute.WriteDelTradeList(dstoDel.Tables[0], filepath_baseTrade + "订单明细", ref strMsg);
+                            BaseExcute.WriteDelTradeList(dstoDel.Tables[0], filepath_baseTrade + "订单明细", out strMsg);
                         }
                         tradeOper.GetDelTradeList(dr_ShopList["主帐号"].ToString(), dr_ShopList["店铺编号"].ToString(), "删除", runbattch);
                         strMsg = tradeOper.err;

@@ -2,7 +2,7 @@ using System.Data;
 using wfp.classlibrary;
 
 namespace bririTra.DAL {
-    class ClientExecShop : wfp.classlibrary.DataConnectionServerDAL {
+    class ClientExecShop : DataConnectionServerDAL {
         /// <summary>
         /// 取可执行的自动交易店铺信息
         /// </summary>

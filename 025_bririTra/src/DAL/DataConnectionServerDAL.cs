@@ -58,7 +58,7 @@ namespace bririTra.DAL
              wfp.Server.WFPWS_DataSource.EncKey1 = "ENC_KEY_1_PLACEHOLDER";
              wfp.Server.WFPWS_DataSource.EncKey2 = "ENC_KEY_2_PLACEHOLDER";
              wfp.Server.WFPWS_DataSource.EncKey3 = "ENC_KEY_3_PLACEHOLDER";
-             return wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(Objname, 0, GetParam(), wfp.classlibrary.WFPConfig.Login_Usr, updata, ref err);
+             return wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(Objname, 0, GetParam(), wfp.classlibrary.WFPConfig.Login_Usr, updata, out err);
          }
          /// <summary>
          /// Same setup as the select call, but updata is not passed, so this call sends no DataSet.
@@ -71,7 +71,7 @@ namespace bririTra.DAL
              wfp.Server.WFPWS_DataSource.EncKey1 = "ENC_KEY_1_PLACEHOLDER";
              wfp.Server.WFPWS_DataSource.EncKey2 = "ENC_KEY_2_PLACEHOLDER";
              wfp.Server.WFPWS_DataSource.EncKey3 = "ENC_KEY_3_PLACEHOLDER";
-             return wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTInsertSQL(Objname, 0, GetParam(), wfp.classlibrary.WFPConfig.Login_Usr, ref err);
+             return wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTInsertSQL(Objname, 0, GetParam(), wfp.classlibrary.WFPConfig.Login_Usr, out err);
          }
     }
 }
