@@ -207,7 +207,7 @@ namespace QualeNo
         /// <returns></returns>
         public static string GetConfigPath()
         {
-            string[] arrPath = Application.StartupPath.Split(new char[] { '\\' });
+            string[] arrPath = Application.StartupPath.Split(new char[] { '\\', '/' });
             string strParentPath = "";
             for (int i = 0; i < arrPath.Length - 1; i++)
             {

@@ -27,7 +27,7 @@ namespace QualeNo
         {
             // Drops the last path segment, so the result is the parent of the program folder; for
             // example C:\Shop\Bin gives C:\Shop.
-            string[] arrPath = Application.StartupPath.Split(new char[] { '\\' });
+            string[] arrPath = Application.StartupPath.Split(new char[] { '\\', '/' });
             string strParentPath = "";
             for (int i = 0; i < arrPath.Length - 1; i++)
             {
@@ -47,7 +47,7 @@ namespace QualeNo
         public static string GetConfigPathByConfig()
         {
             // Same parent-folder logic as GetConfigPath.
-            string[] arrPath = Application.StartupPath.Split(new char[] { '\\' });
+            string[] arrPath = Application.StartupPath.Split(new char[] { '\\', '/' });
             string strParentPath = "";
             for (int i = 0; i < arrPath.Length - 1; i++)
             {

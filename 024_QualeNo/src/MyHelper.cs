@@ -150,6 +150,22 @@ namespace QualeNo
         }
 
         /// <summary>
+        /// 等待界面之状态说明界面:隐藏(或显示)时不改标题和内容
+        /// </summary>
+        public static void ShowOrHideLoadPanelStatus(bool showOrhide, System.Windows.Forms.Form form)
+        {
+            ShowOrHideLoadPanelStatus(showOrhide, form, "", "");
+        }
+
+        /// <summary>
+        /// Excel COM组件的主版本号(11 为 Office 2003)
+        /// </summary>
+        public static int MSOfficeVersionNO
+        {
+            get { return typeof(Microsoft.Office.Interop.Excel.Application).Assembly.GetName().Version.Major; }
+        }
+
+        /// <summary>
         /// 获取主机名
         /// </summary>
         /// <returns></returns>
@@ -749,7 +765,7 @@ namespace QualeNo
         {
             // LocalConfig.xml must already exist with Root and 打印模板打印机设置. Otherwise Load throws or
             // SelectSingleNode returns null.
-            string strFile = QualeNo.Helper.VelteLio.Config.GetConfigPathByConfig() + "\\LocalConfig.xml";
+            string strFile = QualeNo.Config.GetConfigPathByConfig() + "\\LocalConfig.xml";
             xmlDoc.Load(strFile);
             XmlNode xmlNode = xmlDoc.SelectSingleNode("Root");       //得到根节点
             XmlNodeList xmlNodeList = xmlNode.SelectSingleNode("打印模板打印机设置").ChildNodes; //得到打印模板打印机设置节点的所有子节点
@@ -776,7 +792,7 @@ namespace QualeNo
         /// <returns></returns>
         public string G_GetRecentXML(string strSegment, string strKey, string strDefaultString)
         {
-            return G_GetXml(QualeNo.Helper.VelteLio.Config.GetConfigPathByConfig() + "\\Recent.xml", strSegment, strKey, strDefaultString);
+            return G_GetXml(QualeNo.Config.GetConfigPathByConfig() + "\\Recent.xml", strSegment, strKey, strDefaultString);
         }
 
         /// <summary>
@@ -788,7 +804,7 @@ namespace QualeNo
         /// <returns></returns>
         public string G_WriteRecentXML(string strSegment, string strKey, string strValue)
         {
-            return G_WriteXML(QualeNo.Helper.VelteLio.Config.GetConfigPathByConfig() + "\\Recent.xml", strSegment, strKey, strValue);
+            return G_WriteXML(QualeNo.Config.GetConfigPathByConfig() + "\\Recent.xml", strSegment, strKey, strValue);
         }
 
         public string G_WriteXML(string strFileName, string strSegment, string strKey, string strValue)

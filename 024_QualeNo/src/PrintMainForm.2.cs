@@ -43,23 +43,6 @@ namespace QualeNo
         private BarButtonItem barBtnExpressasingle;
         private BarButtonItem barButtonItem1;
 
-        private bool isPrintPreview = false;
-        private bool isUpdateNumber = false;
-        private string strXml;
-
-        /// <summary>
-        /// 需要打印的订单数据源
-        /// </summary>
-        public GridView Mygridview;
-
-        /// <summary>
-        /// 是否获取到了模板列表信息
-        /// </summary>
-        public static bool LoadOk = false;
-        /// <summary>
-        /// 是否获取模板列表时报错
-        /// </summary>
-        public static bool LoadError = false;
 
         private void barButtonItem1_ItemClick(object sender, ItemClickEventArgs e)
         {

@@ -24,9 +24,6 @@ namespace QualeNo
 {
     public partial class PrintMainForm : DevExpress.XtraEditors.XtraForm
     {
-        public static bool LoadOk;
-        public static bool LoadError;
-
         /// <summary>
         /// Validates the ticked rows of grdwList before delivery notes print. Returns "" when every
         /// ticked row passes, otherwise a message naming the first failing order, and intRow holds
@@ -537,7 +534,7 @@ namespace QualeNo
                     string SecondaryClassNUM = string.Empty;
                     #region
 
-                    string configPath = TALVENO.Forms.VelteLioPrintQueryUserControl.GetConfigPath();
+                    string configPath = VelteLioPrintQueryUserControl.GetConfigPath();
 
                     // The sort count comes from the per-user XML file under the 分拣数量 node. When
                     // several child nodes exist, the last one wins. With no file, an empty string

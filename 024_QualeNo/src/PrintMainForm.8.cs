@@ -21,11 +21,6 @@ namespace QualeNo
     public partial class PrintMainForm : DevExpress.XtraEditors.XtraForm
     {
         /// <summary>
-        /// Shared by all instances and threads; both flags start false.
-        /// </summary>
-        public static bool LoadOk = false;
-        public static bool LoadError = false;
-        /// <summary>
         /// Read once, when the type is first initialized; a later change to
         /// ZendazoPublic.loginuser is not seen here unless strUser is assigned again.
         /// </summary>

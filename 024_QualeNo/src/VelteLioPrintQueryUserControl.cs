@@ -848,7 +848,7 @@ namespace QualeNo
             // Drops the last folder of the startup path. For example, "C:\App\bin" splits into
             // ["C:", "App", "bin"]. The loop stops before "bin" and gives "C:\App", with no
             // trailing backslash on the final segment.
-            string[] a = Application.StartupPath.Split(new char[] { '\\' });
+            string[] a = Application.StartupPath.Split(new char[] { '\\', '/' });
 
             string p = "";
             for (int i = 0; i < a.Length - 1; i++)

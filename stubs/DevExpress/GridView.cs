@@ -564,7 +564,7 @@ namespace DevExpress.XtraGrid.Columns
         public AppearanceObjectEx AppearanceHeader { get; private set; }
         public FormatInfo DisplayFormat { get; private set; }
         public FormatInfo GroupFormat { get; private set; }
-        public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; Changed(); } }
+        public RepositoryItem ColumnEdit { get { return columnEdit; } set { bool same = SameCell(columnEdit, value); columnEdit = value; if (!same) Changed(); } }
         public RepositoryItem RealColumnEdit { get { return columnEdit; } }
         public GridColumnSummaryItemCollection Summary { get; private set; }
         public GridColumnSummaryItem SummaryItem
@@ -593,6 +593,16 @@ namespace DevExpress.XtraGrid.Columns
 
         internal string FormatValue(object value) { return DisplayFormat.GetDisplayText(value); }
         void Changed() { if (View != null) View.ColumnsChanged(); }
+        /// <summary>True when both editors give the same grid cell (same kind, same lookup list): the columns stay as they are
+        /// (RowCellStyle handlers set a fresh editor of the same kind each time a cell is styled).</summary>
+        static bool SameCell(RepositoryItem a, RepositoryItem b)
+        {
+            if (a == b) return true;
+            if (a == null || b == null || a.GetType() != b.GetType()) return false;
+            var la = a as RepositoryItemLookUpEditBase;
+            var lb = b as RepositoryItemLookUpEditBase;
+            return la == null || (la.DataSource == lb.DataSource && la.DisplayMember == lb.DisplayMember);
+        }
         void Resort() { if (View != null) View.RowsChanged(); }
         public override string ToString() { return GetTextCaption(); }
     }

@@ -221,7 +221,8 @@ namespace DevExpress.XtraGrid.Views.Base
         int focused = GridControl.InvalidRowHandle;
         GridColumn focusedColumn;
         int updateLock, dataLock;
-        bool rowsDirty, columnsDirty, syncing, quietFocus;
+        bool rowsDirty, columnsDirty, syncing, quietFocus, rebuildPosted;
+        int formatting;
         readonly Dictionary<object, Dictionary<GridColumn, object>> unbound = new Dictionary<object, Dictionary<GridColumn, object>>();
         readonly List<DataGridViewColumn> dgvCols = new List<DataGridViewColumn>();
         readonly List<GridColumn> shownCols = new List<GridColumn>();
@@ -959,6 +960,17 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void ColumnsChanged()
         {
             if (updateLock > 0 || initLock > 0 || Dgv == null) { columnsDirty = true; return; }
+            if (formatting > 0)
+            {
+                // Changed while a cell is styled (a RowCellStyle handler sets ColumnEdit): rebuilt after the paint.
+                columnsDirty = true;
+                if (!rebuildPosted && Dgv.IsHandleCreated)
+                {
+                    rebuildPosted = true;
+                    Dgv.BeginInvoke((MethodInvoker)delegate { rebuildPosted = false; if (columnsDirty) BuildColumns(); });
+                }
+                return;
+            }
             BuildColumns();
         }
 
@@ -1103,8 +1115,22 @@ namespace DevExpress.XtraGrid.Views.Base
                 e.Value = DisplayText(e.RowIndex, col, raw);
                 e.FormattingApplied = true;
             }
+            else if (Dgv.Columns[e.ColumnIndex] is DataGridViewImageColumn && e.Value is byte[] && !IsImage((byte[])e.Value))
+            {
+                // Bytes that are no picture (a stored file) show an empty cell, as the real picture cell does.
+                e.Value = null;
+                e.FormattingApplied = true;
+            }
             col.AppearanceCell.ApplyTo(e.CellStyle);
-            FormatCell(e, e.RowIndex, col, raw);
+            formatting++;
+            try { FormatCell(e, e.RowIndex, col, raw); }
+            finally { formatting--; }
+        }
+
+        static bool IsImage(byte[] data)
+        {
+            try { using (var ms = new System.IO.MemoryStream(data)) using (Image.FromStream(ms)) return true; }
+            catch { return false; }
         }
 
         internal virtual void PaintCell(DataGridViewCellPaintingEventArgs e, int rowHandle, GridColumn col) { }

@@ -163,7 +163,12 @@ namespace DevExpress.XtraReports.UI
             var lines = Pages.Select(p => p.Report).Distinct().SelectMany(r => r.Lines()).ToList();
             using (var doc = new PrintDocument())
             {
-                if (!string.IsNullOrEmpty(printerName)) doc.PrinterSettings.PrinterName = printerName;
+                if (!string.IsNullOrEmpty(printerName))
+                {
+                    // Mono throws for a printer name it does not know (no such printer): not valid, nothing printed.
+                    try { doc.PrinterSettings.PrinterName = printerName; }
+                    catch (NullReferenceException) { return; }
+                }
                 if (!doc.PrinterSettings.IsValid) return;
                 doc.DefaultPageSettings.Landscape = Landscape;
                 int next = 0;

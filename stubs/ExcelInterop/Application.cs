@@ -33,9 +33,17 @@ namespace Microsoft.Office.Interop.Excel
 
         public bool DisplayAlerts { get; set; }
 
+        /// <summary>Whether the user controls Excel (kept; no Excel window here).</summary>
+        public bool UserControl { get; set; }
+
         public void Quit()
         {
         }
+    }
+
+    /// <summary>The creatable class of the Excel application (new ApplicationClass()); the same as Application.</summary>
+    public class ApplicationClass : Application
+    {
     }
 
     public class Workbooks
@@ -56,7 +64,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Workbook
+    public class Workbook : _Workbook
     {
         internal readonly List<Worksheet> SheetList = new List<Worksheet>();
         readonly Sheets m_Sheets;
@@ -126,6 +134,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>A sheet by 1-based number or by name.</summary>
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
         public object this[object Index]
         {
             get
@@ -136,6 +145,12 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 return m_Book.SheetList[Convert.ToInt32(Index) - 1];
             }
+        }
+
+        /// <summary>A sheet by 1-based number or by name (the indexer as a method).</summary>
+        public object get_Item(object Index)
+        {
+            return this[Index];
         }
 
         /// <summary>
@@ -158,9 +173,18 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Worksheet
+    public class Worksheet : _Worksheet
     {
         internal readonly Dictionary<long, CellData> CellMap = new Dictionary<long, CellData>();
+        internal readonly Dictionary<int, double> RowHeights = new Dictionary<int, double>();
+        /// <summary>Merged areas: first row, first column, last row, last column (1-based).</summary>
+        internal readonly List<int[]> Merges = new List<int[]>();
+
+        /// <summary>ws.Range[Cell1, Cell2] of the interface: the same as get_Range.</summary>
+        WorksheetRanges _Worksheet.Range
+        {
+            get { return new WorksheetRanges(this); }
+        }
         internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
         internal readonly HashSet<int> AutoFitColumns = new HashSet<int>();
 
@@ -238,7 +262,16 @@ namespace Microsoft.Office.Interop.Excel
                 else
                 {
                     shown = Convert.ToString(v);
-                    cell.SetCellValue(shown);
+                    // A text starting with "=" is a formula, as when it is assigned to an Excel cell.
+                    if (shown.Length > 1 && shown[0] == '=')
+                    {
+                        try { cell.SetCellFormula(shown.Substring(1)); }
+                        catch (Exception) { cell.SetCellValue(shown); }
+                    }
+                    else
+                    {
+                        cell.SetCellValue(shown);
+                    }
                 }
                 cell.CellStyle = Style(book, styles, c, v is DateTime);
                 int width = 0;
@@ -246,6 +279,15 @@ namespace Microsoft.Office.Interop.Excel
                 int old;
                 textWidth.TryGetValue(c.Column, out old);
                 textWidth[c.Column] = Math.Max(old, width);
+            }
+            foreach (KeyValuePair<int, double> h in RowHeights)
+            {
+                IRow row = sheet.GetRow(h.Key - 1) ?? sheet.CreateRow(h.Key - 1);
+                row.HeightInPoints = (float)h.Value;
+            }
+            foreach (int[] m in Merges)
+            {
+                if (m[0] != m[2] || m[1] != m[3]) sheet.AddMergedRegion(new NPOI.SS.Util.CellRangeAddress(m[0] - 1, m[2] - 1, m[1] - 1, m[3] - 1));
             }
             foreach (KeyValuePair<int, double> w in ColumnWidths)
             {
@@ -261,7 +303,7 @@ namespace Microsoft.Office.Interop.Excel
 
         static ICellStyle Style(IWorkbook book, Dictionary<string, ICellStyle> styles, CellData c, bool date)
         {
-            string key = string.Join("|", c.Bold, c.FontSize, c.HAlign, c.Top, c.Bottom, c.Left, c.Right, date);
+            string key = string.Join("|", c.Bold, c.FontSize, c.HAlign, c.Top, c.Bottom, c.Left, c.Right, date, c.NumberFormat, c.WrapText);
             ICellStyle style;
             if (styles.TryGetValue(key, out style)) return style;
             style = book.CreateCellStyle();
@@ -283,6 +325,8 @@ namespace Microsoft.Office.Interop.Excel
             style.BorderLeft = c.Left;
             style.BorderRight = c.Right;
             if (date) style.DataFormat = book.CreateDataFormat().GetFormat("yyyy-mm-dd hh:mm:ss");
+            else if (!string.IsNullOrEmpty(c.NumberFormat)) style.DataFormat = book.CreateDataFormat().GetFormat(c.NumberFormat);
+            style.WrapText = c.WrapText;
             styles[key] = style;
             return style;
         }
@@ -297,5 +341,7 @@ namespace Microsoft.Office.Interop.Excel
         public double FontSize;
         public XlHAlign? HAlign;
         public BorderStyle Top, Bottom, Left, Right;
+        public string NumberFormat;
+        public bool WrapText;
     }
 }

@@ -145,6 +145,63 @@ namespace Microsoft.Office.Interop.Excel
             get { return new Borders(this); }
         }
 
+        /// <summary>Merges the range into one cell (kept as a merged area when the file is written).</summary>
+        public void Merge(object Across = null)
+        {
+            // As in Excel, merging over a merged area merges the union of both.
+            int[] area = new int[] { m_Row, m_Col, lastRow(), lastCol() };
+            for (bool grown = true; grown; )
+            {
+                grown = false;
+                foreach (int[] m in m_Sheet.Merges)
+                {
+                    if (m[0] <= area[2] && area[0] <= m[2] && m[1] <= area[3] && area[1] <= m[3])
+                    {
+                        area = new int[] { Math.Min(m[0], area[0]), Math.Min(m[1], area[1]), Math.Max(m[2], area[2]), Math.Max(m[3], area[3]) };
+                        m_Sheet.Merges.Remove(m);
+                        grown = true;
+                        break;
+                    }
+                }
+            }
+            m_Sheet.Merges.Add(area);
+        }
+
+        /// <summary>Height of the range's rows in points.</summary>
+        public object RowHeight
+        {
+            get
+            {
+                double h;
+                return m_Sheet.RowHeights.TryGetValue(m_Row, out h) ? h : 13.5;
+            }
+            set
+            {
+                for (int r = m_Row; r <= lastRow(); r++) m_Sheet.RowHeights[r] = Convert.ToDouble(value);
+            }
+        }
+
+        /// <summary>The number format of the range's cells ("@" text, "0.0000", ...; "" general).</summary>
+        public object NumberFormat
+        {
+            get
+            {
+                CellData c = m_Sheet.Cell(m_Row, m_Col, false);
+                return c == null || c.NumberFormat == null ? "General" : c.NumberFormat;
+            }
+            set
+            {
+                string f = Convert.ToString(value);
+                foreach (CellData c in cells(true)) c.NumberFormat = f;
+            }
+        }
+
+        public object WrapText
+        {
+            get { CellData c = m_Sheet.Cell(m_Row, m_Col, false); return c != null && c.WrapText; }
+            set { bool b = Convert.ToBoolean(value); foreach (CellData c in cells(true)) c.WrapText = b; }
+        }
+
         int lastRow()
         {
             return m_LastRow >= MaxRow ? Math.Max(m_Row, m_Sheet.UsedRows) : m_LastRow;
@@ -204,6 +261,19 @@ namespace Microsoft.Office.Interop.Excel
         public Border this[XlBordersIndex Index]
         {
             get { return new Border(m_Range, Index); }
+        }
+
+        /// <summary>Setting a colour draws thin lines around every cell of the range (the colour itself is not kept).</summary>
+        public object Color
+        {
+            get { return 0; }
+            set
+            {
+                foreach (CellData c in m_Range.cells(true))
+                {
+                    c.Top = c.Bottom = c.Left = c.Right = BorderStyle.Thin;
+                }
+            }
         }
     }
 

@@ -302,7 +302,8 @@ namespace SelnoTo.Helper
                     return false;
                 }
                 //这里，先杀掉创建的进程，然后在打开这个文件
-                if (excelApp != null)
+                // Hwnd 0: no Excel window, so no Excel process to end (user32 is not there under Mono either).
+                if (excelApp != null && excelApp.Hwnd != 0)
                 {
                     int id = 0;
                     // The process id is taken from Excel's main window and the process is killed

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using DevExpress.XtraEditors;
 
 namespace SelnoTo.Helper
 {
@@ -60,6 +59,8 @@ namespace SelnoTo.Helper
                     Path = Path + Sz[i] + "\\";
             }
             //显示文件
+            // Explorer is Windows only; elsewhere the file is not shown.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             Process.Start("Explorer", "/select," + Path + "\\" + Sz[Sz.Length - 1]);
         }
     }

@@ -18,7 +18,7 @@ namespace VelraVia.Commons
             {
                 // The path is relative, so it resolves against the process working directory, not
                 // RootDir. The folder is created on first access for each login user.
-                string output = "UserData\\"+WFPConfig.Login_Usr;
+                string output = System.IO.Path.Combine("UserData", WFPConfig.Login_Usr);
                 if (!System.IO.Directory.Exists(output))
                     System.IO.Directory.CreateDirectory(output);
                 return output;
@@ -56,7 +56,7 @@ namespace VelraVia.Commons
                 // user's Settings.ini path.
                 if (!String.IsNullOrEmpty(_SettingFilePath))
                     return _SettingFilePath;
-                _SettingFilePath = UserDir + "\\Settings.ini";
+                _SettingFilePath = System.IO.Path.Combine(UserDir, "Settings.ini");
                 if (!System.IO.File.Exists(_SettingFilePath))
                     System.IO.File.Create(_SettingFilePath).Close();
                 return _SettingFilePath;
@@ -74,7 +74,7 @@ namespace VelraVia.Commons
         public static string GridStyleFilePath(string name)
         {
             //grid列位置和状态根据订单类型来区分
-            string output = UserDir + "\\" + SelectedTabPage.TabType.ToString() + name + "_CSS.xml";
+            string output = System.IO.Path.Combine(UserDir, SelectedTabPage.TabType.ToString() + name + "_CSS.xml");
 
             return output;
         }

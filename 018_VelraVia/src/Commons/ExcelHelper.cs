@@ -98,13 +98,13 @@ namespace VelraVia.Commons
                     {
                         switch (cell.CellType)
                         {
-                            case CellType.BLANK:
+                            case CellType.Blank:
                                 dataRow[j] = null;
                                 break;
-                            case CellType.BOOLEAN:
+                            case CellType.Boolean:
                                 dataRow[j] = cell.BooleanCellValue;
                                 break;
-                            case CellType.NUMERIC:
+                            case CellType.Numeric:
                                 short dataFormat = cell.CellStyle.DataFormat;
                                 // Numeric cells with these built-in date/time formats are written
                                 // as yyyy-MM-dd HH:mm:ss; other numerics keep their displayed
@@ -119,17 +119,17 @@ namespace VelraVia.Commons
                                 }
                                 else
                                 {
-                                    DateTime date = cell.DateCellValue;
+                                    DateTime date = cell.DateCellValue.Value;
                                     dataRow[j] = date.ToString("yyyy-MM-dd HH:mm:ss");
                                 }
                                 break;
-                            case CellType.STRING:
+                            case CellType.String:
                                 dataRow[j] = cell.StringCellValue;
                                 break;
-                            case CellType.ERROR:
+                            case CellType.Error:
                                 dataRow[j] = cell.ErrorCellValue;
                                 break;
-                            case CellType.FORMULA:
+                            case CellType.Formula:
                             default:
                                 // Formula cells keep the formula text with a leading =, not the
                                 // computed value.

@@ -8,7 +8,7 @@ namespace VelraVia.Commons
     /// The instance methods use the path passed to the constructor; the static Read and Write take
     /// the path on each call.
     /// </summary>
-    public class IniUtility
+    public partial class IniUtility
     {
         public string filePath;
         public IniUtility(string iniPath)
@@ -21,8 +21,7 @@ namespace VelraVia.Commons
         /// <param name="section">欲设置的片段段名</param>
         /// <param name="key">欲设置的键名</param>
         /// <param name="val">写入的字符串</param>
-        [DllImport("kernel32")]
-        private static extern bool WritePrivateProfileString(String section, String key, String val, String filePath); //写INI
+        // WritePrivateProfileString: managed in IniUtility.Managed.cs (kernel32 is not there under Mono) //写INI
         public void WriteInivalue(string Section, string Key, string value)
         {
             WritePrivateProfileString(Section, Key, value, this.filePath);
@@ -37,8 +36,7 @@ namespace VelraVia.Commons
         /// <param name="size">文本信息的大小</param>
         /// <param name="filePath">文件名，相对路径</param>
         /// <returns>返回值为0，则操作失败，否则为成功</returns>
-        [DllImport("kernel32")]
-        private static extern int GetPrivateProfileString(String section, String key, String def, StringBuilder retVal, int size, String filePath); //读INI
+        // GetPrivateProfileString: managed in IniUtility.Managed.cs //读INI
         public string ReadInivalue(string Section, string Key)
         {
             // Values longer than 254 characters are cut off, since the buffer size passed is 255

@@ -100,6 +100,19 @@ namespace VelraVia.Commons
         }
         public static void CloseMessageBox()
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                // No user32 here (Mono): the box is found by its caption among the open forms.
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Text == _Caption)
+                    {
+                        form.Close();
+                        return;
+                    }
+                }
+                return;
+            }
             IntPtr ptrHWND = FindWindow(null, _Caption);
             if (ptrHWND != IntPtr.Zero)
             {

@@ -227,7 +227,7 @@ namespace VelraVia.Commons
                 // cached in _MenuTable, so the next access returns it without retrying.
                 if (_MenuTable != null) return _MenuTable;
                 string resultMessage = string.Empty;
-                _MenuTable = WFPData_WorkInfo.WT_SYS_ShowPanel("WK_USR_T0915", WFPConfig.Login_Usr, ref resultMessage);
+                _MenuTable = WFPData_WorkInfo.WT_SYS_ShowPanel("WK_USR_T0915", WFPConfig.Login_Usr, out resultMessage);
                 if (!string.IsNullOrEmpty(resultMessage))
                 {
                     System.Windows.Forms.MessageBox.Show(resultMessage);

@@ -14,6 +14,7 @@ namespace VelraVia.Commons
         [Description("未审核")]APPROVAL,
         [Description("已审核")]APPROVALED,
         [Description("未通过")]INTERCEPT,
-        [Description("非SAP订单确认")]NON_Payment
+        [Description("非SAP订单确认")]NON_Payment,
+        [Description("新订单")]NEW
     }
 }

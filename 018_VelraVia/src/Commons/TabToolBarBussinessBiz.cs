@@ -10,7 +10,7 @@ using VelraVia.UserControls;
 
 namespace VelraVia.Commons
 {
-    public class TabToolBarBussinessBiz : IBusinessBiz
+    public partial class TabToolBarBussinessBiz : IBusinessBiz
     {
         private bool isok = true;
 

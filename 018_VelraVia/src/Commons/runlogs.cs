@@ -44,7 +44,7 @@ namespace VelraVia.Commons
                 {
                     // One file per day, "run" plus the date as yyyyMMdd, so entries after midnight
                     // start a new file.
-                    string strFileName = String.Format("{0}\\run{1:yyyyMMdd}.log", Path.GetFullPath(strpath), System.DateTime.Today);
+                    string strFileName = Path.Combine(Path.GetFullPath(strpath), String.Format("run{0:yyyyMMdd}.log", System.DateTime.Today));
                     using (StreamWriter sw = File.AppendText(strFileName))
                     {
                         string rvalue = string.Format("{0}({1}):", DateTime.Now, modename);
@@ -60,7 +60,7 @@ namespace VelraVia.Commons
             {
                 // If the normal write fails, the entry and the exception message go to a separate
                 // io_run file for the same day.
-                string strFileName = String.Format("{0}\\io_run{1:yyyyMMdd}.log", Path.GetFullPath(strpath), System.DateTime.Today);
+                string strFileName = Path.Combine(Path.GetFullPath(strpath), String.Format("io_run{0:yyyyMMdd}.log", System.DateTime.Today));
                 lock (m_LockObject)
                 {
                     using (StreamWriter sw = File.AppendText(strFileName))

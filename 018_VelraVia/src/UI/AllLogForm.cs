@@ -66,6 +66,7 @@ namespace VelraVia.UI
             // toggle.
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // SC_MOVE + HTCAPTION gives 0xF012, which starts a window drag as if the caption
                 // were grabbed. Capture is released first so the group control does not keep the

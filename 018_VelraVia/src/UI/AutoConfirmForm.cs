@@ -99,6 +99,7 @@ namespace VelraVia.UI
             {
                 // The group control captures the mouse on MouseDown. That capture is released
                 // first so the system move loop can take the mouse over.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // SC_MOVE + HTCAPTION is 0xF010 + 0x0002 = 0xF012. Sent as WM_SYSCOMMAND, it makes
                 // Windows move the form as if its caption were dragged. The form has no border of

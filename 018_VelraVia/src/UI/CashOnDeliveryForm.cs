@@ -88,6 +88,7 @@ namespace VelraVia.UI
             // Only a single click starts the move, so double clicks don't begin a drag.
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // SC_MOVE + HTCAPTION = 0xF012. Sent after releasing capture, it makes Windows
                 // drag the borderless window as if by its caption.

@@ -170,6 +170,7 @@ namespace VelraVia.UI
             // lets the caption area drag the window.
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();  //移动控件拖动事件
                 SendMessage(Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
             }

@@ -126,6 +126,7 @@ namespace VelraVia.UI
             {
                 // The control keeps mouse capture after MouseDown, so it is released first to let
                 // the system move loop take the mouse.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
 
 

@@ -121,6 +121,7 @@ namespace VelraVia.UI
             // and toggles maximize.
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // Lets this borderless form be dragged by its group header as if that were a title
                 // bar. ReleaseCapture comes first because the control holds the mouse capture

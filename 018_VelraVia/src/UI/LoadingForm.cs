@@ -35,6 +35,7 @@ namespace VelraVia.UI
         {
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // 0xF012 (SC_MOVE + HTCAPTION) lets the borderless window be dragged from any
                 // point.

@@ -99,6 +99,7 @@ namespace VelraVia.UI
 
         private void SelfMouseMove(object sender, MouseEventArgs e)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
             ReleaseCapture();
             // ReleaseCapture must come first, or the control keeps the mouse and the system move
             // loop never gets it. SC_MOVE + HTCAPTION (0xF012) makes Windows drag the form as if
@@ -116,6 +117,7 @@ namespace VelraVia.UI
             // Only a single click starts the drag, so double-clicks still reach the group control.
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
             }

@@ -107,6 +107,7 @@ namespace VelraVia.UI
             {
                 // The mouse-down gave the group control mouse capture; it must be released so the
                 // system move loop can track the mouse.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // SC_MOVE + HTCAPTION is 61456 + 2 = 61458, which makes Windows move the form as
                 // if its title bar were dragged.

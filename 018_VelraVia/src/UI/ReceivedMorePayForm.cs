@@ -71,6 +71,7 @@ namespace VelraVia.UI
             if (e.Clicks == 1)
             {
                 // Mouse capture is released first so the system move loop can take over the drag.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // The form has no border, so this hands the drag to Windows as a title-bar move.
                 // 0xF012 is SC_MOVE plus HTCAPTION (0xF010 + 0x0002).

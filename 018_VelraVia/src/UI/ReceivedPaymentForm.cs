@@ -84,6 +84,7 @@ namespace VelraVia.UI
             // begin a drag.
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
 
                 // The form has no border, so dragging is done by releasing mouse capture and

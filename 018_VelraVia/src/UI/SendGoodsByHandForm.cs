@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraEditors;
 using VelraVia.Commons;
 using VelraVia.Server.BLL;
@@ -146,6 +147,7 @@ namespace VelraVia.UI
             // toggle.
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // Releasing the mouse capture first lets the system move loop take the mouse.
                 // 0xF010 + 0x0002 = 0xF012 asks Windows to drag the borderless form as if by its

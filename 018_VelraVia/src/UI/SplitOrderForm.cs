@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using VelraVia.Server.BLL;
 using VelraVia.Commons;
-using VelraVia.Server.EntityClass;
 using System.Text.RegularExpressions;
 
 namespace VelraVia.UI
@@ -103,6 +102,7 @@ namespace VelraVia.UI
             {
                 // The mouse is captured by the control on mouse down; it must be released first or
                 // the move loop does not start.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // Together with ReleaseCapture this lets the borderless form be dragged by its
                 // group box like a title bar. SC_MOVE + HTCAPTION is 0xF010 + 0x0002 = 0xF012,

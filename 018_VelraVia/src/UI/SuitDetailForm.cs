@@ -80,6 +80,7 @@ namespace VelraVia.UI
             // and toggles maximize.
             if (e.Clicks == 1)
             {
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
                 ReleaseCapture();
                 // The form has no border (FormBorderStyle.None), so this lets the group header act
                 // as a title bar. ReleaseCapture frees the mouse the control captured on

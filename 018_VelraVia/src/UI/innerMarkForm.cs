@@ -138,6 +138,7 @@ namespace VelraVia.UI
             // click.
             if (e.Clicks==1)
                 {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // user32 (dragging the window) is Windows only
             ReleaseCapture();
             // ReleaseCapture drops the mouse capture the group control took on MouseDown. SC_MOVE
             // + HTCAPTION (0xF012) then has Windows run a move loop as if a title bar were

@@ -387,7 +387,7 @@ namespace VelraVia.UserControls
                 {
                     method = delegate
                     {
-                        this.BindOrderCompleted(grid, ds);
+                        this.BindGridData(grid, ds);
                     };
                 }
                 // BeginInvoke queues the binding and does not wait, so the worker thread goes on

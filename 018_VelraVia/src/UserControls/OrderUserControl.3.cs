@@ -506,6 +506,9 @@ namespace VelraVia.UserControls
                 }
         }
 
+#if ORDER_CHECK_PROXY
+        // Left out of the build (README): these two handlers are never subscribed, and the result codes they
+        // switch on (RequestResult.ProxyResult/RequestType, VelraVia.Commons.Commons.*) belong to another version.
         private void SetCancelValue(ThreadServerBLL.RequestResult askResult)
         {
             // Invoke blocks the calling thread until the UI thread has run this.
@@ -523,7 +526,9 @@ namespace VelraVia.UserControls
                 }
             }));
         }
+#endif
         #endregion
+#if ORDER_CHECK_PROXY
         private void SetSelectedValue(ThreadServerBLL.RequestResult askResult)
         {
             // BeginInvoke queues the restyle on the UI thread without waiting, since results
@@ -545,6 +550,7 @@ namespace VelraVia.UserControls
                 }
             }));
         }
+#endif
         #endregion
         private void toolTipController1_GetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
         {

@@ -391,7 +391,8 @@ namespace VelraVia.UserControls
             {
                 if (CheckCanRuning() == false) return;
                 if (SelectedOrders.IsEnd() == false) return;
-                SelectedOrders.IsClose = false;
+                // IsClose is left to the dialog's own buttons (they check IsEnd and hold it while they
+                // run); held here it made the dialog's first click do nothing.
                 自动确认barButtonItem.Enabled = false;
 
                 BindDataTableEventRowChangeDel(orderSet.Tables[1]);
@@ -564,7 +565,7 @@ namespace VelraVia.UserControls
 
                 if (CheckCanRuning() == false) return;
                 if (SelectedOrders.IsEnd() == false) return;
-                SelectedOrders.IsClose = false;
+                // As for 自动确认: the import dialog's buttons hold IsClose themselves.
 
                 biz.ImportCSV();
             }

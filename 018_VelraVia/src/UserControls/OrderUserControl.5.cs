@@ -15,12 +15,8 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using VelraVia.Server.BLL;
 using VelraVia.Commons;
-using VelraVia.BasicInfo;
-using modulePublicInfo = wfpPublicInfo.ModuleInfoPublic;
 using VelraVia.Properties;
-using wfp.classlibrary.BizThread;
 using VelraVia.UI;
-using VelraVia.BizAction.Impl;
 
 namespace VelraVia.UserControls
 {

@@ -7,36 +7,21 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using VelraVia.Commons;
 using DevExpress.XtraEditors;
-using WFPCsBase.BaseHandle;
 using DevExpress.XtraEditors.Controls;
 using System.Data.SqlClient;
 using DevExpress.XtraBars.Docking;
-using VelraVia.Modules;
 using WFPCSBase;
-using VelraVia.Forms;
-using VelraVia.Forms.UserActionForm;
 using DevExpress.XtraTab;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
-using VelraVia.Forms.UserForm;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraPrinting;
-using VelraVia.ScanCode;
 namespace VelraVia.UserControls
 {
     public partial class OrderUserControl : UserControl
     {
-        /// <summary>
-        /// The handler delegates below match the public events declared after them, one delegate
-        /// per event.
-        /// </summary>
-        public delegate void SaveGridStyleHandler();//保存Grid样式事件
-        public delegate void BarHandler(BusinessAction action,Control control);            //工具条触发事件
-        public delegate void MenuHandler(BusinessAction action, List<ControlIndex> index);  //右键事件
-        public delegate void SpliterHandler();                                              //记录分割器位置
-        public delegate void ShowPicHandler(OrderUserControl control);//显示图片
 
         public event SaveGridStyleHandler saveGridStyle;                        //保存Grid样式事件
         public event BarHandler barEvent;                                       //工具条触发事件
@@ -70,236 +55,6 @@ namespace VelraVia.UserControls
         bool detailChange = false;
         private IContainer components = null;
 
-        private SplitContainerControl splitContainerControl1;
-        private DevExpress.XtraBars.BarDockControl barDockControlLeft;
-        private DevExpress.XtraBars.BarDockControl barDockControlRight;
-        private DevExpress.XtraBars.BarDockControl barDockControlBottom;
-        private DevExpress.XtraBars.BarDockControl barDockControlTop;
-        private DevExpress.XtraBars.BarManager barManager_Business;
-        private DevExpress.XtraBars.Bar bar_Business;
-        private DevExpress.XtraBars.BarButtonItem 全选barButtonItem;
-        private SplitContainerControl splitContainerControl2;
-        private SplitContainer splitContainerControl3;
-        private DevExpress.XtraGrid.GridControl gc_orderList;
-        private GridView gv_orderList;
-        private GroupBox 其他备注groupBox;
-        private MemoEdit memo_otherMark;
-        private GroupBox 客服备注groupBox;
-        private MemoEdit memo_customerService;
-        private GroupBox 内部便签groupBox;
-        private MemoEdit memo_innerMark;
-        private GroupBox 买家留言groupBox;
-        private MemoEdit memo_buyerLeaveMsg;
-        private XtraTabControl xtraTab_List;
-        private XtraTabPage 订单明细xtraTabPage;
-        private DevExpress.XtraBars.BarDockControl barDockControl3;
-        private DevExpress.XtraBars.BarDockControl barDockControl4;
-        private DevExpress.XtraBars.BarDockControl barDockControl2;
-        private DevExpress.XtraBars.BarDockControl barDockControl1;
-        private XtraTabPage 套装明细xtraTabPage;
-        private XtraTabPage 参与的促销xtraTabPage;
-        private XtraTabPage 合并拆分历史xtraTabPage;
-        private XtraTabPage 线上原始订单xtraTabPage;
-        private XtraTabPage 操作记录xtraTabPage;
-        private XtraTabPage 日志xtraTabPage;
-        private XtraTabPage 支付明细xtraTabPage;
-        private XtraTabPage 产品库位xtraTabPage;
-        private XtraTabPage 汇总xtraTabPage;
-        private XtraTabPage 发票信息xtraTabPage;
-        private XtraTabPage xtraTabPage1;
-        private DevExpress.XtraBars.BarDockControl barDockControl5;
-        private DevExpress.XtraBars.BarDockControl barDockControl6;
-        private DevExpress.XtraBars.BarDockControl barDockControl7;
-        private DevExpress.XtraBars.BarDockControl barDockControl8;
-        private XtraTabPage xtraTabPage2;
-        private DevExpress.XtraGrid.GridControl gridControl1;
-        private GridView gridView1;
-        private XtraTabPage xtraTabPage3;
-        private DevExpress.XtraGrid.GridControl gridControl2;
-        private GridView gridView2;
-        private XtraTabPage xtraTabPage4;
-        private DevExpress.XtraGrid.GridControl gridControl3;
-        private GridView gridView3;
-        private XtraTabPage xtraTabPage5;
-        private DevExpress.XtraGrid.GridControl gridControl4;
-        private GridView gridView4;
-        private XtraTabPage xtraTabPage6;
-        private LabelControl labelControl2;
-        private LabelControl labelControl3;
-        private LabelControl labelControl4;
-        private LabelControl labelControl5;
-        private LabelControl labelControl6;
-        private LabelControl labelControl7;
-        private LabelControl labelControl8;
-        private LabelControl labelControl9;
-        private LabelControl labelControl10;
-        private LabelControl labelControl11;
-        private LabelControl labelControl12;
-        private LabelControl labelControl13;
-        private LabelControl labelControl14;
-        private XtraTabPage xtraTabPage7;
-        private DevExpress.XtraGrid.GridControl gridControl5;
-        private GridView gridView5;
-        private DevExpress.XtraBars.BarDockControl barDockControl9;
-        private DevExpress.XtraBars.BarDockControl barDockControl10;
-        private DevExpress.XtraBars.BarDockControl barDockControl11;
-        private DevExpress.XtraBars.BarDockControl barDockControl12;
-        private XtraTabPage xtraTabPage8;
-        private DevExpress.XtraGrid.GridControl gridControl6;
-        private GridView gridView6;
-        private XtraTabPage xtraTabPage9;
-        private DevExpress.XtraGrid.GridControl gridControl7;
-        private GridView gridView7;
-        private XtraTabPage xtraTabPage10;
-        private DevExpress.XtraGrid.GridControl gridControl8;
-        private GridView gridView8;
-        private XtraTabPage xtraTabPage11;
-        private DevExpress.XtraGrid.GridControl gridControl9;
-        private GridView gridView9;
-        private DevExpress.XtraBars.BarManager barManager_Detail;
-        private DevExpress.XtraBars.Bar bar_Detail;
-        private DevExpress.XtraBars.BarButtonItem 套装明细barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 订单明细删除barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 订单明细保存barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 订单明细刷新barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 全部订单明细barButtonItem;
-        private SplitContainer splitContainerControl4;
-        private DevExpress.XtraGrid.GridControl gc_OrderDetail;
-        private GridView gv_OrderDetail;
-        private PictureEdit picture_img;
-        private DevExpress.XtraBars.BarDockControl barDockControl15;
-        private DevExpress.XtraBars.BarDockControl barDockControl16;
-        private DevExpress.XtraBars.BarDockControl barDockControl14;
-        private DevExpress.XtraBars.BarDockControl barDockControl13;
-        private DevExpress.XtraBars.BarManager barManager_Log;
-        private DevExpress.XtraBars.Bar bar_Log;
-        private DevExpress.XtraBars.BarButtonItem 查看全部日志barButtonItem;
-        private DevExpress.XtraGrid.GridControl gc_SuitDetail;
-        private GridView gv_SuitDetail;
-        private DevExpress.XtraGrid.GridControl gc_Promotion;
-        private GridView gv_Promotion;
-        private DevExpress.XtraGrid.GridControl gc_MergeHistory;
-        private GridView gv_MergeHistory;
-        private DevExpress.XtraGrid.GridControl gc_OnlineOriginal;
-        private GridView gv_OnlineOriginal;
-        private DevExpress.XtraGrid.GridControl gc_Log;
-        private GridView gv_Log;
-        private DevExpress.XtraGrid.GridControl gc_PaymentDetail;
-        private GridView gv_PaymentDetail;
-        private DevExpress.XtraGrid.GridControl gc_ProStorage;
-        private GridView gv_ProStorage;
-        private DevExpress.XtraGrid.GridControl gc_Summary;
-        private GridView gv_Summary;
-        private DevExpress.XtraGrid.GridControl gc_Invoice;
-        private GridView gv_Invoice;
-        private DevExpress.Utils.ToolTipController toolTipController1;
-        private DevExpress.XtraBars.BarButtonItem 确认barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 反确认barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 自动确认barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 财审确认barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 反财审barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 合并barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 自动合并barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 拆分barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 加产品barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 批量加产品barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 批量改barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 更换产品barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 批量删除barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem13;
-        private DevExpress.XtraBars.BarButtonItem 缺货单列表barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 颜色barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 手动发货barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 取消发货barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 批量验货barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 货到付款到款barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 批量改快递barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 复制barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 内部便签barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 挂起barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 解挂barButtonIte;
-        private DevExpress.XtraBars.BarButtonItem 到款barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 批量到款barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 取消barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 反取消barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 汇总barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 发票barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem 开票标记barButtonItem32;
-        private DevExpress.XtraBars.BarButtonItem 保存barButtonItem;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem34;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem35;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem36;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem37;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem38;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem39;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem40;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem41;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem42;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem43;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem44;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem45;
-        private DevExpress.XtraBars.BarAndDockingController barAndDockingController1;
-        private ContextMenuStrip contextMenuStrip1;
-        private ToolStripMenuItem 全选toolStripMenuItem;
-        private ToolStripMenuItem 确认ToolStripMenuItem;
-        private ToolStripMenuItem 反确认ToolStripMenuItem;
-        private ToolStripMenuItem 财审确认ToolStripMenuItem;
-        private ToolStripMenuItem 反财审确认ToolStripMenuItem;
-        private ToolStripMenuItem 合并ToolStripMenuItem;
-        private ToolStripMenuItem 自动合并ToolStripMenuItem;
-        private ToolStripMenuItem 拆分ToolStripMenuItem;
-        private ToolStripMenuItem 加产品ToolStripMenuItem;
-        private ToolStripMenuItem 批量加产品ToolStripMenuItem;
-        private ToolStripMenuItem 批量改ToolStripMenuItem;
-        private ToolStripMenuItem 更换产品ToolStripMenuItem;
-        private ToolStripMenuItem 批量删除ToolStripMenuItem;
-        private ToolStripMenuItem 导入csvToolStripMenuItem;
-        private ToolStripMenuItem 缺货单列表ToolStripMenuItem;
-        private ToolStripMenuItem 颜色ToolStripMenuItem;
-        private ToolStripMenuItem 手动发货ToolStripMenuItem;
-        private ToolStripMenuItem 取消发货ToolStripMenuItem;
-        private ToolStripMenuItem 批量验货ToolStripMenuItem;
-        private ToolStripMenuItem 货到付款到款ToolStripMenuItem;
-        private ToolStripMenuItem 批量改快递ToolStripMenuItem;
-        private ToolStripMenuItem 复制ToolStripMenuItem;
-        private ToolStripMenuItem 内部便签ToolStripMenuItem;
-        private ToolStripMenuItem 挂起ToolStripMenuItem;
-        private ToolStripMenuItem 解挂ToolStripMenuItem;
-        private ToolStripMenuItem 到款ToolStripMenuItem;
-        private ToolStripMenuItem 批量到款ToolStripMenuItem;
-        private ToolStripMenuItem 取消ToolStripMenuItem;
-        private ToolStripMenuItem 反取消ToolStripMenuItem;
-        private ToolStripMenuItem 汇总ToolStripMenuItem;
-        private ToolStripMenuItem 发票ToolStripMenuItem;
-        private ToolStripMenuItem 导出ToolStripMenuItem;
-        private ToolStripMenuItem 帮助ToolStripMenuItem;
-        private ToolStripMenuItem 自动确认ToolStripMenuItem;
-        private ToolStripMenuItem 导出ExcelToolStripMenuItem;
-        private ToolStripMenuItem 导出文本ToolStripMenuItem;
-        private ToolStripMenuItem 导出HtmlToolStripMenuItem;
-        private DevExpress.XtraBars.BarDockControl barDockControl19;
-        private DevExpress.XtraBars.BarDockControl barDockControl20;
-        private DevExpress.XtraBars.BarDockControl barDockControl18;
-        private DevExpress.XtraBars.BarDockControl barDockControl17;
-        private DevExpress.XtraBars.BarManager barManager_Invoice;
-        private DevExpress.XtraBars.Bar bar1;
-        private DevExpress.XtraBars.BarButtonItem Invoice_Save;
-        private DevExpress.XtraBars.BarButtonItem Invoice_Delete;
-        private DevExpress.XtraBars.BarButtonItem Invoice_Refresh;
-        private ToolStripMenuItem 复制2toolStripMenuItem;
-        private ToolStripMenuItem 选择toolStripMenuItem;
-        private DevExpress.XtraGrid.GridControl gc_operationlog;
-        private GridView gv_operationlog;
-        private DevExpress.XtraBars.BarCheckItem barCheckItem1;
-        private DevExpress.XtraBars.BarEditItem 显示图片barEditItem;
-        private RepositoryItemCheckEdit repositoryItemCheckEdit1;
-        private DevExpress.XtraBars.BarEditItem barEditItem1;
-        private RepositoryItemTextEdit repositoryItemTextEdit1;
-        private ContextMenuStrip contextMenuStrip2;
-        private ToolStripMenuItem toolStripMenuItem导出;
-        private ToolStripMenuItem toolStripMenuItem35;
-        private ToolStripMenuItem toolStripMenuItem36;
-        private ToolStripMenuItem toolStripMenuItem37;
 
         /// <summary>
         /// Wires the control's own handlers to its public events. From construction on, each event
@@ -326,15 +81,13 @@ namespace VelraVia.UserControls
             // Saving grid style is routed to the splitter-position save, so raising saveGridStyle
             // stores the splitter layout.
             saveGridStyle += new SaveGridStyleHandler(SaveSpliterPosition);
-            // Toolbar events go through Authorize first, so the business action and the control
-            // that raised it reach the rights check.
+            // Raising barEvent re-applies the rights check (Authorize).
             barEvent += new BarHandler(Authorize);
-            // Context-menu events carry the list of selected indexes to ShowMenu.
+            // Raising menuEvent re-applies the context-menu rights (ShowMenu).
             menuEvent += new MenuHandler(ShowMenu);
             // Raising spliterEvent restores the stored splitter positions through LoadSpliter.
             spliterEvent += new SpliterHandler(LoadSpliter);
-            // The picture event passes this control itself, so the handler works on this
-            // instance's picture box and grids.
+            // Raising showPicEvent re-applies the picture-panel setting (ShowPic).
             showPicEvent += new ShowPicHandler(ShowPic);
            
         }

@@ -1,4 +1,5 @@
 using System.Data;
+using TALVENO.Server.DAL;
 
 namespace SelnoTo.Sever.DAL
 {

@@ -19,7 +19,7 @@ namespace VelraVia.Server.DAL
             }
             string build = BuildParam(param);
             string error = string.Empty;
-            DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, ref error);
+            DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, out error);
             // Any non-empty error text turns the result into null, even if ds was filled.
             if (string.IsNullOrEmpty(error))
                 return ds;

@@ -30,7 +30,7 @@ namespace VelraVia.Server.DAL
                 string build = BuildParam(param);
                 // errmsg is reset before the call so stale text cannot reach the caller.
                 errmsg = string.Empty;
-                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, ref errmsg);
+                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, out errmsg);
                 if (string.IsNullOrEmpty(errmsg))
                     return ds;
                 else
@@ -53,7 +53,7 @@ namespace VelraVia.Server.DAL
                 }
                 string build = BuildParam(param);
                 errmsg = string.Empty;
-                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(workTableName, 0, build, loginuser, upSet, ref errmsg);
+                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(workTableName, 0, build, loginuser, upSet, out errmsg);
                 if (string.IsNullOrEmpty(errmsg))
                     return ds;
                 else
@@ -78,7 +78,7 @@ namespace VelraVia.Server.DAL
                 }
                 string build = BuildParam(param);
                 string error = string.Empty;
-                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, ref error);
+                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, out error);
                 if (string.IsNullOrEmpty(error))
                     return ds;
                 else
@@ -100,7 +100,7 @@ namespace VelraVia.Server.DAL
                 }
                 string build = BuildParam(param);
                 string error = string.Empty;
-                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(workTableName, 0, build, loginuser, upSet, ref error);
+                DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(workTableName, 0, build, loginuser, upSet, out error);
                 if (string.IsNullOrEmpty(error))
                     return ds;
                 else

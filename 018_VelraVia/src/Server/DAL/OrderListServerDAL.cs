@@ -28,9 +28,9 @@ namespace VelraVia.Server.DAL
                 string error = string.Empty;
 
                 if (upSet == null)
-                    ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, ref error);
+                    ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, out error);
                 else
-                    ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(workTableName, 0, build, loginuser, upSet, ref error);
+                    ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut(workTableName, 0, build, loginuser, upSet, out error);
                 // Returns null on any error text, regardless of what ds holds.
                 if (string.IsNullOrEmpty(error))
                     return ds;

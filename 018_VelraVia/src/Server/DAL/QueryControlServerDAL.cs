@@ -16,7 +16,7 @@ namespace VelraVia.Server.DAL
             param.Add("WFPIP", wfpip);
             string build = BuildParam(param);
             string error = string.Empty;
-            DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, ref error);
+            DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, out error);
             if (string.IsNullOrEmpty(error))
                 return ds;
             else
@@ -35,7 +35,7 @@ namespace VelraVia.Server.DAL
             }
             string build = BuildParam(param);
             string error = string.Empty;
-            DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, ref error);
+            DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL(workTableName, 0, build, loginuser, out error);
             // Null means the service reported an error; an empty result is passed back unchanged.
             if (string.IsNullOrEmpty(error))
                 return ds;

@@ -279,7 +279,7 @@ namespace QualeNo.Helper.VelteLio
                     stream = saveDialog.OpenFile();
                     strPath = saveDialog.FileName;
                     if (strPath.Equals("")) return false;
-                    if (strPath.IndexOf(":") < 0) return false;
+                    if (!Path.IsPathRooted(strPath)) return false;
                     StreamWriter writer = null;
                     string strHeader = "";
                     try

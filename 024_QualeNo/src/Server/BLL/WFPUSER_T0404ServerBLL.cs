@@ -9,6 +9,7 @@ using TALVENO.Helper;
 using QualeNo.Client.BLL;
 using QualeNo.Server.DAL;
 using QualeNo.Client.DAL.TradeNumber;
+using WFPUSER_T0404ServerDAL = QualeNo.Server.DAL.WFPUSER_T0404ServerDAL;
 namespace QualeNo.Server.BLL
 {
     /// <summary>

@@ -238,7 +238,7 @@ namespace QualeNo.View.ThermalPrint {
                     xml.Append(string.Format("<checkword>{0}</checkword>", password));
                     xml.Append("</tporder>");
 
-                    string response = QualeNo.Helper.VelteLio.HttpClientUtil.getResult(serviceUrl, xml.ToString(), password);
+                    string response = MeldeNix.HttpClientUtility.AssignedNumSF(serviceUrl, xml.ToString(), password);
                     DataSet dsResponse = CommHelper.XmlToDataSet(response);
                     CommHelper.WriteError("顺丰上传报文：" + HideSecret(xml.ToString(), password));
                     CommHelper.WriteError("顺丰返回结果：" + response);

@@ -163,6 +163,9 @@ namespace wfp.classlibrary
         /// </summary>
         public static void showBusyState(string name, string msg)
         {
+            // The busy window runs on a second UI thread; under Mono it would draw while the main window draws, which
+            // libgdiplus (pango) does not survive (an occasional SIGSEGV). There no busy window is shown.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             IOctrl.busy_Start(msg);
         }
 
@@ -171,6 +174,7 @@ namespace wfp.classlibrary
         /// </summary>
         public static void closeBusyState()
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             IOctrl.Busy_Stop();
         }
 
