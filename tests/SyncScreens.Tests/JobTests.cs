@@ -252,6 +252,9 @@ namespace SyncScreens.Tests
                 Assert.True(Ui.Pump(() => (string)Item("5203")["approve_status"] == "onsale"), Ui.Field<RichTextBox>(f, "com_richTB_Mess").Text);
             }
             Assert.Equal("3", (string)Item("5203")["num"]);
+            // The listing ends by logging and showing the goods again: the next choice waits for the list.
+            Assert.True(Ui.Pump(() => Db.Count("SELECT COUNT(*) FROM demo000001.sync_goods_log WHERE 操作结果 LIKE '%成功'") == 1 && goods(f).Columns.Count > 0 && goods(f).Rows.Count > 0));
+            Ui.Pump(500);
             choose(f, "BAG-01");
             using (new DialogWatcher())
             {
