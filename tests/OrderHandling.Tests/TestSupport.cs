@@ -299,8 +299,18 @@ namespace OrderHandling.Tests
         public Func<Form, bool> Handler;
         public bool No;
 
+        // 018's MessageBoxExt starts a 2 s timer with each box it shows, which then closes whichever open window has the
+        // caption last used ("提示" for nearly all). When the watcher has answered that box already, the timer closes a
+        // later box of the same caption instead (the next step's, or the next test's: a test takes about 2 s), often
+        // before the watcher's next tick has read or answered it, so the test waits for a message that came and went.
+        // While the watcher answers the boxes, the boxes shown get a closing time beyond the test run.
+        static readonly FieldInfo s_BoxInterval = typeof(VelraVia.Commons.MessageBoxExt).GetField("_Interval", BindingFlags.NonPublic | BindingFlags.Static);
+        readonly object m_BoxInterval;
+
         public DialogWatcher()
         {
+            m_BoxInterval = s_BoxInterval.GetValue(null);
+            s_BoxInterval.SetValue(null, (int)TimeSpan.FromHours(1).TotalMilliseconds);
             m_Timer.Interval = 60;
             m_Timer.Tick += tick;
             m_Timer.Start();
@@ -367,6 +377,7 @@ namespace OrderHandling.Tests
         {
             m_Timer.Stop();
             m_Timer.Dispose();
+            s_BoxInterval.SetValue(null, m_BoxInterval);
         }
     }
 }
