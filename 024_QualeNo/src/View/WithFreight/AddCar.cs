@@ -10,123 +10,31 @@ namespace QualeNo.View.WithFreight
     /// <summary>
     /// 添加配货车:名称和条码都要填,且不能与已有的配货车重复;保存成功返回 DialogResult.Yes
     /// </summary>
-    public class AddCar : Form
+    public class AddCar : NameCodeForm
     {
-        private Label label1;
-        private Label label2;
-        private TextBox txtName;
-        private TextBox txtCode;
-        private Button btnSave;
-        private Button btnCancel;
-
         /// <summary>
         /// 已有的配货车(查重用)
         /// </summary>
         public DataTable DTCar { get; set; }
 
-        public AddCar()
+        public AddCar() : base("AddCar", "配货车")
         {
-            InitializeComponent();
-            ZendazoPublic.SetFormICO(this);
         }
 
-        private void btnSave_Click(object sender, EventArgs e)
+        protected override DataTable Existing { get { return DTCar; } }
+
+        protected override string Add(WFPUSER_T0473ServerBLL bll, string name, string code)
         {
-            string name = txtName.Text.Trim();
-            string code = txtCode.Text.Trim();
-            if (name == "" || code == "")
-            {
-                MessageBox.Show("请填写配货车名称和配货车条码！", "提示");
-                return;
-            }
-            if (DTCar != null)
-            {
-                foreach (DataRow dr in DTCar.Rows)
-                {
-                    if (dr["配货车名称"].ToString().Trim() == name || dr["配货车条码"].ToString().Trim() == code)
-                    {
-                        MessageBox.Show("配货车名称或条码已存在！", "提示");
-                        return;
-                    }
-                }
-            }
-            WFPUSER_T0473ServerBLL bll = new WFPUSER_T0473ServerBLL();
             bll.AddCar(name, code);
-            if (!string.IsNullOrEmpty(bll.Err))
-            {
-                MessageBox.Show("添加配货车失败：" + bll.Err, "提示");
-                return;
-            }
-            this.DialogResult = DialogResult.Yes;
-            this.Close();
-        }
-
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        private void InitializeComponent()
-        {
-            this.label1 = new Label();
-            this.label2 = new Label();
-            this.txtName = new TextBox();
-            this.txtCode = new TextBox();
-            this.btnSave = new Button();
-            this.btnCancel = new Button();
-            this.SuspendLayout();
-            this.label1.Location = new Point(12, 15);
-            this.label1.Size = new Size(80, 20);
-            this.label1.Text = "配货车名称：";
-            this.txtName.Location = new Point(96, 12);
-            this.txtName.Name = "txtName";
-            this.txtName.Size = new Size(180, 21);
-            this.label2.Location = new Point(12, 45);
-            this.label2.Size = new Size(80, 20);
-            this.label2.Text = "配货车条码：";
-            this.txtCode.Location = new Point(96, 42);
-            this.txtCode.Name = "txtCode";
-            this.txtCode.Size = new Size(180, 21);
-            this.btnSave.Location = new Point(96, 76);
-            this.btnSave.Name = "btnSave";
-            this.btnSave.Size = new Size(75, 23);
-            this.btnSave.Text = "保存";
-            this.btnSave.Click += new EventHandler(this.btnSave_Click);
-            this.btnCancel.Location = new Point(201, 76);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(75, 23);
-            this.btnCancel.Text = "取消";
-            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            this.ClientSize = new Size(292, 112);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.txtName);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.txtCode);
-            this.Controls.Add(this.btnSave);
-            this.Controls.Add(this.btnCancel);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "AddCar";
-            this.Text = "添加配货车";
-            this.ResumeLayout(false);
-            this.PerformLayout();
+            return bll.Err;
         }
     }
 
     /// <summary>
     /// 给配货车(CarID)添加配货篮:名称和条码都要填,且不能与这辆车已有的配货篮重复;保存成功返回 DialogResult.Yes
     /// </summary>
-    public class AddBasket : Form
+    public class AddBasket : NameCodeForm
     {
-        private Label label1;
-        private Label label2;
-        private TextBox txtName;
-        private TextBox txtCode;
-        private Button btnSave;
-        private Button btnCancel;
-
         /// <summary>
         /// 配货车编号
         /// </summary>
@@ -137,11 +45,45 @@ namespace QualeNo.View.WithFreight
         /// </summary>
         public DataTable DTBasket { get; set; }
 
-        public AddBasket()
+        public AddBasket() : base("AddBasket", "配货篮")
         {
-            InitializeComponent();
+        }
+
+        protected override DataTable Existing { get { return DTBasket; } }
+
+        protected override string Add(WFPUSER_T0473ServerBLL bll, string name, string code)
+        {
+            bll.AddBasket(name, code, CarID);
+            return bll.Err;
+        }
+    }
+
+    /// <summary>
+    /// The dialog of AddCar and AddBasket: a name and a code of the thing (配货车 / 配货篮), both required and neither
+    /// standing in Existing's 名称 / 条码 columns; saved through Add.
+    /// </summary>
+    public abstract class NameCodeForm : Form
+    {
+        private readonly string m_Thing;
+        private Label label1;
+        private Label label2;
+        private TextBox txtName;
+        private TextBox txtCode;
+        private Button btnSave;
+        private Button btnCancel;
+
+        protected NameCodeForm(string formName, string thing)
+        {
+            m_Thing = thing;
+            InitializeComponent(formName);
             ZendazoPublic.SetFormICO(this);
         }
+
+        /// <summary>The things there are already (查重用); null when not known.</summary>
+        protected abstract DataTable Existing { get; }
+
+        /// <summary>Saves the new thing; returns the BLL's error text (empty when saved).</summary>
+        protected abstract string Add(WFPUSER_T0473ServerBLL bll, string name, string code);
 
         private void btnSave_Click(object sender, EventArgs e)
         {
@@ -149,25 +91,24 @@ namespace QualeNo.View.WithFreight
             string code = txtCode.Text.Trim();
             if (name == "" || code == "")
             {
-                MessageBox.Show("请填写配货篮名称和配货篮条码！", "提示");
+                MessageBox.Show("请填写" + m_Thing + "名称和" + m_Thing + "条码！", "提示");
                 return;
             }
-            if (DTBasket != null)
+            if (Existing != null)
             {
-                foreach (DataRow dr in DTBasket.Rows)
+                foreach (DataRow dr in Existing.Rows)
                 {
-                    if (dr["配货篮名称"].ToString().Trim() == name || dr["配货篮条码"].ToString().Trim() == code)
+                    if (dr[m_Thing + "名称"].ToString().Trim() == name || dr[m_Thing + "条码"].ToString().Trim() == code)
                     {
-                        MessageBox.Show("配货篮名称或条码已存在！", "提示");
+                        MessageBox.Show(m_Thing + "名称或条码已存在！", "提示");
                         return;
                     }
                 }
             }
-            WFPUSER_T0473ServerBLL bll = new WFPUSER_T0473ServerBLL();
-            bll.AddBasket(name, code, CarID);
-            if (!string.IsNullOrEmpty(bll.Err))
+            string err = Add(new WFPUSER_T0473ServerBLL(), name, code);
+            if (!string.IsNullOrEmpty(err))
             {
-                MessageBox.Show("添加配货篮失败：" + bll.Err, "提示");
+                MessageBox.Show("添加" + m_Thing + "失败：" + err, "提示");
                 return;
             }
             this.DialogResult = DialogResult.Yes;
@@ -180,7 +121,7 @@ namespace QualeNo.View.WithFreight
             this.Close();
         }
 
-        private void InitializeComponent()
+        private void InitializeComponent(string formName)
         {
             this.label1 = new Label();
             this.label2 = new Label();
@@ -191,13 +132,13 @@ namespace QualeNo.View.WithFreight
             this.SuspendLayout();
             this.label1.Location = new Point(12, 15);
             this.label1.Size = new Size(80, 20);
-            this.label1.Text = "配货篮名称：";
+            this.label1.Text = m_Thing + "名称：";
             this.txtName.Location = new Point(96, 12);
             this.txtName.Name = "txtName";
             this.txtName.Size = new Size(180, 21);
             this.label2.Location = new Point(12, 45);
             this.label2.Size = new Size(80, 20);
-            this.label2.Text = "配货篮条码：";
+            this.label2.Text = m_Thing + "条码：";
             this.txtCode.Location = new Point(96, 42);
             this.txtCode.Name = "txtCode";
             this.txtCode.Size = new Size(180, 21);
@@ -221,8 +162,8 @@ namespace QualeNo.View.WithFreight
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "AddBasket";
-            this.Text = "添加配货篮";
+            this.Name = formName;
+            this.Text = "添加" + m_Thing;
             this.ResumeLayout(false);
             this.PerformLayout();
         }
