@@ -207,6 +207,11 @@ namespace TorroTor
                         }
                     }
                 }//"<success>true</success>"
+                else
+                {
+                    result.resultCode = DeliveryResultCode.失败;
+                    result.errMsg = "发货失败,获取订单明细失败:" + DataHelper.GetNodeText(json, "message");
+                }
 
 
             }

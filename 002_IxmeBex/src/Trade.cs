@@ -1031,9 +1031,9 @@ namespace IxmeBex
             }
             //运费
             if (shippingdiscount > 0)
-                youfei_ShippingPrice = shippingprice - shippingdiscount;
+                youfei_ShippingPrice += shippingprice - shippingdiscount;
             else
-                youfei_ShippingPrice = shippingprice;
+                youfei_ShippingPrice += shippingprice;
             #endregion
 
 

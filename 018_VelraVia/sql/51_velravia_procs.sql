@@ -458,7 +458,8 @@ BEGIN
   DROP TEMPORARY TABLE IF EXISTS vv_target;
 END$$
 
--- 订单反确认: ticked 已确认 orders of the tab that are not shipped go back to 未确认 (an 已审核 order back to 待审核).
+-- 订单反确认: ticked orders of the tab that the client lets through (paid and 未确认, or cash on delivery)
+-- and that are not shipped go back to 未确认 (an 已审核 order back to 待审核).
 CREATE PROCEDURE vv_unconfirm(p_user varchar(50), p_tab varchar(20))
 BEGIN
   DECLARE v_ok int DEFAULT 0;
@@ -466,10 +467,12 @@ BEGIN
   SELECT COUNT(*) INTO v_all FROM vv_order WHERE 选择 = 1 AND 选择人 = p_user AND vv_in_tab(p_tab, 表名称, 是否截单);
   INSERT INTO vv_orderlog (订单编号, 操作类型, 操作内容, 操作人, 操作时间)
   SELECT 订单编号, '反确认', '订单反确认', p_user, NOW() FROM vv_order
-  WHERE 选择 = 1 AND 选择人 = p_user AND vv_in_tab(p_tab, 表名称, 是否截单) AND 处理状态 = '已确认' AND 发货状态 = '未发货';
+  WHERE 选择 = 1 AND 选择人 = p_user AND vv_in_tab(p_tab, 表名称, 是否截单)
+    AND (付款状态 = '已付款' AND 处理状态 = '未确认' OR 是否货到付款 <> 0) AND 发货状态 = '未发货';
   UPDATE vv_order SET 处理状态 = '未确认', 财审状态 = '未财审', 表名称 = IF(表名称 = 'WFPUSER_T0404', 'WFPUSER_T0625', 表名称),
     审单时间 = NULL, 财审时间 = NULL, Version = Version + 1, 选择 = 0, 选择人 = ''
-  WHERE 选择 = 1 AND 选择人 = p_user AND vv_in_tab(p_tab, 表名称, 是否截单) AND 处理状态 = '已确认' AND 发货状态 = '未发货';
+  WHERE 选择 = 1 AND 选择人 = p_user AND vv_in_tab(p_tab, 表名称, 是否截单)
+    AND (付款状态 = '已付款' AND 处理状态 = '未确认' OR 是否货到付款 <> 0) AND 发货状态 = '未发货';
   SET v_ok = ROW_COUNT();
   SELECT CONCAT('反确认成功', v_ok, '条,', v_all - v_ok, '条不满足条件') AS msg;
 END$$

@@ -140,7 +140,7 @@ CREATE PROCEDURE fin_menu_import()
 BEGIN
   CALL fin_list('导入类型');
   CALL fin_list('店铺');
-  SELECT '支付宝' AS 导入类型;
+  SELECT '支付宝' AS 导入类型, '天猫旗舰店' AS 店铺;
 END$$
 
 -- WT_USR_T1592_62: FrmImportCsv.
@@ -533,7 +533,7 @@ END$$
 
 -- WT_USR_T1592_18: checks a receipt sheet (FrmImportCsv) and answers it in the receipt layout:
 -- 错误信息 (empty when the sheet is fine), then the rows with the order each one belongs to (by 快递单号 for
--- cash on delivery, else by the platform order number).
+-- cash on delivery, else by the platform order number), 付款凭证号 first (the form reads an empty first cell as no data).
 CREATE PROCEDURE fin_csv_preview(p_importtype VARCHAR(20), p_frmtype VARCHAR(20))
 main: BEGIN
   DECLARE v_bad VARCHAR(200);
@@ -557,7 +557,7 @@ main: BEGIN
   END IF;
   SELECT IFNULL(v_bad, '') AS 错误信息;
   IF v_bad IS NULL THEN
-    SELECT c.快递单号, c.外部订单编号, IFNULL(o.订单编号, '') AS 订单编号, IFNULL(o.买家ID, '') AS 买家ID, c.付款凭证号, c.收入金额,
+    SELECT c.付款凭证号, c.快递单号, c.外部订单编号, IFNULL(o.订单编号, '') AS 订单编号, IFNULL(o.买家ID, '') AS 买家ID, c.收入金额,
            c.收款日期, c.备注, IF(o.单据编号 IS NULL, '未找到订单', '已匹配订单') AS 匹配结果
     FROM fin_csv c
     LEFT JOIN fin_order o ON o.单据编号 = (SELECT MIN(x.单据编号) FROM fin_order x

@@ -208,12 +208,17 @@ END$$
 -- WT_USR_T0934_44 / _53: the lines of one order / of the uploaded orders (tempinto.订单编号).
 CREATE OR REPLACE PROCEDURE qn_order_detail(IN p_order VARCHAR(40))
 BEGIN
+  IF p_order IS NOT NULL THEN
+  SELECT i.parentid, i.订单编号, i.产品编号, i.条形码, i.产品名称, i.规格, i.订货数量, i.成交价, i.产品总价, i.优惠, i.产品运费,
+         i.重量小计, i.成交金额, i.报价总金额, i.打折金额, i.折扣分摊金额, i.审核备注, i.产品备注, i.库位产品备注, i.库位名称
+    FROM qn_order_item i WHERE i.订单编号 = p_order ORDER BY i.objid;
+  ELSE
   SELECT i.parentid, i.订单编号, i.产品编号, i.条形码, i.产品名称, i.规格, i.订货数量, i.成交价, i.产品总价, i.优惠, i.产品运费,
          i.重量小计, i.成交金额, i.报价总金额, i.打折金额, i.折扣分摊金额, i.审核备注, i.产品备注, i.库位产品备注, i.库位名称
     FROM qn_order_item i
-   WHERE (p_order IS NOT NULL AND i.订单编号 = p_order)
-      OR (p_order IS NULL AND i.订单编号 IN (SELECT 订单编号 FROM tempinto))
+   WHERE i.订单编号 IN (SELECT 订单编号 FROM tempinto)
    ORDER BY i.订单编号, i.objid;
+  END IF;
 END$$
 
 -- Writes one line of the print log.

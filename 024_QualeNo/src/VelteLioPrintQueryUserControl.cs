@@ -389,6 +389,7 @@ namespace QualeNo
             panel1.Location = new Point(660, 30);
             panel3.Location = new Point(750, 46);
             panel4.Location = new Point(680, 5);
+            btnOk.Location = new Point(649, 140);
         }
         public void btnok(object sender, EventArgs e)
         {

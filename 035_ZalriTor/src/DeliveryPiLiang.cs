@@ -404,7 +404,7 @@ namespace ZalriTor
                                 j++;
                                 sb.Append( "<item>");
                                 // Each matching row becomes one package. Its goods are nested
-                                // items, followed by the shared transport_no.
+                                // items, followed by the row's own 快递单号.
                                 Dictionary<string, string> dicPackage = splitData(child_msg);
                                 foreach (KeyValuePair<string, string> kvp in dicPackage)
                                 {
@@ -414,7 +414,7 @@ namespace ZalriTor
                                     sb.Append(kvp.Value);
                                     sb.Append("</amount></item>");
                                 }
-                                sb.Append("<transport_no>" + transport_no + "</transport_no></item>");
+                                sb.Append("<transport_no>" + drData.Rows[z]["快递单号"] + "</transport_no></item>");
                             }
                             // j counts matching rows added as packages. packNumber is compared as
                             // text, so "02" never equals "2" and the loop then runs to the end of

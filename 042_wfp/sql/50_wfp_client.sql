@@ -45,6 +45,8 @@ INSERT INTO sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
 
 -- A delete answers an empty result set: FormWork shows the first cell of a reply row as a message.
 -- Work W_WFPDEMO: orders (paged, searchable) -> order lines in a frame; a link button starts the demo plug-in.
+-- Work WK_WFPDOC: one table, no next table (a link to itself would make its own current row's keys the
+-- defaults of its new rows).
 INSERT INTO wt_workflow (Objname, Objjc, Objexplain, StartWork, ISWF, Part)
 VALUES ('WF_WFPDEMO', 'WFP演示', 'wfp.exe 演示工作流', 'W_WFPDEMO', 0, '042_wfp');
 INSERT INTO wt_work (Objname, Objjc, Objexplain, WorkFlow, StartForm, FormType, AutoClose, Resizable, Toolbar, Status, WinType, WinState, WinWidth, WinHeight, Part) VALUES
@@ -53,7 +55,7 @@ INSERT INTO wt_work (Objname, Objjc, Objexplain, WorkFlow, StartForm, FormType, 
 INSERT INTO wt_showpanel (WorkName, Objname, Objjc, WorkTable, WorkTableJc, NextWorkTable, NextWorkTableJc, Target, Grade, objorder, DefaultBtn, Memo, Part) VALUES
 ('W_WFPDEMO', 'L_WFP_Order', '明细', 'WT_WFP_Order', '订单', 'WT_WFP_OrderLine', '订单明细', 'frame', 1, 1, 0, NULL, '042_wfp'),
 ('W_WFPDEMO', 'L_WFP_Plugin', '插件', 'WT_WFP_Order', '订单', 'WT_WFP_Plugin', '插件', 'window', 1, 2, 0, NULL, '042_wfp'),
-('WK_WFPDOC', 'L_WFP_Doc', '资料', 'WT_WFP_Doc', '资料', 'WT_WFP_Doc', '资料', 'tab', 1, 1, 0, NULL, '042_wfp');
+('WK_WFPDOC', 'L_WFP_Doc', '资料', 'WT_WFP_Doc', '资料', NULL, NULL, 'tab', 1, 1, 0, NULL, '042_wfp');
 INSERT INTO wt_worktablelink (Objname, WinType, Part) VALUES
 ('L_WFP_Order', 'A', '042_wfp'),
 ('L_WFP_Plugin', 'A', '042_wfp'),

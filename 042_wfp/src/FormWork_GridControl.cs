@@ -389,10 +389,13 @@ namespace wfp
 			{
 				string dgvName = selfDgv.Name.Replace("DG_", "");
 
-				// The menu is rebuilt on every right click, so the previous one is disposed first.
+				// The menu is rebuilt on every right click, so the previous one is disposed first. Its export entry
+				// is the grid's own and goes into the new menu, so it is taken out before (Mono draws a disposed
+				// item blank).
 				ContextMenuStrip oldMenu = selfDgv.conMenudgv;
 				if (oldMenu != null)
 				{
+					oldMenu.Items.Remove(selfDgv.tsmenuOut);
 					oldMenu.Dispose();
 				}
 				selfDgv.conMenudgv = new ContextMenuStrip();

@@ -315,8 +315,8 @@ INSERT INTO wms_store (仓储, 库房, 库房编码, parentID, appKey, customer)
 ('科捷', '科捷南京仓', 'KJ-NJ01', '', '', ''),
 -- 标杆物流: SetKey2/3 = BMLQuery login and password, SetKey4 = 标杆's customer code
 ('标杆物流', '标杆昆山仓', 'BG-KS01', 'BGLOGIN01', 'bgpwd01', 'BGCUST01'),
--- 百世: the client is not in the code (ClsBaishiWuliuBLL reports every operation as not supported)
-('百世', '百世杭州仓', 'BS-HZ01', '', '', '');
+-- 百世: SetKey1..4 = warehouse code, partner id, partner key, customer code
+('百世', '百世杭州仓', 'BS-HZ01', 'BSPARTNER01', 'bskey01', 'BSCUST01');
 
 INSERT INTO wms_shop (objname) VALUES ('淘宝旗舰店'), ('京东专营店');
 
@@ -846,8 +846,17 @@ INSERT INTO wms_stock_item (出入库单号, 商品条形码, 产品名称, 库�
 ('BG-IN-2001', '6910000000015', '儿童积木', '100', '30.00'),
 ('BG-IN-2002', '6910000000022', '拼图', '60', '20.00');
 
--- 百世: the stock documents can be listed; 执行 reports that the 百世 client is not there
+-- 百世 (ClsBaishiWuliuBLL sends each stock document as JSON bizData; BS-IN-2004 names an item 百世 does not have)
 INSERT INTO wms_cols (仓储类型, 操作类型, 源表, 键, 列, 条件, 明细表, 明细列) VALUES
-('百世', '读取出入库单', 'wms_stock', '出入库单号', '选择, 出入库单号, 出入库类别, 备注, 同步标记', '同步标记 = ''未导入''', 'wms_stock_item', '出入库单号, 商品条形码, 库存数量');
-INSERT INTO wms_stock (仓储类型, 库房编码, 出入库单号, 出入库类别, 备注) VALUES ('百世', 'BS-HZ01', 'BS-IN-2001', '入库', '采购入库');
-INSERT INTO wms_stock_item (出入库单号, 商品条形码, 产品名称, 库存数量) VALUES ('BS-IN-2001', '6911000000011', '收纳箱', '20');
+('百世', '读取出入库单', 'wms_stock', '出入库单号', '选择, 出入库单号, 出入库类别, 备注, 同步标记, 操作结果', '同步标记 = ''未导入''', 'wms_stock_item', '出入库单号, 商品条形码, 库存数量');
+INSERT INTO wms_stock (仓储类型, 库房编码, 出入库单号, 出入库类别, 备注) VALUES
+('百世', 'BS-HZ01', 'BS-IN-2001', '入库', '采购入库'),
+('百世', 'BS-HZ01', 'BS-IN-2002', '入库', '采购入库'),
+('百世', 'BS-HZ01', 'BS-OUT-2003', '出库', '调拨出库'),
+('百世', 'BS-HZ01', 'BS-IN-2004', '入库', '新品入库');
+INSERT INTO wms_stock_item (出入库单号, 商品条形码, 产品名称, 库存数量) VALUES
+('BS-IN-2001', '6911000000011', '收纳箱', '20'),
+('BS-IN-2001', '6911000000028', '晾衣架', '50'),
+('BS-IN-2002', '6911000000028', '晾衣架', '30'),
+('BS-OUT-2003', '6911000000011', '收纳箱', '4'),
+('BS-IN-2004', '6911000000099', '未备案的商品', '10');

@@ -774,6 +774,10 @@ namespace DevExpress.XtraEditors
             Appearance = new AppearanceObject();
             Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
             UseVisualStyleBackColor = true;
+            // Mono's Button draws its caption only where a whole line fits inside its 4 px margins (none on a 20 px
+            // high button); the DevExpress button always draws it, so the line limit (TextBoxControl) is taken off.
+            var flags = typeof(ButtonBase).GetField("text_format_flags", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            if (flags != null) flags.SetValue(this, (TextFormatFlags)flags.GetValue(this) & ~TextFormatFlags.TextBoxControl);
         }
         public AppearanceObject Appearance { get; private set; }
         public LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new LookAndFeel.UserLookAndFeel();

@@ -112,6 +112,13 @@ namespace DevExpress.XtraGrid
             set { dataMember = value ?? ""; if (!initializing && dataSource != null) BindMainView(); }
         }
 
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            var v = mainView as ColumnView;
+            if (v != null && Parent != null) v.PopulateIfEmpty();
+        }
+
         void EnsureMainView()
         {
             if (mainView == null) MainView = CreateDefaultView();

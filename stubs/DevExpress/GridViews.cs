@@ -330,7 +330,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (GridControl == null) return;
             int prev = focused;
             SetList(GridControl.ResolveList());
-            if (Columns.Count == 0 && list != null && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
+            // A grid bound before it is placed makes its columns when placed (DevExpress makes them when the grid
+            // loads), so that the columns its code adds in between are not doubled.
+            if (GridControl.Parent != null) PopulateIfEmpty();
             unbound.Clear();
             BuildColumns();
             focused = GridControl.InvalidRowHandle;
@@ -339,6 +341,11 @@ namespace DevExpress.XtraGrid.Views.Base
             RaiseDataSourceChanged();
             int now = rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
             SetFocusedRowCore(now, now >= 0, prev);
+        }
+
+        internal void PopulateIfEmpty()
+        {
+            if (Columns.Count == 0 && list != null && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
         }
 
         void SetList(IList newList)
@@ -926,7 +933,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Makes a visible column for every field of the data source.</summary>
         public override void PopulateColumns()
         {
-            if (list == null) return;
+            if (list == null) { Columns.Clear(); return; }
             BeginUpdate();
             Columns.Clear();
             var pds = ListBindingHelper.GetListItemProperties(list);

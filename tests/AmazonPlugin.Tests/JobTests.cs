@@ -33,7 +33,9 @@ namespace AmazonPlugin.Tests
         {
             Env.Put(s =>
             {
-                s.Orders.Add(Env.Order("C01-0000001-0000001", "Unshipped", 5, Env.Item("I1", "SKU-A", 2, 100), Env.Item("I2", "SKU-B", 1, 30)));
+                var two = Env.Order("C01-0000001-0000001", "Unshipped", 5, Env.Item("I1", "SKU-A", 2, 100), Env.Item("I2", "SKU-B", 1, 30));
+                two.Items[1].ShippingPrice = 0;
+                s.Orders.Add(two);
                 var invoiced = Env.Order("C01-0000001-0000002", "PartiallyShipped", 4, Env.Item("I3", "SKU-A", 1, 50));
                 invoiced.InvoiceRequired = true;
                 invoiced.InvoiceTitle = "杭州某公司";
@@ -47,10 +49,12 @@ namespace AmazonPlugin.Tests
 
             Assert.Equal("成功", run["是否成功"]);
             DataTable orders = Env.Query("SELECT 订单编号, JSON_VALUE(数据, '$.\"收货人姓名\"') AS 收货人, JSON_VALUE(数据, '$.\"宝贝总数量\"') AS 数量, " +
-                "JSON_VALUE(数据, '$.\"发票抬头\"') AS 发票 FROM T接口_订单中转表 WHERE 主帐号 = @p0 AND 店铺编号 = 'AT1' ORDER BY 订单编号", Env.Account);
+                "JSON_VALUE(数据, '$.\"发票抬头\"') AS 发票, JSON_VALUE(数据, '$.\"买家应付邮费\"') AS 邮费 FROM T接口_订单中转表 WHERE 主帐号 = @p0 AND 店铺编号 = 'AT1' ORDER BY 订单编号", Env.Account);
             Assert.Equal(new[] { "C01-0000001-0000001", "C01-0000001-0000002" }, orders.Rows.Cast<DataRow>().Select(r => (string)r["订单编号"]));
             Assert.Equal("收货人01", orders.Rows[0]["收货人"]);
             Assert.Equal("3", orders.Rows[0]["数量"]);
+            // the order's postage: 10 on its first line, 0 on its second
+            Assert.Equal("10", orders.Rows[0]["邮费"]);
             Assert.Equal("杭州某公司", orders.Rows[1]["发票"]);
             Assert.Equal(3, Env.Query("SELECT * FROM T接口_订单明细中转表 WHERE 主帐号 = @p0 AND 店铺编号 = 'AT1'", Env.Account).Rows.Count);
             Assert.NotEmpty(Directory.GetFiles(Env.Files("AT1", "订单下载"), "*Trade.csv", SearchOption.AllDirectories));

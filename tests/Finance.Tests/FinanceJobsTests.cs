@@ -489,6 +489,90 @@ namespace Finance.Tests
         }
 
         [Fact]
+        public void A_tenpay_statement_is_imported_for_the_shop_the_form_starts_with()
+        {
+            // The shop list is hidden: the user picks only the import type and the file.
+            string[] head = { "商家订单号", "财付通订单号", "类型", "交易对方", "交易对方名称", "收入", "支出", "账户金额", "交易信息", "交易时间" };
+            string file = WriteXls("finance-tenpay.xls", head,
+                new[] { "JD3101", "CFT3101", "收款", "jd_erin", "Erin", "66.00", "", "66.00", "毛巾", "2026-12-10 10:00:00" },
+                new[] { "JD3102", "CFT3102", "收款", "jd_finn", "Finn", "12.50", "", "78.50", "杯垫", "2026-12-10 11:00:00" });
+            FrmRecon1 bills = m_Program.Open<FrmRecon1>("平台核销对账单");
+            bool started = false, done = false;
+            m_Dialogs.Handler = f =>
+            {
+                if (!(f is FrmImportBill)) return false;
+                if (!started)
+                {
+                    started = true;
+                    Ui.Field<ComboBox>(f, "cmbImportType").SelectedValue = "财付通";
+                    Ui.Field<TextEdit>(f, "txtFilePath").Text = file;
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        Ui.Field<SimpleButton>(f, "btnImportandpreview").PerformClick();
+                        Ui.Field<SimpleButton>(f, "btnImport").PerformClick();
+                    }));
+                }
+                else if (!done && (m_Dialogs.Said("成功导入") || m_Dialogs.Said("请选择所属店铺")))
+                {
+                    done = true;
+                    f.Close();
+                }
+                return true;
+            };
+            Click(bills, "btnItemImport");
+            Assert.True(Said("成功导入：2条"), m_Dialogs.All);
+            Assert.Equal("2 天猫旗舰店", Db("SELECT CONCAT(COUNT(*), ' ', MIN(所属店铺)) FROM demo000001.fin_bill WHERE 单据类型 = '财付通' AND 业务流水号 LIKE 'CFT31%'"));
+        }
+
+        [Fact]
+        public void Retail_receipts_are_previewed_by_the_server_and_imported()
+        {
+            string[] head = { "业务流水号", "商户订单号", "账务流水号", "业务类型", "交易渠道", "收入金额", "支出金额", "账户余额", "发生时间", "对方账号", "备注" };
+            string file = WriteXls("finance-retail.xls", head,
+                new[] { "ZFB3001", "T200P5101002", "CW3001", "交易付款", "淘宝", "88.50", "", "1000.00", "2026-12-10 10:00:00", "tb_bob@example.com", "" },
+                new[] { "ZFB3002", "T200P5109999", "CW3002", "交易付款", "淘宝", "20.00", "", "1020.00", "2026-12-10 11:00:00", "", "" });
+            FrmImportCsv form = m_Program.Open<FrmImportCsv>("零售收款导入");
+            Ui.Field<TextEdit>(form, "txtFilePath").Text = file;
+            Click(form, "btnImportandpreview");
+            Assert.Equal(2, ((DataTable)Ui.Field<DevExpress.XtraGrid.GridControl>(form, "grdList").DataSource).Rows.Count);
+            // The preview shows the server's columns, not the sheet's.
+            Assert.NotNull(((DevExpress.XtraGrid.Views.Grid.GridView)Ui.Field<DevExpress.XtraGrid.GridControl>(form, "grdList").MainView).Columns["匹配结果"]);
+            Ui.Field<ComboBox>(form, "cmbClearForm").SelectedValue = "支付宝";
+            Ui.Field<ComboBox>(form, "cmbShopList").SelectedValue = "天猫旗舰店";
+            Ui.Field<ComboBox>(form, "cmbStorage").SelectedValue = "上海仓";
+            Ui.Field<ComboBox>(form, "cmbBank").SelectedValue = "支付宝账户";
+            Click(form, "btnImport");
+            Assert.True(Said("成功导入：2条"), m_Dialogs.All);
+            Assert.Equal("零售买家 导入 SO0002 88.50", Db("SELECT CONCAT(收款类型, ' ', 收款来源, ' ', 订单编号, ' ', 收款金额) FROM demo000001.fin_receipt WHERE 付款凭证号 = 'ZFB3001'"));
+        }
+
+        [Fact]
+        public void The_forms_buttons_draw_their_captions()
+        {
+            FrmRecon form = m_Program.Open<FrmRecon>("零售收款单");
+            SimpleButton search = Ui.Field<SimpleButton>(form, "btnSearch");
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(search.Width, search.Height))
+            {
+                search.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, search.Width, search.Height));
+                // Dark pixels inside the border are the caption 查询.
+                int dark = 0;
+                for (int x = 4; x < search.Width - 4; x++)
+                    for (int y = 4; y < search.Height - 4; y++)
+                        if (bmp.GetPixel(x, y).GetBrightness() < 0.5) dark++;
+                Assert.True(dark > 20, "dark pixels: " + dark);
+            }
+        }
+
+        [Fact]
+        public void The_forms_list_shows_each_column_once()
+        {
+            m_Program.Open<FrmRecon>("零售收款单");
+            DevExpress.XtraGrid.GridControl list = Ui.Find<DevExpress.XtraGrid.GridControl>(m_Program.Main, "DG_WT_BRAVARIO_Form");
+            GridView view = (GridView)list.MainView;
+            Assert.Equal("编号 名称 窗体 类型", string.Join(" ", view.VisibleColumns.Select(c => c.Caption)));
+        }
+
+        [Fact]
         public void The_empty_template_workbook_is_written_with_the_statement_headers()
         {
             string path = Path.Combine(Path.GetTempPath(), "finance-template-" + Guid.NewGuid().ToString("N") + ".xls");

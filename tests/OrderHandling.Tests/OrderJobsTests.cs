@@ -102,6 +102,44 @@ namespace OrderHandling.Tests
         }
 
         [Fact]
+        public void Product_pictures_from_the_server_leave_its_calls_free()
+        {
+            // The products' pictures are images uploaded to the server, which serves them at /uploadimage/.
+            string images = System.IO.Path.Combine(Ui.Field<string>(m_Server, "m_Files"), "uploadimage");
+            foreach (string product in new[] { "P1001", "P1002" })
+            {
+                using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8))
+                {
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
+                        g.Clear(product == "P1001" ? System.Drawing.Color.Red : System.Drawing.Color.Green);
+                    b.Save(System.IO.Path.Combine(images, product + ".png"), System.Drawing.Imaging.ImageFormat.Png);
+                }
+            }
+            Ui.Exec("UPDATE demo000001.vv_product SET 图片 = CONCAT(@p0, 产品编号, '.png')", "http://" + m_Server.Address + "/uploadimage/");
+            Ui.Find<DevExpress.XtraEditors.SimpleButton>(m_Form, "simplebtn_search_APPROVAL").PerformClick();
+            GridView lines = (GridView)Ui.Find<DevExpress.XtraGrid.GridControl>(uc(), "gc_OrderDetail").MainView;
+            Assert.True(Ui.Pump(() =>
+            {
+                // 查询 lists the orders again and fetches their lines, now with the pictures.
+                if (!Ui.Listed(orders(), "VV2026001")) return false;
+                orders().FocusedRowHandle = Ui.RowOf(orders(), "VV2026001");
+                return lines.DataRowCount == 2 && (string)lines.GetRowCellValue(1, "图片") != "";
+            }));
+            Ui.Field<DevExpress.XtraBars.BarEditItem>(uc(), "显示图片barEditItem").EditValue = true;
+            DevExpress.XtraEditors.PictureEdit picture = Ui.Field<DevExpress.XtraEditors.PictureEdit>(uc(), "picture_img");
+            // Three pictures one after another: the lines P1002 (green), P1001 (red), P1002 again.
+            foreach (int line in new[] { 1, 0, 1 })
+            {
+                lines.FocusedRowHandle = line;
+                int colour = (line == 0 ? System.Drawing.Color.Red : System.Drawing.Color.Green).ToArgb();
+                Assert.True(Ui.Pump(() => picture.Image is System.Drawing.Bitmap && ((System.Drawing.Bitmap)picture.Image).GetPixel(0, 0).ToArgb() == colour),
+                    "the picture of line " + line + " was not shown");
+            }
+            // A call to the server after the pictures.
+            Ui.Tick(orders(), "VV2026002");
+        }
+
+        [Fact]
         public void Ticking_and_select_all_mark_the_orders_on_the_server()
         {
             Ui.Tick(orders(), "VV2026001");
@@ -141,7 +179,7 @@ namespace OrderHandling.Tests
         }
 
         [Fact]
-        public void Unconfirm_takes_back_a_cash_on_delivery_order_and_refuses_a_paid_confirmed_one()
+        public void Unconfirm_takes_back_the_orders_the_client_lets_through_and_refuses_a_paid_confirmed_one()
         {
             Ui.Exec("UPDATE demo000001.vv_order SET 处理状态 = '已确认' WHERE 订单编号 = 'VV2026003'");
             Ui.Find<DevExpress.XtraEditors.SimpleButton>(m_Form, "simplebtn_search_APPROVAL").PerformClick();
@@ -152,11 +190,14 @@ namespace OrderHandling.Tests
                 Ui.Press(uc(), "反确认barButtonItem");
                 Assert.True(Ui.Pump(() => dialogs.Saw("订单编号为:VV2026004不符合条件")));
                 Ui.Tick(orders(), "VV2026004");
+                // The client's rule lets through a cash-on-delivery order and a paid one that is still 未确认.
                 Ui.Tick(orders(), "VV2026003");
+                Ui.Tick(orders(), "VV2026001");
                 Ui.Press(uc(), "反确认barButtonItem");
-                Assert.True(Ui.Pump(() => dialogs.Saw("反确认成功1条,0条不满足条件")), string.Join("\n", dialogs.Seen));
+                Assert.True(Ui.Pump(() => dialogs.Saw("反确认成功2条,0条不满足条件")), string.Join("\n", dialogs.Seen));
             }
             Assert.Equal("未确认", Ui.Text("SELECT 处理状态 FROM demo000001.vv_order WHERE 订单编号 = 'VV2026003'"));
+            Assert.Equal(2, Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM demo000001.vv_orderlog WHERE 操作类型 = '反确认'")));
         }
 
         static int count(string where)
@@ -716,10 +757,19 @@ namespace OrderHandling.Tests
         }
 
         [Fact]
-        public void Colour_rules_are_added_and_colour_the_list()
+        public void Colour_rules_are_added_and_colour_the_whole_list_after_a_hang_up()
         {
             using (DialogWatcher dialogs = new DialogWatcher())
             {
+                // 挂起 reloads its order alone (是否临时表 = 1 with the order uploaded); closing 颜色 reloads the whole list.
+                Ui.Tick(orders(), "VV2026002");
+                dialogs.Handler = once("HangUpOrderForm", f =>
+                {
+                    Ui.Field<DevExpress.XtraEditors.LookUpEdit>(f, "lue_hangupType").EditValue = "缺货";
+                    Ui.Field<DevExpress.XtraEditors.SimpleButton>(f, "simplebtn_Confirm").PerformClick();
+                });
+                Ui.Press(uc(), "挂起barButtonItem");
+                Assert.True(Ui.Pump(() => dialogs.Saw("订单挂起成功")), string.Join("\n", dialogs.Seen));
                 dialogs.Handler = once("ColorForm", f =>
                 {
                     Ui.Field<ToolStripButton>(f, "toolStrip_add").PerformClick();
@@ -737,7 +787,8 @@ namespace OrderHandling.Tests
                 Ui.Press(uc(), "颜色barButtonItem");
                 Assert.True(Ui.Pump(() => dialogs.Saw("保存成功")), string.Join("\n", dialogs.Seen));
                 Assert.True(dialogs.Saw("请选择颜色"));
-                Assert.True(Ui.Pump(() => (string)orders().GetRowCellValue(Ui.RowOf(orders(), "VV2026003"), "wfpcolor") == "LightBlue"));
+                Assert.True(Ui.Pump(() => orders().DataRowCount == 5
+                    && (string)orders().GetRowCellValue(Ui.RowOf(orders(), "VV2026003"), "wfpcolor") == "LightBlue"), string.Join("\n", dialogs.Seen));
             }
             Assert.Equal("LightBlue", Ui.Text("SELECT 颜色 FROM demo000001.vv_color WHERE 付款状态 = '货到付款'"));
         }

@@ -151,6 +151,60 @@ namespace OrderPrinting.Tests
         }
 
         [Fact]
+        public void Job03_lines_of_the_focused_order_come_from_the_server_without_the_local_list()
+        {
+            PrintMainForm f = m_Program.Open();
+            Query(f);
+            // The query keeps every line in a local list; without it the focused order's lines are read by WT_USR_T0934_44.
+            File.Delete(TALVENO.Helper.EdbPublic.GetConfigPath() + TALVENO.Helper.EdbPublic.loginuser + "_打印订单明细列表.xml");
+            GridView v = Orders(f);
+            v.FocusedRowHandle = RowOf(v, "订单编号", "DD20240001");
+            Ui.Pump(300);
+            GridView detail = Ui.Field<GridView>(f, "grdwDetail");
+            Assert.False(m_Dialogs.Said("加载订单明细列表时发生错误"), m_Dialogs.All);
+            Assert.Equal(2, detail.DataRowCount);
+            Assert.Equal("DD20240001", Convert.ToString(detail.GetRowCellValue(0, "订单编号")));
+        }
+
+        [Fact]
+        public void Job02_query_button_lies_inside_the_window()
+        {
+            PrintMainForm f = m_Program.Open();
+            Button ok = Ui.Field<Button>(Ui.Field<VelteLioPrintQueryUserControl>(f, "UCQuery"), "btnOk");
+            Assert.True(f.ClientRectangle.Contains(f.RectangleToClient(ok.RectangleToScreen(ok.ClientRectangle))), "查询 at " + ok.Left + ", window " + f.ClientSize.Width);
+        }
+
+        [Fact]
+        public void Menu_work_预分配单号_opens_the_prehandle_and_handle_dialogs()
+        {
+            // The dialogs keep settings and logs beside their program folder (AppConfiger.RootDir): a temp folder here.
+            string root = Path.Combine(Path.GetTempPath(), "printing-yfp-" + Guid.NewGuid().ToString("N"));
+            typeof(MeldeNix.AppConfiger).GetField("_RootDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Path.Combine(root, "bin"));
+            typeof(MeldeNix.AppConfiger).GetField("_UserDir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            try
+            {
+                wfp.FormWork work = m_Program.Main.StartWFPForm(m_Program.Main.FindMenuNode("WK_USR_T2014"), "WK_USR_T2014", "预分配单号");
+                Assert.True(Ui.Pump(() => work.Controls.Find("DG_WT_USR_T2014_00", true).OfType<WFPPublic.IGrid>().Any(g => g.ViewSource != null && g.ViewSource.Count > 0)), "预分配单号没有打开");
+                var opened = new System.Collections.Generic.List<string>();
+                m_Dialogs.Handler = d =>
+                {
+                    if (!(d is TelraVo.UI.PreHandlePreassignedNumForm) && !(d is TelraVo.UI.HandlePreassignedNumForm)) return false;
+                    opened.Add(d.GetType().Name);
+                    d.Close();
+                    return true;
+                };
+                ToolStrip ts = Ui.Find<ToolStrip>(work, "ToolStrip_WT_USR_T2014_00");
+                ts.Items["Btn_WT_USR_T2014_98"].PerformClick();
+                ts.Items["Btn_WT_USR_T2014_99"].PerformClick();
+                Assert.Equal(new[] { "PreHandlePreassignedNumForm", "HandlePreassignedNumForm" }, opened);
+            }
+            finally
+            {
+                try { Directory.Delete(root, true); } catch { }
+            }
+        }
+
+        [Fact]
         public void Job04_generate_numbers_for_the_ticked_orders()
         {
             PrintMainForm f = m_Program.Open();

@@ -48,7 +48,7 @@ namespace OrderPrinting.Tests
             // The program loads these by file name from its start folder, which for the test host is the
             // test platform's folder: they are put there for the run and removed afterwards.
             string bin = Path.GetDirectoryName(new Uri(typeof(ServerFixture).Assembly.CodeBase).LocalPath);
-            foreach (string name in new[] { "wfp-ClassLibrary.dll", "WFPCSWork.dll", "QualeNo.dll" })
+            foreach (string name in new[] { "wfp-ClassLibrary.dll", "WFPCSWork.dll", "QualeNo.dll", "TelraVo.dll" })
             {
                 string target = Path.Combine(Application.StartupPath, name);
                 if (!File.Exists(target))

@@ -112,6 +112,16 @@ namespace PelnoTix.Tests
         }
 
         [Fact]
+        public void ParameterWindow_Closed_ReturnsToAnEnabledMainWindow()
+        {
+            // 查看参数信息 opens the shared window with ShowDialog; the dialog closer closes it as the user would.
+            Ui.Call(m_Form, "参数设置PToolStripMenuItem_Click", Ui.Get<ToolStripMenuItem>(m_Form, "参数设置PToolStripMenuItem"), EventArgs.Empty);
+            Assert.Contains("查看参数信息", m_Dialogs.All);
+            Assert.True(m_Form.Enabled);
+            Assert.False(ParameterSetAidForm.Instance.IsDisposed);
+        }
+
+        [Fact]
         public void Parameters_BarcodeCut()
         {
             PelnoTixFixture.Exec("UPDATE pt_param SET Objjc = '1' WHERE Objname = '201310292'");

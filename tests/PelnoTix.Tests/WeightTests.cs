@@ -42,7 +42,9 @@ namespace PelnoTix.Tests
         public void Dispose()
         {
             m_Dialogs.Dispose();
-            // Hidden, not disposed: the form's upload thread runs for the life of the program and keeps using it.
+            // Hidden, not disposed: the form's upload thread runs for the life of the program and keeps using it;
+            // 同步称重 idles it, so the shared list is uploaded by the next test's form only.
+            Box("chbIsSyncWeight").Checked = true;
             m_Form.Hide();
             Environment.CurrentDirectory = m_Cwd;
         }
@@ -58,6 +60,8 @@ namespace PelnoTix.Tests
             Get<TextBox>("txtPiWeight").Text = kg;
             Ui.Enter(m_Form, "txtOrderNo", scanNo, "txtOrderNo_KeyDown");
         }
+
+        static int Pending() { return OrderWeightMainForm.WeightSystem.mytb1.Select("标记 = '未获取未更新已称重'").Length; }
 
         static void WaitFor(Func<bool> done)
         {
@@ -108,6 +112,38 @@ namespace PelnoTix.Tests
             Ui.Call(m_Form, "删除此行ToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Empty(OrderWeightMainForm.WeightSystem.mytb1.Rows);
             Assert.Equal(0m, Gross("DD1007"));
+        }
+
+        [Fact]
+        public void AsyncWeigh_TenInARow_UploadThreadLeavesTheStatusLabelToTheUiThread()
+        {
+            // Mono's drawing is not thread-safe. With the framework's cross-thread check on, a status write straight from
+            // the upload thread throws inside its pass, and the row ends as 订单状态异常 instead of uploaded or failed.
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                PelnoTixFixture.Exec("CALL pt_t1006_16('DD1002','edb_c001','',''); CALL pt_t1006_16('DD1003','edb_c001','',''); CALL pt_t1006_16('DD1004','edb_c001','',''); CALL pt_t1006_16('DD1005','edb_c001','',''); CALL pt_t1006_16('DD1008','edb_c001','','');");
+                Box("chbIsSyncWeight").Checked = false;
+                string[] kg = { "1.3", "0.9", "0.4", "0.4", "0.7", "1.1", "3", "0.5" };   // DD1007 too heavy, DD1008 too light
+                for (int i = 0; i < kg.Length; i++) Weigh("YT900000000" + (i + 1), kg[i]);
+                WaitFor(() => OrderWeightMainForm.WeightSystem.mytb1.Rows.Count == 2 && Pending() == 0);
+                m_Dialogs.Answer = DialogResult.OK;                          // 已称重,是否继续? -> 继续
+                Weigh("YT9000000001", "1.25");
+                Weigh("YT9000000002", "0.85");
+                WaitFor(() => OrderWeightMainForm.WeightSystem.mytb1.Rows.Count == 2 && Pending() == 0);
+                Assert.Equal(2, OrderWeightMainForm.WeightSystem.mytb1.Select("标记 = '更新失败'").Length);
+                Assert.Equal(0.85m, Gross("DD1002"));
+                Box("ckbIgnore").Checked = true;                             // the failed two again, tolerance ignored
+                Ui.Call(m_Form, "全部重新上传ToolStripMenuItem_Click", null, EventArgs.Empty);
+                WaitFor(() => OrderWeightMainForm.WeightSystem.mytb1.Rows.Count == 0);
+                Assert.Empty(OrderWeightMainForm.WeightSystem.mytb1.Rows);
+                Assert.Equal(0.5m, Gross("DD1008"));
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = check;
+            }
         }
 
         [Fact]

@@ -85,9 +85,11 @@ namespace PlatformPlugins1.Tests
             Env.Waybill(Platform, Shop, "W2", "A02", "不存在快递", "XX002");
             Env.Waybill(Platform, Shop, "W3", "A03", "顺丰速运", "SF003");
             Env.Waybill(Platform, Shop, "W4", "A04", "虚拟发货", "");
+            // an order the platform does not know
+            Env.Waybill(Platform, Shop, "W5", "A99", "顺丰速运", "SF099");
             Env.Run("批量发货", Shop);
 
-            Assert.Equal(new[] { "W1:已发货:1", "W2:发货失败:3", "W3:已发货:2", "W4:已发货:1" }, Env.Column(
+            Assert.Equal(new[] { "W1:已发货:1", "W2:发货失败:3", "W3:已发货:2", "W4:已发货:1", "W5:发货失败:3" }, Env.Column(
                 "SELECT CONCAT(w.系统编号, ':', w.发货状态, ':', l.结果代码) FROM T接口_待发货快递单 w JOIN T接口_发货日志 l ON l.主帐号 = w.主帐号 AND l.系统编号 = w.系统编号 " +
                 "WHERE w.主帐号 = @p0 ORDER BY w.系统编号", Env.Account));
             Order1688 shipped = Env.Ali.State.Orders.Single(o => o.Id == "A01");

@@ -92,9 +92,9 @@ namespace PlatformPlugins2.Tests
         public void BatchDelivery_SplitsTheGoodsOverThePackagesOfAnOrder()
         {
             Row("批量发货", "DeliveryPiLiang", "DeliveryTradePL", batch: "1");
-            // V2 in two packages (both rows ship it in one request), V1 with one of its two packages not ready
+            // V2 in two packages, each with its own waybill (both rows ship it in one request), V1 with one of its two packages not ready
             Env.Waybill(Platform, Shop, "P1", "V2", "中通快递", "ZT001", subOrders: "CAP,1;SOCK,1", packages: "2", canPackages: "2");
-            Env.Waybill(Platform, Shop, "P2", "V2", "中通快递", "ZT001", subOrders: "SOCK,2", packages: "2", canPackages: "2");
+            Env.Waybill(Platform, Shop, "P2", "V2", "中通快递", "ZT002", subOrders: "SOCK,2", packages: "2", canPackages: "2");
             Env.Waybill(Platform, Shop, "P3", "V1", "中通快递", "ZT003", subOrders: "TEE-M,1", packages: "2", canPackages: "1");
             Env.Run("批量发货", Shop);
 
@@ -104,7 +104,7 @@ namespace PlatformPlugins2.Tests
                 "WHERE w.主帐号 = @p0 ORDER BY w.系统编号", Env.Account));
             OrderVipshop shipped = Env.Vip.State.Orders.Single(o => o.OrderSn == "V2");
             Assert.Equal("22", shipped.Stat);
-            Assert.Equal(new[] { "CAP:1,SOCK:1", "SOCK:2" }, shipped.Packages.Select(p => string.Join(",", p.Goods.Select(g => g.Key + ":" + g.Value))));
+            Assert.Equal(new[] { "ZT001 CAP:1,SOCK:1", "ZT002 SOCK:2" }, shipped.Packages.Select(p => p.TransportNo + " " + string.Join(",", p.Goods.Select(g => g.Key + ":" + g.Value))));
             Assert.Equal("10", Env.Vip.State.Orders.Single(o => o.OrderSn == "V1").Stat);
         }
 

@@ -93,9 +93,29 @@ namespace SyncScreens.Tests
             Assert.Equal("发货失败", Db.Scalar("SELECT 发货状态 FROM demo000001.sync_waybill WHERE 系统编号 = 'S0002'"));
             Assert.Equal("WAIT_SELLER_SEND_GOODS", (string)Trade("3001002")["status"]);
             Assert.Equal("发货失败", Db.Scalar("SELECT 发货状态 FROM demo000001.sync_waybill WHERE 系统编号 = 'S0009'"));
+            Assert.Contains("没有找到 3009999", (string)Db.Scalar("SELECT 响应 FROM demo000001.sync_delivery_log WHERE 系统编号 = 'S0009'"));
             Assert.Equal(3, Db.Count("SELECT COUNT(*) FROM demo000001.sync_delivery_log WHERE 店铺编号 = 'TB1'"));
             Assert.Equal("成功1,失败2", Db.Scalar("SELECT 执行结果 FROM demo000001.sync_runlog WHERE 店铺编号 = 'TB1'"));
             Assert.Contains("没有找到 3009999", TabText(f, "TB1"));
+        }
+
+        [Fact]
+        public void Batch_delivery_in_one_call_logs_the_platforms_answer_of_each_refused_waybill()
+        {
+            Db.Exec("UPDATE demo000001.sync_shop SET 是否批量发货 = '1' WHERE 店铺编号 = 'AMZ1'");
+            Db.Exec("INSERT INTO demo000001.sync_waybill (店铺编号, 系统编号, 原始编号, 交易编号, 快递公司, 快递公司名称, btnid, 快递单号) VALUES " +
+                    "('AMZ1', 'A0003', 'C01-1000003-0000003', 'C01-1000003-0000003', '圆通速递', '圆通速递', 'YTO', 'YT1000003'), " +
+                    "('AMZ1', 'A0005', 'C01-1000005-0000005', 'C01-1000005-0000005', '圆通速递', '圆通速递', 'YTO', 'YT1000005')");
+            Delivery f = Open<Delivery>("Delivery");
+            Tick(f, "ShopInfo_TV", "AMZ1");
+            using (new DialogWatcher())
+            {
+                Ui.Click(f, "tool4_btn_LoadOrder");
+                Assert.True(Ui.Pump(() => Db.Count("SELECT COUNT(*) FROM demo000001.sync_runlog WHERE 店铺编号 = 'AMZ1'") == 1), TabText(f, "AMZ1"));
+            }
+            // C01-1000003-0000003 is canceled on the platform, C01-1000005-0000005 it does not know
+            Assert.Equal("发货失败|订单实际状态为Canceled", Db.Scalar("SELECT CONCAT(发货状态, '|', 发货结果) FROM demo000001.sync_waybill WHERE 系统编号 = 'A0003'"));
+            Assert.Equal("|订单实际状态为Canceled", Db.Scalar("SELECT CONCAT(请求, '|', 响应) FROM demo000001.sync_delivery_log WHERE 系统编号 = 'A0003'"));
         }
 
         [Fact]

@@ -70,6 +70,16 @@ namespace WmsTests
         }
 
         [Fact]
+        public void A_refusal_is_logged_with_the_warehouse_reason_readable()
+        {
+            using (Wms w = new Wms())
+            {
+                w.Pick("酷武新", "库存信息同步").Query().Tick("出入库单号", "KW-IN-2001").Exec();
+                Assert.Contains("商品6905000000015不存在", Db.Str("SELECT AC0074 FROM wms_errlog WHERE AC0073 = 'KW-IN-2001'"));
+            }
+        }
+
+        [Fact]
         public void Receipt_cancel_cancels_it_in_the_warehouse()
         {
             KuWuServer.Doc receipt = new KuWuServer.Doc { Id = "KW-IN-1901" };

@@ -22,7 +22,7 @@ namespace WmsTests
 {
     /// <summary>
     /// The back end of the WMS jobs: the 045 schema reloaded, the WFP server stand-in on a free port (logged in as
-    /// demo), the partner stand-ins on 127.0.0.1:8901-8910 (the ports App.config and the warehouse rows name), and a
+    /// demo), the partner stand-ins on 127.0.0.1:8901-8911 (the ports App.config and the warehouse rows name), and a
     /// working folder for the files the adapters write (UserData).
     /// </summary>
     public class Backend : IDisposable

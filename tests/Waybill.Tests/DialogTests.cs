@@ -180,6 +180,24 @@ namespace Waybill.Tests
         }
 
         [Fact]
+        public void Prehandle_dialog_after_the_print_dialog_lists_its_own_orders()
+        {
+            b.Orders(Backend.Order("T-H1", "顺丰速运"), Backend.Order("T-H2", "顺丰速运", "选中", "0"));
+            DataTable picked = new DataTable();
+            picked.Columns.Add("订单编号");
+            picked.Rows.Add("T-H2");
+            PreassignedNumForm print = new PreassignedNumForm(picked);
+            Ui.Run(() => print.ShowDialog(), () => { if (!print.Visible) return false; print.Close(); return true; });
+            PreHandlePreassignedNumForm form = new PreHandlePreassignedNumForm();
+            ICustomAction action = Plugin(form);
+            DataTable orders = null;
+            Ui.Run(() => action.DoAction(),
+                () => { if (!form.Visible) return false; orders = Ui.Field<DataTable>(ControlOf(form), "orderTable"); form.Close(); return true; });
+
+            Assert.Equal(new[] { "T-H1" }, orders.Rows.Cast<DataRow>().Select(r => r["订单编号"].ToString()));
+        }
+
+        [Fact]
         public void Start_refuses_orders_the_rules_exclude_and_names_the_first_fault()
         {
             List<string> seen = new List<string>();

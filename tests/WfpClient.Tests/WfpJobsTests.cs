@@ -146,6 +146,88 @@ namespace WfpClient.Tests
             }
         }
         [Fact]
+        public void Enter_after_editing_the_last_line_saves_it_and_opens_one_new_line_that_the_server_numbers()
+        {
+            Ui.Exec("DELETE FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item NOT IN ('螺丝', '垫片')");
+            Ui.Exec("UPDATE demo000001.wfp_orderline SET Qty = 50 WHERE OrderNo = 'SO0001' AND Item = '垫片'");
+            FormWork fw = openOrders();
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+                // Enter in the cell editor reaches the grid's own key handling, which moves down into the new-row slot.
+                Action<string, string> type = (column, text) =>
+                {
+                    lines.CurrentCell = lines.Rows[lines.CurrentCellAddress.Y].Cells[lines.Columns[column].Index];
+                    lines.BeginEdit(true);
+                    lines.EditingControl.Text = text;
+                };
+                Action enter = () => typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(lines, new object[] { Keys.Enter });
+                lines.CurrentCell = lines.Rows[lines.NewRowIndex - 1].Cells[0];
+                type("Qty", "60");
+                enter();
+                Assert.True(Ui.Pump(() => Convert.ToInt32(Ui.Scalar("SELECT Qty FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item = '垫片'")) == 60),
+                    "数量没有保存：" + string.Join(" | ", dialogs.Seen));
+                Ui.Pump(500);
+                Assert.Equal(2L, Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001'")));
+                Assert.DoesNotContain(dialogs.Seen, s => s.Contains("添加新数据失败"));
+
+                // The new line is typed into and saved when it is left; the server gives its key.
+                DataRowView line = (DataRowView)lines.CurrentRow.DataBoundItem;
+                Assert.True(line.IsNew);
+                type("Item", "螺母");
+                type("Qty", "5");
+                enter();
+                Assert.True(Ui.Pump(() => line.Row["LineID"].Equals(Ui.Scalar("SELECT MAX(LineID) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item = '螺母' AND Qty = 5"))),
+                    "新行没有保存或没有从服务器得到行号：" + string.Join(" | ", dialogs.Seen));
+            }
+        }
+
+        [Fact]
+        public void A_line_is_added_to_an_order_that_has_none()
+        {
+            Ui.Exec("DELETE FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0003'");
+            FormWork fw = openOrders();
+            WFPDataGridView orders = grid(fw, "WT_WFP_Order");
+            orders.CurrentCell = orders.Rows[2].Cells[orders.Columns["OrderNo"].Index];
+            Ui.Raise(orders, "OnDoubleClick", EventArgs.Empty);
+            Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_OrderLine").ViewSource.Count == 0 && grid(fw, "WT_WFP_OrderLine").ViewSource.Table.Columns["OrderNo"].DefaultValue.Equals("SO0003")),
+                "SO0003 的明细没有打开");
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                strip(fw, "WT_WFP_OrderLine").Items["AddeBtn_WT_WFP_OrderLine"].PerformClick();
+                Assert.DoesNotContain(dialogs.Seen, s => s.Contains("添加数据失败"));
+                DataRowView line = (DataRowView)grid(fw, "WT_WFP_OrderLine").CurrentRow.DataBoundItem;
+                line["Item"] = "扳手";
+                line["Qty"] = 3;
+                strip(fw, "WT_WFP_OrderLine").Items["UpdaBtn_WT_WFP_OrderLine"].PerformClick();
+                Assert.True(Ui.Pump(() => Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0003' AND Item = '扳手' AND Qty = 3")) == 1),
+                    "新行没有保存：" + string.Join(" | ", dialogs.Seen));
+            }
+        }
+        [Fact]
+        public void A_required_number_emptied_in_the_grid_is_refused_on_save()
+        {
+            Ui.Exec("DELETE FROM demo000001.wfp_order WHERE OrderNo = '' OR OrderNo = 'SO9999'");
+            FormWork fw = openOrders();
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                strip(fw, "WT_WFP_Order").Items["AddeBtn_WT_WFP_Order"].PerformClick();
+                WFPDataGridView orders = grid(fw, "WT_WFP_Order");
+                foreach (string[] edit in new[] { new[] { "Customer", "测试客户" }, new[] { "OrderNo", "SO9999" }, new[] { "OrderNo", "" } })
+                {
+                    orders.CurrentCell = orders.Rows[orders.CurrentCellAddress.Y].Cells[orders.Columns[edit[0]].Index];
+                    orders.BeginEdit(true);
+                    orders.EditingControl.Text = edit[1];
+                    orders.EndEdit();
+                }
+                strip(fw, "WT_WFP_Order").Items["UpdaBtn_WT_WFP_Order"].PerformClick();
+                Assert.True(Ui.Pump(() => dialogs.Seen.Any(s => s.Contains("验证提示"))), "空的订单号没有被拦下：" + string.Join(" | ", dialogs.Seen));
+                Assert.Equal(0L, Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_order WHERE Customer = '测试客户'")));
+            }
+        }
+
+        [Fact]
         public void A_link_to_a_table_whose_memo_names_a_plug_in_starts_the_plug_in()
         {
             FormWork fw = openOrders();
@@ -257,6 +339,9 @@ namespace WfpClient.Tests
                 string[] csvLines = File.ReadAllLines(csv, System.Text.Encoding.GetEncoding("GB2312"));
                 Assert.Equal("\"行号\",\"订单号\",\"物品\",\"数量\"", csvLines[0]);
                 Assert.True(Ui.Pump(() => Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.wt_operationlog")) >= logged + 2), "复制、导出没有记入操作日志");
+                // The menu is built anew on the next right click; its export entry is shown there again.
+                Ui.Raise(lines, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 20, 20, 0));
+                Assert.True(Ui.Pump(() => lines.conMenudgv.Items["tsmenuOut"].Visible), "导出一次后右键菜单的导出项没有显示");
 
                 dialogs.Handler = f =>
                 {
@@ -357,6 +442,26 @@ namespace WfpClient.Tests
             {
                 Ui.Exec("UPDATE wfpserver.wt_workfieldset SET CtrlLeft = 0, CtrlTop = 0, CtrlWidth = 0, CtrlHeight = 0 WHERE WorkTable = 'WT_WFP_Doc' AND Objname = 'Title'");
                 Ui.Exec("UPDATE wfpserver.wt_worktable SET SplDistance = 0 WHERE Objname = 'WT_WFP_Doc'");
+            }
+        }
+        [Fact]
+        public void A_new_document_is_saved_under_the_number_the_server_gives()
+        {
+            Ui.Exec("DELETE FROM demo000001.wfp_doc WHERE DocID > 1");
+            m_Main = Ui.LoginAndOpenMain(m_Server.Address);
+            FormWork fw = m_Main.StartWFPForm(null, "WK_WFPDOC", "资料");
+            Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_Doc") != null && grid(fw, "WT_WFP_Doc").ViewSource.Count == 1), "资料没有打开");
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                // Two in a row: after the first is saved and the table read again, the second starts afresh too.
+                foreach (string title in new[] { "装箱单", "发票" })
+                {
+                    strip(fw, "WT_WFP_Doc").Items["AddeBtn_WT_WFP_Doc"].PerformClick();
+                    Ui.Find<Control>(fw, "ctrlWT_WFP_DocTitle").Text = title;
+                    strip(fw, "WT_WFP_Doc").Items["UpdaBtn_WT_WFP_Doc"].PerformClick();
+                    Assert.True(Ui.Pump(() => Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_doc WHERE Title = @p0 AND DocID > 1", title)) == 1),
+                        title + " 没有保存：" + string.Join(" | ", dialogs.Seen));
+                }
             }
         }
         [Fact]

@@ -1663,10 +1663,10 @@ namespace VelraVia.Commons
                 , QueryControlDataSource.ApprovalSet.Tables[8]
                 , QueryControlDataSource.ApprovalSet.Tables[9]
                 , QueryControlDataSource.ApprovalSet.Tables[23]);
-            // The grid is rebound without resetting "是否临时表", so the current value of that flag is
-            // kept.
+            // A full reload: "是否临时表" is reset to "0" first, as every other full reload does.
             if (colorForm.ShowDialog() == DialogResult.Cancel && colorForm.IsSuccessed)
             {
+                QueryControlDataSource.QueryControlDefVal["是否临时表"] = "0";
                 userControl.BindOrderSource(orderGrid);
             }
         }

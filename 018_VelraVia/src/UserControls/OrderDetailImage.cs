@@ -44,7 +44,12 @@ namespace VelraVia.UserControls
             try
             {
                 imgRequest = WebRequest.Create(imageurl);
-                downimg = Image.FromStream(imgRequest.GetResponse().GetResponseStream());
+                using (WebResponse imgResponse = imgRequest.GetResponse())
+                {
+                    MemoryStream imgBytes = new MemoryStream();
+                    imgResponse.GetResponseStream().CopyTo(imgBytes);
+                    downimg = Image.FromStream(imgBytes);
+                }
                 // The image is passed to the control's UI thread through BeginInvoke. This is
                 // skipped if the control has been disposed.
                 if (!pictureimg.IsDisposed)

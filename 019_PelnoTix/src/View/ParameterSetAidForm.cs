@@ -176,7 +176,9 @@ namespace PelnoTix.View
         private void ParameterSetAidForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing only hides the form, so the shared instance and its barcode settings survive
-            // for later reads.
+            // for later reads. Opened with ShowDialog it closes as a dialog (hidden, not disposed):
+            // Mono does not end the modal loop on a hide and would leave the main window disabled.
+            if (this.Modal) return;
             e.Cancel = true;
             this.Visible = false;
         }

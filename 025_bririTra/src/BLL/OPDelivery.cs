@@ -481,8 +481,8 @@ namespace bririTra.BLL
                                             orderCanNum,
                                             meiliNum,
                                             jianhangnum,
-                                            RespondMsg,
-                                            "");
+                                            "",
+                                            RespondMsg);
 
                                         }
                                     }
@@ -556,8 +556,8 @@ namespace bririTra.BLL
                                         orderCanNum,
                                         meiliNum,
                                         jianhangnum,
-                                        deliveryResult.responeStr,
-                                        deliveryResult.requestUrl);
+                                        deliveryResult.requestUrl,
+                                        deliveryResult.responeStr);
                                     }
                                 }
                             }

@@ -288,8 +288,7 @@ namespace PelnoTix
                                                     if (((multual != 0.0) && ((gross - puremual) > 0.0)) && (Math.Abs(gross - puremual) > multual))
                                                     {
                                                         new Thread(new ThreadStart(this.ErrorPlay)) { IsBackground = true }.Start();
-                                                        this.LabMsg.ForeColor = Color.Red;
-                                                        this.LabMsg.Text = "单号:" + NotGetCompleteDr["扫描单单号"] + " 称重误差异常！ 毛重：[" + gross.ToString("0.000") + puremualdw + "] 净重：[" + puremual.ToString("0.000") + puremualdw + "] 称重误差：" + (gross - puremual).ToString("0.000") + puremualdw + " 称重误差上限值:[" + multual.ToString("0.000") + puremualdw + "]";
+                                                        base.Invoke(new UpdateLabEventHandle(this.SetLableRedInfo), new object[] { this.LabMsg, 0, "单号:" + NotGetCompleteDr["扫描单单号"] + " 称重误差异常！ 毛重：[" + gross.ToString("0.000") + puremualdw + "] 净重：[" + puremual.ToString("0.000") + puremualdw + "] 称重误差：" + (gross - puremual).ToString("0.000") + puremualdw + " 称重误差上限值:[" + multual.ToString("0.000") + puremualdw + "]" });
                                                         NotGetCompleteDr["称重状态"] = "称重异常!获得重量与净重相差值大于称重误差上限值!误差：" + jian.Replace("-", "") + (gross - puremual).ToString("0.000");
                                                         this.IsIgnoreWeightVoice = false;
                                                         ignore = true;
@@ -299,9 +298,8 @@ namespace PelnoTix
                                                     else if (((multual != 0.0) && ((gross - puremual) < 0.0)) && (Math.Abs(gross - puremual) > multual))
                                                     {
                                                         new Thread(new ThreadStart(this.ErrorPlay)) { IsBackground = true }.Start();
-                                                        this.LabMsg.ForeColor = Color.Red;
                                                         object[] objArray3 = new object[] { "单号:", scanOrder, " 称重误差异常！ 毛重：", gross.ToString("0.000"), puremualdw, " 净重：", puremual.ToString("0.000"), puremualdw, " 误差：", (gross - puremual).ToString("0.000"), puremualdw, " 误差下限：", minMulti.ToString("0.000"), puremualdw };
-                                                        this.LabMsg.Text = string.Concat(objArray3);
+                                                        base.Invoke(new UpdateLabEventHandle(this.SetLableRedInfo), new object[] { this.LabMsg, 0, string.Concat(objArray3) });
                                                         NotGetCompleteDr["称重状态"] = "称重异常!获得重量与净重相差值大于称重误差下限值!误差：" + jian.Replace("-", "") + (gross - puremual).ToString("0.000");
                                                         ignore = true;
                                                         this.IsIgnoreWeightVoice = false;
@@ -421,12 +419,11 @@ namespace PelnoTix
                                                                 textArray2[11] = puremualdw;
                                                                 textArray2[12] = ",更新成功！";
                                                                 this.ShowLabErrorExe(string.Concat(textArray2), "Red");
-                                                                this.LabMsg.ForeColor = Color.Red;
-                                                                this.LabMsg.Text = string.Concat(textArray2);
+                                                                base.Invoke(new UpdateLabEventHandle(this.SetLableRedInfo), new object[] { this.LabMsg, 0, string.Concat(textArray2) });
                                                             }
                                                             else
                                                             {
-                                                                this.LabMsg.ForeColor = Color.Green;
+                                                                base.Invoke(new MethodInvoker(() => this.LabMsg.ForeColor = Color.Green));
                                                                 object[] objArray7 = new object[] { "单号:", scanOrder, " 更新成功!毛重：", gross.ToString("0.000"), puremualdw, " 净重：", puremual.ToString("0.000"), puremualdw, " 误差：", jian, (gross - puremual).ToString("0.000"), puremualdw };
                                                                 this.ShowLabErrorExe(string.Concat(objArray7), "Green");
                                                             }

@@ -139,7 +139,7 @@ namespace TelraVo.UserControls
                 // The selected orders are sent only when there are some. Otherwise an empty
                 // parameter set goes out.
                 if (PreassignedNumResult.OrderTable != null && PreassignedNumResult.OrderTable.Rows.Count > 0)
-                    dsParam.Tables.Add(PreassignedNumResult.OrderTable);
+                    dsParam.Tables.Add(PreassignedNumResult.OrderTable.Copy());
                 ds = preBll.GetWT_USR_T2014_04(paramStr, dsParam, out orderMsg);
                 if (!string.IsNullOrEmpty(orderMsg))
                 {

@@ -568,6 +568,17 @@ namespace wfp.classlibrary
         {
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
+        // Under Mono a list item being added moves the grid to it before the grid shows a row for it, which lands on
+        // the new-row slot: the item is there already, so none is added. The grid's own add for the slot commits the
+        // row being added when the move comes back to the slot (an empty row, then key 0 twice), so the slot adds its
+        // row the way the add button does (FormWork addNewRowAndEdit): through the view, then made the current row.
+        protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+        {
+            if (ViewSource.Count > NewRowIndex) return;
+            int column = CurrentCellAddress.X;
+            ViewSource.AddNew();
+            SetCurrentCellAddressCore(column, NewRowIndex - 1, true, false, false);
+        }
 
         /// <summary>
         /// 当前选中行
@@ -1242,6 +1253,16 @@ namespace wfp.classlibrary
                 }
             }
             base.OnCellValidating(e);
+        }
+
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            // An edit that empties a cell stores the style's DataSourceNullValue (DBNull) in .NET, where the text
+            // equals its NullValue; Mono stores "", which the required check of PerformValidate lets through.
+            DataGridViewCell cell = e.RowIndex < 0 || e.ColumnIndex < 0 ? null : this[e.ColumnIndex, e.RowIndex];
+            if (cell != null && cell.IsInEditMode && "".Equals(cell.Value) && "".Equals(cell.InheritedStyle.NullValue))
+                cell.Value = cell.InheritedStyle.DataSourceNullValue;
+            base.OnCellValueChanged(e);
         }
 
         protected override void OnCellEndEdit(DataGridViewCellEventArgs e)

@@ -86,6 +86,7 @@ namespace MwsServer
         private State state;
         private readonly Api api;
         private volatile bool running;
+        private readonly List<TcpClient> clients = new List<TcpClient>();
 
         public Server(string host, int port, string dataFile, State initial)
         {
@@ -117,6 +118,8 @@ namespace MwsServer
         {
             running = false;
             listener.Stop();
+            // A kept-alive connection would otherwise go on answering from this (old) state.
+            lock (clients) foreach (TcpClient c in clients) c.Close();
         }
 
         private void Loop()
@@ -126,6 +129,7 @@ namespace MwsServer
                 TcpClient client;
                 try { client = listener.AcceptTcpClient(); }
                 catch (Exception) { return; }
+                lock (clients) clients.Add(client);
                 new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
         }
@@ -158,6 +162,7 @@ namespace MwsServer
                 catch (IOException) { }
                 catch (ObjectDisposedException) { }
             }
+            lock (clients) clients.Remove(client);
         }
 
         private static string Reason(int status)

@@ -12,7 +12,7 @@ namespace WmsPartners
     public static class Program
     {
         /// <summary>Partner name → port offset from the base port 8901.</summary>
-        public static readonly string[] Ports = { "发网", "京东", "物流宝", "科捷", "富勒", "伊藤忠", "厚德宝", "酷武新", "EMS", "标杆物流" };
+        public static readonly string[] Ports = { "发网", "京东", "物流宝", "科捷", "富勒", "伊藤忠", "厚德宝", "酷武新", "EMS", "标杆物流", "百世" };
 
         public static int Main(string[] args)
         {
@@ -58,6 +58,7 @@ namespace WmsPartners
                 case "EMS": return new Ems();
                 case "科捷": return new FenroLio();
                 case "标杆物流": return new BmlQuery();
+                case "百世": return new Baishi();
             }
             return null;
         }

@@ -117,8 +117,8 @@ namespace WareHouse.BaishiXin
             get { return _sign; }
             set { _sign = value; }
         }
-        //服务器地址
-        private string _url = "http://editest.xihu.800best.com:443/eoms/api/process";
+        //服务器地址（appSettings BaishiUrl 指向别的地址，默认为代码中的地址）
+        private string _url = System.Configuration.ConfigurationManager.AppSettings["BaishiUrl"] ?? "http://editest.xihu.800best.com:443/eoms/api/process";
         public string Url
         {
             get { return _url; }

@@ -91,9 +91,7 @@ namespace WareHouse.KuWuNew
                 Model.Method = "POST";
                 Model.IsEncoding = false;
                 Model.HttpContentType = "application/x-www-form-urlencoded; charset=GBK";
-                // Encoding.Default is the machine's ANSI code page. On a system whose code page is
-                // not GBK, the body bytes would differ from the declared charset.
-                Model.Encoding = Encoding.Default;
+                Model.Encoding = Encoding.GetEncoding("GBK");
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
                 dictionary.Add("warehouse_interface", UrlEncode(Model.DateXml));
                 // The signature covers the exact XML text sent in warehouse_interface, followed
@@ -177,7 +175,7 @@ namespace WareHouse.KuWuNew
                 Model.Method = "POST";
                 Model.IsEncoding = false;
                 Model.HttpContentType = "application/x-www-form-urlencoded; charset=GBK";
-                Model.Encoding = Encoding.Default;
+                Model.Encoding = Encoding.GetEncoding("GBK");
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
                 dictionary.Add("warehouse_interface", UrlEncode(Model.DateXml));
                 dictionary.Add("data_digest", UrlEncode(Encrypt(Model.DateXml + signID)));
@@ -248,7 +246,7 @@ namespace WareHouse.KuWuNew
                 Model.Method = "POST";
                 Model.IsEncoding = false;
                 Model.HttpContentType = "application/x-www-form-urlencoded; charset=GBK";
-                Model.Encoding = Encoding.Default;
+                Model.Encoding = Encoding.GetEncoding("GBK");
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
                 dictionary.Add("warehouse_interface", UrlEncode(Model.DateXml));
                 dictionary.Add("data_digest", UrlEncode(Encrypt(Model.DateXml + signID)));
@@ -361,7 +359,7 @@ namespace WareHouse.KuWuNew
                 Model.Method = "POST";
                 Model.IsEncoding = false;
                 Model.HttpContentType = "application/x-www-form-urlencoded; charset=GBK";
-                Model.Encoding = Encoding.Default;
+                Model.Encoding = Encoding.GetEncoding("GBK");
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
                 dictionary.Add("warehouse_interface", UrlEncode(Model.DateXml));
                 dictionary.Add("data_digest", UrlEncode(Encrypt(Model.DateXml + signID)));
@@ -465,7 +463,7 @@ namespace WareHouse.KuWuNew
                 Model.Method = "POST";
                 Model.IsEncoding = false;
                 Model.HttpContentType = "application/x-www-form-urlencoded; charset=GBK";
-                Model.Encoding = Encoding.Default;
+                Model.Encoding = Encoding.GetEncoding("GBK");
                 Dictionary<string, string> dictionary = new Dictionary<string, string>();
                 dictionary.Add("warehouse_interface", UrlEncode(Model.DateXml));
                 dictionary.Add("data_digest", UrlEncode(Encrypt(Model.DateXml + signID)));
