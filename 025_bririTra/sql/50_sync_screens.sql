@@ -18,6 +18,7 @@ DELETE FROM wt_worktablelink WHERE Part = '025_bririTra';
 INSERT INTO wt_workflow (Objname, Objjc, Objexplain, StartWork, ISWF, Part)
 VALUES ('WF_USR_T2018', '数据同步平台', '网店订单、发货、商品的同步窗体', 'WK_USR_T2018', 0, '025_bririTra');
 -- WF_USR_T2007 / WF_USR_A1018 are opened by Delivery's 失败日志 (software version 2 / 1); the second stays out of the menu.
+-- A log lists an order once per failed try, so no field of it is a key.
 INSERT INTO wt_work (Objname, Objjc, Objexplain, WorkFlow, StartForm, FormType, AutoClose, Resizable, Toolbar, Status, WinType, WinState, WinWidth, WinHeight, RightSelect, Part) VALUES
 ('WK_USR_T2018', '数据同步平台', '同步窗体', 'WF_USR_T2018', 'WT_USR_T2018_00', '600', '1', '0', '1', '1', 'A', 'Normal', '900', '600', 1, '025_bririTra'),
 ('WF_USR_T2007', '发货失败日志监控', '批量发货失败的订单', 'WF_USR_T2018', 'WF_USR_T2007', '600', '1', '0', '1', '1', 'A', 'Normal', '900', '600', 1, '025_bririTra'),
@@ -44,14 +45,14 @@ INSERT INTO wt_workfieldset (WorkTable, Objname, Objjc, FieldKey, FieldType, Ctr
 ('WT_USR_T2018_00', '说明', '说明', 0, 'string', 'BASC_TEXTBOX', 200, 1, NULL, '说明', 0, '025_bririTra'),
 ('WT_USR_T2018_Open', '窗体', '窗体', 1, 'string', 'BASC_TEXTBOX', 50, 0, NULL, '窗体', 0, '025_bririTra'),
 ('WF_USR_T2007', '店铺编号', '店铺编号', 0, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '店铺编号', 0, '025_bririTra'),
-('WF_USR_T2007', '原始编号', '原始编号', 1, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '原始编号', 0, '025_bririTra'),
+('WF_USR_T2007', '原始编号', '原始编号', 0, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '原始编号', 0, '025_bririTra'),
 ('WF_USR_T2007', '快递公司', '快递公司', 0, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '快递公司', 0, '025_bririTra'),
 ('WF_USR_T2007', '快递单号', '快递单号', 0, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '快递单号', 0, '025_bririTra'),
 ('WF_USR_T2007', '结果代码', '结果代码', 0, 'string', 'BASC_TEXTBOX', 10, 0, NULL, '结果代码', 0, '025_bririTra'),
 ('WF_USR_T2007', '平台响应', '平台响应', 0, 'string', 'BASC_TEXTBOX', 500, 1, NULL, '平台响应', 0, '025_bririTra'),
 ('WF_USR_T2007', '写入时间', '写入时间', 0, 'string', 'BASC_TEXTBOX', 20, 0, 'DESC', '写入时间', 0, '025_bririTra'),
 ('WF_USR_A1018', '店铺编号', '店铺编号', 0, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '店铺编号', 0, '025_bririTra'),
-('WF_USR_A1018', '原始编号', '原始编号', 1, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '原始编号', 0, '025_bririTra'),
+('WF_USR_A1018', '原始编号', '原始编号', 0, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '原始编号', 0, '025_bririTra'),
 ('WF_USR_A1018', '快递公司', '快递公司', 0, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '快递公司', 0, '025_bririTra'),
 ('WF_USR_A1018', '快递单号', '快递单号', 0, 'string', 'BASC_TEXTBOX', 50, 1, NULL, '快递单号', 0, '025_bririTra'),
 ('WF_USR_A1018', '结果代码', '结果代码', 0, 'string', 'BASC_TEXTBOX', 10, 0, NULL, '结果代码', 0, '025_bririTra'),

@@ -122,15 +122,17 @@ namespace SyncScreens.Tests
         public void The_failure_log_button_opens_the_delivery_failure_work()
         {
             Db.Exec("INSERT INTO demo000001.sync_delivery_log (店铺编号, 原始编号, 快递公司, 快递单号, 结果代码, 响应) VALUES " +
-                    "('TB1', '3009999', '圆通速递', 'YT3009999', '4', ''), ('TB1', '3001001', '圆通速递', 'YT3001001', '1', 'ok')");
+                    "('TB1', '3009999', '圆通速递', 'YT3009999', '4', ''), ('TB1', '3009999', '圆通速递', 'YT3009999', '4', ''), " +
+                    "('TB1', '3001001', '圆通速递', 'YT3001001', '1', 'ok')");
             Delivery f = Open<Delivery>("Delivery");
             Ui.Click(f, "toolStripButton1");
             FormWork log = null;
             Assert.True(Ui.Pump(() => (log = Main.MdiChildren.OfType<FormWork>().FirstOrDefault(w => w.Name == "WF_USR_T2007")) != null
                 && Ui.Find<WFPDataGridView>(log, "DG_WF_USR_T2007") != null), "失败日志没有打开");
             WFPDataGridView grid = Ui.Find<WFPDataGridView>(log, "DG_WF_USR_T2007");
-            Assert.True(Ui.Pump(() => grid.ViewSource.Count == 1));
-            Assert.Equal("3009999", grid.ViewSource[0]["原始编号"]);
+            // an order that failed twice is listed twice
+            Assert.True(Ui.Pump(() => grid.ViewSource.Count == 2));
+            Assert.Equal("3009999", grid.ViewSource[1]["原始编号"]);
         }
 
         [Fact]
