@@ -1,4 +1,10 @@
+// Also built into VelraVia.dll (018_VelraVia.csproj links this file and defines VELRAVIA): the same reader completes
+// each folder's own partial IniUtility.
+#if VELRAVIA
+namespace VelraVia.Commons
+#else
 namespace MeldeNix
+#endif
 {
     using System;
     using System.Collections.Generic;
