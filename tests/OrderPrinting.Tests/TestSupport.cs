@@ -1,18 +1,9 @@
-using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
-using MySqlConnector;
 using wfp;
-using WFPServer;
+using WfpTestSupport;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace OrderPrinting.Tests
 {
@@ -22,251 +13,54 @@ namespace OrderPrinting.Tests
     {
     }
 
-    /// <summary>Starts the WFP server stand-in on a free port of 127.0.0.1 with its own file folder.</summary>
-    public class ServerFixture : IDisposable
+    /// <summary>
+    /// The server stand-in (../Shared/WfpTestSupport.cs) with QualeNo.dll and TelraVo.dll put beside the test platform;
+    /// removes the screen's UserData folder if the run made it.
+    /// </summary>
+    public class ServerFixture : ServerFixtureBase
     {
-        public readonly ServerHost Host;
-        public readonly string Address;
-        public readonly string Files;
         public readonly string UserData;
         readonly bool m_MadeUserData;
-        readonly List<string> m_Copied = new List<string>();
 
         public ServerFixture()
+            : base("printing", "QualeNo.dll", "TelraVo.dll")
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Files = Path.Combine(Path.GetTempPath(), "printing-tests-" + Guid.NewGuid().ToString("N"));
-            Console.SetOut(new StreamWriter(Path.Combine(Path.GetTempPath(), "printing-tests-server.log"), true) { AutoFlush = true });
-            Host = new ServerHost(ServerConfig.Load(new[] { "-port", port.ToString(), "-files", Files }));
-            Host.Start();
-            Address = "127.0.0.1:" + port;
             UserData = Path.Combine(Path.GetDirectoryName(Application.StartupPath), "UserData");
             m_MadeUserData = !Directory.Exists(UserData);
-            // The program loads these by file name from its start folder, which for the test host is the
-            // test platform's folder: they are put there for the run and removed afterwards.
-            string bin = Path.GetDirectoryName(new Uri(typeof(ServerFixture).Assembly.CodeBase).LocalPath);
-            foreach (string name in new[] { "wfp-ClassLibrary.dll", "WFPCSWork.dll", "QualeNo.dll", "TelraVo.dll" })
-            {
-                string target = Path.Combine(Application.StartupPath, name);
-                if (!File.Exists(target))
-                {
-                    File.Copy(Path.Combine(bin, name), target);
-                    m_Copied.Add(target);
-                }
-            }
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            Host.Stop();
-            try { Directory.Delete(Files, true); } catch { }
+            base.Dispose();
             // The screen keeps its settings, templates and print cache under the program folder's parent (UserData\<db>).
             if (m_MadeUserData) try { Directory.Delete(UserData, true); } catch { }
-            foreach (string f in m_Copied)
-            {
-                try { File.Delete(f); } catch { }
-            }
         }
     }
 
-    /// <summary>Helpers: the message pump, the database, controls.</summary>
-    public static class Ui
+    /// <summary>Helpers: the message pump, the database, controls (../Shared/WfpTestSupport.cs).</summary>
+    public abstract class Ui : UiBase
     {
-        public const string Db = "Server=127.0.0.1;Port=3306;User ID=erp;Password=erp;SslMode=None;AllowPublicKeyRetrieval=true;CharSet=utf8mb4";
-
         /// <summary>Reloads 024's tables and demo rows (024_QualeNo/sql/01_tables.sql) with the mysql client.</summary>
         public static void ResetData()
         {
-            string dir = Path.GetDirectoryName(new Uri(typeof(Ui).Assembly.CodeBase).LocalPath);
-            while (dir != null && !Directory.Exists(Path.Combine(dir, "024_QualeNo"))) dir = Path.GetDirectoryName(dir);
-            string sql = Path.Combine(dir, "024_QualeNo", "sql", "01_tables.sql");
-            ProcessStartInfo psi = new ProcessStartInfo("mysql", "-h 127.0.0.1 -u erp -perp --default-character-set=utf8mb4")
-            {
-                UseShellExecute = false,
-                RedirectStandardInput = true,
-                RedirectStandardError = true
-            };
-            using (Process p = Process.Start(psi))
-            {
-                p.StandardInput.Write(File.ReadAllText(sql));
-                p.StandardInput.Close();
-                string err = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, "01_tables.sql: " + err);
-            }
-        }
-
-        /// <summary>Pumps window messages until the condition holds (false after the timeout).</summary>
-        public static bool Pump(Func<bool> until, int timeoutMs = 20000)
-        {
-            if (SynchronizationContext.Current == null)
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                if (until()) return true;
-                Thread.Sleep(20);
-            }
-            return until();
-        }
-
-        public static void Pump(int ms)
-        {
-            Pump(() => false, ms);
-        }
-
-        public static T Find<T>(Control root, string name) where T : Control
-        {
-            return root.Controls.Find(name, true).OfType<T>().FirstOrDefault();
-        }
-
-        public static object Scalar(string sql, params object[] args)
-        {
-            using (MySqlConnection cn = new MySqlConnection(Db))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
-        public static void Exec(string sql, params object[] args)
-        {
-            using (MySqlConnection cn = new MySqlConnection(Db))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    cmd.ExecuteNonQuery();
-                }
-            }
-        }
-
-        /// <summary>Calls a private member of a form (an event handler a click runs).</summary>
-        public static void Invoke(object target, string method, params object[] args)
-        {
-            System.Reflection.MethodInfo m = null;
-            for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
-                m = t.GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
-            m.Invoke(target, args);
-        }
-
-        /// <summary>A private field of a form (a designer control).</summary>
-        public static T Field<T>(object target, string name)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                System.Reflection.FieldInfo f = t.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly);
-                if (f != null) return (T)f.GetValue(target);
-            }
-            throw new ArgumentException(name);
-        }
-
-        /// <summary>Texts of every control of a form, for reading what a dialog said.</summary>
-        public static string AllText(Control c)
-        {
-            string text = c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(AllText));
-            // Mono's message box draws its text; it is kept in a private field.
-            foreach (System.Reflection.FieldInfo f in c.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
-            {
-                if (f.FieldType == typeof(string) && f.DeclaringType == c.GetType()) text += " " + f.GetValue(c);
-            }
-            return text;
+            Reload("024_QualeNo");
         }
     }
 
-    /// <summary>
-    /// Answers modal windows while a test runs: message boxes with Yes/OK, file dialogs with the given path, other
-    /// modal forms through a test's handler. Records what each window said.
-    /// </summary>
-    public class DialogWatcher : IDisposable
+    /// <summary>Answers modal windows while a test runs (../Shared/WfpTestSupport.cs).</summary>
+    public class DialogWatcher : DialogWatcherBase
     {
-        readonly System.Windows.Forms.Timer m_Timer = new System.Windows.Forms.Timer();
-        public readonly List<string> Seen = new List<string>();
-        public string FilePath;
-        public Func<Form, bool> Handler;
-
-        public DialogWatcher()
-        {
-            m_Timer.Interval = 150;
-            m_Timer.Tick += tick;
-            m_Timer.Start();
-        }
-
-        public bool Said(string text)
-        {
-            return Seen.Any(s => s.Contains(text));
-        }
-
-        public string All
-        {
-            get { return string.Join(" | ", Seen); }
-        }
-
-        void tick(object sender, EventArgs e)
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-            {
-                if (!f.Visible || !f.Modal) continue;
-                string type = f.GetType().FullName;
-                if (Handler != null && Handler(f)) continue;
-                Seen.Add(type + ": " + Ui.AllText(f));
-                if (type.Contains("FileDialog") || type.Contains("CommonDialog"))
-                {
-                    ComboBox name = all(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (name != null && FilePath != null) name.Text = FilePath;
-                    Button ok = all(f).OfType<Button>().FirstOrDefault(b => b.Text.Contains("打开") || b.Text.Contains("Open") || b.Text.Contains("保存") || b.Text.Contains("Save"));
-                    if (ok != null) ok.PerformClick();
-                    continue;
-                }
-                Button yes = all(f).OfType<Button>().FirstOrDefault(b => b.Text.Contains("是") || b.Text.Contains("Yes") || b.Text.Contains("确定") || b.Text.Contains("OK"));
-                if (yes != null) yes.PerformClick();
-                else f.Close();
-            }
-        }
-
-        static IEnumerable<Control> all(Control c)
-        {
-            foreach (Control child in c.Controls)
-            {
-                yield return child;
-                foreach (Control g in all(child)) yield return g;
-            }
-        }
-
-        public void Dispose()
-        {
-            m_Timer.Stop();
-            m_Timer.Dispose();
-        }
     }
 
     /// <summary>
     /// wfp.exe as a user runs it: log in, open 订单打印 (WK_USR_T0934) from the menu and press 打开 (the link whose table
     /// names the plug-in QualeNo.PrintAction), which shows the print screen.
     /// </summary>
-    public class Program : IDisposable
+    public class Program : ProgramBase
     {
-        public MDIForm Main;
-
         public Program(string address)
+            : base(address)
         {
-            FormLogin login = new FormLogin();
-            login.ServerUrl = address;
-            login.UserName = "demo";
-            login.Password = "demo123";
-            Assert.True(login.Login(), login.Message);
-            Main = new MDIForm();
-            Main.Show();
-            Ui.Pump(300);
         }
 
         /// <summary>Opens the print screen; returns it once its template list has loaded.</summary>
@@ -285,15 +79,6 @@ namespace OrderPrinting.Tests
             Assert.True(Ui.Pump(() => QualeNo.PrintMainForm.LoadOk), "模板列表没有读到");
             Ui.Pump(500);
             return form;
-        }
-
-        public void Dispose()
-        {
-            if (Main != null && !Main.IsDisposed)
-            {
-                foreach (Form f in Main.MdiChildren) f.Dispose();
-                Main.Dispose();
-            }
         }
     }
 }

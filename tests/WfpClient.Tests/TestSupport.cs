@@ -1,134 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Windows.Forms;
-using MySqlConnector;
-using wfp;
-using WFPServer;
-using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+using WfpTestSupport;
 
 namespace WfpClient.Tests
 {
-    /// <summary>Starts the WFP server stand-in on a free port of 127.0.0.1 with its own file folder.</summary>
-    public class ServerFixture : IDisposable
+    /// <summary>The server stand-in (../Shared/WfpTestSupport.cs) with the program's own dlls beside the test platform.</summary>
+    public class ServerFixture : ServerFixtureBase
     {
-        public readonly ServerHost Host;
-        public readonly string Address;
-        public readonly string Files;
-        readonly List<string> m_Copied = new List<string>();
-
         public ServerFixture()
+            : base("wfpclient")
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Files = Path.Combine(Path.GetTempPath(), "wfpclient-tests-" + Guid.NewGuid().ToString("N"));
-            Console.SetOut(new StreamWriter(Path.Combine(Path.GetTempPath(), "wfpclient-tests-server.log"), true) { AutoFlush = true });
-            Host = new ServerHost(ServerConfig.Load(new[] { "-port", port.ToString(), "-files", Files }));
-            Host.Start();
-            Address = "127.0.0.1:" + port;
-            // The program loads these by file name from its start folder, which for the test host is the
-            // test platform's folder: they are put there for the run and removed afterwards.
-            string bin = Path.GetDirectoryName(new Uri(typeof(ServerFixture).Assembly.CodeBase).LocalPath);
-            foreach (string name in new[] { "wfp-ClassLibrary.dll", "WFPCSWork.dll" })
-            {
-                string target = Path.Combine(Application.StartupPath, name);
-                if (!File.Exists(target))
-                {
-                    File.Copy(Path.Combine(bin, name), target);
-                    m_Copied.Add(target);
-                }
-            }
-        }
-
-        public void Dispose()
-        {
-            Host.Stop();
-            try { Directory.Delete(Files, true); } catch { }
-            foreach (string f in m_Copied)
-            {
-                try { File.Delete(f); } catch { }
-            }
         }
     }
 
-    /// <summary>Helpers: the message pump, modal dialogs answered by a timer, the database.</summary>
-    public static class Ui
+    /// <summary>Helpers: the message pump, modal dialogs answered by a timer, the database (../Shared/WfpTestSupport.cs).</summary>
+    public abstract class Ui : UiBase
     {
-        public const string Db = "Server=127.0.0.1;Port=3306;User ID=erp;Password=erp;SslMode=None;AllowPublicKeyRetrieval=true;CharSet=utf8mb4";
-
-        /// <summary>Pumps window messages until the condition holds (false after the timeout).</summary>
-        public static bool Pump(Func<bool> until, int timeoutMs = 20000)
-        {
-            if (SynchronizationContext.Current == null)
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                if (until()) return true;
-                Thread.Sleep(20);
-            }
-            return until();
-        }
-
-        public static void Pump(int ms)
-        {
-            Pump(() => false, ms);
-        }
-
-        public static MDIForm LoginAndOpenMain(string address)
-        {
-            FormLogin login = new FormLogin();
-            login.ServerUrl = address;
-            login.UserName = "demo";
-            login.Password = "demo123";
-            Assert.True(login.Login(), login.Message);
-            MDIForm main = new MDIForm();
-            main.Show();
-            Pump(300);
-            return main;
-        }
-
-        public static T Find<T>(Control root, string name) where T : Control
-        {
-            return root.Controls.Find(name, true).OfType<T>().FirstOrDefault();
-        }
-
-        public static object Scalar(string sql, params object[] args)
-        {
-            using (MySqlConnection cn = new MySqlConnection(Db))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
-        public static void Exec(string sql, params object[] args)
-        {
-            using (MySqlConnection cn = new MySqlConnection(Db))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    cmd.ExecuteNonQuery();
-                }
-            }
-        }
-
         /// <summary>Raises a control's event the way user input does (its protected On... method).</summary>
         public static void Raise(Control c, string onMethod, EventArgs e)
         {
@@ -144,18 +34,6 @@ namespace WfpClient.Tests
             typeof(ToolStrip).GetMethod("OnItemClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
             item.PerformClick();
-        }
-
-        /// <summary>Texts of every control of a form, for reading what a dialog said.</summary>
-        public static string AllText(Control c)
-        {
-            string text = c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(AllText));
-            // Mono's message box draws its text; it is kept in a private field.
-            foreach (System.Reflection.FieldInfo f in c.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
-            {
-                if (f.FieldType == typeof(string) && f.DeclaringType == c.GetType()) text += " " + f.GetValue(c);
-            }
-            return text;
         }
     }
 
