@@ -31,6 +31,25 @@ namespace WareHouse
         public static  PublicModel publicModel = new PublicModel();
 
         /// <summary>
+        /// 表格中勾选（“选择”为 True）的行；表格未绑定时为 null
+        /// </summary>
+        public static DataTable SelectedRows(DataGridView dgv)
+        {
+            DataTable dtResource = (DataTable)dgv.DataSource;
+            if (dtResource == null) return null;
+            DataTable dt = dtResource.Clone();
+            for (int i = 0; i < dtResource.Rows.Count; i++)
+            {
+                if (dtResource.Rows[i]["选择"].ToString() == "True")
+                {
+                    dt.ImportRow(dtResource.Rows[i]);
+                    dt.Rows[dt.Rows.Count - 1]["选择"] = "True";
+                }
+            }
+            return dt;
+        }
+
+        /// <summary>
         /// Adds the column only when the name is absent, so an existing column keeps its type and
         /// default. Returns the same table it was given.
         /// </summary>

@@ -38,7 +38,7 @@ namespace WareHouse.BaishiXin
         /// </summary>
         public void SyncStorInfo(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0) return;
             if (PublicCls.ShopId == "" || PublicCls.ShopId == "请选择店铺")
             {
@@ -125,25 +125,6 @@ namespace WareHouse.BaishiXin
         {
             object value;
             return reply != null && reply.TryGetValue(name, out value) && value != null ? value.ToString() : "";
-        }
-
-        /// <summary>
-        /// 表格中勾选（“选择”为 True）的行；表格未绑定时为 null
-        /// </summary>
-        private DataTable SelectedRows()
-        {
-            DataTable dtResource = (DataTable)dgv.DataSource;
-            if (dtResource == null) return null;
-            DataTable dt = dtResource.Clone();
-            for (int i = 0; i < dtResource.Rows.Count; i++)
-            {
-                if (dtResource.Rows[i]["选择"].ToString() == "True")
-                {
-                    dt.ImportRow(dtResource.Rows[i]);
-                    dt.Rows[dt.Rows.Count - 1]["选择"] = "True";
-                }
-            }
-            return dt;
         }
 
         public void SyncProductInfo() { throw new NotSupportedException(); }

@@ -31,7 +31,7 @@ namespace WareHouse.Daldanor
         //创建产品
         public void SyncProductInfo()
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0) return;
             itochu.Ito_SynchronousProducts(dt);
             itochu.SetProgress(PublicCls.storeType, dt.Select("同步标记='已导入'").Length, dt.Rows.Count, "商品信息同步");
@@ -41,7 +41,7 @@ namespace WareHouse.Daldanor
         //出库指示
         public void SyncSalesOrderInfo(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0) return;
             itochu.Ito_OrderSyn(dt, ds.Tables[2]);
             itochu.SetProgress(PublicCls.storeType, dt.Select("同步标记='已导入'").Length, dt.Rows.Count, "读取发货同步");
@@ -51,7 +51,7 @@ namespace WareHouse.Daldanor
         //退货指示
         public void SynOrderBack(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0)
             {
                 new ClsErrorEx("没有数据", UserName, DBSwitch);
@@ -65,7 +65,7 @@ namespace WareHouse.Daldanor
         //其他出库单
         public void SynOutOrder(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0)
             {
                 new ClsErrorEx("没有数据", UserName, DBSwitch);
@@ -170,24 +170,5 @@ namespace WareHouse.Daldanor
             }
         }
         #endregion
-
-        /// <summary>
-        /// 表格中勾选（“选择”为 True）的行；表格未绑定时为 null
-        /// </summary>
-        private DataTable SelectedRows()
-        {
-            DataTable dtResource = (DataTable)dgv.DataSource;
-            if (dtResource == null) return null;
-            DataTable dt = dtResource.Clone();
-            for (int i = 0; i < dtResource.Rows.Count; i++)
-            {
-                if (dtResource.Rows[i]["选择"].ToString() == "True")
-                {
-                    dt.ImportRow(dtResource.Rows[i]);
-                    dt.Rows[dt.Rows.Count - 1]["选择"] = "True";
-                }
-            }
-            return dt;
-        }
     }
 }

@@ -31,7 +31,7 @@ namespace WareHouse.KuWuNew
         //商品同步
         public void SyncProductInfo()
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0) return;
             kuWuNew.CreateKuWu_Item(dt);
             SetGridViewDsDt(dt);
@@ -40,7 +40,7 @@ namespace WareHouse.KuWuNew
         //发货单（操作类型为“取消订单”的行发取消，“退货订单”的行发退货）
         public void SyncSalesOrderInfo(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0) return;
             kuWuNew.CreateKuWu_Trade(dt, ds.Tables[2]);
             SetGridViewDsDt(dt);
@@ -49,7 +49,7 @@ namespace WareHouse.KuWuNew
         //入库单
         public void SyncStorInfo(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0)
             {
                 new ClsErrorEx("没有数据", UserName, DBSwitch);
@@ -62,7 +62,7 @@ namespace WareHouse.KuWuNew
         //入库取消
         public void SyncCancelStock()
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0) return;
             kuWuNew.CancelKuWu_Stock(dt);
             SetGridViewDsDt(dt);
@@ -71,7 +71,7 @@ namespace WareHouse.KuWuNew
         //退货单
         public void SynOrderBack(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0)
             {
                 new ClsErrorEx("没有数据", UserName, DBSwitch);
@@ -166,24 +166,5 @@ namespace WareHouse.KuWuNew
             }
         }
         #endregion
-
-        /// <summary>
-        /// 表格中勾选（“选择”为 True）的行；表格未绑定时为 null
-        /// </summary>
-        private DataTable SelectedRows()
-        {
-            DataTable dtResource = (DataTable)dgv.DataSource;
-            if (dtResource == null) return null;
-            DataTable dt = dtResource.Clone();
-            for (int i = 0; i < dtResource.Rows.Count; i++)
-            {
-                if (dtResource.Rows[i]["选择"].ToString() == "True")
-                {
-                    dt.ImportRow(dtResource.Rows[i]);
-                    dt.Rows[dt.Rows.Count - 1]["选择"] = "True";
-                }
-            }
-            return dt;
-        }
     }
 }

@@ -33,7 +33,7 @@ namespace WareHouse.MivoRa
         //商品同步
         public void SyncProductInfo()
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0) return;
             mivoRa.MivoRa_SynchronousProducts(dt);
             SetGridViewDsDt(dt);
@@ -42,7 +42,7 @@ namespace WareHouse.MivoRa
         //发货单：同步标记“未导入”的行下发，“已取消”的行取消
         public void SyncSalesOrderInfo(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0) return;
             mivoRa.MivoRa_OrderImport(dt, ds.Tables[2]);
             mivoRa.MivoRa_OrderCancel(dt, ds.Tables[2]);
@@ -52,7 +52,7 @@ namespace WareHouse.MivoRa
         //出入库单：出入库类别为“入库”的行发入库单，“出库”的行发出库单
         public void SyncStorInfo(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0)
             {
                 new ClsErrorEx("没有数据", UserName, DBSwitch);
@@ -66,7 +66,7 @@ namespace WareHouse.MivoRa
         //退货单
         public void SynOrderBack(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0)
             {
                 new ClsErrorEx("没有数据", UserName, DBSwitch);
@@ -79,7 +79,7 @@ namespace WareHouse.MivoRa
         //其他出库单
         public void SynOutOrder(DataSet ds)
         {
-            DataTable dt = SelectedRows();
+            DataTable dt = PublicCls.SelectedRows(dgv);
             if (dt == null || dt.Rows.Count == 0)
             {
                 new ClsErrorEx("没有数据", UserName, DBSwitch);
@@ -174,24 +174,5 @@ namespace WareHouse.MivoRa
             }
         }
         #endregion
-
-        /// <summary>
-        /// 表格中勾选（“选择”为 True）的行；表格未绑定时为 null
-        /// </summary>
-        private DataTable SelectedRows()
-        {
-            DataTable dtResource = (DataTable)dgv.DataSource;
-            if (dtResource == null) return null;
-            DataTable dt = dtResource.Clone();
-            for (int i = 0; i < dtResource.Rows.Count; i++)
-            {
-                if (dtResource.Rows[i]["选择"].ToString() == "True")
-                {
-                    dt.ImportRow(dtResource.Rows[i]);
-                    dt.Rows[dt.Rows.Count - 1]["选择"] = "True";
-                }
-            }
-            return dt;
-        }
     }
 }
