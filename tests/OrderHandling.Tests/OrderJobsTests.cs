@@ -105,7 +105,7 @@ namespace OrderHandling.Tests
         public void Product_pictures_from_the_server_leave_its_calls_free()
         {
             // The products' pictures are images uploaded to the server, which serves them at /uploadimage/.
-            string images = System.IO.Path.Combine(Ui.Field<string>(m_Server, "m_Files"), "uploadimage");
+            string images = System.IO.Path.Combine(m_Server.Files, "uploadimage");
             foreach (string product in new[] { "P1001", "P1002" })
             {
                 using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(8, 8))

@@ -3,68 +3,29 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
-using MySqlConnector;
 using VelraVia.UI;
 using VelraVia.UserControls;
 using wfp;
-using WFPServer;
+using WfpTestSupport;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace OrderHandling.Tests
 {
     /// <summary>
-    /// Starts the WFP server stand-in on a free port of 127.0.0.1 and puts the plug-in libraries where wfp.exe loads them
-    /// (the program's start folder, which for the test host is the test platform's folder).
+    /// The WFP server stand-in (../Shared/WfpTestSupport.cs) with the plug-in library VelraVia.dll put where wfp.exe
+    /// loads it (the program's start folder, which for the test host is the test platform's folder).
     /// </summary>
-    public class ServerFixture : IDisposable
+    public class ServerFixture : ServerFixtureBase
     {
-        public readonly ServerHost Host;
-        public readonly string Address;
-        readonly string m_Files;
-        readonly List<string> m_Copied = new List<string>();
-
         public ServerFixture()
+            : base("orderhandling", "VelraVia.dll")
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            m_Files = Path.Combine(Path.GetTempPath(), "orderhandling-tests-" + Guid.NewGuid().ToString("N"));
-            Console.SetOut(new StreamWriter(Path.Combine(Path.GetTempPath(), "orderhandling-tests-server.log"), true) { AutoFlush = true });
-            Host = new ServerHost(ServerConfig.Load(new[] { "-port", port.ToString(), "-files", m_Files }));
-            Host.Start();
-            Address = "127.0.0.1:" + port;
-            string bin = Path.GetDirectoryName(new Uri(typeof(ServerFixture).Assembly.CodeBase).LocalPath);
-            foreach (string name in new[] { "wfp-ClassLibrary.dll", "WFPCSWork.dll", "VelraVia.dll" })
-            {
-                string target = Path.Combine(Application.StartupPath, name);
-                if (!File.Exists(target))
-                {
-                    File.Copy(Path.Combine(bin, name), target);
-                    m_Copied.Add(target);
-                }
-            }
-        }
-
-        public void Dispose()
-        {
-            Host.Stop();
-            try { Directory.Delete(m_Files, true); } catch { }
-            foreach (string f in m_Copied)
-            {
-                try { File.Delete(f); } catch { }
-            }
         }
     }
 
@@ -74,11 +35,10 @@ namespace OrderHandling.Tests
     {
     }
 
-    /// <summary>Helpers: the message pump, the database, the program's controls.</summary>
-    public static class Ui
+    /// <summary>Helpers: the message pump, the database (../Shared/WfpTestSupport.cs), the program's controls.
+    /// </summary>
+    public abstract class Ui : UiBase
     {
-        public const string Db = "Server=127.0.0.1;Port=3306;User ID=erp;Password=erp;SslMode=None;AllowPublicKeyRetrieval=true;CharSet=utf8mb4";
-
         /// <summary>The demo orders again (018_VelraVia/sql/50_velravia_schema.sql).</summary>
         public static void ResetOrders()
         {
@@ -93,39 +53,13 @@ namespace OrderHandling.Tests
             return dir;
         }
 
-        /// <summary>Pumps window messages until the condition holds (false after the timeout).</summary>
-        public static bool Pump(Func<bool> until, int timeoutMs = 20000)
-        {
-            if (SynchronizationContext.Current == null)
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                if (until()) return true;
-                Thread.Sleep(20);
-            }
-            return until();
-        }
-
-        public static void Pump(int ms)
-        {
-            Pump(() => false, ms);
-        }
-
         /// <summary>
         /// Logs in, opens 订单处理 from the menu of wfp.exe's main window and presses its button that opens the order
         /// window; returns the window once the first tab's orders are shown.
         /// </summary>
         public static OrderHandlingForm OpenOrderWindow(string address, out MDIForm main)
         {
-            FormLogin login = new FormLogin();
-            login.ServerUrl = address;
-            login.UserName = "demo";
-            login.Password = "demo123";
-            Assert.True(login.Login(), login.Message);
-            MDIForm shown = main = new MDIForm();
-            main.Show();
+            MDIForm shown = main = LoginAndOpenMain(address, 0);
             Assert.True(Pump(() => shown.FindMenuNode("WK_USR_T0915") != null), "订单处理 is not in the menu");
             FormWork fw = main.StartWFPForm(main.FindMenuNode("WK_USR_T0915"), "WK_USR_T0915", "订单处理");
             ToolStrip strip = Find<ToolStrip>(fw, "ToolStrip_WT_USR_T0915_00");
@@ -138,11 +72,6 @@ namespace OrderHandling.Tests
             return form;
         }
 
-        public static T Find<T>(Control root, string name) where T : Control
-        {
-            return root.Controls.Find(name, true).OfType<T>().FirstOrDefault();
-        }
-
         public static OrderUserControl Control(OrderHandlingForm form, string section)
         {
             return Find<OrderUserControl>(form, "orderUserControl_" + section);
@@ -153,7 +82,9 @@ namespace OrderHandling.Tests
             return (GridView)Find<GridControl>(Control(form, section), "gc_orderList").MainView;
         }
 
-        public static T Field<T>(object owner, string name)
+        /// <summary>A field of the program (kept apart from UiBase.Field: it looks each type up with what it
+        /// inherits).</summary>
+        public static new T Field<T>(object owner, string name)
         {
             for (Type t = owner.GetType(); t != null; t = t.BaseType)
             {
@@ -233,35 +164,9 @@ namespace OrderHandling.Tests
             return false;
         }
 
-        public static object Scalar(string sql, params object[] args)
-        {
-            using (MySqlConnection cn = new MySqlConnection(Db))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
-        }
-
         public static string Text(string sql, params object[] args)
         {
             return Convert.ToString(Scalar(sql, args));
-        }
-
-        public static void Exec(string sql, params object[] args)
-        {
-            using (MySqlConnection cn = new MySqlConnection(Db))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    cmd.ExecuteNonQuery();
-                }
-            }
         }
 
         /// <summary>A mouse click on a tool strip item: the strip's ItemClicked, then the item's Click.</summary>
@@ -270,18 +175,6 @@ namespace OrderHandling.Tests
             typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
             item.PerformClick();
-        }
-
-        /// <summary>Texts of every control of a form, for reading what a dialog said.</summary>
-        public static string AllText(Control c)
-        {
-            string text = c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(AllText));
-            // Mono's message box draws its text; it is kept in a private field.
-            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-            {
-                if (f.FieldType == typeof(string) && f.DeclaringType == c.GetType()) text += " " + f.GetValue(c);
-            }
-            return text;
         }
     }
 

@@ -1,6 +1,7 @@
 // Linked into the test projects that run wfp.exe against the WFP server stand-in (Finance.Tests, OrderPrinting.Tests,
-// WfpClient.Tests). Each project's TestSupport.cs derives its ServerFixture, Ui (and Program, DialogWatcher) from these
-// with its part folder, the dlls it copies and the work it opens.
+// WfpClient.Tests, OrderHandling.Tests, SyncScreens.Tests, WareHouse.Tests). Each project's TestSupport.cs derives
+// its ServerFixture, Ui (and Program, DialogWatcher) from these with its part folder, the dlls it copies and the work
+// it opens.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -30,28 +31,50 @@ namespace WfpTestSupport
         /// <summary>prefix names the file folder and the log in the temp folder; parts are the dlls copied besides
         /// wfp-ClassLibrary.dll and WFPCSWork.dll.</summary>
         protected ServerFixtureBase(string prefix, params string[] parts)
+            : this(prefix, false, parts)
+        {
+        }
+
+        /// <summary>As above; with replace, a dll already there that differs from this build's is replaced by it for
+        /// the run (and left there afterwards).</summary>
+        protected ServerFixtureBase(string prefix, bool replace, params string[] parts)
+        {
+            Files = Path.Combine(Path.GetTempPath(), prefix + "-tests-" + Guid.NewGuid().ToString("N"));
+            Host = Start(prefix, Files, out Address);
+            // The program loads these by file name from its start folder, which for the test host is the
+            // test platform's folder: they are put there for the run and the ones this run added are removed
+            // afterwards.
+            string bin = Path.GetDirectoryName(new Uri(typeof(ServerFixtureBase).Assembly.CodeBase).LocalPath);
+            foreach (string name in new[] { "wfp-ClassLibrary.dll", "WFPCSWork.dll" }.Concat(parts))
+            {
+                string source = Path.Combine(bin, name);
+                string target = Path.Combine(Application.StartupPath, name);
+                if (File.Exists(target))
+                {
+                    if (!replace || File.ReadAllBytes(target).SequenceEqual(File.ReadAllBytes(source))) continue;
+                    File.Delete(target);
+                }
+                else
+                {
+                    m_Copied.Add(target);
+                }
+                File.Copy(source, target);
+            }
+        }
+
+        /// <summary>Starts the server stand-in on a free port of 127.0.0.1 with the file folder files, its output to
+        /// prefix-tests-server.log in the temp folder; address is its host:port.</summary>
+        public static ServerHost Start(string prefix, string files, out string address)
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Files = Path.Combine(Path.GetTempPath(), prefix + "-tests-" + Guid.NewGuid().ToString("N"));
             Console.SetOut(new StreamWriter(Path.Combine(Path.GetTempPath(), prefix + "-tests-server.log"), true) { AutoFlush = true });
-            Host = new ServerHost(ServerConfig.Load(new[] { "-port", port.ToString(), "-files", Files }));
-            Host.Start();
-            Address = "127.0.0.1:" + port;
-            // The program loads these by file name from its start folder, which for the test host is the
-            // test platform's folder: they are put there for the run and removed afterwards.
-            string bin = Path.GetDirectoryName(new Uri(typeof(ServerFixtureBase).Assembly.CodeBase).LocalPath);
-            foreach (string name in new[] { "wfp-ClassLibrary.dll", "WFPCSWork.dll" }.Concat(parts))
-            {
-                string target = Path.Combine(Application.StartupPath, name);
-                if (!File.Exists(target))
-                {
-                    File.Copy(Path.Combine(bin, name), target);
-                    m_Copied.Add(target);
-                }
-            }
+            ServerHost host = new ServerHost(ServerConfig.Load(new[] { "-port", port.ToString(), "-files", files }));
+            host.Start();
+            address = "127.0.0.1:" + port;
+            return host;
         }
 
         public virtual void Dispose()
@@ -112,8 +135,9 @@ namespace WfpTestSupport
             Pump(() => false, ms);
         }
 
-        /// <summary>Logs in as demo and shows the main window of wfp.exe.</summary>
-        public static MDIForm LoginAndOpenMain(string address)
+        /// <summary>Logs in as demo and shows the main window of wfp.exe, then pumps its messages for settleMs (0: the
+        /// caller waits for what it needs itself).</summary>
+        public static MDIForm LoginAndOpenMain(string address, int settleMs = 300)
         {
             FormLogin login = new FormLogin();
             login.ServerUrl = address;
@@ -122,7 +146,7 @@ namespace WfpTestSupport
             Assert.True(login.Login(), login.Message);
             MDIForm main = new MDIForm();
             main.Show();
-            Pump(300);
+            if (settleMs > 0) Pump(settleMs);
             return main;
         }
 
@@ -133,7 +157,13 @@ namespace WfpTestSupport
 
         public static object Scalar(string sql, params object[] args)
         {
-            using (MySqlConnection cn = new MySqlConnection(Db))
+            return ScalarOn(Db, sql, args);
+        }
+
+        /// <summary>Scalar on another connection string (one that names a default database, say).</summary>
+        public static object ScalarOn(string connection, string sql, params object[] args)
+        {
+            using (MySqlConnection cn = new MySqlConnection(connection))
             {
                 cn.Open();
                 using (MySqlCommand cmd = new MySqlCommand(sql, cn))
@@ -146,7 +176,13 @@ namespace WfpTestSupport
 
         public static void Exec(string sql, params object[] args)
         {
-            using (MySqlConnection cn = new MySqlConnection(Db))
+            ExecOn(Db, sql, args);
+        }
+
+        /// <summary>Exec on another connection string.</summary>
+        public static void ExecOn(string connection, string sql, params object[] args)
+        {
+            using (MySqlConnection cn = new MySqlConnection(connection))
             {
                 cn.Open();
                 using (MySqlCommand cmd = new MySqlCommand(sql, cn))

@@ -4,79 +4,41 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using MySqlConnector;
 using Newtonsoft.Json.Linq;
 using wfp;
 using wfp.classlibrary;
+using WfpTestSupport;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SyncScreens.Tests
 {
     /// <summary>
-    /// The WFP server stand-in on a free port (once), the plug-ins put beside the program for the run, and per test:
-    /// the data of 025_bririTra/sql reloaded and the platform stand-ins started on their ports with fresh seeds.
+    /// The WFP server stand-in on a free port (once, ../Shared/WfpTestSupport.cs), the plug-ins put beside the program
+    /// for the run (an older copy there is replaced), and per test: the data of 025_bririTra/sql reloaded and the
+    /// platform stand-ins started on their ports with fresh seeds.
     /// </summary>
-    public class ServerFixture : IDisposable
+    public class ServerFixture : ServerFixtureBase
     {
         public static readonly string Bin = Path.GetDirectoryName(new Uri(typeof(ServerFixture).Assembly.CodeBase).LocalPath);
         public static readonly string Root = Path.GetFullPath(Path.Combine(Bin, "..", "..", ".."));
-        public readonly WFPServer.ServerHost Host;
-        public readonly string Address;
-        readonly string m_Files;
-        readonly List<string> m_Copied = new List<string>();
 
         public ServerFixture()
+            : base("syncscreens", true, "bririTra.dll", "EldaDor_TaoBao.dll", "ElraTec.dll", "Zendazo.TaoBao.FenXiao.dll",
+                "Top.Api.dll", "IxmeBex.dll", "MarketplaceWebService.dll", "LordaVik.dll")
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            m_Files = Path.Combine(Path.GetTempPath(), "syncscreens-tests-" + Guid.NewGuid().ToString("N"));
-            Console.SetOut(new StreamWriter(Path.Combine(Path.GetTempPath(), "syncscreens-tests-server.log"), true) { AutoFlush = true });
-            Host = new WFPServer.ServerHost(WFPServer.ServerConfig.Load(new[] { "-port", port.ToString(), "-files", m_Files }));
-            Host.Start();
-            Address = "127.0.0.1:" + port;
-            // The program loads these by file name from its start folder, which for the test host is the test
-            // platform's folder: they are put there for the run (an older copy there is replaced) and the ones this
-            // run added are removed afterwards.
-            foreach (string name in new[] { "wfp-ClassLibrary.dll", "WFPCSWork.dll", "bririTra.dll", "EldaDor_TaoBao.dll", "ElraTec.dll",
-                "Zendazo.TaoBao.FenXiao.dll", "Top.Api.dll", "IxmeBex.dll", "MarketplaceWebService.dll", "LordaVik.dll" })
-            {
-                string source = Path.Combine(Bin, name);
-                string target = Path.Combine(Application.StartupPath, name);
-                if (File.Exists(target))
-                {
-                    if (File.ReadAllBytes(target).SequenceEqual(File.ReadAllBytes(source))) continue;
-                    File.Delete(target);
-                }
-                else
-                {
-                    m_Copied.Add(target);
-                }
-                File.Copy(source, target);
-            }
         }
 
         /// <summary>This run's user settings folder (userData/&lt;server&gt; beside the test platform's folder).</summary>
         public static string UserData;
 
-        public void Dispose()
+        public override void Dispose()
         {
-            Host.Stop();
+            base.Dispose();
             if (UserData != null) try { Directory.Delete(UserData, true); } catch { }
-            try { Directory.Delete(m_Files, true); } catch { }
-            foreach (string f in m_Copied)
-            {
-                try { File.Delete(f); } catch { }
-            }
         }
     }
 
@@ -206,9 +168,10 @@ namespace SyncScreens.Tests
         }
     }
 
+    /// <summary>The database; Scalar and Exec are the shared ones (../Shared/WfpTestSupport.cs).</summary>
     public static class Db
     {
-        public const string Conn = "Server=127.0.0.1;Port=3306;User ID=erp;Password=erp;SslMode=None;AllowPublicKeyRetrieval=true;CharSet=utf8mb4";
+        public const string Conn = UiBase.Db;
 
         public static void Script(string file)
         {
@@ -221,15 +184,7 @@ namespace SyncScreens.Tests
 
         public static object Scalar(string sql, params object[] args)
         {
-            using (MySqlConnection cn = new MySqlConnection(Conn))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
+            return UiBase.Scalar(sql, args);
         }
 
         public static long Count(string sql, params object[] args)
@@ -239,68 +194,19 @@ namespace SyncScreens.Tests
 
         public static void Exec(string sql, params object[] args)
         {
-            using (MySqlConnection cn = new MySqlConnection(Conn))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    cmd.ExecuteNonQuery();
-                }
-            }
+            UiBase.Exec(sql, args);
         }
     }
 
-    /// <summary>Helpers: the message pump, controls and fields of a screen.</summary>
-    public static class Ui
+    /// <summary>Helpers: the message pump, the login, fields (../Shared/WfpTestSupport.cs), a screen's controls.
+    /// </summary>
+    public abstract class Ui : UiBase
     {
-        /// <summary>Pumps window messages until the condition holds (false after the timeout).</summary>
-        public static bool Pump(Func<bool> until, int timeoutMs = 30000)
+        /// <summary>Pumps window messages until the condition holds (false after the timeout, longer here: a screen's
+        /// sync takes its time).</summary>
+        public static new bool Pump(Func<bool> until, int timeoutMs = 30000)
         {
-            if (SynchronizationContext.Current == null)
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                if (until()) return true;
-                Thread.Sleep(20);
-            }
-            return until();
-        }
-
-        public static void Pump(int ms)
-        {
-            Pump(() => false, ms);
-        }
-
-        public static MDIForm LoginAndOpenMain(string address)
-        {
-            FormLogin login = new FormLogin();
-            login.ServerUrl = address;
-            login.UserName = "demo";
-            login.Password = "demo123";
-            Assert.True(login.Login(), login.Message);
-            MDIForm main = new MDIForm();
-            main.Show();
-            Pump(300);
-            return main;
-        }
-
-        public static T Find<T>(Control root, string name) where T : Control
-        {
-            return root.Controls.Find(name, true).OfType<T>().FirstOrDefault();
-        }
-
-        /// <summary>A control or tool strip item of a screen by its field name.</summary>
-        public static T Field<T>(object form, string name) where T : class
-        {
-            for (Type t = form.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (f != null) return (T)f.GetValue(form);
-            }
-            throw new MissingFieldException(form.GetType().Name, name);
+            return UiBase.Pump(until, timeoutMs);
         }
 
         /// <summary>A click on a tool strip button.</summary>
@@ -314,17 +220,6 @@ namespace SyncScreens.Tests
         {
             DataView view = grid.DataSource as DataView;
             return view == null ? new List<DataRowView>() : view.Cast<DataRowView>().ToList();
-        }
-
-        /// <summary>Texts of every control of a form, for reading what a dialog said.</summary>
-        public static string AllText(Control c)
-        {
-            string text = c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(AllText));
-            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-            {
-                if (f.FieldType == typeof(string) && f.DeclaringType == c.GetType()) text += " " + f.GetValue(c);
-            }
-            return text;
         }
     }
 

@@ -4,19 +4,14 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Middleware;
-using MySqlConnector;
 using WareHouse.WareHouseForm;
 using WFPServer;
+using WfpTestSupport;
 using WmsPartners;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace WmsTests
 {
@@ -42,17 +37,10 @@ namespace WmsTests
             Current = this;
             Reset();
 
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
             WorkDir = Path.Combine(Path.GetTempPath(), "warehouse-tests-" + Guid.NewGuid().ToString("N"), "run");
             Directory.CreateDirectory(WorkDir);
             Directory.SetCurrentDirectory(WorkDir);
-            Console.SetOut(new StreamWriter(Path.Combine(Path.GetTempPath(), "warehouse-tests-server.log"), true) { AutoFlush = true });
-            Host = new ServerHost(ServerConfig.Load(new[] { "-port", port.ToString(), "-files", Path.Combine(WorkDir, "files") }));
-            Host.Start();
-            Address = "127.0.0.1:" + port;
+            Host = ServerFixtureBase.Start("warehouse", Path.Combine(WorkDir, "files"), out Address);
             // 科捷 reads AppDomain.BaseDirectory + "country.xml"; the test host's base folder has no trailing separator,
             // so the file is put where that name points for the run (and removed afterwards).
             m_CountryXml = AppDomain.CurrentDomain.BaseDirectory + "country.xml";
@@ -72,7 +60,7 @@ namespace WmsTests
             // first SOAP call, after which appSettings read empty; the host's own one is put back after the login.
             FieldInfo configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
             object clientConfig = configSystem == null ? null : configSystem.GetValue(null);
-            wfp.Server.WFPWS_DataSource.setServerUrl("127.0.0.1:" + port, 0);
+            wfp.Server.WFPWS_DataSource.setServerUrl(Address, 0);
             string loginErr;
             DataSet ds = wfp.Server.WFPWS_DataSource.WFP_SYS_UserLogin("demo", "demo123", "WFP", "1.0", out loginErr);
             Assert.True(ds != null && string.IsNullOrEmpty(loginErr), loginErr);
@@ -119,9 +107,10 @@ namespace WmsTests
 
     /// <summary>
     /// The WMS form as a user works it: opened the way wfp.exe opens it (WMSAction, the plug-in of the 第三方物流 work),
-    /// partner / warehouse / operation picked, 查询, rows ticked, 执行, then the grid and status read.
+    /// partner / warehouse / operation picked, 查询, rows ticked, 执行, then the grid and status read. Its message pump
+    /// is UiBase's (../Shared/WfpTestSupport.cs).
     /// </summary>
-    public class Wms : IDisposable
+    public class Wms : UiBase, IDisposable
     {
         public readonly WMS Form;
         public readonly StoreUI Ui;
@@ -221,25 +210,6 @@ namespace WmsTests
             item.PerformClick();
         }
 
-        public static bool Pump(Func<bool> until, int timeoutMs = 20000)
-        {
-            if (SynchronizationContext.Current == null)
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                if (until()) return true;
-                Thread.Sleep(20);
-            }
-            return until();
-        }
-
-        public static void Pump(int ms)
-        {
-            Pump(() => false, ms);
-        }
-
         public void Dispose()
         {
             Dialogs.Dispose();
@@ -258,21 +228,15 @@ namespace WmsTests
         }
     }
 
+    /// <summary>The database, demo000001 the default one (UiBase.ScalarOn / ExecOn of ../Shared/WfpTestSupport.cs).
+    /// </summary>
     public static class Db
     {
         public const string Cs = "Server=127.0.0.1;Port=3306;User ID=erp;Password=erp;Database=demo000001;SslMode=None;AllowPublicKeyRetrieval=true;CharSet=utf8mb4";
 
         public static object Scalar(string sql, params object[] args)
         {
-            using (MySqlConnection cn = new MySqlConnection(Cs))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    return cmd.ExecuteScalar();
-                }
-            }
+            return UiBase.ScalarOn(Cs, sql, args);
         }
 
         public static string Str(string sql, params object[] args)
@@ -282,15 +246,7 @@ namespace WmsTests
 
         public static void Exec(string sql, params object[] args)
         {
-            using (MySqlConnection cn = new MySqlConnection(Cs))
-            {
-                cn.Open();
-                using (MySqlCommand cmd = new MySqlCommand(sql, cn))
-                {
-                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    cmd.ExecuteNonQuery();
-                }
-            }
+            UiBase.ExecOn(Cs, sql, args);
         }
     }
 
@@ -314,22 +270,12 @@ namespace WmsTests
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Visible || !f.Modal) continue;
-                Seen.Add(text(f));
+                Seen.Add(UiBase.AllText(f));
                 string[] answers = (Answer ?? "是|Yes|确定|OK").Split('|');
                 Button b = all(f).OfType<Button>().FirstOrDefault(x => answers.Any(a => x.Text.Replace("&", "").Contains(a)));
                 if (b != null) b.PerformClick();
                 else f.Close();
             }
-        }
-
-        static string text(Control c)
-        {
-            string s = c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(text));
-            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-            {
-                if (f.FieldType == typeof(string) && f.DeclaringType == c.GetType()) s += " " + f.GetValue(c);
-            }
-            return s;
         }
 
         static IEnumerable<Control> all(Control c)
