@@ -87,11 +87,14 @@ BEGIN
   DECLARE v_order varchar(40);
   DECLARE v_gross decimal(10,3);
   DECLARE v_weight decimal(10,3);
-  SELECT 订单编号, 订单毛重 INTO v_order, v_gross FROM pt_order
+  DECLARE v_unchecked varchar(10);
+  SELECT 订单编号, 订单毛重, CASE WHEN 验货状态 NOT LIKE '已验货%' THEN '1' ELSE '0' END INTO v_order, v_gross, v_unchecked FROM pt_order
    WHERE (快递单号 = p_no OR 订单编号 = p_no) AND 处理状态 <> '已作废' LIMIT 1;
   SET v_weight = CAST(p_weight AS decimal(10,3));
   IF v_order IS NULL THEN
     SELECT CONCAT('单号', p_no, '没有可称重的订单') AS 异常提示;
+  ELSEIF v_unchecked = '1' AND (SELECT Objjc FROM pt_weigh_param WHERE Objname = '110801001') = '1' THEN
+    SELECT CONCAT('单号', p_no, '未验货不能进行称重') AS 异常提示;
   ELSEIF v_weight IS NULL OR v_weight <= 0 THEN
     SELECT CONCAT('单号', p_no, '重量无效:', p_weight) AS 异常提示;
   ELSE

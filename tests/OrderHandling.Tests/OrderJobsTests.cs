@@ -195,6 +195,10 @@ namespace OrderHandling.Tests
                 Ui.Tick(orders(), "VV2026001");
                 Ui.Press(uc(), "反确认barButtonItem");
                 Assert.True(Ui.Pump(() => dialogs.Saw("反确认成功2条,0条不满足条件")), string.Join("\n", dialogs.Seen));
+                // Removing the two rows saved no stale row (a refused save would block the toolbar): 确认 still works.
+                Ui.Tick(orders(), "VV2026002");
+                Ui.Press(uc(), "确认barButtonItem");
+                Assert.True(Ui.Pump(() => dialogs.Saw("确认成功1条,0条订单不满足条件")), string.Join("\n", dialogs.Seen));
             }
             Assert.Equal("未确认", Ui.Text("SELECT 处理状态 FROM demo000001.vv_order WHERE 订单编号 = 'VV2026003'"));
             Assert.Equal(2, Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM demo000001.vv_orderlog WHERE 操作类型 = '反确认'")));

@@ -112,6 +112,12 @@ namespace PelnoTix.Tests
             Ui.Call(m_Form, "删除此行ToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Empty(OrderWeightMainForm.WeightSystem.mytb1.Rows);
             Assert.Equal(0m, Gross("DD1007"));
+
+            Box("ckbIgnore").Checked = true;
+            Weigh("YT9000000009", "0.6");                 // not inspected (parameter 110801001): the upload is refused
+            WaitFor(() => OrderWeightMainForm.WeightSystem.mytb1.Rows.Count == 1 && OrderWeightMainForm.WeightSystem.mytb1.Rows[0]["标记"].ToString() == "更新失败");
+            Assert.Contains("未验货", OrderWeightMainForm.WeightSystem.mytb1.Rows[0]["称重状态"].ToString());
+            Assert.Equal(0m, Gross("DD1009"));
         }
 
         [Fact]

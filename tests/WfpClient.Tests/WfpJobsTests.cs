@@ -171,13 +171,19 @@ namespace WfpClient.Tests
                 Ui.Pump(500);
                 Assert.Equal(2L, Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001'")));
                 Assert.DoesNotContain(dialogs.Seen, s => s.Contains("添加新数据失败"));
+                Assert.True(((DataRowView)lines.CurrentRow.DataBoundItem).IsNew);
 
-                // The new line is typed into and saved when it is left; the server gives its key.
+                // Left untouched for a line above, the new line is dropped; typed into, it is saved when left so.
+                lines.CurrentCell = lines.Rows[0].Cells[0];
+                Ui.Pump(500);
+                Assert.Equal(2, lines.ViewSource.Count);
+                Assert.DoesNotContain(dialogs.Seen, s => s.Contains("添加新数据失败"));
+                lines.CurrentCell = lines.Rows[lines.NewRowIndex].Cells[0];
                 DataRowView line = (DataRowView)lines.CurrentRow.DataBoundItem;
                 Assert.True(line.IsNew);
                 type("Item", "螺母");
                 type("Qty", "5");
-                enter();
+                lines.CurrentCell = lines.Rows[0].Cells[0];
                 Assert.True(Ui.Pump(() => line.Row["LineID"].Equals(Ui.Scalar("SELECT MAX(LineID) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item = '螺母' AND Qty = 5"))),
                     "新行没有保存或没有从服务器得到行号：" + string.Join(" | ", dialogs.Seen));
             }
@@ -197,12 +203,16 @@ namespace WfpClient.Tests
             {
                 strip(fw, "WT_WFP_OrderLine").Items["AddeBtn_WT_WFP_OrderLine"].PerformClick();
                 Assert.DoesNotContain(dialogs.Seen, s => s.Contains("添加数据失败"));
-                DataRowView line = (DataRowView)grid(fw, "WT_WFP_OrderLine").CurrentRow.DataBoundItem;
+                WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+                DataRowView line = (DataRowView)lines.CurrentRow.DataBoundItem;
                 line["Item"] = "扳手";
                 line["Qty"] = 3;
-                strip(fw, "WT_WFP_OrderLine").Items["UpdaBtn_WT_WFP_OrderLine"].PerformClick();
+                // Enter leaves the line for the new-row slot and saves it; the grid then shows the saved line and the slot's.
+                typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(lines, new object[] { Keys.Enter });
                 Assert.True(Ui.Pump(() => Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0003' AND Item = '扳手' AND Qty = 3")) == 1),
                     "新行没有保存：" + string.Join(" | ", dialogs.Seen));
+                Assert.True(Ui.Pump(() => lines.Rows.Count == lines.ViewSource.Count + 1), "表格行数与数据不符：" + lines.Rows.Count);
             }
         }
         [Fact]

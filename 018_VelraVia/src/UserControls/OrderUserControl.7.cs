@@ -112,7 +112,8 @@ namespace VelraVia.UserControls
             }
             if (!tabBiz.isOK)
                 return;
-            if (!isChange)
+            // A Commit (the table accepting its changes, as removing a row does) is no edit: it saves nothing.
+            if (!isChange && e.Action != DataRowAction.Commit)
             {
                 try
                 {

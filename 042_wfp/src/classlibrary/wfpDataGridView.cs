@@ -566,6 +566,21 @@ namespace wfp.classlibrary
         }
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
+            // A move above the row being added (the view's last, by the add button or the slot) ends that add first, as
+            // .NET does: the slot's row untouched is dropped, else the row is saved. Mono saves it during the move, and
+            // the rows it rebuilds for the sorted view then fail the move.
+            DataView view = ViewSource;
+            DataRowView adding = view != null && view.Count > 0 ? view[view.Count - 1] : null;
+            if (adding != null && adding.IsNew && rowIndex >= 0 && rowIndex < view.Count - 1 && EndEdit())
+            {
+                DataRow target = view[rowIndex].Row;
+                if (slotRow != null && slotRow.Row == adding.Row && !slotEdited)
+                    adding.CancelEdit();
+                else
+                    adding.EndEdit();
+                slotRow = null;
+                for (rowIndex = 0; rowIndex < view.Count && view[rowIndex].Row != target; rowIndex++) ;
+            }
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
         // Under Mono a list item being added moves the grid to it before the grid shows a row for it, which lands on
@@ -574,11 +589,15 @@ namespace wfp.classlibrary
         // row the way the add button does (FormWork addNewRowAndEdit): through the view, then made the current row.
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
-            if (ViewSource.Count > NewRowIndex) return;
+            if ((slotRow != null && slotRow.Row.RowState == DataRowState.Detached) || ViewSource.Count > NewRowIndex) return;
             int column = CurrentCellAddress.X;
-            ViewSource.AddNew();
+            slotRow = ViewSource.AddNew();
+            slotEdited = false;
             SetCurrentCellAddressCore(column, NewRowIndex - 1, true, false, false);
         }
+        // The slot's row while it is being added, and whether a cell of it was changed since.
+        private DataRowView slotRow;
+        private bool slotEdited;
 
         /// <summary>
         /// 当前选中行
@@ -1150,6 +1169,21 @@ namespace wfp.classlibrary
         protected override void OnDataSourceChanged(EventArgs e)
         {
             base.OnDataSourceChanged(e);
+            if (boundView != null) boundView.ListChanged -= BoundView_ListChanged;
+            boundView = ViewSource;
+            if (boundView != null) boundView.ListChanged += BoundView_ListChanged;
+        }
+        // Mono's view reports a row being added twice, when it is added and when it is saved (.NET: once), and the grid
+        // then shows one row more than the view: an empty one, which later moves fail on. The grid reads its rows again.
+        private DataView boundView;
+        private void BoundView_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.ItemAdded && IsHandleCreated)
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    if (boundView != null && Rows.Count - (NewRowIndex >= 0 ? 1 : 0) > boundView.Count)
+                        ((CurrencyManager)BindingContext[DataSource]).Refresh();
+                }));
         }
 
         protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
@@ -1257,6 +1291,7 @@ namespace wfp.classlibrary
 
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
+            slotEdited = true;
             // An edit that empties a cell stores the style's DataSourceNullValue (DBNull) in .NET, where the text
             // equals its NullValue; Mono stores "", which the required check of PerformValidate lets through.
             DataGridViewCell cell = e.RowIndex < 0 || e.ColumnIndex < 0 ? null : this[e.ColumnIndex, e.RowIndex];
