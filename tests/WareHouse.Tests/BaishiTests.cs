@@ -25,7 +25,6 @@ namespace WmsTests
             using (Wms w = new Wms())
             {
                 w.Pick("百世", "库存信息同步");
-                w.Ui.tsc_shop.ComboBox.SelectedIndex = -1;
                 w.Ui.tsc_shop.ComboBox.SelectedIndex = 0;
                 w.Query().Tick("出入库单号", "BS-IN-2001", "BS-IN-2002", "BS-OUT-2003", "BS-IN-2004").Exec();
                 Assert.Equal(50, m_Bs.Docs["BS-IN-2001"].Lines["6911000000028"]);

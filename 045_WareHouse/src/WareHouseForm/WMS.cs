@@ -304,6 +304,7 @@ namespace WareHouse.WareHouseForm
                 storeUI1.tsc_shop.ComboBox.DataSource = ds.Tables[4];
                 storeUI1.tsc_shop.ComboBox.DisplayMember = "objname";
                 storeUI1.tsc_shop.ComboBox.ValueMember = "objname";
+                storeUI1.tsc_shop.ComboBox.SelectedIndex = -1;   // Mono keeps the first shop selected behind the text, so picking it changed nothing
                 storeUI1.tsc_shop.ComboBox.Text = "请选择店铺";
             }
             else
