@@ -115,8 +115,8 @@ namespace PelnoTix.Tests
 
             Box("ckbIgnore").Checked = true;
             Weigh("YT9000000009", "0.6");                 // not inspected (parameter 110801001): the upload is refused
-            WaitFor(() => OrderWeightMainForm.WeightSystem.mytb1.Rows.Count == 1 && OrderWeightMainForm.WeightSystem.mytb1.Rows[0]["标记"].ToString() == "更新失败");
-            Assert.Contains("未验货", OrderWeightMainForm.WeightSystem.mytb1.Rows[0]["称重状态"].ToString());
+            WaitFor(() => OrderWeightMainForm.WeightSystem.mytb1.Rows.Count == 1 && OrderWeightMainForm.WeightSystem.mytb1.Rows[0]["称重状态"].ToString().Contains("未验货"));
+            Assert.Equal("更新失败", OrderWeightMainForm.WeightSystem.mytb1.Rows[0]["标记"]);
             Assert.Equal(0m, Gross("DD1009"));
         }
 
