@@ -37,59 +37,8 @@ namespace WfpClient.Tests
         }
     }
 
-    /// <summary>
-    /// Answers modal windows while a test runs: message boxes with Yes/OK, file dialogs with the given path, other
-    /// modal forms through a test's handler. Records what each window said.
-    /// </summary>
-    public class DialogWatcher : IDisposable
+    /// <summary>Answers modal windows while a test runs (../Shared/WfpTestSupport.cs).</summary>
+    public class DialogWatcher : DialogWatcherBase
     {
-        readonly System.Windows.Forms.Timer m_Timer = new System.Windows.Forms.Timer();
-        public readonly List<string> Seen = new List<string>();
-        public string FilePath;
-        public Func<Form, bool> Handler;
-
-        public DialogWatcher()
-        {
-            m_Timer.Interval = 150;
-            m_Timer.Tick += tick;
-            m_Timer.Start();
-        }
-
-        void tick(object sender, EventArgs e)
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-            {
-                if (!f.Visible || !f.Modal) continue;
-                string type = f.GetType().FullName;
-                Seen.Add(type + ": " + Ui.AllText(f));
-                if (Handler != null && Handler(f)) continue;
-                if (type.Contains("FileDialog") || type.Contains("CommonDialog"))
-                {
-                    ComboBox name = all(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (name != null && FilePath != null) name.Text = FilePath;
-                    Button ok = all(f).OfType<Button>().FirstOrDefault(b => b.Text.Contains("打开") || b.Text.Contains("Open") || b.Text.Contains("保存") || b.Text.Contains("Save"));
-                    if (ok != null) ok.PerformClick();
-                    continue;
-                }
-                Button yes = all(f).OfType<Button>().FirstOrDefault(b => b.Text.Contains("是") || b.Text.Contains("Yes") || b.Text.Contains("确定") || b.Text.Contains("OK"));
-                if (yes != null) yes.PerformClick();
-                else f.Close();
-            }
-        }
-
-        static IEnumerable<Control> all(Control c)
-        {
-            foreach (Control child in c.Controls)
-            {
-                yield return child;
-                foreach (Control g in all(child)) yield return g;
-            }
-        }
-
-        public void Dispose()
-        {
-            m_Timer.Stop();
-            m_Timer.Dispose();
-        }
     }
 }
