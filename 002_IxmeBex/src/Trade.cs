@@ -774,15 +774,15 @@ namespace IxmeBex
             // With ThreadNum = 3, thread 1 handles rows 1, 4, 7 and so on, so no two threads fetch
             // the same order.
             int num = int.Parse(o.ToString());
+            // trade_temp, tradeinfo_temp and the counters baobei_typeS, baobei_QuantityOrderedS, youfei_ShippingPrice and
+            // baobei_title are shared by every thread (filled while an order's lines are parsed, read and reset below), so
+            // each order's pass, from its first call to the clearing, holds trade_temp.
             while (num < MyTradeList_temp.Rows.Count)
+            lock (trade_temp)
             {
                 try
                 {
                     id = MyTradeList_temp.Rows[num]["订单编号"].ToString();
-                    // The counters baobei_typeS, baobei_QuantityOrderedS, youfei_ShippingPrice and
-                    // baobei_title are instance fields shared by every thread. CombineItemPrice
-                    // updates them while this call parses, and the lines below read and reset
-                    // them.
                     string xml1 = GetSingleTrade("ListOrderItems", req_parms, (num+1).ToString(), id, false);
 
                     nexttoken = GetnodeValue(xml1, "NextToken");
@@ -833,8 +833,7 @@ namespace IxmeBex
                     lock (Lock)
                     {
                         // This stops at the first order in the list that has items in
-                        // tradeinfo_temp. With several threads, that may not be the row just
-                        // fetched.
+                        // tradeinfo_temp: the order just fetched, the only one there.
                         foreach (DataRow dr in MyTradeList_temp.Rows)
                         {
                             DataRow[] drs = tradeinfo_temp.Select(string.Format("{0}='{1}'", "订单编号", dr["订单编号"].ToString().Replace("'", "''")));

@@ -81,6 +81,26 @@ namespace AmazonPlugin.Tests
         }
 
         [Fact]
+        public void DetailThreads_KeepEachOrdersLinesPostageAndCounts()
+        {
+            Env.Put(s =>
+            {
+                s.ItemsPerPage = 1;
+                for (int i = 1; i <= 9; i++)
+                    s.Orders.Add(Env.Order("C15-0000001-000000" + i, "Unshipped", 5 + i * 0.1, Enumerable.Range(1, i % 3 + 1).Select(n => Env.Item(i + "-" + n, "SKU-" + n, n, 10)).ToArray()));
+            });
+            Env.Shop("AR5", "同步订单", "Trade", "GetTrade", "Unshipped");
+            Env.Exec("UPDATE T接口_店铺任务表 SET 线程数 = '3' WHERE 主帐号 = @p0 AND 店铺编号 = 'AR5'", Env.Account);
+            Trade_Result result;
+
+            DataSet ds = Env.New<Trade>().GetTrade(Env.ShopRow("同步订单", "AR5"), out result, Md5.getGUID(), "Unshipped", false);
+
+            // order i has i % 3 + 1 lines of quantities 1, 2, ..., each with postage 10
+            Assert.Equal(Enumerable.Range(1, 9).Select(i => string.Format("C15-0000001-000000{0}:{1}:{2}:{3}:{4}", i, i % 3 + 1, i % 3 + 1, (i % 3 + 1) * (i % 3 + 2) / 2, (i % 3 + 1) * 10)),
+                ds.Tables[0].Rows.Cast<DataRow>().OrderBy(r => r["订单编号"]).Select(r => string.Join(":", r["订单编号"], ds.Tables[1].Select("订单编号 = '" + r["订单编号"] + "'").Length, r["宝贝种类"], r["宝贝总数量"], r["买家应付邮费"])));
+        }
+
+        [Fact]
         public void StatusCheck_ShipsOnlyUnshippedOrders()
         {
             string[] states = { "Unshipped", "PartiallyShipped", "Shipped", "InvoiceUnconfirmed", "Pending", "Canceled" };
