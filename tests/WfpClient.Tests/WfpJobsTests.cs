@@ -238,6 +238,30 @@ namespace WfpClient.Tests
         }
 
         [Fact]
+        public void A_required_item_emptied_on_a_saved_line_is_refused_once_and_the_line_kept()
+        {
+            Ui.Exec("DELETE FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item NOT IN ('螺丝', '垫片')");
+            Ui.Exec("INSERT INTO demo000001.wfp_orderline (OrderNo, Item, Qty) VALUES ('SO0001', '螺母', 3)");
+            FormWork fw = openOrders();
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                System.Collections.Generic.HashSet<Form> shown = new System.Collections.Generic.HashSet<Form>();
+                dialogs.Handler = f => { shown.Add(f); return false; };
+                WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+                int row = lines.ViewSource.Cast<DataRowView>().ToList().FindIndex(r => r["Item"] as string == "螺母");
+                lines.CurrentCell = lines.Rows[row].Cells[lines.Columns["Item"].Index];
+                lines.BeginEdit(true);
+                lines.EditingControl.Text = "";
+                lines.EndEdit();
+                // The row-change save sends the emptied item as NULL only, which the server refuses.
+                Assert.True(Ui.Pump(() => dialogs.Said("数据更新失败")), dialogs.All);
+                Ui.Pump(500);
+                Assert.True(shown.Count == 1, dialogs.All);
+                Assert.Equal("螺母", Ui.Scalar("SELECT Item FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Qty = 3"));
+            }
+        }
+
+        [Fact]
         public void A_link_to_a_table_whose_memo_names_a_plug_in_starts_the_plug_in()
         {
             FormWork fw = openOrders();

@@ -1292,12 +1292,30 @@ namespace wfp.classlibrary
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             slotEdited = true;
-            // An edit that empties a cell stores the style's DataSourceNullValue (DBNull) in .NET, where the text
-            // equals its NullValue; Mono stores "", which the required check of PerformValidate lets through.
-            DataGridViewCell cell = e.RowIndex < 0 || e.ColumnIndex < 0 ? null : this[e.ColumnIndex, e.RowIndex];
-            if (cell != null && cell.IsInEditMode && "".Equals(cell.Value) && "".Equals(cell.InheritedStyle.NullValue))
-                cell.Value = cell.InheritedStyle.DataSourceNullValue;
             base.OnCellValueChanged(e);
+        }
+
+        protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
+        {
+            // Text cells parse as NullTextBoxCell does; the template keeps its style and input limit.
+            DataGridViewTextBoxCell cell = e.Column.CellTemplate as DataGridViewTextBoxCell;
+            if (cell != null && cell.GetType() == typeof(DataGridViewTextBoxCell))
+                e.Column.CellTemplate = new NullTextBoxCell { Style = cell.Style, MaxInputLength = cell.MaxInputLength };
+            base.OnColumnAdded(e);
+        }
+
+        /// <summary>
+        /// An emptied cell whose text equals the style's NullValue is parsed to its DataSourceNullValue (DBNull) in
+        /// .NET before it reaches the row; Mono's parse gives "", which the row-change save sent as it was.
+        /// </summary>
+        class NullTextBoxCell : DataGridViewTextBoxCell
+        {
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                if ("".Equals(formattedValue) && "".Equals(cellStyle.NullValue))
+                    return cellStyle.DataSourceNullValue;
+                return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            }
         }
 
         protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
