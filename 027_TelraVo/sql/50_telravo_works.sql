@@ -35,5 +35,9 @@ INSERT INTO wt_workfieldset (WorkTable, Objname, Objjc, FieldKey, FieldType, Ctr
 ('WT_USR_T2014_99', 'Msg', '说明', 0, 'string', 'BASC_TEXTBOX', 50, 0, 'ASC', '说明', 0, '027_TelraVo');
 INSERT INTO sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
 ('WT_USR_T2014_00', 'Select', 'SELECT 订单编号, 来源, 选中, 物流公司, 快递单号 FROM AGT_TRAD.yfp_order ORDER BY 来源 DESC, 订单编号', '027_TelraVo', '预分配单号: 订单'),
+('WT_USR_T2014_00', 'Update',
+ 'UPDATE AGT_TRAD.yfp_order SET 选中 = IFNULL(@选中, 0) WHERE 订单编号 = @订单编号;
+  SELECT 订单编号, 来源, 选中, 物流公司, 快递单号 FROM AGT_TRAD.yfp_order WHERE 订单编号 = @订单编号',
+ '027_TelraVo', '预分配单号: 订单的选中'),
 ('WT_USR_T2014_98', 'Select', 'SELECT CAST(''预处理订单预分配'' AS CHAR(50)) AS Msg', '027_TelraVo', NULL),
 ('WT_USR_T2014_99', 'Select', 'SELECT CAST(''处理中订单预分配'' AS CHAR(50)) AS Msg', '027_TelraVo', NULL);

@@ -703,6 +703,8 @@ namespace DevExpress.XtraEditors
         public BorderStyles BorderStyle2 { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public int HotTrackItems { get; set; }
+        /// <summary>The text of the selected item; as DevExpress's list box has its first item focused (selected) once items are listed, the first item's when none was picked.</summary>
+        public override string Text { get { return SelectedIndex < 0 && Items.Count > 0 ? GetItemText(Items[0]) : base.Text; } }
     }
 
     public class CheckedListBoxControl : CheckedListBox, ISupportInitialize

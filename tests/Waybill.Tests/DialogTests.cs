@@ -8,7 +8,9 @@ using DevExpress.XtraEditors;
 using MeldeNix;
 using TelraVo.UI;
 using TelraVo.UserControls;
+using wfp.Server;
 using WFPPublic;
+using WFPPublic.BytesQuery;
 using Xunit;
 
 namespace Waybill.Tests
@@ -123,6 +125,57 @@ namespace Waybill.Tests
             Assert.NotEqual(saved.Rows[0]["目的地代码"], saved.Rows[1]["目的地代码"]);
             Assert.Equal(2, PreassignedNumResult.ResultTable.Rows.Count);
             Assert.True(File.Exists(Path.Combine(b.Root, "UserData_YFPDH", "demo", AppConfiger.Type.ToString(), "SF", DateTime.Now.ToString("yyyy-MM-dd") + ".txt")));
+        }
+
+        [Fact]
+        public void Second_start_in_the_same_dialog_is_refused_and_asks_the_courier_for_nothing()
+        {
+            b.Orders(Backend.Order("T-R1", "宅急送"), Backend.Order("T-R2", "宅急送"));
+            PreHandlePreassignedNumForm form = new PreHandlePreassignedNumForm();
+            ICustomAction action = Plugin(form);
+            List<string> seen = new List<string>();
+            int issued = 0;
+            Ui.Run(() => action.DoAction(),
+                () =>
+                {
+                    if (!form.Visible) return false;
+                    Ui.Click(Ui.Field<SimpleButton>(ControlOf(form), "btn_Confirm"));
+                    return true;
+                },
+                Finished(() => form),
+                () => { issued = b.Zjs.Issued.Count; Ui.Click(Ui.Field<SimpleButton>(ControlOf(form), "btn_Confirm")); return true; },
+                Ui.Answer(DialogResult.OK, seen),
+                () => { form.Close(); return true; });
+
+            Assert.Equal(new[] { "已执行过预分配,请选择新的订单进行分配" }, seen);
+            Assert.Equal(issued, b.Zjs.Issued.Count);
+            Assert.Equal(b.Zjs.FindOrder("T-R1").WaybillNo, b.Number("T-R1"));
+        }
+
+        [Fact]
+        public void Choice_saved_in_the_work_decides_the_orders_the_dialog_takes()
+        {
+            b.Orders(Backend.Order("T-K1", "顺丰速运"), Backend.Order("T-K2", "顺丰速运", "选中", "0"));
+            foreach (string[] row in new[] { new[] { "T-K1", "0" }, new[] { "T-K2", "1" } })
+            {
+                // as FormWork saves an edited row of WT_USR_T2014_00: every column by name
+                ParaList list = new ParaList();
+                list.AddParameter("订单编号", row[0]);
+                list.AddParameter("来源", "预处理");
+                list.AddParameter("选中", int.Parse(row[1]));
+                list.AddParameter("物流公司", "顺丰速运");
+                list.AddParameter("快递单号", "");
+                string err;
+                WFPWS_DataSource.WFP_SYS_ExeWTSQL(RunSqlType.Update, WorkType.WorkTable, "WT_USR_T2014_00", 0, list, "demo", out err);
+                Assert.True(string.IsNullOrEmpty(err), err);
+            }
+
+            PreHandlePreassignedNumForm form = new PreHandlePreassignedNumForm();
+            ICustomAction action = Plugin(form);
+            DataTable orders = null;
+            Ui.Run(() => action.DoAction(),
+                () => { if (!form.Visible) return false; orders = Ui.Field<DataTable>(ControlOf(form), "orderTable"); form.Close(); return true; });
+            Assert.Equal(new[] { "T-K2" }, orders.Rows.Cast<DataRow>().Select(r => r["订单编号"].ToString()));
         }
 
         [Fact]
