@@ -190,6 +190,34 @@ namespace WfpClient.Tests
         }
 
         [Fact]
+        public void Escape_drops_a_new_line_and_Enter_on_the_last_line_opens_one_again()
+        {
+            FormWork fw = openOrders();
+            WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+            int count = lines.ViewSource.Count;
+            Action enterOnLastLine = () =>
+            {
+                lines.CurrentCell = lines.Rows[lines.NewRowIndex - 1].Cells[0];
+                typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(lines, new object[] { Keys.Enter });
+                Assert.Equal(count + 1, lines.ViewSource.Count);
+            };
+            enterOnLastLine();
+            // The second Escape lands on the new-row slot, which nothing may remove.
+            Ui.Raise(lines, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+            Ui.Raise(lines, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+            Assert.Equal(count, lines.ViewSource.Count);
+            Assert.Equal(count + 1, lines.Rows.Count);
+            // A line of the add button goes too, and the move onto the slot adds none in its place.
+            lines.CurrentCell = lines.Rows[0].Cells[0];
+            strip(fw, "WT_WFP_OrderLine").Items["AddeBtn_WT_WFP_OrderLine"].PerformClick();
+            lines.CancelEdit();
+            Ui.Raise(lines, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+            Assert.Equal(count, lines.ViewSource.Count);
+            enterOnLastLine();
+        }
+
+        [Fact]
         public void A_line_is_added_to_an_order_that_has_none()
         {
             Ui.Exec("DELETE FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0003'");

@@ -897,10 +897,15 @@ namespace wfp.classlibrary
                     if (drv != null)
                     {
                         // A Detached row was added but never committed to the table, and Escape
-                        // drops it from the grid.
+                        // drops it from the grid: through its DataRowView, as .NET's Rows.Remove does for a
+                        // bound row (Mono's takes out the grid's row only: the row stayed in the view, the
+                        // new-row slot stood for it and a second Escape, removing the slot, ended the program).
+                        // It goes as the slot's row, so the move onto the slot then adds none in its place.
                         if (drv.Row.RowState == DataRowState.Detached) // new row
                         {
-                            this.Rows.Remove(CurrentRow);
+                            slotRow = drv;
+                            drv.Delete();
+                            slotRow = null;
                         }
                     }
                 }
