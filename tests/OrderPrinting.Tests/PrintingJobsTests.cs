@@ -370,7 +370,7 @@ namespace OrderPrinting.Tests
             Assert.Equal("True", Scalar("SELECT 已打印 FROM demo000001.qn_order WHERE 订单编号 = 'DD20240007'"));
         }
 
-        /// <summary>Types a waybill number into the order's 快递单号 cell (editor opened, value set, editor closed).</summary>
+        /// <summary>Types a waybill number into the order's 快递单号 cell (editor opened, value typed into it, editor closed).</summary>
         static void TypeNumber(PrintMainForm f, GridView v, string order, string number)
         {
             v.FocusedRowHandle = RowOf(v, "订单编号", order);
@@ -381,12 +381,12 @@ namespace OrderPrinting.Tests
                 v.ShowEditor();
                 return Ui.Field<string>(f, "ColumnFieldName") == "快递单号" && Ui.Field<int>(f, "SelectRowsNum") == v.FocusedRowHandle;
             }, 5000), "editor of " + order);
-            v.SetRowCellValue(v.FocusedRowHandle, "快递单号", number);
+            v.EditingValue = number;
             v.CloseEditor();
             Ui.Pump(300);
         }
 
-        [Fact(Skip = "Intermittent: the grid edit sometimes raises no save within 20 s (README)")]
+        [Fact]
         public void Job11_a_number_typed_into_the_grid_is_saved_and_chinese_is_refused()
         {
             PrintMainForm f = m_Program.Open();
