@@ -676,8 +676,9 @@ namespace bririTra
             DataTable dt = ((DataView)tool2_gridview_goodslist.DataSource).Table;
 
             // AcceptChanges marks every row Unchanged before the copy, so the copy carries no
-            // Added or Modified row states.
-            dt.AcceptChanges();
+            // Added or Modified row states. It runs on the UI thread: it resets the grid's view, and
+            // the grid rebuilt its rows on this worker thread while the UI thread painted them.
+            this.Invoke(new MethodInvoker(dt.AcceptChanges));
             DataSet ds = new DataSet();
             // The result is copied first because a DataTable can belong to only one DataSet.
             // Adding a table that already has one throws ArgumentException.
@@ -812,7 +813,7 @@ namespace bririTra
 
             DataTable dt = ((DataView)tool2_gridview_goodslist.DataSource).Table;
 
-            dt.AcceptChanges();
+            this.Invoke(new MethodInvoker(dt.AcceptChanges));
             DataSet ds = new DataSet();
             ds.Tables.Add(item.DeListing(shopinfo, dt.Copy()).Copy());
             if (ds.Tables[0].Rows.Count == 0)
@@ -941,7 +942,7 @@ namespace bririTra
 
             DataTable dt = ((DataView)tool2_gridview_goodslist.DataSource).Table;
 
-            dt.AcceptChanges();
+            this.Invoke(new MethodInvoker(dt.AcceptChanges));
             DataSet ds = new DataSet();
             ds.Tables.Add(item.Listing(shopinfo, dt.Copy()).Copy());
             if (ds.Tables[0].Rows.Count == 0)

@@ -263,7 +263,7 @@ namespace SyncScreens.Tests
             Assert.Equal("更新成功", Db.Scalar("SELECT 操作结果 FROM demo000001.sync_goods WHERE 条形码 = 'BAG-01'"));
         }
 
-        [Fact(Skip = "Intermittent under Mono: the listing worker's progress Invoke on the window sometimes finds no window handle (README)")]
+        [Fact]
         public void Listing_and_delisting_put_items_on_sale_and_take_them_off()
         {
             UpdateGoods f = download();
