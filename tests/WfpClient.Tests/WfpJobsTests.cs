@@ -51,6 +51,13 @@ namespace WfpClient.Tests
             return Ui.Find<ToolStrip>(fw, "ToolStrip_" + table);
         }
 
+        /// <summary>A key as the grid takes it from its editor or from the keyboard (Enter, Escape).</summary>
+        static void dialogKey(DataGridView g, Keys key)
+        {
+            typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(g, new object[] { key });
+        }
+
         [Fact]
         public void Login_refuses_a_wrong_password_and_opens_the_main_window_with_the_menu()
         {
@@ -215,6 +222,70 @@ namespace WfpClient.Tests
             Ui.Raise(lines, "OnKeyDown", new KeyEventArgs(Keys.Escape));
             Assert.Equal(count, lines.ViewSource.Count);
             enterOnLastLine();
+        }
+
+        [Fact]
+        public void Enter_on_an_untouched_new_line_stays_on_it_and_what_is_typed_there_is_saved()
+        {
+            Ui.Exec("DELETE FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item NOT IN ('螺丝', '垫片')");
+            FormWork fw = openOrders();
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+                int count = lines.ViewSource.Count;
+                lines.CurrentCell = lines.Rows[count - 1].Cells[lines.Columns["Item"].Index];
+                dialogKey(lines, Keys.Enter);
+                dialogKey(lines, Keys.Enter);
+                Assert.Equal(count, lines.CurrentCell.RowIndex);
+                lines.BeginEdit(true);
+                lines.EditingControl.Text = "螺母";
+                dialogKey(lines, Keys.Enter);
+                Assert.True(Ui.Pump(() => Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item = '螺母'")) == 1), dialogs.All);
+                Assert.Equal(count + 2, lines.ViewSource.Count);
+            }
+        }
+
+        [Fact]
+        public void A_new_line_taken_by_the_Delete_key_lets_Enter_on_the_last_line_open_one_again()
+        {
+            FormWork fw = openOrders();
+            WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+            int count = lines.ViewSource.Count;
+            for (int i = 0; i < 2; i++)
+            {
+                lines.CurrentCell = lines.Rows[count - 1].Cells[0];
+                dialogKey(lines, Keys.Enter);
+                Assert.Equal(count + 1, lines.ViewSource.Count);
+                lines.UserDeleteRow();
+                Assert.Equal(count, lines.ViewSource.Count);
+            }
+        }
+
+        [Fact]
+        public void Typing_into_the_new_row_slot_after_Escape_starts_a_new_line()
+        {
+            FormWork fw = openOrders();
+            WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+            int count = lines.ViewSource.Count;
+            lines.CurrentCell = lines.Rows[count - 1].Cells[lines.Columns["Item"].Index];
+            dialogKey(lines, Keys.Enter);
+            Ui.Raise(lines, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+            Assert.Equal(lines.NewRowIndex, lines.CurrentCell.RowIndex);
+            lines.BeginEdit(true);
+            Assert.Equal(count + 1, lines.ViewSource.Count);
+            Assert.Equal(count, lines.CurrentCell.RowIndex);
+        }
+
+        [Fact]
+        public void Escape_that_cancels_the_edit_of_an_added_line_gives_the_grid_the_keys()
+        {
+            FormWork fw = openOrders();
+            WFPDataGridView lines = grid(fw, "WT_WFP_OrderLine");
+            strip(fw, "WT_WFP_OrderLine").Items["AddeBtn_WT_WFP_OrderLine"].PerformClick();
+            lines.EditingControl.Focus();
+            Assert.True(Ui.Pump(() => lines.EditingControl.Focused), "编辑框没有得到焦点");
+            dialogKey(lines, Keys.Escape);
+            Assert.True(Ui.Pump(() => lines.Focused), "取消编辑后表格没有得到焦点");
         }
 
         [Fact]

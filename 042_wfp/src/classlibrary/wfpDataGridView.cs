@@ -571,6 +571,14 @@ namespace wfp.classlibrary
             // the rows it rebuilds for the sorted view then fail the move.
             DataView view = ViewSource;
             DataRowView adding = view != null && view.Count > 0 ? view[view.Count - 1] : null;
+            // A move onto the slot below the slot's own row being added (Enter, Down) left the slot current without a
+            // row, and what was typed there reached none. .NET's new row is the slot itself: left untouched, the row
+            // stays current (the move is refused); edited, the slot adds the next row, which saves it.
+            if (adding != null && adding.IsNew && slotRow != null && slotRow.Row == adding.Row && rowIndex == NewRowIndex)
+            {
+                if (!slotEdited && !IsCurrentCellInEditMode) return false;
+                slotRow = null;
+            }
             if (adding != null && adding.IsNew && rowIndex >= 0 && rowIndex < view.Count - 1 && EndEdit())
             {
                 DataRow target = view[rowIndex].Row;
@@ -587,13 +595,23 @@ namespace wfp.classlibrary
         // the new-row slot: the item is there already, so none is added. The grid's own add for the slot commits the
         // row being added when the move comes back to the slot (an empty row, then key 0 twice), so the slot adds its
         // row the way the add button does (FormWork addNewRowAndEdit): through the view, then made the current row.
+        // A slot row no longer being added (the Delete key removes it through the list) is let go at the move its
+        // removal makes; kept, it stopped every later add of the slot.
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
-            if ((slotRow != null && slotRow.Row.RowState == DataRowState.Detached) || ViewSource.Count > NewRowIndex) return;
+            if (slotRow != null && slotRow.Row.RowState == DataRowState.Detached) { if (!slotRow.IsNew) slotRow = null; return; }
+            if (ViewSource.Count > NewRowIndex) return;
             int column = CurrentCellAddress.X;
             slotRow = ViewSource.AddNew();
             slotEdited = false;
             SetCurrentCellAddressCore(column, NewRowIndex - 1, true, false, false);
+        }
+        // The slot gets its row at the move onto it. Left current without one (Escape or the Delete key took its row),
+        // it took an edit whose value reached no row; as on .NET, typing into the slot starts a new row.
+        public override bool BeginEdit(bool selectAll)
+        {
+            if (CurrentCell != null && CurrentCell.RowIndex == NewRowIndex) OnUserAddedRow(null);
+            return base.BeginEdit(selectAll);
         }
         // The slot's row while it is being added, and whether a cell of it was changed since.
         private DataRowView slotRow;
@@ -1311,7 +1329,8 @@ namespace wfp.classlibrary
 
         /// <summary>
         /// An emptied cell whose text equals the style's NullValue is parsed to its DataSourceNullValue (DBNull) in
-        /// .NET before it reaches the row; Mono's parse gives "", which the row-change save sent as it was.
+        /// .NET before it reaches the row; Mono's parse gives "", which the row-change save sent as it was. The editor
+        /// going gives the grid the focus back, as on .NET.
         /// </summary>
         class NullTextBoxCell : DataGridViewTextBoxCell
         {
@@ -1320,6 +1339,15 @@ namespace wfp.classlibrary
                 if ("".Equals(formattedValue) && "".Equals(cellStyle.NullValue))
                     return cellStyle.DataSourceNullValue;
                 return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            }
+
+            // .NET gives the grid the focus when the editor that has it goes. Mono's disposes the editor and leaves the
+            // focus on it, which only its EndEdit takes back: after Escape (CancelEdit) keys reached nothing.
+            public override void DetachEditingControl()
+            {
+                bool focused = DataGridView.EditingControl != null && DataGridView.EditingControl.ContainsFocus;
+                base.DetachEditingControl();
+                if (focused) DataGridView.Focus();
             }
         }
 
