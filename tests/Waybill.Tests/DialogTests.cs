@@ -51,6 +51,17 @@ namespace Waybill.Tests
             return Ui.Field<ListBoxControl>(c, "listBox_message").Items.Cast<object>().Select(Convert.ToString).ToList();
         }
 
+        /// <summary>A step: presses 开始分配 once the dialog is shown.</summary>
+        static Func<bool> Started(Form form)
+        {
+            return () =>
+            {
+                if (!form.Visible) return false;
+                Ui.Click(Ui.Field<SimpleButton>(ControlOf(form), "btn_Confirm"));
+                return true;
+            };
+        }
+
         /// <summary>A step: waits until the run started by 开始分配 has finished.</summary>
         static Func<bool> Finished(Func<Form> form)
         {
@@ -103,12 +114,7 @@ namespace Waybill.Tests
             ICustomAction action = Plugin(form);
             List<string> lines = null;
             Ui.Run(() => action.DoAction(),
-                () =>
-                {
-                    if (!form.Visible) return false;
-                    Ui.Click(Ui.Field<SimpleButton>(ControlOf(form), "btn_Confirm"));
-                    return true;
-                },
+                Started(form),
                 Finished(() => form),
                 () => { lines = Lines(ControlOf(form)); form.Close(); return true; });
 
@@ -136,12 +142,7 @@ namespace Waybill.Tests
             List<string> seen = new List<string>();
             int issued = 0;
             Ui.Run(() => action.DoAction(),
-                () =>
-                {
-                    if (!form.Visible) return false;
-                    Ui.Click(Ui.Field<SimpleButton>(ControlOf(form), "btn_Confirm"));
-                    return true;
-                },
+                Started(form),
                 Finished(() => form),
                 () => { issued = b.Zjs.Issued.Count; Ui.Click(Ui.Field<SimpleButton>(ControlOf(form), "btn_Confirm")); return true; },
                 Ui.Answer(DialogResult.OK, seen),
@@ -186,12 +187,7 @@ namespace Waybill.Tests
             HandlePreassignedNumForm form = new HandlePreassignedNumForm();
             ICustomAction action = Plugin(form);
             Ui.Run(() => action.DoAction(),
-                () =>
-                {
-                    if (!form.Visible) return false;
-                    Ui.Click(Ui.Field<SimpleButton>(ControlOf(form), "btn_Confirm"));
-                    return true;
-                },
+                Started(form),
                 Finished(() => form),
                 () => { form.Close(); return true; });
 
@@ -214,12 +210,7 @@ namespace Waybill.Tests
             picked.Rows.Add("T-Z3", "宅急送", "");
             PreassignedNumForm form = new PreassignedNumForm(picked);
             Ui.Run(() => form.ShowDialog(),
-                () =>
-                {
-                    if (!form.Visible) return false;
-                    Ui.Click(Ui.Field<SimpleButton>(ControlOf(form), "btn_Confirm"));
-                    return true;
-                },
+                Started(form),
                 Finished(() => form),
                 () => { form.Close(); return true; });
 

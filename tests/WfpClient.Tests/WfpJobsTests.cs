@@ -168,8 +168,7 @@ namespace WfpClient.Tests
                     lines.BeginEdit(true);
                     lines.EditingControl.Text = text;
                 };
-                Action enter = () => typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(lines, new object[] { Keys.Enter });
+                Action enter = () => dialogKey(lines, Keys.Enter);
                 lines.CurrentCell = lines.Rows[lines.NewRowIndex - 1].Cells[0];
                 type("Qty", "60");
                 enter();
@@ -205,8 +204,7 @@ namespace WfpClient.Tests
             Action enterOnLastLine = () =>
             {
                 lines.CurrentCell = lines.Rows[lines.NewRowIndex - 1].Cells[0];
-                typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(lines, new object[] { Keys.Enter });
+                dialogKey(lines, Keys.Enter);
                 Assert.Equal(count + 1, lines.ViewSource.Count);
             };
             enterOnLastLine();
@@ -307,8 +305,7 @@ namespace WfpClient.Tests
                 line["Item"] = "扳手";
                 line["Qty"] = 3;
                 // Enter leaves the line for the new-row slot and saves it; the grid then shows the saved line and the slot's.
-                typeof(DataGridView).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(lines, new object[] { Keys.Enter });
+                dialogKey(lines, Keys.Enter);
                 Assert.True(Ui.Pump(() => Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0003' AND Item = '扳手' AND Qty = 3")) == 1),
                     "新行没有保存：" + string.Join(" | ", dialogs.Seen));
                 Assert.True(Ui.Pump(() => lines.Rows.Count == lines.ViewSource.Count + 1), "表格行数与数据不符：" + lines.Rows.Count);
