@@ -134,7 +134,7 @@ DELIMITER $$
 -- WT_USR_T2014_04 / _16 / _38: the orders of one flavour. With an uploaded table (the print flavour's selected orders,
 -- temporary table tempinto with column 订单编号) those orders, and those of 024's print screen (view qn_yfp_order of
 -- 024_QualeNo/sql, when loaded: the columns it shares with yfp_order); otherwise the selected rows of 来源 p_来源 (any
--- 来源 when NULL: _38, the 【云栈】 columns 平台名称/淘系/子订单编号 of the selected orders, serves both flavours).
+-- 来源 when NULL). _38 (the 【云栈】 columns 平台名称/淘系/子订单编号) is handed the dialog's own orders by every flavour.
 CREATE OR REPLACE PROCEDURE pr_yfp_订单列表(IN p_来源 VARCHAR(10))
 BEGIN
   DECLARE v_upload INT DEFAULT 1;

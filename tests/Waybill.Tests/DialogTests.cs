@@ -242,6 +242,30 @@ namespace Waybill.Tests
         }
 
         [Fact]
+        public void Cainiao_courier_list_keeps_each_dialogs_own_orders()
+        {
+            b.Orders(Backend.Order("T-C1", "中通快递", "来源", "处理中"), Backend.Order("T-C2", "中通快递"), Backend.Order("T-C3", "百世汇通"));
+            foreach (Form form in new Form[] { new HandlePreassignedNumForm(), new PreHandlePreassignedNumForm() })
+            {
+                ICustomAction action = Plugin((ICustomAction)form);
+                string shown = null;
+                DataTable orders = null;
+                Ui.Run(() => action.DoAction(),
+                    () =>
+                    {
+                        if (!form.Visible) return false;
+                        shown = Ui.Field<LookUpEdit>(ControlOf(form), "lup_express").Text;
+                        orders = Ui.Field<DataTable>(ControlOf(form), "orderTable");
+                        form.Close();
+                        return true;
+                    });
+                Assert.Equal("【云栈】中通快递", shown);
+                Assert.Equal(form is HandlePreassignedNumForm ? new[] { "T-C1" } : new[] { "T-C2", "T-C3" },
+                    orders.Rows.Cast<DataRow>().Select(r => r["订单编号"].ToString()));
+            }
+        }
+
+        [Fact]
         public void Start_refuses_orders_the_rules_exclude_and_names_the_first_fault()
         {
             List<string> seen = new List<string>();

@@ -31,8 +31,8 @@ namespace MeldeNix.Server.DAL
 
         public override System.Data.DataSet GetWT_USR_T2014_38(string param, System.Data.DataSet orderSet, out string err)
         {
-            DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_T2014_38", 0,
-                                                   param, AppConfiger.UserName, out err);
+            DataSet ds = WFPWS_DataSource.WFP_SYS_ExeWTSelectSQLOut("WT_USR_T2014_38", 0,
+                                                   param, AppConfiger.UserName, orderSet, out err);
             return ds;
         }
     }
