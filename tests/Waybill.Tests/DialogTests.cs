@@ -51,6 +51,23 @@ namespace Waybill.Tests
             return Ui.Field<ListBoxControl>(c, "listBox_message").Items.Cast<object>().Select(Convert.ToString).ToList();
         }
 
+        /// <summary>Opens the dialog as FormWork does (read, if given, sees its control once shown) and gives the 订单编号 it lists.</summary>
+        static string[] Listed(Form form, Action<PreassignedNumControl> read = null)
+        {
+            ICustomAction action = Plugin((ICustomAction)form);
+            string[] orders = null;
+            Ui.Run(() => action.DoAction(),
+                () =>
+                {
+                    if (!form.Visible) return false;
+                    if (read != null) read(ControlOf(form));
+                    orders = Ui.Field<DataTable>(ControlOf(form), "orderTable").Rows.Cast<DataRow>().Select(r => r["订单编号"].ToString()).ToArray();
+                    form.Close();
+                    return true;
+                });
+            return orders;
+        }
+
         /// <summary>A step: presses 开始分配 once the dialog is shown.</summary>
         static Func<bool> Started(Form form)
         {
@@ -171,12 +188,7 @@ namespace Waybill.Tests
                 Assert.True(string.IsNullOrEmpty(err), err);
             }
 
-            PreHandlePreassignedNumForm form = new PreHandlePreassignedNumForm();
-            ICustomAction action = Plugin(form);
-            DataTable orders = null;
-            Ui.Run(() => action.DoAction(),
-                () => { if (!form.Visible) return false; orders = Ui.Field<DataTable>(ControlOf(form), "orderTable"); form.Close(); return true; });
-            Assert.Equal(new[] { "T-K2" }, orders.Rows.Cast<DataRow>().Select(r => r["订单编号"].ToString()));
+            Assert.Equal(new[] { "T-K2" }, Listed(new PreHandlePreassignedNumForm()));
         }
 
         [Fact]
@@ -232,13 +244,8 @@ namespace Waybill.Tests
             picked.Rows.Add("T-H2");
             PreassignedNumForm print = new PreassignedNumForm(picked);
             Ui.Run(() => print.ShowDialog(), () => { if (!print.Visible) return false; print.Close(); return true; });
-            PreHandlePreassignedNumForm form = new PreHandlePreassignedNumForm();
-            ICustomAction action = Plugin(form);
-            DataTable orders = null;
-            Ui.Run(() => action.DoAction(),
-                () => { if (!form.Visible) return false; orders = Ui.Field<DataTable>(ControlOf(form), "orderTable"); form.Close(); return true; });
 
-            Assert.Equal(new[] { "T-H1" }, orders.Rows.Cast<DataRow>().Select(r => r["订单编号"].ToString()));
+            Assert.Equal(new[] { "T-H1" }, Listed(new PreHandlePreassignedNumForm()));
         }
 
         [Fact]
@@ -247,21 +254,10 @@ namespace Waybill.Tests
             b.Orders(Backend.Order("T-C1", "中通快递", "来源", "处理中"), Backend.Order("T-C2", "中通快递"), Backend.Order("T-C3", "百世汇通"));
             foreach (Form form in new Form[] { new HandlePreassignedNumForm(), new PreHandlePreassignedNumForm() })
             {
-                ICustomAction action = Plugin((ICustomAction)form);
                 string shown = null;
-                DataTable orders = null;
-                Ui.Run(() => action.DoAction(),
-                    () =>
-                    {
-                        if (!form.Visible) return false;
-                        shown = Ui.Field<LookUpEdit>(ControlOf(form), "lup_express").Text;
-                        orders = Ui.Field<DataTable>(ControlOf(form), "orderTable");
-                        form.Close();
-                        return true;
-                    });
+                string[] orders = Listed(form, c => shown = Ui.Field<LookUpEdit>(c, "lup_express").Text);
                 Assert.Equal("【云栈】中通快递", shown);
-                Assert.Equal(form is HandlePreassignedNumForm ? new[] { "T-C1" } : new[] { "T-C2", "T-C3" },
-                    orders.Rows.Cast<DataRow>().Select(r => r["订单编号"].ToString()));
+                Assert.Equal(form is HandlePreassignedNumForm ? new[] { "T-C1" } : new[] { "T-C2", "T-C3" }, orders);
             }
         }
 
