@@ -145,9 +145,8 @@ namespace TorroTor
                     else
                     {
                         Log.WriteLogs("阿里巴巴操作日志", "", "操作日志", result.ToString(), this.filename + "\\上下架获取商品失败日志记录");
-                        // A failed fetch ends the whole loop, so later offers get no stock call
-                        // and no result.
-                        break;
+                        // A failed fetch skips this offer; later offers are still processed.
+                        continue;
                     }
                     // Cleared so that only the stock call's response is checked below.
                     result.Remove(0, result.Length);
@@ -171,9 +170,8 @@ namespace TorroTor
                                 string change = (matkamount - skuamount).ToString();
                                 sku_arr.Append("\"").Append(barcode).Append("\"").Append(":").Append("\"").Append(change).Append("\"");
                                 sku_arr.Append(",");
-                                // Sums the local stock of every matched variant, not the
-                                // differences.
-                                offer_buf_amount = offer_buf_amount + int.Parse(matk_amount);
+                                // Sums the stock difference of every matched variant.
+                                offer_buf_amount = offer_buf_amount + int.Parse(change);
                             }
                         }
                     }
@@ -295,7 +293,7 @@ namespace TorroTor
             try
             {
                 string img_amount = string.Empty;
-                string outer_id = string.Empty;
+                int offer_amount = 0;
                 StringBuilder result1 = new StringBuilder();
                 StringBuilder sku_arr = new StringBuilder("");
                 string modified = string.Empty;
@@ -330,10 +328,11 @@ namespace TorroTor
                         int skuamount = Convert.ToInt32(dr1["库存数量"].ToString());
                         int matkamount = Convert.ToInt32(img_stock);
                         string change = (matkamount - skuamount).ToString();
+                        if (sku_arr.Length > 1)
+                            sku_arr.Append(",");
                         sku_arr.Append("\"").Append(attributes).Append("\"").Append(":").Append("\"").Append(change).Append("\"");
-                        // The local stock string becomes offerAmountChange. It stays empty if no
-                        // variant matched.
-                        outer_id = img_stock;
+                        // offerAmountChange sums the stock difference of every matched variant.
+                        offer_amount = offer_amount + int.Parse(change);
                     }
                 }
                 sku_arr.Append("}");
@@ -344,9 +343,10 @@ namespace TorroTor
                 {
                     jarr.Add("skuAmountChange", sku_arr.ToString());
                     jarr.Add("offerId", oid);
-                    jarr.Add("offerAmountChange", outer_id);
+                    jarr.Add("offerAmountChange", offer_amount.ToString());
+                    result1.Remove(0, result1.Length);
                     result1.Append(RestClient.RetryApi(jarr, "1/cn.alibaba.open/offer.modify.stock/" + appKey, appKey, secretKey, refreshToken, retryMax, this.filename,filename_list ,null, out modified));
-                    // result1 still holds the fetch response, so this test sees both responses.
+                    // result1 holds only the stock call's response here.
                     if (result1.ToString().Contains("\"success\":true"))
                         result = "库存更新成功";
                     else
