@@ -185,10 +185,18 @@ namespace TorroTor
                                     productCode.Append(DataHelper.GetNodeText(xitem.InnerXml, "id") + ",");//将子订单的id加入到发货明细
 
                             }
-                            // Drops the trailing comma; if no id was appended this throws, because
-                            // the length is zero.
-                            productCode.Remove(productCode.Length - 1, 1);
-                            isOk = true;//表示可以发货
+                            // Drops the trailing comma; if no id was appended the order fails instead.
+                            if (productCode.Length > 0)
+                            {
+                                productCode.Remove(productCode.Length - 1, 1);
+                                isOk = true;//表示可以发货
+                            }
+                            else
+                            {
+                                result.resultCode = DeliveryResultCode.失败;
+                                if (string.IsNullOrEmpty(result.errMsg))
+                                    result.errMsg = "订单编号“" + tid + "” 没有可发货的子订单";
+                            }
                         }
                         else
                         {
@@ -315,7 +323,7 @@ namespace TorroTor
                 dic.TryGetValue("success", out oslt);
                 // Any value other than the text "true", including a missing key (null), is treated
                 // as failure.
-                if (oslt.ToString() == "true")
+                if (oslt != null && oslt.ToString() == "true")
                 {
                     result.resultCode = DeliveryResultCode.成功;
                 }
@@ -361,6 +369,8 @@ namespace TorroTor
                 object oslt = new object();
                 dic.TryGetValue("dataList", out oslt);
                 JSONArray1 lst = oslt as JSONArray1;
+                if (lst == null)
+                    return "";
                 // Takes the first substring match, so list order decides between similar names,
                 // e.g. "EMS" within a longer name.
                 foreach (JSONObject1 item in lst)
