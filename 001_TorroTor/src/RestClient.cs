@@ -106,10 +106,10 @@ namespace TorroTor
             Log.WriteLogs("", "", "", "memberId:"+outMemberId+"appkey:"+appkey+"  secretkey:"+(string.IsNullOrEmpty(secretkey) ? "" : "***")+" refresh_token:"+(string.IsNullOrEmpty(refresh_token) ? "" : "***")+" accessToken:"+(string.IsNullOrEmpty(accessToken) ? "" : "***")+"", Application.StartupPath + "\\accessTokenNull2.log", false);
             string apiPath = "param2/" + urlPath;
             DicOper.InsOrModDicKey(req_params, "_aop_appKey", appkey);
-            // A caller-supplied timestamp is kept; otherwise it is the local time in whole seconds
+            // A caller-supplied timestamp is kept; otherwise it is the UTC time in whole seconds
             // since 1970-01-01, e.g. ten minutes past that moment gives "600".
             if(!req_params.ContainsKey("api_timestamp"))
-            DicOper.InsOrModDicKey(req_params, "api_timestamp", (DateTime.Now -dtStandard).TotalSeconds.ToString("0"));
+            DicOper.InsOrModDicKey(req_params, "api_timestamp", (DateTime.UtcNow -dtStandard).TotalSeconds.ToString("0"));
             DicOper.InsOrModDicKey(req_params, "access_token", accessToken);
             DicOper.InsOrModDicKey(req_params, "sellerMemberId", outMemberId);
             // The signature is computed after every other parameter is set and before it is added,
@@ -162,13 +162,20 @@ namespace TorroTor
                 webRequest.KeepAlive = true;
                 webRequest.ContentLength = data.Length;
                 webRequest.Timeout = 50000;
-                Stream outstream = webRequest.GetRequestStream();
-                outstream.Write(data, 0, data.Length);
+                using (Stream outstream = webRequest.GetRequestStream())
+                {
+                    outstream.Write(data, 0, data.Length);
+                }
 
-                HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse();
-                outStream = response.GetResponseStream();
-                resStream = new StreamReader(outStream, Encoding.GetEncoding(encoding));
-                string results = resStream.ReadToEnd();
+                string results;
+                using (HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse())
+                {
+                    outStream = response.GetResponseStream();
+                    using (resStream = new StreamReader(outStream, Encoding.GetEncoding(encoding)))
+                    {
+                        results = resStream.ReadToEnd();
+                    }
+                }
                 // Closing hands the connection back; Mono keeps it busy until then (two per host).
                 resStream.Close();
                 // Order list and order detail responses are turned from JSON into XML and returned
@@ -231,7 +238,7 @@ namespace TorroTor
             }
         }
         /// <summary>
-        /// Joins the pairs as key=value with "&amp;", in dictionary order and without URL-encoding;
+        /// Joins the pairs as key=value with "&amp;", in dictionary order and with URL-encoded values;
         /// null gives an empty string.
         /// </summary>
         private static string GetParams(IDictionary<string, string> @params)
@@ -241,7 +248,7 @@ namespace TorroTor
             StringBuilder paramsStrBulider = new StringBuilder();
             foreach (KeyValuePair<string, string> item in @params)
             {
-                paramsStrBulider.Append(string.Format("{0}={1}&", item.Key, item.Value));
+                paramsStrBulider.Append(string.Format("{0}={1}&", item.Key, Uri.EscapeDataString(item.Value ?? "")));
             }
             if (paramsStrBulider.ToString().EndsWith("&"))
                 paramsStrBulider.Remove(paramsStrBulider.Length - 1, 1);
