@@ -156,6 +156,7 @@ namespace TorroTor
             RequestUrl = "";
             StreamReader sr = null;
             HttpWebRequest httpWebRequest = null;
+            HttpWebResponse httpWebResponse = null;
             string result="";
             try
             {
@@ -180,10 +181,12 @@ namespace TorroTor
                 httpWebRequest.KeepAlive = true;
                 httpWebRequest.ContentLength = dataBytes.Length;
                 httpWebRequest.Timeout = 50000;
-                Stream StreamWriter = httpWebRequest.GetRequestStream();
-                StreamWriter.Write(dataBytes, 0, dataBytes.Length);
+                using (Stream StreamWriter = httpWebRequest.GetRequestStream())
+                {
+                    StreamWriter.Write(dataBytes, 0, dataBytes.Length);
+                }
                
-                HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+                httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 
                 reqStream = httpWebResponse.GetResponseStream();
                 sr = new StreamReader(reqStream, Encoding.GetEncoding(encoding));
@@ -209,14 +212,15 @@ namespace TorroTor
             }
             finally
             {
+                if (sr != null) sr.Close();
+                if (httpWebResponse != null) httpWebResponse.Close();
             }
         }
 
 
 
         /// <summary>
-        /// Joins pairs as key=value&amp;key=value without URL-encoding, so values containing &amp;
-        /// or = would corrupt the body.
+        /// Joins pairs as key=value&amp;key=value with URL-encoded values.
         /// </summary>
         private static string GetParams(IDictionary<string, string> parameters)
         {
@@ -224,7 +228,7 @@ namespace TorroTor
             StringBuilder query = new StringBuilder();
             foreach (KeyValuePair<string, string> param in parameters)
             {
-                query.Append(string.Format("{0}={1}&", param.Key, param.Value));
+                query.Append(string.Format("{0}={1}&", param.Key, Uri.EscapeDataString(param.Value ?? "")));
             }
             if (query.ToString().EndsWith("&"))
                 query.Remove(query.Length - 1, 1);
