@@ -459,7 +459,7 @@ namespace TorroTor
                     JSONArray1 resuleList = root[nodeName] as JSONArray1;
                     return resuleList;
                 }
-                catch (XmlException xe)
+                catch (Exception xe)
                 {
                     Console.WriteLine(String.Format("Read XML File Error:{0}{1}", xe.Message, xe.StackTrace));
                     return null;
