@@ -60,7 +60,6 @@ namespace IxmeBex
                     DataTable dt = upData.Tables[0];
                     DataTable productItem = new DataTable();
                     Dictionary<string, Int32> dicrowNum = new Dictionary<string, Int32>();
-                    Dictionary<string, Int32> dicrowNum_0 = new Dictionary<string, Int32>();
                     Dictionary<string, Int32> dicrowNum_Available = new Dictionary<string, Int32>();
 
                     productItem = dt.Clone();
@@ -76,12 +75,6 @@ namespace IxmeBex
                         datarow["图片库存"] = num;
                         dt.Rows[j]["上次更新数量"] = num; //将此数量保存到DataT中	
                         dt.Rows[j]["上次商品发货准备时间"] = dn;
-                        if (num == "0")
-                        {
-                            // Zero-stock rows are tracked separately, so the follow-up
-                            // "Available=false" result can be appended to their result text.
-                            dicrowNum_0.Add((j + 1).ToString(), j);
-                        }
 
                         datarow["条形码"] = sku;
                         datarow["子产品存在"] = hassku;
@@ -92,18 +85,14 @@ namespace IxmeBex
                         if (string.IsNullOrEmpty(psqd))
                         {
                             dt.Rows[j]["操作结果"] = "[产品在平台可能已不存在]或[网店产品信息未更新,请重新下载商品]";
-                            // A row without a delivery channel is never sent, so it is also taken
-                            // out of the zero-stock set. That keeps it from being given an
-                            // availability result.
-                            dicrowNum_0.Remove((j + 1).ToString());
                         }
                         else
                         {
                             productItem.Rows.Add(datarow);
-                            // The key is the 1-based position of the row in the source table, and
-                            // the value is its 0-based index. UpdateMode matches these keys
+                            // The key is the 1-based position of the row in the current batch, and
+                            // the value is its 0-based index in the source table. UpdateMode matches these keys
                             // against the MessageID values in the report.
-                            dicrowNum.Add((j + 1).ToString(), j);
+                            dicrowNum.Add(productItem.Rows.Count.ToString(), j);
                         }
 
 
@@ -124,10 +113,20 @@ namespace IxmeBex
                                 dicResult.Clear();
                                 dicResult = SendItem(dtSKU, "Available");
 
+                                // dtSKU lists this batch's zero-stock DEFAULT rows in feed order, so each
+                                // of its MessageIDs is matched to the next such queued row.
+                                List<Int32> batchRows = new List<Int32>(dicrowNum.Values);
+                                int p = 0;
                                 for (int k = 0; k < dtSKU.Rows.Count; k++)
                                 {
-                                    UpdateModeAvailable(dt, dicResult, dicrowNum_0);
+                                    while (p < batchRows.Count && (dt.Rows[batchRows[p]]["图片库存"].ToString() != "0"
+                                        || dt.Rows[batchRows[p]]["条形码"].ToString() != dtSKU.Rows[k]["SKU"].ToString()))
+                                        p++;
+                                    if (p < batchRows.Count)
+                                        dicrowNum_Available.Add((k + 1).ToString(), batchRows[p++]);
                                 }
+                                UpdateModeAvailable(dt, dicResult, dicrowNum_Available);
+                                dicrowNum_Available.Clear();
                                 // Cleared after each batch so that SKUs are not sent again with
                                 // the next 1000-row feed.
                                 dtSKU.Clear();
@@ -135,11 +134,13 @@ namespace IxmeBex
                             // Cleared only after the results are written back, because the next
                             // batch reuses the same table schema.
                             productItem.Clear();
+                            dicrowNum.Clear();
                         }
                     }
                 }
-                catch
+                catch (Exception e)
                 {
+                    errmsg = e.Message;
                     return upData;
                 }
             }
@@ -233,8 +234,8 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                 i = 0;
 
                 // Polls the processing status until it reads "done", under the same 5-attempt,
-                // 50-second rule. A feed still being processed after that leaves the result empty,
-                // and every row is then treated as having no error.
+                // 50-second rule. A feed still being processed after that is reported to the
+                // caller as a failure.
                 while (FeedsubmissionList != "done" && i < this.retrytimes)
                 {
                     FeedsubmissionList = getFeedSubmissionList(request2);
@@ -247,7 +248,7 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                     }
                 }
                 // The result report is only fetched once processing is done. In every other case
-                // the returned dictionary stays empty.
+                // an exception is raised.
                 if (FeedsubmissionList == "done")
                 {
 
@@ -276,13 +277,17 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                     fs1.Close();
                     out_fs.Close();
                 }
+                else
+                {
+                    throw new Exception("亚马逊反馈处理未完成:" + FeedsubmissionId);
+                }
             }
             catch (Exception e)
             {
-                // Any failure in submit, poll or download ends up here and returns whatever was
-                // collected so far. Usually that is an empty dictionary, which callers read as "no
-                // errors".
+                // Any failure in submit, poll or download is logged here and passed on to the
+                // caller.
                 Log.WriteLogs("", "", "", e.ToString(), Application.StartupPath + @"\亚马逊上传库存文件bug.log", false);
+                throw;
             }
             return feedSubmitResult;
         }
@@ -335,6 +340,7 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
 
                 #endregion
 
+                dtSKU = null;
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     DataRow dr = dt.Rows[i];
@@ -389,7 +395,8 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                             élement3_2.InnerText = "0";
                             élement3.AppendChild(élement3_1);
                             élement3.AppendChild(élement3_2);
-                            dtSKU = SetSKU();
+                            if (dtSKU == null)
+                                dtSKU = SetSKU();
                             DataRow dataRows = dtSKU.NewRow();
                             dataRows["SKU"] = sku;
                             dtSKU.Rows.Add(dataRows);
@@ -512,8 +519,7 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
 
                 XmlNodeList nodeList = xdoc.GetElementsByTagName("Result");
                 // Each Result node becomes one entry keyed by MessageID. A missing MessageID gives
-                // the key "", and a repeated key makes Add throw, which the catch turns into
-                // returning the entries gathered so far.
+                // the key "", and texts for a repeated key are joined with ";".
                 foreach (XmlNode xNode in nodeList)
                 {
 
@@ -541,7 +547,11 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                     }
                     // Message IDs that are absent from this dictionary are treated by UpdateMode
                     // as successful updates.
-                    feedSubmitResult.Add(MessageID, "错误代码：" + ResultMessageCode + ",条形码：" + SKU + "," + ResultDescription);
+                    string resultText = "错误代码：" + ResultMessageCode + ",条形码：" + SKU + "," + ResultDescription;
+                    if (feedSubmitResult.ContainsKey(MessageID))
+                        feedSubmitResult[MessageID] += ";" + resultText;
+                    else
+                        feedSubmitResult.Add(MessageID, resultText);
 
                 }
 
@@ -550,7 +560,7 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
 
             catch (Exception)
             {
-                return feedSubmitResult;
+                throw;
 
             }
             return feedSubmitResult;
@@ -607,7 +617,6 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                     DataTable dt = ds.Tables[0];
                     DataTable productItem = new DataTable();
                     Dictionary<string, Int32> dicrowNum = new Dictionary<string, Int32>();
-                    Dictionary<string, Int32> dicrowNum_0 = new Dictionary<string, Int32>();
                     Dictionary<string, Int32> dicrowNum_Available = new Dictionary<string, Int32>();
                     productItem = dt.Clone();
 
@@ -629,10 +638,6 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                             if (!string.IsNullOrEmpty(num))
                             {
                                 datarow["图片库存"] = num;
-                                if (num == "0")
-                                {
-                                    dicrowNum_0.Add((j + 1).ToString(), j);
-                                }
 
                                 datarow["条形码"] = sku;
                                 datarow["子产品存在"] = hassku;
@@ -642,12 +647,11 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                                 if (string.IsNullOrEmpty(psqd))
                                 {
                                     dt.Rows[j]["操作结果"] = "[产品在平台可能已不存在]或[网店产品信息未更新,请重新下载商品]";
-                                    dicrowNum_0.Remove((j + 1).ToString());
                                 }
                                 else
                                 {
                                     productItem.Rows.Add(datarow);
-                                    dicrowNum.Add((j + 1).ToString(), j);
+                                    dicrowNum.Add(productItem.Rows.Count.ToString(), j);
                                 }
                             }
                             else
@@ -668,18 +672,28 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                             {
                                 dicResult.Clear();
                                 dicResult = SendItem(dtSKU, "Available");
+                                List<Int32> batchRows = new List<Int32>(dicrowNum.Values);
+                                int p = 0;
                                 for (int k = 0; k < dtSKU.Rows.Count; k++)
                                 {
-                                    UpdateModeAvailable(dt, dicResult, dicrowNum_0);
+                                    while (p < batchRows.Count && (dt.Rows[batchRows[p]]["图片库存"].ToString() != "0"
+                                        || dt.Rows[batchRows[p]]["条形码"].ToString() != dtSKU.Rows[k]["SKU"].ToString()))
+                                        p++;
+                                    if (p < batchRows.Count)
+                                        dicrowNum_Available.Add((k + 1).ToString(), batchRows[p++]);
                                 }
+                                UpdateModeAvailable(dt, dicResult, dicrowNum_Available);
+                                dicrowNum_Available.Clear();
                                 dtSKU.Clear();
                             }
                             productItem.Clear();
+                            dicrowNum.Clear();
                         }
                     }
                 }
-                catch
+                catch (Exception e)
                 {
+                    errMsg = e.Message;
                     return res;
 
                 }
