@@ -160,6 +160,7 @@ namespace IxmeBex
             }
             string feedSubmissionId = "";
             string feedProcessingStatus = ""; 
+            FileStream fs2 = null;
             try
             {
                 MarketplaceWebServiceConfig config = new MarketplaceWebServiceConfig();
@@ -172,7 +173,7 @@ namespace IxmeBex
                 // the file path is shared between concurrent calls that use the same filepath.
                 DataTable dt = GetDataTableFile(drData, filepath);    //生成发货文本并保存
                 //读取文本上传请求
-                FileStream fs2 = System.IO.File.Open(filepath + "amazonDeliveryReport.txt", FileMode.Open, FileAccess.Read);
+                fs2 = System.IO.File.Open(filepath + "amazonDeliveryReport.txt", FileMode.Open, FileAccess.Read);
                 SubmitFeedRequest request = new SubmitFeedRequest();
                 request.Merchant = SellerId;
                 request.MarketplaceIdList = new IdList { Id = new List<string> { MarketplaceId} };
@@ -270,6 +271,7 @@ namespace IxmeBex
             }
             catch (Exception ex)
             {
+                if (fs2 != null) fs2.Close();
                 string temp = string.Format("平台类型：{0} 操作类型：{1} 调用方法：{2} 失败\n", "卓越", "发货", "DeliveryTrade");
                 result.errMsg = temp;
                 result.resultCode = DeliveryResultCode.维护失败;
