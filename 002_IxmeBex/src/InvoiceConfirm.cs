@@ -118,7 +118,17 @@ namespace IxmeBex
                             {
                                 return upData;
                             }
-                            UpdateMode(orgDt, dic, rowNumDic);
+                            if (dic == null)
+                            {
+                                foreach (int x in rowNumDic.Values)
+                                {
+                                    orgDt.Rows[x]["操作结果"] = "确认发票失败";
+                                }
+                            }
+                            else
+                            {
+                                UpdateMode(orgDt, dic, rowNumDic);
+                            }
                             dt.Clear();
                             rowNumDic.Clear();
                             pageCount++;
@@ -149,7 +159,7 @@ namespace IxmeBex
             string returnName = string.Empty;
             string submitNo = string.Empty;
             string resultName = string.Empty;
-            Dictionary<string, string> dic = new Dictionary<string, string>();
+            Dictionary<string, string> dic = null;
             try
             {
                 if (type == "InvoiceConfirm")
@@ -184,7 +194,7 @@ namespace IxmeBex
                 request.FeedType = "_POST_INVOICE_CONFIRMATION_DATA_";
                 int it = 0;
                 // Up to retrytimes (5) attempts are made, 50 s apart, about four minutes at worst.
-                // A rejected key ends the page at once with an empty result.
+                // A rejected key ends the page at once with no result.
                 while (submitno == "" && it < retrytimes)
                 {
                     //获取SubmitFeedResult数据 ##---发送提交请求---##
@@ -201,6 +211,10 @@ namespace IxmeBex
                     }
                 }
                 fs.Close();
+                if (submitno == "")
+                {
+                    return dic;
+                }
 
                 GetFeedSubmissionListRequest request2 = new GetFeedSubmissionListRequest();
                 request2.Merchant = SellerId;
@@ -222,8 +236,8 @@ namespace IxmeBex
                         Thread.Sleep(50000);
                     }
                 }
-                // If processing never reaches done, dic stays empty and UpdateMode marks every row
-                // of the page as confirmed.
+                // If processing never reaches done, dic stays null and the rows of the page are
+                // marked as failed.
                 if (tempStr == "done")
                 {
                     //获取SubmitFeedResult数据
@@ -246,7 +260,7 @@ namespace IxmeBex
             catch (Exception ex)
             {
                 // Every failure in this method ends here, and dic is returned as filled so far,
-                // usually empty.
+                // usually null.
                 Log.WriteLogs("", "", "", ex.ToString(), Application.StartupPath + "\\" + "亚马逊上传库存文件bug.log", false);
             }
             return dic;
@@ -521,14 +535,21 @@ namespace IxmeBex
                             sku = xe.SelectSingleNode("SKU").InnerText;
                         }
                     }
-                    // A repeated MessageID makes Add throw, and the catch then returns the entries
-                    // read so far.
-                    dicReturn.Add(messageID, "错误代码：" + resultMessageCode + "," + resultDescription);
+                    // A repeated MessageID appends its text to the existing entry.
+                    string text = "错误代码：" + resultMessageCode + "," + resultDescription;
+                    if (dicReturn.ContainsKey(messageID))
+                    {
+                        dicReturn[messageID] += ";" + text;
+                    }
+                    else
+                    {
+                        dicReturn.Add(messageID, text);
+                    }
                 }
             }
             catch (Exception ex)
             {
-                return dicReturn;
+                throw;
             }
             return dicReturn;
         }
