@@ -101,10 +101,10 @@ namespace IxmeBex
                     formData.AddStreamFile(fileField, filePath, value);
 
                     formData.PrepareFormData();
-                    requestToSubmit.ContentType = "text/tab-separated-values;charset=UTF-8; boundary=" + formData.Boundary;
+                    requestToSubmit.ContentType = "text/tab-separated-values;charset=UTF-8";
 
                     Stream requestStream = requestToSubmit.GetRequestStream();
-                    foreach (var data in formData.GetFormData())
+                    foreach (var data in value)
                     {
                         requestStream.WriteByte(data);
                     }
@@ -152,6 +152,9 @@ namespace IxmeBex
                      catch (Exception ex)
                      {
                         str = ex.Message;
+                        var wex = ex as WebException;
+                        if (wex != null && wex.Response != null)
+                            wex.Response.Close();
                         // respon_ii alternates between two states. A failure while it is 1 waits
                         // one minute, notes the wait in the text and moves it to 2. The next
                         // failure skips the wait and resets it to 1.
