@@ -32,7 +32,7 @@ namespace MeldeNix
             string s = string.Empty;
             try
             {
-                string data = "logistics_interface=" + context + "&data_digest=" + Encryption.Md5Base64(context+ signature,"UTF-8");
+                string data = "logistics_interface=" + HttpUtility.UrlEncode(context) + "&data_digest=" + Encryption.Md5Base64(context+ signature,"UTF-8");
                 byte[] formDataBytes = Encoding.GetEncoding("UTF-8").GetBytes(data);
                 HttpWebRequest req = (HttpWebRequest)WebRequest.Create(requestUrl);
                 req.Method = "POST";
