@@ -136,9 +136,8 @@ namespace MeldeNix
         /// <returns></returns>
         public bool CheckMoney(string obj)
         {
-            // Because of how the groups split, the second alternative is not anchored at the end,
-            // and "." matches any character, so inputs like "1a2" pass.
-            return System.Text.RegularExpressions.Regex.IsMatch(obj, @"^(^\d+$)|(^\d+.\d+$)");
+            // Accepts digits only, or digits, a dot and digits.
+            return System.Text.RegularExpressions.Regex.IsMatch(obj, @"^(^\d+$)|(^\d+\.\d+$)");
         }
 
         /// <summary>
@@ -299,9 +298,8 @@ namespace MeldeNix
         /// <returns></returns>
         public bool CheckDateTime(string strValue)
         {
-            // There is no start anchor, so text before a valid date passes the regex, and the
-            // Substring parsing below then throws on it.
-            string strRegex = @"[1-2]{1}[0-9]{3}((-|\/){1}(([0]?[1-9]{1})|(1[0-2]{1}))((-|\/){1}((([0]?[1-9]{1})|([1-2]{1}[0-9]{1})|(3[0-1]{1})))( (([0-1]{1}[0-9]{1})|2[0-3]{1}):([0-5]{1}[0-9]{1}):([0-5]{1}[0-9]{1})(\.[0-9]{3})?)?)?)?$";
+            // The pattern is anchored at both ends, so the whole string must be a date.
+            string strRegex = @"^[1-2]{1}[0-9]{3}((-|\/){1}(([0]?[1-9]{1})|(1[0-2]{1}))((-|\/){1}((([0]?[1-9]{1})|([1-2]{1}[0-9]{1})|(3[0-1]{1})))( (([0-1]{1}[0-9]{1})|2[0-3]{1}):([0-5]{1}[0-9]{1}):([0-5]{1}[0-9]{1})(\.[0-9]{3})?)?)?)?$";
             if (null != strValue)
             {
                 if (Regex.IsMatch(strValue, strRegex))
