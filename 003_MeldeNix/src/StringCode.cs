@@ -133,6 +133,7 @@ namespace MeldeNix
                         if (j >= 11)
                         {
                             v1 = "";
+                            v2 = s2.Substring(i, 1);
                             ii++;
                         }
                         else
@@ -205,7 +206,7 @@ namespace MeldeNix
                 if (nodeName.Length > 0)
                 {
                     //以下转换json为xml采用的格式为：2.4
-                    nodeName = "{\"ydinfo\":" + nodeName.Substring(nodeName.IndexOf("{"), nodeName.IndexOf("}") - 1) + "}";
+                    nodeName = "{\"ydinfo\":" + nodeName.Substring(nodeName.IndexOf("{"), nodeName.IndexOf("}") - nodeName.IndexOf("{") + 1) + "}";
 
                     XmlDocument xmlDoc = new XmlDocument();
                     XmlNodeList nodeList = null;
