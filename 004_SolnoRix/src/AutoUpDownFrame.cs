@@ -71,6 +71,7 @@ namespace SolnoRix
                     // errmsg is reset for each row, so after the loop it holds only the last row's
                     // error.
                     errmsg = "";
+                    strResult = string.Empty;
                     DataRow dr_data = upData.Tables[0].Rows[i];
                     string items = dr_data["商品数字id"].ToString();
                     string properties = dr_data["商品属性"].ToString();
@@ -85,8 +86,9 @@ namespace SolnoRix
                     {
                         upDownItemStatus = "默认更新";//商品状态没有变化            
                     }
-                    // The quantity is recorded before the call and whatever the call returns, so
-                    // the next pass compares against this value.
+                    // The quantity is recorded before the call and restored if the push does not
+                    // succeed, so the next pass compares against the last pushed value.
+                    object lastQuantity = dr_data["上次更新数量"];
                     dr_data["上次更新数量"] = quantity.ToString();
 
                     string is_updown = "1";
@@ -100,6 +102,7 @@ namespace SolnoRix
                         if (upDownItemStatus != "默认更新")
                         {
                             strResult = UpdateSKU(items, properties, quantity, barcode, out errmsg);
+                            if (strResult != "更新成功") dr_data["上次更新数量"] = lastQuantity;
                             // Only UpdateSKU's 商品不存在 branch produces this text, which marks the
                             // listing as gone from the shop.
                             if (strResult.Contains("网店已不存在"))
@@ -119,6 +122,7 @@ namespace SolnoRix
                         if (upDownItemStatus != "默认更新")
                         {
                             strResult = UpdateSKU(items, properties, "0", barcode, out errmsg);
+                            if (strResult != "更新成功") dr_data["上次更新数量"] = lastQuantity;
                             if (strResult.Contains("网店已不存在"))
                             {
                                 dr_data["存在状态"] = strResult;
@@ -135,6 +139,7 @@ namespace SolnoRix
                         {
                             //对方商品没开启设置，还是直接同步库存
                             strResult = UpdateSKU(items, properties, quantity, barcode, out errmsg);
+                            if (strResult != "更新成功") dr_data["上次更新数量"] = lastQuantity;
                             if (strResult.Contains("网店已不存在"))
                             {
                                 dr_data["存在状态"] = strResult;
