@@ -39,7 +39,7 @@ namespace SolnoRix
             else
             {
                 req_dic["osd"] = Convert.ToDateTime(dr["开始时间"]).ToString("yyyy-MM-dd");//YYYY-MM-DD格式
-                req_dic["oed"] = Convert.ToDateTime(dr["结束时间"]).AddDays(1).AddDays(1).ToString("yyyy-MM-dd");//YYYY-MM-DD格式
+                req_dic["oed"] = Convert.ToDateTime(dr["结束时间"]).AddDays(1).ToString("yyyy-MM-dd");//YYYY-MM-DD格式
             }
 
             return req_dic;
