@@ -125,8 +125,9 @@ namespace SolnoRix
                 if (!string.IsNullOrEmpty(check_str))
                 {
                     // On failure itemPage stays 0, so the end page is not clamped and the loop
-                    // runs up to the configured end page.
+                    // runs up to the configured end page; with no end page set, no page is fetched.
                     downInfoHandler.Progress(downLoaderInfo, 1, 1, string.Format("获取产品分页失败，其{0}", check_str), Operation, step1, error, responsexml.ToString());
+                    if (page_Max_do == 999999) { page_Max_do = 0; errmsg = check_str; }
                 }
                 else
                 {
@@ -231,7 +232,7 @@ namespace SolnoRix
                 // The returned set is empty here, since the table is only added on success.
                 // filepath1 points to filename_list.
                 Log.WriteLogs("", "", "", ex.ToString(), Application.StartupPath + "\\rundebug.log", false);
-                errmsg = "";
+                errmsg = ex.Message;
                 filepath1 = filename_list;
                 return MyDataSet_temp;
             }
