@@ -164,7 +164,7 @@ namespace SolnoRix
                 Thread.Sleep(1000);
                 RequestUrl = null;
                 responseData = "";
-                return  "请求当当接口异常";
+                return string.Empty;
             }
 
 
