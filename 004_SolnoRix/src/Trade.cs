@@ -590,7 +590,6 @@ namespace SolnoRix
                     // empty responses.
                     Str.Remove(0, Str.Length);
                     Str2.Remove(0, Str2.Length);
-                    MyTradeList.Rows.Add(dr);
                     i = i + ThreadNum;
                 }
                 catch (Exception ex)
@@ -600,6 +599,8 @@ namespace SolnoRix
                     // moves forward, so one bad order cannot stall the loop.
                     MyTradeList.Clear();
                     MyTradeInfo.Clear();
+                    Str.Remove(0, Str.Length);
+                    Str2.Remove(0, Str2.Length);
                     i = i + ThreadNum;
                 }
                 //合并所有的DataTable
@@ -796,16 +797,15 @@ namespace SolnoRix
                         }
                         if (node.LocalName == "ItemsList")
                         {
-                            baobei_QuantityOrderedS = 0;
-                            baobei_typeS = 0;
+                            int baobei_QuantityOrderedS = 0;
+                            int baobei_typeS = 0;
                             foreach (XmlNode cnode in node.ChildNodes)
                             {
                                 DataRow drtemp = dtOrders_goods.NewRow();
                                 foreach (XmlNode cnode2 in cnode.ChildNodes)
                                 {
                                     // The totals are reset for each ItemsList. baobei_typeS is
-                                    // increased once per child field of an item, not once per
-                                    // item, so it counts fields.
+                                    // increased once per item, so it counts items.
                                     drtemp["订单编号"] = OrderId;
 
                                     if (cnode2.LocalName == "itemID")
@@ -884,8 +884,8 @@ namespace SolnoRix
                                     drtemp["系统优惠金额"] = ((xiaoshou - jiag) * QuantityOrdered).ToString("0.00");
 
 
-                                    baobei_typeS++;
                                 }
+                                baobei_typeS++;
                                 //设置新的校验码
                                 if (dtOrders_goods.Columns.Contains("MD5"))
                                     SetMd5Value(drtemp, cnode.InnerText, "MD5");
