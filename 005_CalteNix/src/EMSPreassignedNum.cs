@@ -123,9 +123,9 @@ namespace CalteNix
                 }
                 catch (Exception ex)
                 {
-                    // An exception here does not skip the batch, so the upload and database update
-                    // still run with whatever numbers the rows hold.
+                    // An exception here skips the upload and the database update for this batch.
                     MeldeNix.LogManager.WriteErrLog(MeldeNix.AppConfiger.LogsDir + "\\EMS", "第" + (one.Key + 1) + "批请求EMS服务接口异常:获取快递单号", ex.Message);
+                    continue;
                 }
                 finally
                 {
@@ -150,7 +150,7 @@ namespace CalteNix
                     doc.LoadXml(resultOfUpdatePrintEMSDatas);
                     XmlElement e = doc.SelectSingleNode("response/result") as XmlElement;
                     // A non-zero result skips the database update for this batch. An exception
-                    // caught below does not skip it.
+                    // caught below skips it too.
                     if (!e.InnerXml.Equals("0"))
                     {
                         XmlElement info = doc.SelectSingleNode("response/errorDesc") as XmlElement;
@@ -161,6 +161,7 @@ namespace CalteNix
                 catch (Exception ex)
                 {
                     MeldeNix.LogManager.WriteErrLog(MeldeNix.AppConfiger.LogsDir + "\\EMS", "第" + (one.Key + 1) + "批请求EMS服务接口异常:更新订单信息", ex.Message);
+                    continue;
                 }
                 finally
                 {
