@@ -98,6 +98,7 @@ namespace LordaVik
                 {
                     try
                     {
+                        result = "";
                         DataRow upDownRow = upData.Tables[0].Rows[i];
                         string num_iid = upDownRow["商品id"].ToString();
                         // Rows without a 商品id are skipped with no result written.
@@ -118,8 +119,9 @@ namespace LordaVik
                         {
                             sta = "默认更新";
                         }
-                        // The new quantity is recorded before any call is made, so a failed push
-                        // still counts as done on the next run.
+                        // The new quantity is recorded before any call is made, and the previous
+                        // value is put back if the stock push fails.
+                        object lastNum = upDownRow["上次更新数量"];
                         upDownRow["上次更新数量"] = num.ToString();
                         string is_Update = "1";
                         if (upDownRow.Table.Columns.Contains("是否启用上下架"))
@@ -129,6 +131,8 @@ namespace LordaVik
                             if (sta != "默认更新")
                             {
                                 result = Updatestock(num_iid_id, num, out errmsg);
+                                if (!result.Contains("更新成功"))
+                                    upDownRow["上次更新数量"] = lastNum;
                                 // Listing is attempted only after the stock push reports success.
                                 // If the ware's batch status is already ON_SALE, the listing call
                                 // is skipped.
@@ -158,13 +162,16 @@ namespace LordaVik
                             // the last pushed amount, overriding the value just written above.
                             upDownRow["上次更新数量"] = "0";
                             if (sta != "默认更新")
+                            {
                                 result = Updatestock(num_iid_id, "0", out errmsg);
+                                if (!result.Contains("更新成功"))
+                                    upDownRow["上次更新数量"] = lastNum;
+                            }
                             else if (sta == "默认更新")
                                 result = "默认更新，库存没有变化, 无下架功能";
                         }
                         // With the feature switched off ("0"), only stock is synced. A row with
-                        // any other value that is neither "可以上架" nor "下架" keeps the previous row's
-                        // result text.
+                        // any other value that is neither "可以上架" nor "下架" gets an empty result.
                         if (is_Update == "0")
                         {
                             if (sta == "默认更新")
@@ -174,6 +181,8 @@ namespace LordaVik
                             else
                             {
                                 result = Updatestock(num_iid_id, num, out errmsg);
+                                if (!result.Contains("更新成功"))
+                                    upDownRow["上次更新数量"] = lastNum;
                             }
                         }
                         upDownRow["操作结果"] = result;
