@@ -145,7 +145,7 @@ namespace LordaVik
                     date = dt.ToString("yyyy-MM-dd HH:mm:ss");
                     // The last slice is always clipped to end_time. An end at or before the start
                     // gives a single "start,end" pair.
-                    if (Convert.ToDateTime(date) < Convert.ToDateTime(end_time))
+                    if (Convert.ToDateTime(date) > Convert.ToDateTime(start_time) && Convert.ToDateTime(date) < Convert.ToDateTime(end_time))
                     {
                         // Each entry is "start,end", and the end of one slice becomes the start of
                         // the next, so the slices share their boundaries.
