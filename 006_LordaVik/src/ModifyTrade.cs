@@ -141,9 +141,9 @@ namespace LordaVik
                   else
                   {
                       // The limit is compared against the count of the whole window. If only the
-                      // overlap was set, page_size_max stays "0", so any non-zero count leads to
-                      // splitting.
-                      if (totalcount <= Convert.ToInt32(page_size_max))//当单个时间段，最大允许值
+                      // overlap was set, page_size_max stays "0" and the whole window is fetched
+                      // without splitting.
+                      if (page_size_max == "0" || totalcount <= Convert.ToInt32(page_size_max))//当单个时间段，最大允许值
                       {
                           GetTradeData(dd, method, start_date, end_date, optional_fields, status, totalcount, "0", out RequestUrl); ;
                       }
@@ -208,7 +208,7 @@ namespace LordaVik
                           // value is cleared instead of stored as a date.
                           if (aa["订单付款时间"].ToString() == "0001-01-01 00:00:00")
                           {
-                              aa["订单付款时间"] = null;
+                              aa["订单付款时间"] = DBNull.Value;
                           }
                       }
                   }
