@@ -299,8 +299,8 @@ namespace LordaVik
 
                 total = Gettotalcount(sb1, "order_total");
 
-                //如果不存在订单延时时间和订单总条数 则走普通流程
-                if (hourtime == "0" && count == "0")
+                //如果不存在订单总条数 则走普通流程
+                if (count == "0")
                 {
                   GetTradeData(req_parms, "360buy.order.search", start_date, end_date, "vender_id,order_id,pay_type,order_total_price,freight_price,seller_discount,order_payment,delivery_type,order_state,order_state_remark,invoice_info,order_remark,pin,order_start_time,order_end_time,consignee_info,item_info_list,coupon_detail_list,order_seller_price,vender_remark,balance_used,payment_confirm_time,modified", status, total, "0", out RequestUrl);
                 }
@@ -400,9 +400,9 @@ namespace LordaVik
         public void GetBarCode(DataRow dr, DataTable dtItem, string runbatch)
         {
             Dictionary<string, string> req_parms = TradeInit(dr, runbatch);
-            try
+            for (int i = 0; i < dtItem.Rows.Count; i++)
             {
-                for (int i = 0; i < dtItem.Rows.Count; i++)
+                try
                 {
                     if (string.IsNullOrEmpty(dtItem.Rows[i]["外部系统编号"].ToString()))
                     {
@@ -435,10 +435,10 @@ namespace LordaVik
                         sbResult.Remove(0, sbResult.Length);
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                Log.WriteLogs("京东2同步订单", "", "京东2同步订单", "异常信息条码重新获取失败 ：" + ex.ToString(), Application.StartupPath + "\\rundebug_京东2.log", false);
+                catch (Exception ex)
+                {
+                    Log.WriteLogs("京东2同步订单", "", "京东2同步订单", "异常信息条码重新获取失败 ：" + ex.ToString(), Application.StartupPath + "\\rundebug_京东2.log", false);
+                }
             }
 
 
