@@ -28,9 +28,9 @@ namespace IxlaRex
             msg = string.Empty;
             StringBuilder strbul = new StringBuilder();
             strbul.Append(JsonRestClient.invokeAPI(@params, method, MethodName, "", out response));
-            // The same error test as in invokeAPI, applied to the converted XML text; on a match
+            // An error test applied to the converted XML text, excluding timeout text; on a match
             // the status code is turned into a readable message.
-            if (strbul.ToString().Contains("超时") || !strbul.ToString().Contains("data") && strbul.ToString().Contains("code") && strbul.ToString().Contains("msg"))
+            if (!strbul.ToString().Contains("超时") && !strbul.ToString().Contains("data") && strbul.ToString().Contains("code") && strbul.ToString().Contains("msg"))
             {
                 // Dcxml requires well-formed XML; if invokeAPI returned an exception message
                 // containing these words, LoadXml throws here.
@@ -39,8 +39,8 @@ namespace IxlaRex
             }
             else
             {
-                // This branch is only reached when the text does not contain "超时", because the
-                // first condition already catches that case, so msg is set to empty here.
+                // Timeout text is reported here; any other text that is not an error
+                // leaves msg empty.
                 if (strbul.ToString().Contains("超时"))
                 {
                     msg = strbul.ToString();
