@@ -172,9 +172,9 @@ namespace IxlaRex
             }
         }
         /// <summary>
-        /// Matches by substring of the display name, and the last match wins: "EMS" matches both
-        /// "EMS" and "EMS国际" and returns emsguoji. An empty name matches every entry and returns
-        /// the last key.
+        /// Matches by substring of the display name; an exact match wins, otherwise the last match:
+        /// "EMS" matches both "EMS" and "EMS国际" and returns ems. An empty name matches every entry
+        /// and returns the last key.
         /// </summary>
         public string GetExpress(string Express)
         {
@@ -187,6 +187,8 @@ namespace IxlaRex
                     if (kv.Value.Contains(Express))
                     {  
                         dic_str = kv.Key;
+                        if (kv.Value == Express)
+                            break;
                     }
                 }
                
