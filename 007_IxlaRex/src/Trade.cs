@@ -186,8 +186,7 @@ namespace IxlaRex
                             page_now++;
                             req_parms.Add("page_no", page_now.ToString());
                             responeXml.Append(JsonRestClient.invokeAPI(req_parms, method, MethodName, filename, out URL));
-                            // A page with no data leaves hasnext true, so the loop requests the
-                            // next page until the 10000 cap.
+                            // A page with no data ends the walk with the count reached so far.
                             if (responeXml.Length > page_size && responeXml.ToString().Contains("data"))
                             {
                                 nextPage = Gettotalcount(responeXml.ToString(), "has_next");
@@ -204,6 +203,10 @@ namespace IxlaRex
                                     hasnext = false;
                                 }
 
+                            }
+                            else
+                            {
+                                hasnext = false;
                             }
                         }
                         else
@@ -451,6 +454,8 @@ namespace IxlaRex
 
             req_dic["app_key"] = app_key;
             req_dic["method"] = "youdian.trade.get";
+            platformType = dr["平台类型"].ToString();
+            shopID = dr["店铺编号"].ToString();
             req_dic["access_token"] = access_token;
 
             req_dic["tid"] = tid;
@@ -484,8 +489,7 @@ namespace IxlaRex
                         {
                             DataRow dr_trade1 = MyTradeList_temp.NewRow();
                             SetMd5Value(dr_trade1, node.InnerText, "校验码");
-                            // platformType and shopID are set only by GetTrade, so on a fresh
-                            // instance these stay null.
+                            // platformType and shopID are read from dr at the start of this call.
                             UpdateRowSource(dr_trade1, platformType, "平台类型");
                             UpdateRowSource(dr_trade1, shopID, "店铺编号");
                             GetNodeValue(node, TradeDic, dr_trade1);
