@@ -4,6 +4,7 @@ using System.Data;
 using MeldeNix;
 using System.Text;
 using System.Xml;
+using System.Security;
 using MeldeNix.Server.BLL;
 namespace BeldeTec
 {
@@ -137,7 +138,7 @@ namespace BeldeTec
             else
                 isFixedIP = "0";//0内网 1外网
             interfaceTable = GetInterfaceTable(isFixedIP);
-            if (interfaceTable.Rows.Count > 0)
+            if (interfaceTable != null && interfaceTable.Rows.Count > 0)
             {
                 // The query address used for fallback lookups comes from the first row of the
                 // interface table.
@@ -198,7 +199,7 @@ namespace BeldeTec
                     DataSet result = preBll.UpdateWT_USR_T2014_06(StrRequestPack, ds, out errorMsg1);
                     if (string.IsNullOrEmpty(errorMsg1))
                     {
-                        if (result != null && result.Tables.Count > 0)
+                        if (result != null && result.Tables.Count > 1)
                         {
                             // Rows counted as successes come from the second table of the result.
                             if (result.Tables[1] != null && result.Tables[1].Rows.Count > 0)
@@ -628,13 +629,13 @@ namespace BeldeTec
             //寄件单位名称
             strXml.AppendFormat("<j_company>{0}</j_company>", "个人");
             //寄件人姓名
-            strXml.AppendFormat("<j_contact>{0}</j_contact>", StringCode.SubString(row["发件人姓名"].ToString(),30));
+            strXml.AppendFormat("<j_contact>{0}</j_contact>", SecurityElement.Escape(StringCode.SubString(row["发件人姓名"].ToString(),30)));
             //寄件人邮编
             strXml.AppendFormat("<j_postcode>{0}</j_postcode>", StringCode.SubString(row["发件人邮编"].ToString(), 10));
             //寄件人电话
-            strXml.AppendFormat("<j_tel>{0}</j_tel>", StringCode.SubString(row["发件人电话"].ToString(), 20));
+            strXml.AppendFormat("<j_tel>{0}</j_tel>", SecurityElement.Escape(StringCode.SubString(row["发件人电话"].ToString(), 20)));
             //寄件人手机号码
-            strXml.AppendFormat("<j_mobile>{0}</j_mobile>", StringCode.SubString(row["发件人手机"].ToString(), 20));
+            strXml.AppendFormat("<j_mobile>{0}</j_mobile>", SecurityElement.Escape(StringCode.SubString(row["发件人手机"].ToString(), 20)));
             //寄件人省-[必填(省直辖市)]
             strXml.AppendFormat("<j_province>{0}</j_province>", StringCode.SubString(row["寄件人省"].ToString(), 30));
             //寄件人市[必填]
@@ -648,13 +649,13 @@ namespace BeldeTec
             //收件单位名称
             strXml.AppendFormat("<d_company>{0}</d_company>", "个人");
             //收件人姓名[必填]
-            strXml.AppendFormat("<d_contact>{0}</d_contact>", StringCode.SubString(row["收货人"].ToString(), 30));
+            strXml.AppendFormat("<d_contact>{0}</d_contact>", SecurityElement.Escape(StringCode.SubString(row["收货人"].ToString(), 30)));
             //收件人邮编
             strXml.AppendFormat("<d_postcode>{0}</d_postcode>", StringCode.SubString(row["邮政编码"].ToString(), 10));
             //收件人电话
-            strXml.AppendFormat("<d_tel>{0}</d_tel>", StringCode.SubString(row["电话"].ToString(), 20));
+            strXml.AppendFormat("<d_tel>{0}</d_tel>", SecurityElement.Escape(StringCode.SubString(row["电话"].ToString(), 20)));
             //收件人手机
-            strXml.AppendFormat("<d_mobile>{0}</d_mobile>", StringCode.SubString(row["手机"].ToString(), 20));
+            strXml.AppendFormat("<d_mobile>{0}</d_mobile>", SecurityElement.Escape(StringCode.SubString(row["手机"].ToString(), 20)));
             //收件人省-[必填(省直辖市)]
             strXml.AppendFormat("<d_province>{0}</d_province>", StringCode.SubString(row["省"].ToString(), 30));
             //收件人市-[必填]
