@@ -81,6 +81,11 @@ namespace RalviTo
             }
             else
             {
+                if (!SelectLocalNum)
+                {
+                    errorMsg = SelectLocalNumDt;
+                    return;
+                }
                 // The pool lookup with flag "0" returns "count,numbers": the text before the first
                 // comma is how many numbers the local pool holds, and the rest is the numbers
                 // themselves. For example, "120,A1,A2" gives a count of "120" and numbers "A1,A2".
@@ -477,7 +482,7 @@ namespace RalviTo
                                     }
                                     else
                                     {
-                                        if (ds666 != null && ds666.Tables.Count > 0)
+                                        if (ds666 != null && ds666.Tables.Count > 1)
                                         {
                                             if (ds666.Tables[1] != null)
                                             {
@@ -617,7 +622,7 @@ namespace RalviTo
                             }
                             else
                             {
-                                if (ds666 != null && ds666.Tables.Count > 0)
+                                if (ds666 != null && ds666.Tables.Count > 1)
                                 {
                                     if (ds666.Tables[1] != null)
                                     {
@@ -766,7 +771,7 @@ namespace RalviTo
                                     }
                                     else
                                     {
-                                        if (ds666 != null && ds666.Tables.Count > 0)
+                                        if (ds666 != null && ds666.Tables.Count > 1)
                                         {
                                             if (ds666.Tables[1] != null)
                                             {
