@@ -125,6 +125,7 @@ namespace ElraTec
                     for (int rowIndex = 0; rowIndex < dt.Rows.Count; rowIndex++)
                     {
                         DataRow row = dt.Rows[rowIndex];
+                        errmsg = string.Empty;
                         // This defaults to "0", meaning listing is not enabled, unless the row has
                         // a "是否启用上下架" column.
                         updateValue = "0";
@@ -319,6 +320,11 @@ namespace ElraTec
                                         isUpDown = "0";
                                         IS_TC0200 = "0";
                                         skubuilder.Remove(0, skubuilder.Length);
+                                    }
+                                    else
+                                    {
+                                        isUpDown = "0";
+                                        IS_TC0200 = "0";
                                     }
                                 }
                             }
