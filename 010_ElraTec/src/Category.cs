@@ -113,9 +113,10 @@ namespace ElraTec
             }
             catch (Exception ex)
             {
-                // Exceptions are only logged; errmsg is unchanged, and the table is still returned
+                // Exceptions are logged and reported in errmsg, and the table is still returned
                 // with any rows already added.
                 Log.WriteLogs("淘宝类目管理", "", "淘宝类目下载", "类目下载出错:" + ex.Message, filepath, false);
+                errmsg = "类目下载出错:" + ex.Message;
             }
             reds.Tables.Add(MyCategoriesList);
             return reds;
