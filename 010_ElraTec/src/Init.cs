@@ -67,6 +67,16 @@ namespace ElraTec
                     // increments.
                     result.Remove("method");
                     DicAdd(result, "method", "taobao.trades.sold.get");
+                    if (result.ContainsKey("start_modified"))
+                    {
+                        result["start_created"] = result["start_modified"];
+                        result.Remove("start_modified");
+                    }
+                    if (result.ContainsKey("end_modified"))
+                    {
+                        result["end_created"] = result["end_modified"];
+                        result.Remove("end_modified");
+                    }
                     DicAdd(result, "buyer_nick", dr["买家id"].ToString());
                 }
             }
