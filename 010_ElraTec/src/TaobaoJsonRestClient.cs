@@ -102,7 +102,7 @@ namespace ElraTec
                         string tidJson = long.TryParse(tradenum, out tidValue)
                             ? tidValue.ToString()
                             : "\"" + HttpUtility.JavaScriptStringEncode(tradenum) + "\"";
-                        string content = string.Format("{{\"tid\":{0},\"order_ids\":\"{1}\",\"status\":\"{2}\",\"action_time\":\"{3}\",\"seller_nick\":\"{4}\"}}", tidJson, HttpUtility.JavaScriptStringEncode(oidnum), HttpUtility.JavaScriptStringEncode(platformStatus), HttpUtility.JavaScriptStringEncode(actionTime_s), HttpUtility.JavaScriptStringEncode(kefuid));
+                        string content = string.Format("{{\"tid\":{0},\"order_ids\":\"{1}\",\"status\":\"{2}\",\"action_time\":\"{3}\",\"seller_nick\":\"{4}\"}}", tidJson, HttpUtility.JavaScriptStringEncode(oidnum), HttpUtility.JavaScriptStringEncode(platformStatus), HttpUtility.JavaScriptStringEncode(actionTime_s), HttpUtility.JavaScriptStringEncode(this.seller_nick));
                         Dictionary<string, string> req_params = GetReq_parms();
                         req_params.Add("method", "taobao.tmc.message.produce");
                         req_params.Add("topic", "taobao_jds_TradeTrace");
@@ -189,7 +189,7 @@ namespace ElraTec
         {
             if (string.IsNullOrEmpty(text))
                 return text;
-            return Regex.Replace(text, "(^|[?&])(secrets|session)=[^&\\s]*", "$1$2=***");
+            return Regex.Replace(text, "(^|[?&：\\s])(secrets|session)=[^&\\s]*", "$1$2=***");
         }
         public static string invokeAPI(IDictionary<string, string> @params, string url_jump, string account, string accountPwd, string server, string method, string MethodName, string filename, out string RequestUrl)
         {
@@ -573,7 +573,7 @@ namespace ElraTec
                         if (sub_msg.Contains("This ban will last for"))
                         {
                             //sub_msg默认为This ban will last for *** seconds
-                            dd = sub_msg.Substring(23, 2);
+                            dd = sub_msg.Substring(23).Split(' ')[0];
                             ss = Convert.ToInt32(string.IsNullOrEmpty(dd) ? "1" : dd);
                         }
                     }
