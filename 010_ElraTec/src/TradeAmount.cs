@@ -191,8 +191,12 @@ namespace ElraTec
             {
                 str = invokeGetorderMessage(sessionKey, api_key, secrets, tid, out error);//获取单个单据的信息
             }
-            // LoadXml throws on an empty or non-XML reply, so the error returned by the call does
-            // not stop parsing.
+            // A call that returns an error skips parsing, since LoadXml throws on an empty or
+            // non-XML reply.
+            if (!string.IsNullOrEmpty(error))
+            {
+                return;
+            }
             xdoc.LoadXml(str);
             XmlNodeList xntop_detail = xdoc.SelectNodes("//order_amount");
             XmlNodeList xntop_pro = xdoc.SelectNodes("//promotion_detail");
@@ -232,13 +236,12 @@ namespace ElraTec
                 drNew["AC0106"] = Utils.xmlNodeName(xntop_detail[intj], "sku_id");
                 drNew["AC0104"] = Utils.xmlNodeName(xntop_detail[intj], "promotion_name");
                 drNew["AM0077"] = Utils.xmlNodeName(xntop_detail[intj], "adjust_fee");
-                // Discount and gift columns are filled only when there are at least as many
-                // promotion_detail nodes as this index. They are read from the order_amount node,
-                // not the promotion node.
+                drNew["AM0023"] = Utils.xmlNodeName(xntop_detail[intj], "discount_fee");
+                // The gift column is filled only when there are at least as many promotion_detail
+                // nodes as this index, from the promotion node at the same position.
                 if (xntop_pro.Count > intj)
                 {
-                    drNew["AM0023"] = Utils.xmlNodeName(xntop_detail[intj], "discount_fee");
-                    drNew["AC0107"] = Utils.xmlNodeName(xntop_detail[intj], "gift_item_name");
+                    drNew["AC0107"] = Utils.xmlNodeName(xntop_pro[intj], "gift_item_name");
                 }
                 FinancialDT.Rows.Add(drNew);
             }
