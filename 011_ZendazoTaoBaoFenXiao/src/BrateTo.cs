@@ -183,9 +183,10 @@ namespace Zendazo.TaoBao.FenXiao
                     string skuId = dr["skuid"].ToString();
 
                     bool isParent = true;
-                    // If 是否主产品 does not parse, TryParse sets isParent to false and the row is
-                    // treated as a variant.
-                    bool.TryParse(dr["是否主产品"].ToString(), out isParent);
+                    // If 是否主产品 does not parse as a bool, only "1" marks the main product; any
+                    // other value is treated as a variant.
+                    if (!bool.TryParse(dr["是否主产品"].ToString(), out isParent))
+                        isParent = dr["是否主产品"].ToString() == "1";
                     if (isParent)
                     {
                         if (operStatus == "可以上架")
