@@ -95,9 +95,11 @@ namespace Zendazo.TaoBao.FenXiao
             byte[] cipherBytes = new byte[cipherText.Length];
             MemoryStream ms = new MemoryStream(cipherText);
             CryptoStream cs = new CryptoStream(ms, aes.CreateDecryptor(), CryptoStreamMode.Read);
-            // A single Read returns a buffer the size of the ciphertext. The bytes after the
-            // plaintext stay zero, and padding is not trimmed.
-            cs.Read(cipherBytes, 0, cipherBytes.Length);
+            // Read until the stream ends, then trim the buffer to the plaintext length.
+            int total = 0, read;
+            while ((read = cs.Read(cipherBytes, total, cipherBytes.Length - total)) > 0)
+                total += read;
+            Array.Resize(ref cipherBytes, total);
             cs.Close();
             ms.Close();
             return cipherBytes;
