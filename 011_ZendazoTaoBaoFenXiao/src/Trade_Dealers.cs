@@ -261,6 +261,7 @@ namespace Zendazo.TaoBao.FenXiao
                     dic["page_size"] = page_size.ToString();
                     // Requests logged as failed in an earlier run are replayed first, and their
                     // orders go into MyTradeList before the new pages.
+                    Dic();
                     DataTable dtFailRequest = GetFailRequest(filepath_base + "订单下载_经销_use.txt", out total_Count);
                     ExcuteFailRequest(dtFailRequest, MyTradeList, "订单下载");
                     if (!string.IsNullOrEmpty(status)) dic.Add("order_status", status);
@@ -368,6 +369,7 @@ namespace Zendazo.TaoBao.FenXiao
                     FileIO.CreateFilePath(filepath);
       
                     dic["page_size"] = page_size.ToString();
+                    Dic();
                     DataTable dtFailRequest = GetFailRequest(filepath_base + "订单下载_经销_use.txt", out total_Count);
                     ExcuteFailRequest(dtFailRequest, MyTradeList, "订单下载");
                     // The hosted database takes status names, so the numeric code is mapped first;
