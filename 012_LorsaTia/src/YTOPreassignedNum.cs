@@ -255,7 +255,7 @@ namespace LorsaTia
 
                     if (string.IsNullOrEmpty(updateResult))
                     {
-                        if (ds != null && ds.Tables.Count > 0)
+                        if (ds != null && ds.Tables.Count > 1)
                         {
                             if (ds.Tables[1] != null)
                             {
