@@ -514,7 +514,7 @@ namespace WelteRio
                 // exactly one; with several codes the result would be a comma-joined string that
                 // matches no local row.
                 tradeorderinfo = tradeorderinfo.Substring(tradeorderinfo.LastIndexOf("[") + 1, tradeorderinfo.LastIndexOf("]") + 1 - tradeorderinfo.LastIndexOf("[")).Replace("]", "").Replace("\"", "").Trim();
-                string ali_order = ja[index]["trade_order_info"]["ali_order"].ToString().Trim().ToLower();
+                string ali_order = Convert.ToString(ja[index]["trade_order_info"]["ali_order"]).Trim().ToLower();
                 DataRow dr = ZENDAZO_YZTBDt.NewRow();
                 for (int k = 0; k < ELDADORDt.Rows.Count; k++)
                 {
