@@ -123,6 +123,7 @@ namespace EldaDor_TaoBao
                     // Reset for each row so a previous row's result cannot decide whether this row
                     // is listed.
                     flag = "";
+                    errmsg = string.Empty;
                     System.Data.DataRow Updr = upData.Tables[0].Rows[i];
                     //num_iid、properties，quantity， outer_id
                     string num_iid = Updr["商品数字id"].ToString();
