@@ -103,9 +103,9 @@ namespace EldaDor_TaoBao
                     arg_out = "授权码填写错误"; 
                 }
              }
-             catch (Exception)
+             catch (Exception ex)
              {
-                
+                arg_out = ex.ToString();
              }
         }
         /// <summary>
@@ -179,9 +179,6 @@ namespace EldaDor_TaoBao
                 DataSet ds = new DataSet();
                 MyTradeList_temp = DataSchemas.SetTradeModifyDt();
                 StringBuilder restr = new StringBuilder(""); 
-                // This uses MyTradeList_temp, so it must run after the table is created and before
-                // the page loop fills the same table.
-                ExcuteFailRequest(dt_temp, MyTradeList_temp, "订单下载");
                 restr.Append(ElraTec.TaobaoJsonRestClient.RetryApi(dic, "", method, 5, secrets, filename, filename_list, null , out path, out arg_out.errmsg));
                 if (!string.IsNullOrEmpty(arg_out.errmsg)) return null;
                 // This first call only reads total_results. Its body is discarded below, and rows
@@ -208,6 +205,9 @@ namespace EldaDor_TaoBao
                     if (!nodeDic.ContainsKey("订单付款时间")) nodeDic.Add("订单付款时间", "pay_time");
                     if (!nodeDic.ContainsKey("订单发货时间")) nodeDic.Add("订单发货时间", "consign_time");
                 }
+                // This uses MyTradeList_temp, so it must run after the table is created and before
+                // the page loop fills the same table.
+                ExcuteFailRequest(dt_temp, MyTradeList_temp, "订单下载");
                 if (page_Max > 0)
                 {
 
