@@ -177,10 +177,10 @@ namespace ElraTec
                     // pages.
                     total_page = (total_page_record + page_size - 1) / page_size;
                 }
-                // page_Max_do is an instance field, so once it is lowered here the smaller cap
-                // stays in force for later calls on the same object.
-                if (total_page < page_Max_do) page_Max_do = total_page;//少于获取的页码截止页  
+                // page_Max_do is an instance field, so the cap is applied to a local value and
+                // later calls on the same object start again from the full cap.
                 int page_en = page_Max_do;//获取截止页
+                if (total_page < page_en) page_en = total_page;//少于获取的页码截止页  
               
                 
                 #endregion
@@ -929,8 +929,8 @@ namespace ElraTec
       
                 if (!string.IsNullOrEmpty(isInvalidKey)) { result.errmsg =  isInvalidKey; return null; } 
                 downInfoHandler.Progress(downLoaderInfo, 1, 1, string.Format("执行完成：共{0}/{1}", MyTradeList_temp.Rows.Count, MyTradeList_temp.Rows.Count), Operation, step1, "", "");
-                myDataSet.Tables.Add(MyTradeList);
-                myDataSet.Tables.Add(MyTradeInfo);
+                myDataSet.Tables.Add(MyTradeList.Copy());
+                myDataSet.Tables.Add(MyTradeInfo.Copy());
                 return myDataSet;
 
         } 
