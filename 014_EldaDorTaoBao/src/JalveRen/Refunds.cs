@@ -58,18 +58,17 @@ namespace ElraTec
         {
             // Each entry is an API field name paired by position with the display name at the same
             // index in TradeRefundsListDis, so both arrays must stay the same length and order.
-            // Some entries carry trailing spaces ("cs_status ", "oid ", "title "), and three are
-            // empty, so those slots do not match a plain field name.
+            // Three entries are empty, so those slots do not match a plain field name.
             string[] TradeRefundsListCol =
             { 
                 "shipping_type",//物流方式
-                "cs_status ",//客服介入
+                "cs_status",//客服介入
                 "advance_status",//退款垫付状态
                 "split_taobao_fee",//分账给淘宝的钱
                 "split_seller_fee",//分账给卖家的钱
                 "refund_id"    ,//退款单号
                 "tid"           ,//淘宝交易单号
-                "oid ",          //子订单
+                "oid",          //子订单
                 "alipay_no"    ,//支付宝交易号
                 "total_fee",//交易总金额
                 "buyer_nick"    ,//买家昵称
@@ -82,7 +81,7 @@ namespace ElraTec
                 "payment"            ,//支付给卖家的金额
                 "reason"            ,//退款原因
                 "desc"                ,//退款说明
-                "title "                ,//商品标题
+                "title"                ,//商品标题
                 "price"                ,//商品价格
                  "company_name"            ,//物流公司名称
                  "sid"                   ,//退货运单号
@@ -295,7 +294,7 @@ namespace ElraTec
                 Int32 page_no = 1;
                 Int32 page_max = 1;
                 // Gateway paging keeps going until total_results reads 0. A reply of 10 characters
-                // or fewer leaves page_max unchanged, so the loop carries on to the next page.
+                // or fewer, or a page that adds no rows, also ends the loop.
                 while (page_max != 0)
                 {
                     req_params["page_no"] = page_no.ToString();
@@ -306,9 +305,16 @@ namespace ElraTec
                     }
                     if (jsonStr.Length > 10)
                     {
+                        int rowsBefore = MyTradeRefundsList_temp.Rows.Count;
                         AddList(MyTradeRefundsList_temp, jsonStr, "refund", TradeRefundsListDic);
 
                         page_max = Gettotalcount(jsonStr, "total_results"); ;
+                        if (MyTradeRefundsList_temp.Rows.Count == rowsBefore)
+                            page_max = 0;
+                    }
+                    else
+                    {
+                        page_max = 0;
                     }
                     page_no++;
                 }
@@ -505,40 +511,43 @@ namespace ElraTec
                         if (string.IsNullOrEmpty(api_tid.ToString()))
                             return;
                         //插入Datatable中:
-                        DataRow dr = MyTradeRefundInfo.NewRow();
-
-                        #region 先新增支持淘宝新版退款接口 taobao.refund.get
-                        XmlNodeList xmlnl = EdbDataCheck.GetNodeList(api_tid.ToString(), "refund");
-                        // AddInfo reads from the whole node list rather than from xn alone.
-                        foreach (XmlNode xn in xmlnl)
+                        // DataTable is not thread-safe for writes, so creating, filling and adding
+                        // the row are serialised across the worker threads.
+                        lock (MyTradeRefundInfo)
                         {
-                            XmlElement xe = (XmlElement)xn;
-                            XmlNodeList xnf = xe.GetElementsByTagName("refund");
-                            EdbDataCheck.SetMd5Value(dr, xn.InnerText, "校验码");
-                            EdbDataCheck.AddInfo(dr, xmlnl, TradeRefundsDic);
-                            XmlNodeList xh = ((XmlElement)xn).GetElementsByTagName("refund_remind_timeout");
-                            // Fills the three reminder columns that have no field mapping in
-                            // TradeRefundsDic.
-                            foreach (XmlNode subNode in xh)
+                            DataRow dr = MyTradeRefundInfo.NewRow();
+
+                            #region 先新增支持淘宝新版退款接口 taobao.refund.get
+                            XmlNodeList xmlnl = EdbDataCheck.GetNodeList(api_tid.ToString(), "refund");
+                            // AddInfo reads from the whole node list rather than from xn alone.
+                            foreach (XmlNode xn in xmlnl)
                             {
-                                if (subNode.SelectSingleNode("exist_timeout") != null)
+                                XmlElement xe = (XmlElement)xn;
+                                XmlNodeList xnf = xe.GetElementsByTagName("refund");
+                                EdbDataCheck.SetMd5Value(dr, xn.InnerText, "校验码");
+                                EdbDataCheck.AddInfo(dr, xmlnl, TradeRefundsDic);
+                                XmlNodeList xh = ((XmlElement)xn).GetElementsByTagName("refund_remind_timeout");
+                                // Fills the three reminder columns that have no field mapping in
+                                // TradeRefundsDic.
+                                foreach (XmlNode subNode in xh)
                                 {
-                                    dr["是否存在超时"] = subNode.SelectSingleNode("exist_timeout").InnerText;
-                                }
-                                if (subNode.SelectSingleNode("remind_type") != null)
-                                {
-                                    dr["提醒的类型"] = subNode.SelectSingleNode("remind_type").InnerText;
-                                }
-                                if (subNode.SelectSingleNode("timeout") != null)
-                                {
-                                    dr["超时时间"] = subNode.SelectSingleNode("timeout").InnerText;
+                                    if (subNode.SelectSingleNode("exist_timeout") != null)
+                                    {
+                                        dr["是否存在超时"] = subNode.SelectSingleNode("exist_timeout").InnerText;
+                                    }
+                                    if (subNode.SelectSingleNode("remind_type") != null)
+                                    {
+                                        dr["提醒的类型"] = subNode.SelectSingleNode("remind_type").InnerText;
+                                    }
+                                    if (subNode.SelectSingleNode("timeout") != null)
+                                    {
+                                        dr["超时时间"] = subNode.SelectSingleNode("timeout").InnerText;
+                                    }
                                 }
                             }
+                            #endregion
+                            MyTradeRefundInfo.Rows.Add(dr);
                         }
-                        #endregion
-                        // DataTable is not thread-safe for writes, and this Add runs concurrently
-                        // across the worker threads.
-                        MyTradeRefundInfo.Rows.Add(dr);
                         i = i + ThreadNum;
                     }
                     catch (Exception e)
