@@ -346,7 +346,6 @@ namespace ElraTec
                 MyTradeList_temp = DataSchemas.SetTradeDt();
                 MyTradeInfo = DataSchemas.SetTradeItemDt();
                 StringBuilder list_result = new StringBuilder("");
-                ExcuteFailRequest(dt, MyTradeList_temp, "订单下载");
 
                 // The list-to-column map is filled only once per instance, and is reused by later
                 // calls and by the replay of failed requests.
@@ -361,6 +360,7 @@ namespace ElraTec
                     if (!nodeDic.ContainsKey("联系手机")) nodeDic.Add("联系手机", "receiver_mobile");
                     if (!nodeDic.ContainsKey("订单类型")) nodeDic.Add("订单类型", "type");
                 }
+                ExcuteFailRequest(dt, MyTradeList_temp, "订单下载");
 
                 //获取一共有多少订单
                 int total_results = 0;
@@ -414,9 +414,9 @@ namespace ElraTec
 
                 //获取字段为0时，重试
                 int nowRetry = 0;
-                // The count probe is repeated only while the end page still holds 99999, and at
+                // The count probe is repeated only while the end page still holds 9999, and at
                 // most retryMax times. Any error ends the whole download with no data set.
-                while (page_Max_do == 99999 && retryMax > nowRetry)
+                while (page_Max_do == 9999 && retryMax > nowRetry)
                 {
                     nowRetry++;
                     list_result.Append(TaobaoJsonRestClient.RetryApi(req_parms, "", method, retryMax, secrets, filename, filename_list, null, out isInvalidKey, out result.errmsg));
