@@ -283,6 +283,12 @@ namespace JalveRen
           secrets,
           tid, out error);
       }
+      // A call that returns an error skips parsing, since LoadXml throws on an empty or non-XML
+      // reply.
+      if (!string.IsNullOrEmpty(error))
+      {
+        return;
+      }
       doc.LoadXml(str);
       XmlNodeList order_amount_list = doc.SelectNodes("//order_amount");
       XmlNodeList promotion_detail_list = doc.SelectNodes("//promotion_detail");
@@ -326,12 +332,12 @@ namespace JalveRen
         dr["AC0106"] = Utils.xmlNodeName(order_amount_list[i], "sku_id");
         dr["AC0104"] = Utils.xmlNodeName(order_amount_list[i], "promotion_name");
         dr["AM0077"] = Utils.xmlNodeName(order_amount_list[i], "adjust_fee");
-        // Discount and gift are only written when promotion_detail has at least i+1 nodes, which
+        dr["AM0023"] = Utils.xmlNodeName(order_amount_list[i], "discount_fee");
+        // Gift is only written when promotion_detail has at least i+1 nodes, which
         // pairs line i with promotion i by position.
         if (promotion_detail_list.Count > i)
         {
-          dr["AM0023"] = Utils.xmlNodeName(order_amount_list[i], "discount_fee");
-          dr["AC0107"] = Utils.xmlNodeName(order_amount_list[i], "gift_item_name");
+          dr["AC0107"] = Utils.xmlNodeName(promotion_detail_list[i], "gift_item_name");
         }
         FinancialDT.Rows.Add(dr);
       }
