@@ -320,10 +320,11 @@ namespace ElraTec
                     }
                     Tradereq["method"] = "taobao_trades_extend_get";
                     strcatch = "";
+                    sb.Remove(0, sb.Length);
                     sb.Append(TaobaoJsonRestClient.RetryApi(Tradereq, "", "taobao_trades_extend_get", retryMax, secrets,
                              filename, filename_list, null, out stacError, out isInvalidKey));
-                    // sb is only cleared after a reply that holds total_results. A failed reply
-                    // stays in sb, so the later checks also look at older failed text.
+                    // sb is cleared before each page request, so the later checks look only at
+                    // this page's reply.
                     if (sb.ToString().Contains(CanContinueMsg))
                     {
                         CanContinue = false;
