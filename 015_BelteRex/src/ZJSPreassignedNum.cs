@@ -192,12 +192,12 @@ namespace BelteRex
                                 XmlElement success = node.SelectSingleNode("success") as XmlElement;
                                 if (resultOrder == null || success == null)
                                 {
-                                    // A response node without orderNo or success drops the current
-                                    // order's row from the update table. Removing the row leaves
-                                    // the shared result list untouched.
+                                    // A response node without orderNo or success (the courier's
+                                    // refusal of the whole upload) drops the current order's row
+                                    // once; the other nodes are not read for it.
                                     updateTable.Rows.Remove(uRow);
                                     removed = true;
-                                    continue;
+                                    break;
                                 }
                                 
                                 // Matching is exact and case-sensitive on the order number echoed
@@ -502,7 +502,7 @@ namespace BelteRex
                         {
                             decimal.TryParse(order["成交价格"].ToString(), out codAmount);
                         }
-                        sl.AppendFormat("<codAmount>{0}</codAmount>", 0);
+                        sl.AppendFormat("<codAmount>{0}</codAmount>", intTradeStatus == 0 ? codAmount : 0);
 
                         sl.Append("<items>");
                         sl.Append("<row>");
