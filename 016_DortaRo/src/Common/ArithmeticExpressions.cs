@@ -42,6 +42,8 @@ namespace DortaRo.Common
                             // first.
                             if (expArr[i + 1] == "(")
                             {
+                                if (preStr == "*" || preStr == "/")
+                                    expList.Add(st.Pop().ToString());
                                 st.Push(expArr[i]);
                             }
                             else
@@ -98,9 +100,10 @@ namespace DortaRo.Common
                                 break;
                             }
 
-                            // A closing bracket pops exactly one operator then the "(" beneath it,
-                            // so a bracket may hold only one pending operator.
-                            expList.Add(st.Pop().ToString());
+                            // A closing bracket pops every operator down to the "(" beneath it,
+                            // then drops the "(".
+                            while (st.Peek().ToString() != "(")
+                                expList.Add(st.Pop().ToString());
                             st.Pop();
 
                         }
@@ -112,12 +115,13 @@ namespace DortaRo.Common
                 }
                 else
                 {
-                    // The last operand flushes the stack; a formula with no operators makes Pop
-                    // throw on the empty stack.
+                    // The last operand flushes the stack; a formula with no operators leaves
+                    // just the number.
                     if (i + 1 == expArr.Length)
                     {
                         expList.Add(expArr[i]);
-                        expList.Add(st.Pop().ToString());
+                        if (st.Count > 0)
+                            expList.Add(st.Pop().ToString());
 
                         while (st.Count > 0)
                             expList.Add(st.Pop().ToString());
