@@ -391,11 +391,11 @@ namespace DortaRo.Common
             var data = allowedStatuses.IndexOf(orderStatus);
             if (data < 0)
                 return false;
-            else if (data == 0)
+            else if (data == 0 && (orderStatus.Length == 0 || allowedStatuses.Split(',')[0].Trim() == orderStatus))
                 return true;
             else
             {
-                // When the status is found after the start, the list is split on commas and
+                // Otherwise, the list is split on commas and
                 // compared trimmed and ignoring case. Example: "WAIT, PAID" with "PAID" gives
                 // true.
                 if (allowedStatuses.IndexOf(",") > 0)
