@@ -109,7 +109,7 @@ namespace DortaRo.Common {
                 DataView dv = new DataView();
                 lock (FahuoDt)
                 {
-                    dv = FahuoDt.DefaultView; dv.Sort = "状态 ASC";
+                    FahuoDt.DefaultView.Sort = "状态 ASC"; dv.Table = FahuoDt; dv.Sort = "状态 ASC";
                 }
                 FahuoDt = dv.ToTable();
                 dv.Dispose();
