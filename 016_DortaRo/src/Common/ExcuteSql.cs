@@ -1416,8 +1416,9 @@ namespace DortaRo.Common
             }
             catch (Exception e)
             {
-                // Failures are only logged, so errMsg carries nothing from a caught exception.
+                // Failures are logged, and errMsg carries the caught exception's message.
                 Log.WriteLogs("", "", "", e.ToString(), Application.StartupPath + "\\sqldebug1151.log");
+                errMsg = e.Message;
             }
         }
 
@@ -1462,8 +1463,9 @@ namespace DortaRo.Common
             catch (Exception e)
             {
 
-                // Failures are only logged, so errMsg carries nothing from a caught exception.
+                // Failures are logged, and errMsg carries the caught exception's message.
                 Log.WriteLogs("", "", "", e.ToString(), Application.StartupPath + "\\sqldebug1151.log");
+                errMsg = e.Message;
             }
         }
 
