@@ -332,7 +332,11 @@ BEGIN
   DECLARE v_db VARCHAR(50) DEFAULT fn_T接口_帐套(p_Dbname);
   DECLARE v_down INT DEFAULT 0;
   CALL pr_T接口_内部_读取临时表(p_table1, 1);
-  CALL pr_T接口_内部_读取临时表(p_table2, 2);
+  IF IFNULL(p_table2, '') <> '' THEN
+    CALL pr_T接口_内部_读取临时表(p_table2, 2);
+  ELSE
+    DELETE FROM tmp_临时表 WHERE 表号 = 2;
+  END IF;
   SELECT COUNT(*) INTO v_down FROM tmp_临时表 WHERE 表号 = 1;
   INSERT INTO T接口_退款订单 (主帐号, 平台类型, 店铺编号, 来源, 退款单号, 数据)
   SELECT v_db, p_PlatForm, p_ShopId, '拍拍', IFNULL(fn_T接口_值(数据, '系统退款单号'), fn_T接口_值(数据, '外部退款单号')), 数据

@@ -674,7 +674,7 @@ namespace DortaRo.Common
             }
             if (ds != null)
             {
-                // One or two tables pass this check, but the import call below reads Tables[1].
+                // One or two tables pass this check; the import call below reads Tables[1] only when it exists.
                 if (ds.Tables.Count == 1 || ds.Tables.Count == 2)
                 {
                     if (ds.Tables[0].Rows.Count == 0)
@@ -743,8 +743,8 @@ namespace DortaRo.Common
                             for (int k = 0; k < 5; k++)
                             {
                                 // Unlike the plain refund import, this passes both temporary
-                                // tables, so Tables[1] must exist when the call runs.
-                                dtresult = ExcuteSql.InsertRefundsPpTrade(filepath, "", "", Platform, Dbname, Wfpuser, ShopId, runbattch, string.Format("{2}..[{0}{1}]", ShopId + is_Guard, ds.Tables[0].TableName, Dbname), string.Format("{2}..[{0}{1}]", ShopId + is_Guard, ds.Tables[1].TableName, Dbname), is_Guard, out errmsg);
+                                // tables when Tables[1] exists, and an empty name otherwise.
+                                dtresult = ExcuteSql.InsertRefundsPpTrade(filepath, "", "", Platform, Dbname, Wfpuser, ShopId, runbattch, string.Format("{2}..[{0}{1}]", ShopId + is_Guard, ds.Tables[0].TableName, Dbname), ds.Tables.Count > 1 ? string.Format("{2}..[{0}{1}]", ShopId + is_Guard, ds.Tables[1].TableName, Dbname) : "", is_Guard, out errmsg);
                                 if (string.IsNullOrEmpty(errmsg)) break;
                                 System.Threading.Thread.Sleep(120000);//等待2分钟后重新导入
                             }
