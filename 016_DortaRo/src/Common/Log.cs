@@ -14,7 +14,7 @@ namespace DortaRo.Common
     public class Log
     {
         /// <summary>
-        /// Holds offset and length of every region locked by WriteLogs_Lock, shared by all callers.
+        /// Holds offset and length of regions currently locked by WriteLogs_Lock, shared by all callers.
         /// </summary>
         static Dictionary<long, long> lockDic = new Dictionary<long, long>();
 
@@ -162,6 +162,10 @@ namespace DortaRo.Common
                     // Writes exactly at the locked offset.
                     fs.Seek(offset, SeekOrigin.Begin);
                     fs.Write(info, 0, info.Length);
+                    lock (lockDic)
+                    {
+                        lockDic.Remove(offset);
+                    }
                     fs.Close();//关闭流
                 }
             }
