@@ -105,10 +105,11 @@ namespace DortaRo
             downLoaderInfo.rTxt = _rTxt;
             Operation = dr["操作类型"].ToString();
 
-            // TryParse writes its out value even when it fails. A missing column gives null here,
-            // and retryMax or ThreadNum then becomes 0 instead of the field default.
-            int.TryParse(getRowColValue(dr, "失败重试次数"), out retryMax);            
-            int.TryParse(getRowColValue(dr, "线程数"), out ThreadNum);
+            // A missing column gives null here, and retryMax or ThreadNum then keeps its field
+            // value.
+            int parsedValue;
+            if (int.TryParse(getRowColValue(dr, "失败重试次数"), out parsedValue)) retryMax = parsedValue;
+            if (int.TryParse(getRowColValue(dr, "线程数"), out parsedValue)) ThreadNum = parsedValue;
 
             // Placeholders {6} and {5} are swapped on purpose. The date goes in as a folder and
             // opType as the file name, e.g. UserData\acct\plat\shop\op\2020-01-31\op.
@@ -122,8 +123,8 @@ namespace DortaRo
                 downLoaderInfo.shopid, opType);
         }
         /// <summary>
-        /// An empty cell returns "1". A missing column returns null, which callers' TryParse turns
-        /// into 0.
+        /// An empty cell returns "1". A missing column returns null, which callers' TryParse does
+        /// not accept.
         /// </summary>
         public static string getRowColValue(DataRow dr, string ColName)
         {
@@ -311,7 +312,8 @@ namespace DortaRo
             // The new window starts 2 minutes before the previous 结束时间 and ends now. The overlap
             // keeps orders at the boundary from being missed.
             DateTime preEndDate = DateTime.Now.AddMinutes(-5);
-            DateTime.TryParse(dr["结束时间"].ToString(), out preEndDate);
+            DateTime parsedEndDate;
+            if (DateTime.TryParse(dr["结束时间"].ToString(), out parsedEndDate)) preEndDate = parsedEndDate;
             try
             {
                 UpdateRowSource(dr, preEndDate.AddMinutes(-2).ToString("yyyy-MM-dd HH:mm:ss"), "开始时间");
@@ -339,7 +341,8 @@ namespace DortaRo
             // at least 5 minutes.
             if (min < 5)
                 min = 12;
-            DateTime.TryParse(dr["结束时间"].ToString(), out preEndDate);
+            DateTime parsedEndDate;
+            if (DateTime.TryParse(dr["结束时间"].ToString(), out parsedEndDate)) preEndDate = parsedEndDate;
             try
             {
                 UpdateRowSource(dr, preEndDate.AddMinutes(-min).ToString("yyyy-MM-dd HH:mm:ss"), "开始时间");
@@ -367,7 +370,8 @@ namespace DortaRo
 
             preStartDate = DateTime.Now.AddMinutes(-2);
 
-            DateTime.TryParse(dr["结束时间"].ToString(), out preStartDate);
+            DateTime parsedEndDate;
+            if (DateTime.TryParse(dr["结束时间"].ToString(), out parsedEndDate)) preStartDate = parsedEndDate;
             try
             {
                 UpdateRowSource(dr, preStartDate.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss"), "开始时间");
@@ -558,9 +562,9 @@ namespace DortaRo
         public static void ParseXml(DataRow dr, DataTable dt, string responeXml, string firstNode, string secondNode, Dictionary<string, string> firstDic, Dictionary<string, string> secondDic, string keyValue, string keyCol)
         {
             if (string.IsNullOrEmpty(responeXml)) return;
-            // This call has no null check. Bad XML makes GetNodeList return null, and the foreach
-            // then throws.
+            // Bad XML makes GetNodeList return null, and nothing is parsed.
             XmlNodeList xnl = GetNodeList(responeXml, firstNode);
+            if (xnl == null) return;
             foreach (XmlNode xn in xnl)
             {
                 XmlElement elem = (XmlElement)xn;
