@@ -74,9 +74,9 @@ namespace DortaRo.OPClass
             string ExcuteEndTime = drShop["结束时间"].ToString();
             string IntervalDate = drShop["同步时间段"].ToString();
             int IntervalMinute=10;
-            // If 同步间隔 is not a number, TryParse sets IntervalMinute to 0, so passes run without
-            // waiting.
+            // If 同步间隔 is not a number, the default of 10 minutes is used.
             bool Interval = int.TryParse(timeInterval,out IntervalMinute);
+            if (!Interval) IntervalMinute = 10;
 
             // 订单备注 买家留言   特殊列
             string[] specialCol = new string[] { "订单备注", "买家留言" };
@@ -114,6 +114,7 @@ namespace DortaRo.OPClass
                 }
 
                 //数据判断，避免主账号、店铺、操作账号等数据中间修改或删除导致线程停止而来不及删除数据库存中的线程信息所引发的问题。
+                bool shopChanged = false;
                 try
                 {
                     // Identity values were captured before the loop; if the shared row was edited
@@ -125,10 +126,10 @@ namespace DortaRo.OPClass
                         //发送同步界面停止执行信息
                         string dicValue1 = "dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})";
 
-                        string email = string.Format(dicValue1, drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(), drShop["key2"].ToString(), drShop["key3"].ToString(), drShop["key4"].ToString(), userID, WFPUser, shopid,key1, key2, key3, key4);
+                        string email = string.Format(dicValue1, drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(), "******", "******", "******", userID, WFPUser, shopid,key1, "******", "******", "******");
 
                         string dicValue2 = "dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6})";
-                        string dic = string.Format(dicValue2, drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(), drShop["key2"].ToString(), drShop["key3"].ToString(), drShop["key4"].ToString());
+                        string dic = string.Format(dicValue2, drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(), "******", "******", "******");
                         threadList.DisposeTrade(arr, drShop["主帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["类"].ToString(), opType, dic);
                         threadList.Dispose(arr, userID, shopid, opType);
                         Utils.InsertEmail(userID, shopid, email, out msg);
@@ -139,6 +140,7 @@ namespace DortaRo.OPClass
 
                         string logInfo = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2}),变量(主帐号:{3},操作帐号:{4},店铺编号:{5})", drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), userID, WFPUser, shopid);
                         Log.WriteLogs("", "", "OPCreateTrade.CreateTrade", logInfo + msg, Application.StartupPath + "\\DRChange_CreateTrade.log", false);
+                        shopChanged = true;
                         break;
                     }
 
@@ -162,7 +164,9 @@ namespace DortaRo.OPClass
                                 tr = (CreateTrade_Result)Params3[1];
 
                                 //创建时间订单入库方法
+                                bool prevInsert = InsertTrade;
                                 InsertTradeData(drShop, ExcuteTime, ds, specialCol, tr, platform, shopid, userID, WFPUser, runbatch, opType, out err, out fileNameList, "Create", dic_thread_condition,arr,dic_exit);
+                                InsertTrade = InsertTrade && prevInsert;
 
                                 // Returning still runs the finally block below before leaving.
                                 if (!returnTrade)
@@ -195,6 +199,7 @@ namespace DortaRo.OPClass
                     {
                         // Fetch or import errors are logged and the loop carries on.
                         Log.WriteLogs("", "", ex.ToString(), dic_thread_condition + string.Format("同步创建时间订单{0}{1}", tr.errmsg, err), Application.StartupPath + "\\runinsertdebug_Create.log", false);
+                        InsertTrade = false;
                     }
                     finally
                     {
@@ -213,7 +218,7 @@ namespace DortaRo.OPClass
                 }
                 finally
                 {
-                    if (right)
+                    if (right && !shopChanged)
                     {
                         //整个手动同步结束时，将采集等待时间设置为修改后的时间。
                         Thread.Sleep(IntervalMinute * 1000 * 60);
