@@ -23,9 +23,10 @@ namespace DortaRo.OPClass
         public void Execute(DataRow drShop, MethodInfo men1, string opType, Dictionary<string, string> dic_exit, threadList arr, object obj, Type var, bool isGuard)
         {
             int runcount = 10;
-            // If 同步间隔 does not parse, TryParse sets runcount to 0, not the default 10, so the loop
-            // then sleeps 0 minutes between cycles.
-            int.TryParse(drShop["同步间隔"].ToString(), out runcount);
+            // If 同步间隔 does not parse or is not positive, runcount falls back to the default 10
+            // minutes between cycles.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out runcount) || runcount <= 0)
+                runcount = 10;
             ImportData imp = new ImportData();
             string msg = string.Empty;
             bool flag = true;
