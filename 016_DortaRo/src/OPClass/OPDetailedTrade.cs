@@ -45,13 +45,13 @@ namespace DortaRo.OPClass
             var tradestatus = drShop["单据状态"].ToString();
             string PlatFormType = drShop["平台类型"].ToString();
 
-            // If the column does not parse, TryParse writes 0, not the 1000 set here; the same
-            // holds for the interval below.
+            // If the column does not parse, TryParse writes 0, not the 1000 set here; the
+            // interval below keeps its default instead.
             int pagesize=1000;
            int.TryParse(drShop["分页条数"].ToString(),out pagesize);
-           // Minutes between passes; a value of 0 from a failed parse means no pause at all.
+           // Minutes between passes; a failed parse falls back to the default.
            int sleepMin =5;
-           int.TryParse(drShop["同步间隔"].ToString(), out sleepMin);
+           if (!int.TryParse(drShop["同步间隔"].ToString(), out sleepMin)) sleepMin = 5;
 
             while (true)
             {
@@ -79,10 +79,10 @@ namespace DortaRo.OPClass
                     string mesBuilder = "";
 
                     string EmailMsg = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})",
-                        drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(), drShop["key2"].ToString(), drShop["key3"].ToString(), drShop["key4"].ToString(),
-                      shangFuControlID, cuserid, shopid, key1, key2, key3, key4);
+                        drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(), "******", "******", "******",
+                      shangFuControlID, cuserid, shopid, key1, "******", "******", "******");
                     string DiStr = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6})",
-                        drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(), drShop["key2"].ToString(), drShop["key3"].ToString(), drShop["key4"].ToString());
+                        drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(), "******", "******", "******");
                     threadList.DisposeTrade(arr, drShop["主帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["类"].ToString(), opType, DiStr);
                     threadList.Dispose(arr, shangFuControlID, shopid, opType);
                     Utils.InsertEmail(shangFuControlID, shopid, EmailMsg, out mesBuilder);
@@ -210,7 +210,7 @@ namespace DortaRo.OPClass
                             }
 
                         }
-                        catch (Exception e) { Log.WriteLogs("", "", e.ToString(), shopinfo + string.Format("同步订单明细{0}{1}", result.errmsg, InsertLogs_Err), Application.StartupPath + "\\runinsertdebug_Detailed.log", false); }
+                        catch (Exception e) { ReadInsert_Err = false; Log.WriteLogs("", "", e.ToString(), shopinfo + string.Format("同步订单明细{0}{1}", result.errmsg, InsertLogs_Err), Application.StartupPath + "\\runinsertdebug_Detailed.log", false); }
                         finally 
                         {
                             if (dsSource != null) dsSource.Dispose();
@@ -261,7 +261,7 @@ namespace DortaRo.OPClass
                     }
                 }
                 catch (Exception e)
-                { Log.WriteLogs("", "", "", shopinfo + string.Format("同步订单明细{0}{1}", e.ToString() + result.errmsg, InsertLogs_Err), Application.StartupPath + "\\runinsertdebug_Detailed.log", false); }
+                { ReadInsert_Err = false; Log.WriteLogs("", "", "", shopinfo + string.Format("同步订单明细{0}{1}", e.ToString() + result.errmsg, InsertLogs_Err), Application.StartupPath + "\\runinsertdebug_Detailed.log", false); }
                 finally
                 {
                     // The sleep happens even after exceptions, but never on the authorisation
