@@ -41,9 +41,9 @@ namespace DortaRo.OPClass
             string key3 = drShop["key3"].ToString();
             string key4 = drShop["key4"].ToString();
             int spliteTime = 10;
-            // If the sync interval column does not parse, TryParse leaves 0 here, not 10, and the
-            // sleep at the end of each pass becomes zero minutes.
-            int.TryParse(drShop["同步间隔"].ToString(), out spliteTime);
+            // If the sync interval column does not parse, the default of 10 minutes is kept.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out spliteTime))
+                spliteTime = 10;
 
             ImportData importData = new ImportData();
             while (true)
@@ -60,7 +60,7 @@ namespace DortaRo.OPClass
                     string msgRe = "";
                     string msgStr = "dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})";
                     string msg = string.Format(msgStr, drShop["主帐号"].ToString(), drShop["操作帐号"].ToString(), drShop["店铺编号"].ToString(), drShop["key1"].ToString(),
-                        drShop["key2"].ToString(), drShop["key3"].ToString(), drShop["key4"].ToString(), parentAccount, subAccount, shopNo, key1, key2, key3, key4);
+                        "******", "******", "******", parentAccount, subAccount, shopNo, key1, "******", "******", "******");
                     threadList.Dispose(arr, parentAccount, shopNo, opType);
                     Utils.InsertEmail(parentAccount, shopNo, msg, out msgRe);
                     if (string.IsNullOrEmpty(msgRe))
@@ -162,7 +162,7 @@ namespace DortaRo.OPClass
             // In this method the interval column has two meanings. In looped mode it is a number
             // of minutes. In the once-a-day mode it is read as a clock time in HHmm form, for
             // example 2330 means 23:30.
-            int.TryParse(drShop["同步间隔"].ToString(), out splitTime);
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out splitTime)) splitTime = 10;
             // This holds the yyyyMMddHH of the last daily run. It stops a second run within the
             // same hour, because the minute match can stay true for a whole minute across several
             // 10-second polls.
