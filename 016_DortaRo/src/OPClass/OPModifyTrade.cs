@@ -67,8 +67,8 @@ namespace DortaRo.OPClass
             string err_Fix = string.Format("主账号{0},平台类型{1},操作类型{2},店铺编号{3},", dr["主帐号"], dr["平台类型"], opType, dr["店铺编号"]);
             string err_msg = null;
             bool isBreak = true;
-            // The pause defaults to 15 minutes. TryParse below sets runMin to 0 whenever 同步间隔 is
-            // not an integer, and the pause is then skipped.
+            // The pause defaults to 15 minutes, and runMin keeps that default whenever 同步间隔 is
+            // not an integer.
             int runMin = 15;
             while (true)
             {
@@ -79,8 +79,8 @@ namespace DortaRo.OPClass
                 if (zm != dr["主帐号"].ToString() || cz != dr["操作帐号"].ToString() || shopID != dr["店铺编号"].ToString())
                 {
                     string err_msg1 = "";
-                    string logErrMsg = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})", dr["主帐号"].ToString(), dr["操作帐号"].ToString(), dr["店铺编号"].ToString(), dr["key1"].ToString(), dr["key2"].ToString(), dr["key3"].ToString(), dr["key4"].ToString(), zm, cz, shopID, key1, key2, key3, key4);
-                    string keyRemove = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6})", dr["主帐号"].ToString(), dr["操作帐号"].ToString(), dr["店铺编号"].ToString(), dr["key1"].ToString(), dr["key2"].ToString(), dr["key3"].ToString(), dr["key4"].ToString());
+                    string logErrMsg = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})", dr["主帐号"].ToString(), dr["操作帐号"].ToString(), dr["店铺编号"].ToString(), dr["key1"].ToString(), "******", "******", "******", zm, cz, shopID, key1, "******", "******", "******");
+                    string keyRemove = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6})", dr["主帐号"].ToString(), dr["操作帐号"].ToString(), dr["店铺编号"].ToString(), dr["key1"].ToString(), "******", "******", "******");
                     threadList.DisposeTrade(arr, dr["主帐号"].ToString(), dr["店铺编号"].ToString(), dr["类"].ToString(),opType, keyRemove);
                     threadList.Dispose(arr, zm, shopID, opType);
                     Utils.InsertEmail(zm, shopID, logErrMsg, out err_msg1);
@@ -97,7 +97,7 @@ namespace DortaRo.OPClass
                 string s_init_end_date = dr["结束时间"].ToString();
                 string modifyRunWay = dr["同步方式"].ToString();
                 string ExcuteStartTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:sss");
-                int.TryParse(intelRun, out runMin);
+                if (!int.TryParse(intelRun, out runMin)) runMin = 15;
 
                 string guid = Md5.getGUID();
             #region 多状态修改
@@ -160,9 +160,9 @@ namespace DortaRo.OPClass
                                 if (!ModifyRun(ds, result, s_init_start_date, ExcuteStartTime,
                                 s_init_end_date, modifyRunWay, flatFrom, shopID, zm, cz, guid, opType, dr, runUpdateTradeStart,arr,dic_exit))
                                 {
-                                    // break only leaves the status loop. The pause and the date
-                                    // update in finally still run.
-                                    break;
+                                    // The finally block runs first, so the thread sleeps runMin
+                                    // minutes before it exits.
+                                    return;// 退出当前线程
                                 }
                             }
                         }
@@ -245,7 +245,7 @@ namespace DortaRo.OPClass
         /// <summary>
         /// Imports one status's DataSet and writes its run record. Returns false when the thread
         /// should stop (authorization or page-count error, or a stop request), and the caller then
-        /// leaves its status loop.
+        /// ends its thread.
         /// </summary>
         public bool ModifyRun(DataSet ds, ModifyTrade_Result result, string startTime_New, string ExcuteStartTime,
         string endTime_New, string orderWay_New, string platForm, string shopID, string dbName,
