@@ -93,7 +93,11 @@ namespace DortaRo.OPClass
                     RunMsg.Append(string.Format("调用错误3：{0}", runmsg));
                 }
             }
-            catch { }
+            catch (Exception err)
+            {
+                RunMsg.Append(string.Format("调用错误4：{0}", err.Message));
+                DortaRo.Common.Log.WriteLogs("", "", "错误", ShopSel + "\r\n:" + err.ToString(), System.Windows.Forms.Application.StartupPath + "\\rundebug.log", false); //记录日志
+            }
             string Excutetime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:ffff");
 
             // Start and end columns are assigned crosswise here: EndTime takes 开始时间 and StartTime
@@ -104,6 +108,10 @@ namespace DortaRo.OPClass
             ExRunMsg.ExcuteStartTime = Exceutetime;
             ExRunMsg.ExcuteRunMsg = RunMsg.ToString();
             ExRunMsg.runbatch = Runebatch;
+            ExRunMsg.Dr = drShop;
+            if (string.IsNullOrEmpty(ExRunMsg.Success)) ExRunMsg.Success = "失败";
+            string exInsertMsg = null;
+            new ImportData().InsertTradeRunMsg(ExRunMsg, opType, out exInsertMsg);
             #endregion
         }
 
@@ -155,9 +163,8 @@ namespace DortaRo.OPClass
             string Base = "主账号{0},平台类型{1},操作类型{2},店铺编号{3},";
             Base = string.Format(Base, dr["主帐号"], dr["平台类型"], opType, dr["店铺编号"]);
             int Hour;
-            // If the sync interval is empty or not a number, Hour stays 0, so the sleep after each
-            // round is zero and the loop polls without pause.
-            Int32.TryParse(AppSpan, out Hour);
+            // If the sync interval is empty or not a number, Hour falls back to 10 minutes.
+            if (!Int32.TryParse(AppSpan, out Hour)) Hour = 10;
             bool IsAuthorization = true;
             #region
             int SuccessCount = 0;
@@ -175,18 +182,17 @@ namespace DortaRo.OPClass
                 Thread.ThreadExprieTime = exprie;
                 ThreadStateLook.writeState(dic_thread, Thread);
                 #endregion
-                // The loop compares the fields captured before the loop with the copied row dr;
-                // the copy is what the helper calls update, so a change here means the row was
-                // rewritten externally, and the thread disposes itself and exits instead of
-                // syncing with stale settings.
-                if (ZendazoMall != dr["主帐号"].ToString() ||
-                    OpUser != dr["操作帐号"].ToString() ||
-                    ShopSel != dr["店铺编号"].ToString() ||
-                    key3 != dr["key3"].ToString())                          //只要初始化参数里有任何值发生改变则直接停止启动线程
+                // The loop compares the fields captured before the loop with the shared row Dr;
+                // a change there means the row was rewritten externally, and the thread disposes
+                // itself and exits instead of syncing with stale settings.
+                if (ZendazoMall != Dr["主帐号"].ToString() ||
+                    OpUser != Dr["操作帐号"].ToString() ||
+                    ShopSel != Dr["店铺编号"].ToString() ||
+                    key3 != Dr["key3"].ToString())                          //只要初始化参数里有任何值发生改变则直接停止启动线程
                 {
                     #region
                     string emailMsg = "", emailSuccess = "";
-                    emailMsg = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})", dr["主帐号"].ToString(), dr["操作帐号"].ToString(), dr["店铺编号"].ToString(), dr["key1"].ToString(), dr["key2"].ToString(), dr["key3"].ToString(), dr["key4"].ToString(), ZendazoMall, OpUser, ShopSel, key1, key2, key3, key4);
+                    emailMsg = string.Format("dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})", Dr["主帐号"].ToString(), Dr["操作帐号"].ToString(), Dr["店铺编号"].ToString(), Dr["key1"].ToString(), "******", "******", "******", ZendazoMall, OpUser, ShopSel, key1, "******", "******", "******");
                     threadList.Dispose(arr, ZendazoMall, ShopSel, opType);
 
                     Utils.InsertEmail(ZendazoMall, ShopSel, emailMsg, out emailSuccess);
