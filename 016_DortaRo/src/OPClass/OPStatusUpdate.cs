@@ -14,8 +14,8 @@ namespace DortaRo.OPClass
             string shopId = Dr["店铺编号"].ToString();
             string zh = Dr["主帐号"].ToString();
             int time = 10; 
-            // A failed parse sets time to 0, not 10, giving back-to-back calls with no wait.
-            int.TryParse(Dr["同步间隔"].ToString(),out time);
+            // A failed parse keeps the default of 10 minutes between calls.
+            if (!int.TryParse(Dr["同步间隔"].ToString(),out time)) time = 10;
             while (true)
             {
                 if (men1 == null)
@@ -24,14 +24,13 @@ namespace DortaRo.OPClass
                 }
                 try
                 {
-                    // When men1 is null this throws, the catch reads men1.Name and throws again,
-                    // so the removal below is not reached.
+                    // When men1 is null this throws, and the catch logs it and removes the entry.
                     object varRet = men1.Invoke(obj, new object[] { Dr});
                     System.Threading.Thread.Sleep(time * 1000 * 60);
                 }
                 catch (Exception ex) 
                 {
-                    Log.WriteLogs("", "", "OPStatusUpdate.Execute", ex.Message + men1.Name, Application.StartupPath + "\\DRChange.log");
+                    Log.WriteLogs("", "", "OPStatusUpdate.Execute", ex.Message + (men1 == null ? "" : men1.Name), Application.StartupPath + "\\DRChange.log");
                     // On the first failure the entry is taken out of arr and the loop ends, so no
                     // retry is made.
                     threadList.Dispose(arr,zh,shopId,opType);
