@@ -50,9 +50,12 @@ namespace DortaRo.OPClass
             string strLog = string.Format(prefixFormat, args);
             string[] strings = new string[] { "订单备注", "买家留言" };
             int interval = 10;
-            // If the text does not parse, TryParse sets interval to 0, not 10, and the later sleep
-            // becomes zero minutes. Guard mode overrides this with 30.
-            int.TryParse(intervalText, out interval);
+            // If the text does not parse, interval falls back to 10 minutes. Guard mode overrides
+            // this with 30.
+            if (!int.TryParse(intervalText, out interval))
+            {
+                interval = 10;
+            }
             if (is_Guard)
             {
                 interval = 30;
@@ -129,7 +132,7 @@ namespace DortaRo.OPClass
                         {
                             string mailResult = "";
                             string changeFormat = "dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})";
-                            args = new object[] { current["主帐号"].ToString(), current["操作帐号"].ToString(), current["店铺编号"].ToString(), current["key1"].ToString(), current["key2"].ToString(), current["key3"].ToString(), current["key4"].ToString(), mainAccount, operatorAccount, shopId, key1, key2, key3, key4 };
+                            args = new object[] { current["主帐号"].ToString(), current["操作帐号"].ToString(), current["店铺编号"].ToString(), current["key1"].ToString(), MaskSecret(current["key2"]), MaskSecret(current["key3"]), MaskSecret(current["key4"]), mainAccount, operatorAccount, shopId, key1, MaskSecret(key2), MaskSecret(key3), MaskSecret(key4) };
                             string sendtxt = string.Format(changeFormat, args);
                             // The thread entry is removed before the mail is queued, so the worker
                             // is gone even if mailing fails. The method then returns without
@@ -232,7 +235,7 @@ namespace DortaRo.OPClass
                                 {
                                     string mailResult = "";
                                     string changeFormat = "dr_New(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})";
-                                    args = new object[] { newMainAccount, newOperatorAccount, newShopId, newKey1, newKey2, newKey3, newKey4, mainAccount, operatorAccount, shopId, key1, key2, key3, key4 };
+                                    args = new object[] { newMainAccount, newOperatorAccount, newShopId, newKey1, MaskSecret(newKey2), MaskSecret(newKey3), MaskSecret(newKey4), mainAccount, operatorAccount, shopId, key1, MaskSecret(key2), MaskSecret(key3), MaskSecret(key4) };
                                     string changeText = string.Format(changeFormat, args);
                                     threadList.Dispose(arr, mainAccount, shopId, opType);
                                     threadList.Dispose(arr, newMainAccount, newShopId, opType);
