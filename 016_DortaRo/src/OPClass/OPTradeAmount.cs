@@ -75,8 +75,9 @@ namespace DortaRo.OPClass
                     str.Append("调用错误3：" + path);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                str.Append("调用错误4：" + ex.Message);
             }
             // The start and end values of the run record come from the shop row's columns, not
             // from the times measured here. This record is never saved in the code shown.
