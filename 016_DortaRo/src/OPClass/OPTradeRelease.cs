@@ -54,7 +54,7 @@ namespace DortaRo.OPClass
                     string ex = "";
                     string runmsg = string.Empty;
                     // Up to three attempts. A 120000 ms (2 minute) wait follows every failure,
-                    // including the last, and then the run goes on with whatever was returned.
+                    // including the last. If every attempt fails, the error goes to the catch log.
                     for (int i = 3; i > 0; i--)
                     {
                         data_set = ExcuteSql.TradeReleaseList(drShop["主帐号"].ToString() + ".",
@@ -67,6 +67,8 @@ namespace DortaRo.OPClass
                         }
                         System.Threading.Thread.Sleep(120000);
                     }
+                    if (!string.IsNullOrEmpty(ex))
+                        throw new Exception(ex);
                     string runbatch = Md5.getGUID();
                     RunMsg runmsg_des = new RunMsg();
                     string runStart = DateTime.Now.ToString("yyyy-MM-dd HH:mm:sss");
