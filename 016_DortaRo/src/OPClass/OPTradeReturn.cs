@@ -76,9 +76,10 @@ namespace DortaRo.OPClass
                         {
                             exmsg = "没有退货备注数据";
                         }
-                        // A run that reaches here is marked successful even if the fetch or import
-                        // returned an error text.
-                        runmsg.Success = "成功";
+                        // A run that reaches here is marked successful only if the fetch and import
+                        // returned no error text.
+                        if (!string.IsNullOrEmpty(err)) exmsg = exmsg + "；" + err;
+                        runmsg.Success = string.IsNullOrEmpty(err) ? "成功" : "失败";
                         var endTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:sss");
                         runmsg.Dr = drShop;
                         runmsg.ExcuteEndTime = runmsg.EndTime = endTime;
