@@ -42,7 +42,7 @@ namespace DortaRo.OPClass
             string key4 = dri["key4"].ToString();
             string split_space = dri["同步间隔"].ToString();
             string status_string = dri["单据状态"].ToString();
-            string status_must = dri["状态必传"].ToString();
+            string status_must = dri.Table.Columns.Contains("状态必传") ? dri["状态必传"].ToString() : "";
             int iMax = 0;
             string message1 = string.Format("主账号{0},平台类型{1},操作类型{2},店铺编号{3},", dri["主帐号"], dri["平台类型"], opType, dri["店铺编号"]);
             #endregion
@@ -132,6 +132,7 @@ namespace DortaRo.OPClass
 
                     #region --订单读取批次，并循环遍历执行--
                     b_ok = false;
+                    bool b_fail = false;
                     // Guard runs keep this one batch id for every page and status of the pass;
                     // normal runs replace it per page further down.
                     string runbattch = Md5.getGUID();
@@ -288,11 +289,12 @@ namespace DortaRo.OPClass
                                     rmg.ExcuteMsg = success;
                                     rmg.Success = "成功";
                                     importData.InsertTradeRunMsg(rmg, opType, out refuse);
-                                    b_ok = true;
+                                    b_ok = !b_fail;
                                 }
                                 else
                                 {
                                     b_ok = false;
+                                    b_fail = true;
                                     rmg.ExcuteMsg = success + _obj.errmsg;
                                     rmg.Success = "失败";
                                     importData.InsertTradeRunMsg(rmg, opType, out refuse);
