@@ -474,8 +474,7 @@ BEGIN
 END$$
 
 -- ---------------------------------------------------------------- 快递对接 (EEI)
--- Orders with a waybill not yet taken by EEI (Table) and their goods (Table1). Orders without goods come
--- first: the engine sends its last batch only when the last order it reads has goods.
+-- Orders with a waybill not yet taken by EEI (Table) and their goods (Table1).
 CREATE OR REPLACE PROCEDURE Pr_T接口_快递_读取快递对接待发货单(IN p_操作员 VARCHAR(50), IN p_dbname VARCHAR(50), IN p_version VARCHAR(10))
 BEGIN
   DECLARE v_db VARCHAR(50) DEFAULT fn_T接口_帐套(p_dbname);
@@ -483,7 +482,7 @@ BEGIN
          SenderMobile, SendStartTime, SendEndTime, 收货人姓名, 收货人邮编, 收货人所在省, 收货人所在市, 收货人地址, ReceiverPhone,
          InsuranceValue, IsPackaged, Special, Remark, IFNULL(操作结果, '') AS 操作结果
     FROM T接口_快递对接待发货单 o WHERE 主帐号 = v_db AND IFNULL(操作结果, '') <> '上传成功'
-   ORDER BY EXISTS (SELECT 1 FROM T接口_快递对接待发货单明细 d WHERE d.主帐号 = o.主帐号 AND d.订单编号 = o.订单编号), ID;
+   ORDER BY ID;
   SELECT d.订单编号, d.物品名称, d.物品数量 FROM T接口_快递对接待发货单明细 d
     JOIN T接口_快递对接待发货单 o ON o.主帐号 = d.主帐号 AND o.订单编号 = d.订单编号
    WHERE d.主帐号 = v_db AND IFNULL(o.操作结果, '') <> '上传成功' ORDER BY d.ID;

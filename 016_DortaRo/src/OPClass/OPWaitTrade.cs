@@ -19,7 +19,7 @@ namespace DortaRo.OPClass
             int intervalSecond = 10;
             // The interval is used as minutes in the sleep below. For example, 10 gives 600,000
             // ms.
-            int.TryParse(drShop["同步间隔"].ToString(), out intervalSecond);
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out intervalSecond)) intervalSecond = 10;
             ImportData importData = new ImportData();
 
             while (true)
@@ -49,11 +49,11 @@ namespace DortaRo.OPClass
                             // Single quotes are doubled so an order code cannot break the
                             // DataTable.Select filter.
                             DataRow[] drs = ds.Tables[1].Select("订单编号='" + code.Replace("'", "''") + "'");
-                            if (drs.Length > 0)
+                            if (drs.Length > 0 || i + 1 == count)
                             {
                                 // If a code repeats, only its first row index is kept, so each
                                 // code is uploaded once per batch.
-                                if (!dic_lastuploadnum.ContainsKey(code))
+                                if (drs.Length > 0 && !dic_lastuploadnum.ContainsKey(code))
                                 {
                                     dic_lastuploadnum.Add(code, i);
                                 }
@@ -84,7 +84,7 @@ namespace DortaRo.OPClass
                                     }
                                 }
                             }
-                            else
+                            if (drs.Length == 0)
                             {
                                 m_drData["操作结果"] = "失败：该订单没有产品";
                             }
