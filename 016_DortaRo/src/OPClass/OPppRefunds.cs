@@ -86,7 +86,11 @@ namespace DortaRo.OPClass
                     RunMsg_SB.Append(string.Format("调用错误3：{0}",errmsg));
                 }
             }
-            catch { }
+            catch (Exception err)
+            {
+                RunMsg_SB.Append(string.Format("调用错误4：{0}", err.Message));
+                Log.WriteLogs("", "", "错误", account + "\r\n:" + err.ToString(), Application.StartupPath + "\\rundebug.log", false); //记录日志
+            }
             string ExcuteEndTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:ffff");
             // Start and end columns are assigned crosswise here: EndTime takes "开始时间" and
             // StartTime takes "结束时间".
@@ -96,6 +100,9 @@ namespace DortaRo.OPClass
             runmsg.ExcuteStartTime = ExcuteStartTime;
             runmsg.ExcuteRunMsg = RunMsg_SB.ToString();
             runmsg.runbatch = product_batch;
+            runmsg.Dr = drShop;
+            if (string.IsNullOrEmpty(runmsg.Success)) runmsg.Success = "失败";
+            new ImportData().InsertTradeRunMsg(runmsg, opType, out errmsg);
         }
         /// <summary>
         /// 获取调用方法中使用时间路径 yyyyMMddHHmmssffff
@@ -156,9 +163,9 @@ namespace DortaRo.OPClass
             string filetimeF = string.Format(ds1, dr["主帐号"], dr["平台类型"], opType, dr["店铺编号"]);
             int ExprieTime = 10;
 
-            // If the interval text does not parse, TryParse sets ExprieTime to 0, not the 10
-            // assigned above, so the sleep between runs becomes zero.
-            int.TryParse(interval, out ExprieTime);
+            // If the interval text does not parse, ExprieTime falls back to 10.
+            if (!int.TryParse(interval, out ExprieTime))
+                ExprieTime = 10;
             bool isRun = true;
             int isRun1 = 0;
             ImportData imp = new ImportData();
@@ -173,18 +180,18 @@ namespace DortaRo.OPClass
                 thread.ThreadRunTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 thread.ThreadExprieTime = exprie;
                 ThreadStateLook.writeState(dic_thread, thread);
-                // The row was copied once at the start, so these fields only differ if the copy
-                // itself is changed; on a mismatch the worker is removed from the list, a notice
-                // is queued and the loop ends.
-                if (account != dr["主帐号"].ToString() || opaccount != dr["操作帐号"].ToString() || ShopCode != dr["店铺编号"].ToString() || key3 != dr["key3"].ToString())
+                // These fields were read from the copy at the start and are compared with the
+                // shared row Dr; on a mismatch the worker is removed from the list, a notice is
+                // queued and the loop ends.
+                if (account != Dr["主帐号"].ToString() || opaccount != Dr["操作帐号"].ToString() || ShopCode != Dr["店铺编号"].ToString() || key3 != Dr["key3"].ToString())
                 {
                     string s_file = "";
                     string s = "dr(主帐号:{0},操作帐号:{1},店铺编号:{2},key1:{3},key2:{4},key3:{5},key4:{6}),变量(主帐号:{7},操作帐号:{8},店铺编号:{9},key1:{10}:key2:{11},key3:{12},key4:{13})";
-                    string ss = string.Format(s, dr["主帐号"].ToString(), dr["操作帐号"].ToString(),
-                        dr["店铺编号"].ToString(), dr["key1"].ToString(),
-                        dr["key2"].ToString(), dr["key3"].ToString(),
-                        dr["key4"].ToString(), account, opaccount, ShopCode, key1,
-                        key2, key3, key4);
+                    string ss = string.Format(s, Dr["主帐号"].ToString(), Dr["操作帐号"].ToString(),
+                        Dr["店铺编号"].ToString(), Dr["key1"].ToString(),
+                        "******", "******",
+                        "******", account, opaccount, ShopCode, key1,
+                        "******", "******", "******");
                     //删除arr
                     threadList.Dispose(arr, account, ShopCode, opType);
                     Utils.InsertEmail(account, ShopCode, ss, out s_file);
