@@ -29,12 +29,14 @@ namespace DortaRo.OPClass
             while (true)
             {
                 DataSet ds = new DataSet();
+                bool ok = false;
                 try
                 {
                     DataSet reqDs = importData.GetSalesInfo(dr, out shopid);
                     object ret = men.Invoke(obj, new object[] { reqDs });
                     ds = (DataSet)ret;
                     importData.InsertSalesRet(ds, dr, out err);
+                    ok = true;
                 }
                 catch (Exception ex)
                 {
@@ -47,8 +49,9 @@ namespace DortaRo.OPClass
                     Console.WriteLine(("销售数据时间：开始时间：" + dr["开始时间"]+ "结束时间：" + dr["结束时间"] ));
 
                     Console.WriteLine(("订单信息同步msg+-----------------------------------" ));
-                    // The window is moved even when the pass failed, so that range is not retried.
-                    dr["开始时间"] = dr["结束时间"].ToString();
+                    // The window start is moved only when the pass succeeded, so a failed range is retried.
+                    if (ok)
+                        dr["开始时间"] = dr["结束时间"].ToString();
                     // 60 * 1000 * 10 = 600000 ms, ten minutes.
                     System.Threading.Thread.Sleep(60 * 1000 * 10);
                     // The new end is taken after the sleep, so the next window covers the ten
