@@ -62,28 +62,30 @@ namespace VelraVia.Commons
                 errMsg = "导入Excel异常：" + e.Message;
                 return null;
             }
-            // The index parameter is not consulted; the first sheet is always read, and the first
-            // row is always taken as the header whatever isHeader says.
-            ISheet sheet = workbook.GetSheetAt(0);
+            // The sheet at index is read; the first row gives the column names only when isHeader
+            // is true, otherwise the columns get default names and the first row is data.
+            ISheet sheet = workbook.GetSheetAt(index);
             DataTable table = new DataTable();
             IRow headerRow = sheet.GetRow(0);//第一行 
             int columnCount = headerRow.LastCellNum;//取得最后一列号
             int i = headerRow.FirstCellNum;//第一列
             for (; i < columnCount; i++)
             {
-                // Each header cell must be a text cell; a missing or numeric header cell throws
-                // here, outside the try.
-                DataColumn column = new DataColumn(headerRow.GetCell(i).StringCellValue);
+                // A missing header cell gives an empty name, which the table replaces with a
+                // default column name; other cells use their displayed text.
+                DataColumn column = new DataColumn(isHeader ? Convert.ToString(headerRow.GetCell(i)) : "");
                 table.Columns.Add(column);
             }
             int rowCount = sheet.LastRowNum;
 
-            i = sheet.FirstRowNum + 1;//第一行是列名,所以i的初始值加上1
+            i = isHeader ? sheet.FirstRowNum + 1 : sheet.FirstRowNum;//第一行是列名,所以i的初始值加上1
             // LastRowNum is zero-based and inclusive, hence the + 1.
             for (; i < rowCount + 1; i++)
             {
-                // A fully empty row gives null here and the next line throws.
+                // A fully empty row gives null here and is skipped.
                 IRow row = sheet.GetRow(i);//行
+                if (row == null)
+                    continue;
                 DataRow dataRow = table.NewRow();
                 // Column j indexes the table directly, so this relies on header cells starting at
                 // column 0.
@@ -197,7 +199,7 @@ namespace VelraVia.Commons
             string tempStr = csvStr.Replace("\"\"", "'");
             MatchCollection mCollection = System.Text.RegularExpressions.Regex.Matches(
                 tempStr,
-                ",\"([^\"]+)\",",
+                "(?<=^|,)\"([^\"]+)\"(?=,|$)",
                 System.Text.RegularExpressions.RegexOptions.ExplicitCapture);
             foreach (var item in mCollection)
             {
@@ -207,13 +209,13 @@ namespace VelraVia.Commons
                 string prefixStr = tempStr.Substring(0, tempStr.IndexOf(oldString));
                 // The field's column index is the number of comma pieces before it, e.g.
                 // a,b,"x,y",c gives index 2.
-                int index = prefixStr.Split(',').Length;
+                int index = prefixStr.Split(',').Length - 1;
                 if (!sortList.ContainsKey(index))
                 {
-                    sortList.Add(index, oldString.Trim(',', '"').Replace("'", "\""));
-                    // The quoted field is replaced by two commas, which leaves an empty piece at
-                    // its index that the lookup below skips.
-                    tempStr = tempStr.Replace(oldString, ",,");
+                    sortList.Add(index, oldString.Trim('"').Replace("'", "\""));
+                    // The quoted field is removed, which leaves an empty piece at its index that
+                    // the lookup below skips.
+                    tempStr = tempStr.Remove(prefixStr.Length, oldString.Length);
                 }
             }
             string[] remainArr = tempStr.Split(',');
