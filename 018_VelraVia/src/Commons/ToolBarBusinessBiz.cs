@@ -714,8 +714,8 @@ namespace VelraVia.Commons
                     break;
                 }
             }
-            // The table name is read through the view, using the index found in the DataTable.
-            tableName = orderView.GetRowCellValue(rowIndex, "表名称").ToString();
+            // The table name is read from the DataTable row found above.
+            tableName = dtOrders.Rows[rowIndex]["表名称"].ToString();
             //订单拆分
 
             SplitOrderForm split = new SplitOrderForm(orderId, tableName, type);
@@ -772,7 +772,7 @@ namespace VelraVia.Commons
                     }
                 }
                 //订单所属表名称
-                string tableName = orderView.GetRowCellValue(rowIndex, "表名称").ToString();
+                string tableName = dtOrders.Rows[rowIndex]["表名称"].ToString();
                 HangUpOrderForm hangUpOrderForm = new HangUpOrderForm(tableName);
                 if (!string.IsNullOrEmpty(hangUpOrderForm.Exception))
                     return;
@@ -830,7 +830,7 @@ namespace VelraVia.Commons
                             break;
                         }
                     }
-                    tableName = orderView.GetRowCellValue(rowIndex, "表名称").ToString();
+                    tableName = dtOrders.Rows[rowIndex]["表名称"].ToString();
                     Params["表名"] = tableName;
                     Params["type"] = SelectedTabPage.TabType.ToString();
                     DataSet ds = BizActionServerBLL.Instance.Interact2DataBase("订单解挂", Resources.订单解挂, Params);
@@ -920,7 +920,7 @@ namespace VelraVia.Commons
                         string orderNo = dtOrders.Rows[i]["订单编号"].ToString();
                         if (item.Value.Equals(orderNo))
                         {
-                            Tables.Add(orderView.GetRowCellValue(i, "表名称").ToString());
+                            Tables.Add(dtOrders.Rows[i]["表名称"].ToString());
 
                         }
 
@@ -998,7 +998,7 @@ namespace VelraVia.Commons
                         string orderNo = dtOrders.Rows[i]["订单编号"].ToString();
                         if (item.Value.Equals(orderNo))
                         {
-                            Tables.Add(orderView.GetRowCellValue(i, "表名称").ToString());
+                            Tables.Add(dtOrders.Rows[i]["表名称"].ToString());
 
                         }
 
@@ -1455,11 +1455,13 @@ namespace VelraVia.Commons
                     }
                 }
             }
-            string tableName = orderView.GetRowCellValue(rowIndex, "表名称").ToString();
+            if (rowIndex < 0)
+                return false;
+            string tableName = dtOrders.Rows[rowIndex]["表名称"].ToString();
             // The value read from "买家ID" is passed to the form as its order id argument.
-            string orderId = (orderView.GetRowCellValue(rowIndex, orderView.Columns["买家ID"])).ToString();
-            string oldMark = (orderView.GetRowCellValue(rowIndex, orderView.Columns["内部便签"])).ToString();
-            string orderNoMy = orderView.GetRowCellValue(rowIndex, "订单编号").ToString();
+            string orderId = dtOrders.Rows[rowIndex]["买家ID"].ToString();
+            string oldMark = dtOrders.Rows[rowIndex]["内部便签"].ToString();
+            string orderNoMy = dtOrders.Rows[rowIndex]["订单编号"].ToString();
 
             InnerMarkForm innerMark = new InnerMarkForm(orderNoMy, orderId, oldMark, tableName);
             if (!string.IsNullOrEmpty(innerMark.Exception))
@@ -1473,7 +1475,7 @@ namespace VelraVia.Commons
                 if (innerMark.IsSuccessed)
                 {
                     // The new mark is written straight into the DataTable row, so the grid shows
-                    // it without a reload. The same index is used for the view and the table.
+                    // it without a reload. The same table index found above is used.
                     dtOrders.Rows[rowIndex]["内部便签"] = innerMark.MyMark;
                     return innerMark.IsSuccessed;
                 }
@@ -1769,6 +1771,8 @@ namespace VelraVia.Commons
         /// <param name="orderGrid">数据集</param>
         public void UnConfirmOrder(Dictionary<string, string> selectedOrders, DevExpress.XtraGrid.Views.Grid.GridView orderView, DevExpress.XtraGrid.GridControl orderGrid, OrderUserControl userControl)
         {
+            //订单所属表名称
+            string tableName = string.Empty;
             if (selectedOrders.Count < 1)
             {
                 MessageBoxExt.ShowBaseInfo("请选择您要反确认的订单", "提示");
@@ -1788,7 +1792,6 @@ namespace VelraVia.Commons
                     //订单编号
                     string orderCode = string.Empty;
                     //订单所属表名称
-                    string tableName = string.Empty;
                     DataTable dtOrders = orderGrid.DataSource as DataTable;
                     //如有多个订单编号选中，只获取一个订单编号
                     foreach (KeyValuePair<string, string> item in selectedOrders)
@@ -1843,7 +1846,7 @@ namespace VelraVia.Commons
                     Dictionary<string, string> Params = new Dictionary<string, string>();
                     Params["type"] = SelectedTabPage.TabType.ToString();
                     if (SelectedTabPage.TabType == TabPageType.INTERCEPT)
-                        Params["表名称"] = orderView.GetRowCellValue(orderView.FocusedRowHandle, orderView.Columns["表名称"]).ToString();
+                        Params["表名称"] = tableName;
                     DataSet ds = BizActionServerBLL.Instance.Interact2DataBase("订单反确认", Resources.订单反确认, Params);
                     if (ds.Tables.Count > 1)
                     {
@@ -2481,7 +2484,7 @@ namespace VelraVia.Commons
                         }
                     }
                 }
-                else if (string .IsNullOrEmpty(askResult.errmsg))
+                else if (!string .IsNullOrEmpty(askResult.errmsg))
                 {
                     MessageBox.Show("订单保存失败，订单编号" + askResult.OrderCode + ":" + askResult.errmsg, "提示");
                 }
@@ -2673,8 +2676,8 @@ namespace VelraVia.Commons
                 DataTable dtOrders = orderGrid.DataSource as DataTable;
 
                 #region 优化修改状态
-                // GetSelectedRows returns view row handles, and they are used here as indexes into
-                // the DataTable.
+                // GetSelectedRows returns view row handles, and each is mapped to its DataRow
+                // through the view.
                 int[] rows = orderView.GetSelectedRows();
                 foreach (int row in rows)
                 {
@@ -2682,7 +2685,7 @@ namespace VelraVia.Commons
                     // A row counts as ticked when its display text is "已选择" or "True". This loop
                     // only sets ticks and never clears them.
                     if (isChecked == "已选择" || isChecked == "True")
-                        dtOrders.Rows[row]["选择"] = true;
+                        orderView.GetDataRow(row)["选择"] = true;
                 }
                 #endregion
 
