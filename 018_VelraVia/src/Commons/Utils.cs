@@ -41,7 +41,7 @@ namespace VelraVia.Commons
             int tmpCt = Encoding.Default.GetByteCount(str);
             int tmpLen = str.Length;
             int tmpDataCt = 0;
-            int tmpCutOffset = 0;
+            int tmpCutOffset = tmpLen;
             if (tmpCt > len)
             {
                 for (int i = 0; i < tmpLen; i++)
