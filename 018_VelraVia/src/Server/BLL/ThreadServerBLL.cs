@@ -201,7 +201,8 @@ namespace VelraVia.Server.BLL
         {
             // Clear empties the rows of every table in the previous result, including a set a
             // listener still holds from an earlier run.
-            _ResultSet.Clear();
+            if (_ResultSet != null)
+                _ResultSet.Clear();
             // A null or empty title shows no busy prompt. The same test guards closing it, so
             // showing and closing stay paired.
             if (!string.IsNullOrEmpty(title))
@@ -242,7 +243,8 @@ namespace VelraVia.Server.BLL
         {
             // Same steps as the overload above, except upSet is sent to the server with the
             // parameters.
-            _ResultSet.Clear();
+            if (_ResultSet != null)
+                _ResultSet.Clear();
             if (!string.IsNullOrEmpty(title))
             {
                 WFPConfig.showBusyState("", title);
