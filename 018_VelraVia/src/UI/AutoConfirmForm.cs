@@ -261,19 +261,19 @@ namespace VelraVia.UI
                 _dicParas["买家留言包含"] = txt_buyer.Text.Trim();
                 _dicParas["客服备注为空"] = chek_customer.EditValue.ToString();
                 _dicParas["买家留言为空"] = chek_buyer.EditValue.ToString();
-                _dicParas["开始时间"] = date_paytimestart.EditValue.ToString();
-                _dicParas["结束时间"] = date_paytimeend.EditValue.ToString();
-                _dicParas["自动确认订单的店铺"] = lookUpEdit_shops.EditValue.ToString();
-                _dicParas["自动确认订单的仓库"] = lookUpEdit_store.EditValue.ToString();
-                _dicParas["自动确认订单的快递"] = lookUpEdit_express.EditValue.ToString();
-                _dicParas["条件1"] = lookUpEdit_conditions1.EditValue.ToString();
-                _dicParas["条件1谓词1"] = lookUpEdit_operation1.EditValue.ToString();
-                _dicParas["条件1关键字1"] = txt_value1.EditValue.ToString();
-                _dicParas["条件2"] = lookUpEdit_conditions2.EditValue.ToString();
-                _dicParas["条件2谓词2"] = lookUpEdit_operation2.EditValue.ToString();
-                _dicParas["条件2关键字2"] = txt_value2.EditValue.ToString();
-                _dicParas["异或状态"] = lookUpEdit_Sysbol.EditValue.ToString();
-                _dicParas["订单异常状态"] = lookUpEdit_exception.EditValue.ToString();
+                _dicParas["开始时间"] = Convert.ToString(date_paytimestart.EditValue);
+                _dicParas["结束时间"] = Convert.ToString(date_paytimeend.EditValue);
+                _dicParas["自动确认订单的店铺"] = Convert.ToString(lookUpEdit_shops.EditValue);
+                _dicParas["自动确认订单的仓库"] = Convert.ToString(lookUpEdit_store.EditValue);
+                _dicParas["自动确认订单的快递"] = Convert.ToString(lookUpEdit_express.EditValue);
+                _dicParas["条件1"] = Convert.ToString(lookUpEdit_conditions1.EditValue);
+                _dicParas["条件1谓词1"] = Convert.ToString(lookUpEdit_operation1.EditValue);
+                _dicParas["条件1关键字1"] = Convert.ToString(txt_value1.EditValue);
+                _dicParas["条件2"] = Convert.ToString(lookUpEdit_conditions2.EditValue);
+                _dicParas["条件2谓词2"] = Convert.ToString(lookUpEdit_operation2.EditValue);
+                _dicParas["条件2关键字2"] = Convert.ToString(txt_value2.EditValue);
+                _dicParas["异或状态"] = Convert.ToString(lookUpEdit_Sysbol.EditValue);
+                _dicParas["订单异常状态"] = Convert.ToString(lookUpEdit_exception.EditValue);
                 #endregion
 
                 DataSet _dSet = BizActionServerBLL.Instance.Interact2DataBase("保存自动确认参数", Resources.保存自动确认参数, _dicParas);
@@ -291,8 +291,9 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBoxExt.ShowBaseInfo(ex.Message, "提示");
             }
             finally
             {
@@ -328,8 +329,9 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBoxExt.ShowBaseInfo(ex.Message, "提示");
             }
             finally
             {
