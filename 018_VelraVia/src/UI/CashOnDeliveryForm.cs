@@ -164,8 +164,10 @@ namespace VelraVia.UI
                     this.Close();
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                exception = ex.Message;
+                MessageBoxExt.ShowBaseInfo(ex.Message, "提示");
 
 
             }
