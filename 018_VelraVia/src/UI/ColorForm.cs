@@ -303,7 +303,10 @@ namespace VelraVia.UI
             {
                 Dictionary<string, string> whereDic = new Dictionary<string, string>();
                 // objid is the only key sent for the delete.
-                whereDic["objid"] = this.gv_color.GetRowCellValue(this.gv_color.FocusedRowHandle, this.gv_color.Columns["objid"]).ToString();
+                object objid = this.gv_color.GetRowCellValue(this.gv_color.FocusedRowHandle, this.gv_color.Columns["objid"]);
+                if (objid == null)
+                    return;
+                whereDic["objid"] = objid.ToString();
                 DataSet ds = BizActionServerBLL.Instance.Interact2DataBase("删除颜色", Resources.删除颜色, whereDic);
                 if (ds != null)
                 {
@@ -384,11 +387,13 @@ namespace VelraVia.UI
                             {
                                 MessageBoxExt.ShowBaseInfo(ds.Tables[1].Rows[0][0].ToString(), "提示");
                                 // Success is recognised only by the reply text containing 保存成功.
-                                // The grid is not reloaded here, so a newly added row keeps its
-                                // empty objid until refresh.
+                                // After a new row is added the grid is reloaded, so the row gets
+                                // its objid from the server.
                                 if (ds.Tables[1].Rows[0][0].ToString().Contains("保存成功"))
                                 {
                                     isSuccessed = true;
+                                    if (string.IsNullOrEmpty(whereDic["objid"]))
+                                        LoadColorData();
                                 }
                             }
                         }
