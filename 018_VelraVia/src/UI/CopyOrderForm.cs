@@ -186,8 +186,8 @@ namespace VelraVia.UI
             //1,写入订单编号
             try
             {
-                // The result of this call is not read and any exception is swallowed, so a failure
-                // here never stops the item list below from loading.
+                // The result of this call is not read. A failure is kept in Exception, which the
+                // caller shows instead of opening the form; the item list below still loads.
                 Dictionary<string, string> dic_1 = new Dictionary<string, string>();
                 dic_1.Add("订单编号", orderId);
                 dic_1.Add("Type", SelectedTabPage.TabType.ToString());
@@ -197,8 +197,9 @@ namespace VelraVia.UI
                 DataSet dsInfo_1 = BizActionServerBLL.Instance.Interact2DataBase(string.Empty, Resources.订单复制, dic_1);
              
             }
-            catch
+            catch (Exception ex)
             {
+                exception = ex.Message;
             }
 
             // The item list loads only when the lookup still holds the order's warehouse.
