@@ -462,8 +462,9 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBoxExt.ShowBaseInfo(ex.Message, "提示");
             }
             finally
             {
@@ -480,9 +481,9 @@ namespace VelraVia.UI
         private void lbl_download_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string usr = wfp.classlibrary.WFPConfig.Login_Usr;
-            string head = usr.Substring(0, 3).ToLower();
+            string head = usr.ToLower();
             string path = string.Empty;
-            if(head.Equals("zendazo"))
+            if(head.StartsWith("zendazo"))
                 path = "http://download.templates-a.example/template/v2/订单--团购导入模版.xls";
             else
                 path = "http://download.templates-b.example/template/订单--团购导入模版.xls";
