@@ -228,8 +228,9 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                MessageBoxExt.ShowBaseInfo(ex.Message, "提示");
             }
             finally
             {
