@@ -146,8 +146,11 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch
-            { }
+            catch (System.Exception ex)
+            {
+                this.exception = ex.Message;
+                MessageBoxExt.ShowBaseInfo(this.exception, "提示");
+            }
             finally
             {
                 simplebtn_confirm.Enabled = true;
