@@ -284,7 +284,10 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch { }
+            catch (System.Exception ex)
+            {
+                MessageBoxExt.ShowBaseInfo(ex.Message, "提示");
+            }
             finally
             {
                 this.simplebtn_confirm.Enabled = true;
