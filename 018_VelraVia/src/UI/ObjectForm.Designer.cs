@@ -163,7 +163,7 @@ namespace VelraVia.UI
 	            }
                 if (control.GetType() == typeof(LookUpEdit))
                 {
-                    qcvals[key] = ((LookUpEdit)control).EditValue.ToString();
+                    qcvals[key] = Convert.ToString(((LookUpEdit)control).EditValue);
                 }
                 else if (control.GetType() == typeof(CheckedListBoxControl))
                 {
@@ -176,7 +176,7 @@ namespace VelraVia.UI
                 }
                 else if (control.GetType() == typeof(TextEdit))
                 {
-                    qcvals[key] = ((TextEdit)control).EditValue.ToString();
+                    qcvals[key] = Convert.ToString(((TextEdit)control).EditValue);
                 }
                 else if (control.GetType() == typeof(DateEdit))
                 { 
