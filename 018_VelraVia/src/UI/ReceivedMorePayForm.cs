@@ -152,8 +152,10 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                exception = ex.Message;
+                MessageBoxExt.ShowBaseInfo(ex.Message, "提示");
             }
             finally
             {
