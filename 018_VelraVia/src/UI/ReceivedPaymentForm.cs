@@ -230,8 +230,9 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch
+            catch (System.Exception ex)
             { 
+                MessageBoxExt.ShowBaseInfo(ex.Message, "提示");
             }
             finally
             {
