@@ -359,8 +359,9 @@ namespace VelraVia.UI
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                XtraMessageBox.Show(ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 
             }
             finally
