@@ -150,8 +150,12 @@ namespace VelraVia.UI
             inPutParam["表名称"] = this.tableName;
             // The focused row must hold id and 套装产品明细编号. The form's pobjid is passed here under
             // the key objid, while Load passes it under the key pobjid.
-            inPutParam["id"] = this.gridView_suit.GetRowCellValue(gridView_suit.FocusedRowHandle, "id").ToString();
-            inPutParam["套装产品明细编号"] = this.gridView_suit.GetRowCellValue(gridView_suit.FocusedRowHandle, "套装产品明细编号").ToString();
+            object idValue = this.gridView_suit.GetRowCellValue(gridView_suit.FocusedRowHandle, "id");
+            object suitDetailValue = this.gridView_suit.GetRowCellValue(gridView_suit.FocusedRowHandle, "套装产品明细编号");
+            if (idValue == null || suitDetailValue == null)
+                return;
+            inPutParam["id"] = idValue.ToString();
+            inPutParam["套装产品明细编号"] = suitDetailValue.ToString();
             inPutParam["产品唯一标识"] = this.md5;
 
             DataSet deleteDs = BizActionServerBLL.Instance.Interact2DataBase("删除套装明细", Resources.删除套装明细, inPutParam);
