@@ -33,6 +33,11 @@ namespace VelraVia.UserControls
                     // RightSet is only loaded for the two review tabs. On the other tabs an empty
                     // DataSet is passed on to UpdateBarButtonItem.
                     RightSet = BizActionServerBLL.Instance.Interact2DataBase("", Properties.Resources.开启财审允许反确认, null);
+                    foreach (BarItem item in barManager_Invoice.Items)
+                    {
+                        if (item.Caption == "保存")
+                            item.Visibility = BarItemVisibility.Always;
+                    }
                     break;
                 case TabPageType.APPROVALED:
                     AuthorizeSet = QueryControlDataSource.AuthorizeApprovaledSet;
