@@ -792,8 +792,10 @@ namespace VelraVia.UserControls
         {
             string mycontent;
             mycontent = GetSelectedRows(gv_orderList);
-            // Clipboard.SetText throws on an empty string, so the copy fails when no cell is
+            // Clipboard.SetText throws on an empty string, so nothing is copied when no cell is
             // selected.
+            if (string.IsNullOrEmpty(mycontent))
+                return;
             Clipboard.SetText(mycontent);
             // Passing null for e copies without showing the message box, so callers in code can
             // copy silently.
