@@ -200,10 +200,10 @@ namespace VelraVia.UserControls
                                 if (ds.Tables[1].Rows[0][0].ToString().Contains("1"))
                                 {
                                     memo_innerMark.Text = dic["我的便签"].ToString() + innerMark;
-                                    TempTable.Rows[row]["内部便签"] = memo_innerMark.Text;
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["内部便签"] = memo_innerMark.Text;
                                     // Tables[2] holds the new version. It is written back so the
                                     // next edit of this row sends the current version.
-                                    TempTable.Rows[row]["Version"] = ds.Tables[2].Rows[0][0].ToString();
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["Version"] = ds.Tables[2].Rows[0][0].ToString();
                                     gv_orderList.SetRowCellValue(row, "内部便签", memo_innerMark.Text);
                                     ds.Tables[1].Rows[0][0] = ds.Tables[1].Rows[0][0].ToString().Replace("1", "");
                                 }                               
@@ -212,7 +212,7 @@ namespace VelraVia.UserControls
                                     // Without the "1", the new text replaces the note and the "0"
                                     // flag is stripped from the message.
                                     memo_innerMark.Text = dic["我的便签"].ToString();
-                                    TempTable.Rows[row]["内部便签"] = memo_innerMark.Text;
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["内部便签"] = memo_innerMark.Text;
                                     gv_orderList.SetRowCellValue(row, "Version", ds.Tables[2].Rows[0][0].ToString());
                                     gv_orderList.SetRowCellValue(row, "内部便签", memo_innerMark.Text);
                                     ds.Tables[1].Rows[0][0] = ds.Tables[1].Rows[0][0].ToString().Replace("0", "");
@@ -280,17 +280,17 @@ namespace VelraVia.UserControls
                                     // In prepend mode the old note from before the edit is
                                     // appended, giving new text followed by old text.
                                     memo_customerService.Text = dic["客服备注"].ToString() + dic["老客服备注"].ToString();
-                                    TempTable.Rows[row]["客服备注"] = memo_customerService.Text;
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["客服备注"] = memo_customerService.Text;
                                     gv_orderList.SetRowCellValue(row, "客服备注", memo_customerService.Text);
-                                    TempTable.Rows[row]["Version"] = ds.Tables[2].Rows[0][0].ToString();
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["Version"] = ds.Tables[2].Rows[0][0].ToString();
                                     ds.Tables[1].Rows[0][0] = ds.Tables[1].Rows[0][0].ToString().Replace("1", "");
                                 }
                                 else
                                 {
                                     memo_customerService.Text = dic["客服备注"].ToString();
-                                    TempTable.Rows[row]["客服备注"] = memo_customerService.Text;
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["客服备注"] = memo_customerService.Text;
                                     gv_orderList.SetRowCellValue(row, "客服备注", dic["客服备注"].ToString());
-                                    TempTable.Rows[row]["Version"] = ds.Tables[2].Rows[0][0].ToString();
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["Version"] = ds.Tables[2].Rows[0][0].ToString();
                                     ds.Tables[1].Rows[0][0] = ds.Tables[1].Rows[0][0].ToString().Replace("0", "");
                                 }
                                 MessageBoxExt.ShowBaseInfo(ds.Tables[1].Rows[0][0].ToString(), "提示");                             
@@ -360,17 +360,17 @@ namespace VelraVia.UserControls
                                     // In prepend mode the cut text comes first, then the previous
                                     // note.
                                     memo_otherMark.Text = Mark + otherMark;
-                                    TempTable.Rows[row]["其他备注"] = memo_otherMark.Text;
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["其他备注"] = memo_otherMark.Text;
                                     gv_orderList.SetRowCellValue(row, "其他其他备注", memo_otherMark.Text);
-                                    TempTable.Rows[row]["Version"] = ds.Tables[2].Rows[0][0].ToString();
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["Version"] = ds.Tables[2].Rows[0][0].ToString();
                                     ds.Tables[1].Rows[0][0] = ds.Tables[1].Rows[0][0].ToString().Replace("1", "");
                                 }
                                 else
                                 {
                                     memo_otherMark.Text = Mark.ToString();
-                                    TempTable.Rows[row]["其他备注"] = memo_otherMark.Text;
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["其他备注"] = memo_otherMark.Text;
                                     gv_orderList.SetRowCellValue(row, "其他其他备注", memo_otherMark.Text);
-                                    TempTable.Rows[row]["Version"] = ds.Tables[2].Rows[0][0].ToString();
+                                    TempTable.Rows[gv_orderList.GetDataSourceRowIndex(row)]["Version"] = ds.Tables[2].Rows[0][0].ToString();
                                     ds.Tables[1].Rows[0][0] = ds.Tables[1].Rows[0][0].ToString().Replace("0", "");
                                 }
                                 MessageBoxExt.ShowBaseInfo(ds.Tables[1].Rows[0][0].ToString(), "提示");      
