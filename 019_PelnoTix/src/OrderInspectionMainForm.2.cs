@@ -253,6 +253,7 @@ namespace PelnoTix
                                                 // guards this scan.
                                                 if (dr["验货数量"] != null && !string.IsNullOrEmpty(dr["验货数量"].ToString()) && int.Parse(dr["验货数量"].ToString()) > 0)
                                                 {
+                                                    if (ds.Tables.Count > 6)
                                                     foreach (DataRow dr2 in ds.Tables[6].Rows) //产品已验货的订单号集合
                                                     {
                                                         kerOrders += dr2["快递单号"].ToString() + ",";
@@ -267,6 +268,7 @@ namespace PelnoTix
                                             {
                                                 if (dr["验货数量"] != null && !string.IsNullOrEmpty(dr["验货数量"].ToString()) && int.Parse(dr["验货数量"].ToString()) > 0)
                                                 {
+                                                    if (ds.Tables.Count > 6)
                                                     foreach (DataRow dr2 in ds.Tables[6].Rows) //产品已验货的订单号集合
                                                     {
                                                         kerOrders += dr2["快递单号"].ToString() + ",";
