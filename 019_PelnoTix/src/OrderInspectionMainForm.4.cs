@@ -47,9 +47,11 @@ namespace PelnoTix
 
             switch (scanRowInfo.ScanString)
             {
-                // "zendazo_ph" falls through to the "ecj_ph" handler, so both prefixes scan the
-                // picker.
+                // "zendazo_ph" drops the extra length of its longer prefix and then uses the same
+                // handler as "ecj_ph", so both prefixes scan the picker.
                 case "zendazo_ph": //入货与拣货扫描都返回配货员编号
+                    ScanPickingMember(barCode.Substring("zendazo_ph".Length - "ecj_ph".Length));
+                    break;
 
                 case "ecj_ph":
                     ScanPickingMember(barCode);
