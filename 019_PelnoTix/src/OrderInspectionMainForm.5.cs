@@ -543,8 +543,7 @@ namespace PelnoTix
                                             if (dr11 != null && dr11.Length > 0)
                                             {
                                                 newRow["验货数量"] = dr11[0]["验货数量"];
-                                                if (Convert.ToInt32(newRow["验货数量"]) < Convert.ToInt32(newRow["订货数量"]))
-                                                    x = x - Convert.ToInt32(newRow["验货数量"]);
+                                                x = x - Convert.ToInt32(newRow["验货数量"]);
                                             }
                                             else newRow["验货数量"] = 0;
                                         }
@@ -791,12 +790,15 @@ namespace PelnoTix
                         Log("提交成功：" + kdorder + "，" + order);
 
                         //更新验货状态
-                        ((DataRowView)bsOrder.List[0])["验货状态"] = "已验货|" + WFPConfig.Login_Usr;
+                        this.Invoke((MethodInvoker)delegate
+                        {
+                            ((DataRowView)bsOrder.List[0])["验货状态"] = "已验货|" + WFPConfig.Login_Usr;
+                        });
                     }
                     else
                     {
-                        // Sets the label directly, even though this may run off the UI thread.
-                        if (!strErr.Equals("")) lblErrorMsg.Text = strErr;
+                        // Sets the label on the UI thread through Invoke.
+                        if (!strErr.Equals("")) this.Invoke((MethodInvoker)delegate { lblErrorMsg.Text = strErr; });
                         if (!cedMsg.Checked && config.isErrNextMsg)
                         {
                             DialogResult isTo = MessageBox.Show("上传异常，是否再次上传？\r\n错误信息：" + strErr, "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
