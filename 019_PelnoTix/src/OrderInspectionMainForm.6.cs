@@ -184,9 +184,9 @@ namespace PelnoTix
                         {
                             ErrLog(txtExpressWaybill.Text, OrderNumber, CellStr, "请输入数字");
                         }
-                        // The value failed the digits-only check, so this conversion throws for
-                        // any non-numeric text. The outer catch then reports it.
-                        singleProductPastQuantity = singleProductPastQuantity - lblNum + Convert.ToInt32(e.Value);
+                        // The value failed the digits-only check, so the cell is reset to 0 and
+                        // the running total loses the old value and gains nothing.
+                        singleProductPastQuantity = singleProductPastQuantity - lblNum + 0;
                         view.SelectCell(e.RowHandle, e.Column);
                         view.SetRowCellValue(e.RowHandle, e.Column, 0);
                     }
