@@ -307,9 +307,9 @@ namespace PelnoTix
 		{
 			if (e.RowHandle >= 0)
 			{
-				// The data-source index comes from gvBox, not from gvBoxDetail. The highlight
-				// therefore depends on both views mapping handles the same way.
-				int num = gvBox.GetDataSourceRowIndex(e.RowHandle);
+				// The data-source index comes from gvBoxDetail, the view whose rows are being
+				// styled.
+				int num = gvBoxDetail.GetDataSourceRowIndex(e.RowHandle);
 				if (lstRowStyle.Contains(num))
 				{
 					e.Appearance.BackColor = System.Drawing.Color.Green;
@@ -442,7 +442,7 @@ namespace PelnoTix
                         if (!((DataTable)bsProduct.DataSource).Columns.Contains("id"))
                         {
                             dr["AC0018"] = dr1["订单编号"];
-                            if (dr1["订单编号"].ToString().Equals("单品"))
+                            if (dr1["类型"].ToString().Equals("单品"))
                                 dr["TC0013"] = dr1["产品明细编号"];
                             else
                                 dr["TC0013"] = dr1["相关产品编号"];
