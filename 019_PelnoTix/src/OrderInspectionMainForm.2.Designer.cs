@@ -1267,7 +1267,7 @@ namespace PelnoTix
             this.grvFengjian.RowStyle += new DevExpress.XtraGrid.Views.Grid.RowStyleEventHandler(this.gvProduct_RowStyle);
             this.grvFengjian.CustomRowCellEditForEditing += new DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventHandler(this.gvProduct_CustomRowCellEditForEditing);
             this.grvFengjian.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.gvProduct_FocusedRowChanged);
-            this.grvFengjian.CellValueChanged += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.grvFengjian_CellValueChanged);
+            this.grvFengjian.CellValueChanging += new DevExpress.XtraGrid.Views.Base.CellValueChangedEventHandler(this.grvFengjian_CellValueChanged);
             this.grvFengjian.CustomRowFilter += new DevExpress.XtraGrid.Views.Base.RowFilterEventHandler(this.gvProduct_CustomRowFilter);
             // 
             // panelControl2

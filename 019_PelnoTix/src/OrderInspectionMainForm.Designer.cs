@@ -16,6 +16,7 @@ namespace PelnoTix
                 if (e.Column.Name == "col验货数量" || e.Column.Name == "验货数量")
                 {
                     DevExpress.XtraGrid.Views.Grid.GridView GridView = sender as DevExpress.XtraGrid.Views.Grid.GridView;
+                    // Wired to CellValueChanging (as gvProduct's twin), so the cell still shows the previous value here.
                     int valuequantity = Convert.ToInt32(GridView.GetRowCellDisplayText(e.RowHandle, GridView.Columns["验货数量"]));//得到前面的值
                     //为当前单品的条码赋值
                     string msBarCode = GridView.GetRowCellValue(SelectRowsNum, "条形码").ToString();
@@ -31,7 +32,7 @@ namespace PelnoTix
                         else
                         {
                             ErrLog(txtExpressWaybill.Text, OrderNumber, msBarCode, "请输入数字");
-                            singleProductPastQuantity = singleProductPastQuantity - valuequantity + System.Convert.ToInt32(e.Value);
+                            singleProductPastQuantity = singleProductPastQuantity - valuequantity + 0;
                             GridView.SelectCell(e.RowHandle, e.Column);
                             GridView.SetRowCellValue(e.RowHandle, e.Column, 0);
                             return;
