@@ -364,6 +364,7 @@ namespace PelnoTix.View
                             }
                             else
                             {
+                                isCheckCZ = 0;
                                 dsConver = bll.GetWT_USR_T1006_30(distributionMember, tmpDataSet, isCheckCZ,"", worktable5);
                             }
                             if (string.IsNullOrEmpty(bll.Err))
@@ -604,9 +605,9 @@ namespace PelnoTix.View
                     return;
                 }
 
-                // The row handle is used directly as the row index of dtTableData. The two line up
-                // only while the grid shows the rows in their original order.
-                orderNumber = dtTableData.Rows[FocusedRowHandle]["订单编号"].ToString();
+                // The row handle is resolved through the grid, so sorting and filtering are
+                // taken into account.
+                orderNumber = gvOrders.GetRowCellValue(FocusedRowHandle, "订单编号").ToString();
 
                 WT_USR_T1006_24ServerBll bll = new WT_USR_T1006_24ServerBll();
                 DataSet dataSet = bll.GetWT_USR_T1006_24(orderNumber, worktable2);
