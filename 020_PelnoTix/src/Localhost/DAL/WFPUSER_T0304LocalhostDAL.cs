@@ -230,7 +230,7 @@ namespace PelnoTix.Localhost.DAL
 "FROM WFPUSER_T0304 AS t  " +
 "JOIN   WFPUSER_T0301 AS a ON a.TI0106 = t.TI0106 AND a.Objid > 0 and ifnull(a.AD0520,'0')='0' left join WFPUSER_T1301 AS c ON a.ad0521 = c.Objname  and a.AB0002='False' " +
 "left JOIN   WFPCODE_TD0502 AS b ON a.TD0502 = b.Objname  left join WFPUSER_T0107 f1 on b.[Objname]=f1.AD0506 and f1.ec0139=@DDW left join WFPUSER_T0316 f2 on t.[TC0013]=f2.[tc0013] and f2.ad0502=@AD0502 " +
-"left join WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and trim(d.AC0016) like '%' || @AC0016 || '%' " +
+"left join WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and trim(d.AC0016)=@AC0016 " +
 "join tempdbTXM txm on txm.条形码=LOWER(t.AC2037)  where f1.objid is null  " +
 "union all  " +
 "SELECT c.Objjc AS 产品分类,b.Objjc AS 品牌,a.AC0011 产品编号,t.TC0013 AS 产品明细编号,  " +
@@ -389,7 +389,7 @@ namespace PelnoTix.Localhost.DAL
 "FROM WFPUSER_T0304 AS t  " +
 "JOIN   WFPUSER_T0301 AS a ON a.TI0106 = t.TI0106 AND a.Objid > 0 and ifnull(a.AD0520,'0')='0' left join WFPUSER_T1301 AS c ON a.ad0521 = c.Objname  and a.AB0002='False' " +
 "left JOIN   WFPCODE_TD0502 AS b ON a.TD0502 = b.Objname  left join WFPUSER_T0107 f1 on b.[Objname]=f1.AD0506 and f1.ec0139=@DDW left join WFPUSER_T0316 f2 on t.[TC0013]=f2.[tc0013] and f2.ad0502=@AD0502 " +
-"left join WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and trim(d.AC0016) like '%' || @AC0016 || '%' " +
+"left join WFPUSER_T0310 AS d on t.TC0013=d.TC0013 and trim(d.AC0016)=@AC0016 " +
 "join tempdbTXM txm on txm.条形码=LOWER(t.AC2037)  where f1.objid is null  " +
 "union all  " +
 "SELECT c.Objjc AS 产品分类,b.Objjc AS 品牌,a.AC0011 产品编号,t.TC0013 AS 产品明细编号,  " +
