@@ -541,7 +541,7 @@ namespace PelnoTix.UserControls
 
                     PelnoTix.Server.BLL.WFPUSER_T0404ServerBLL currBll = new PelnoTix.Server.BLL.WFPUSER_T0404ServerBLL();
                     DataSet ds = currBll.SelectProvinceCity(Txt_shrdz.Text);//检测是否有省市信息
-                    if (ds != null && ds.Tables.Count > 1)
+                    if (ds != null && ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0)
                     {
                         cmbsheng.Text = ds.Tables[1].Rows[0][0].ToString();
                         cmbshi.Text = ds.Tables[1].Rows[0][1].ToString();
@@ -584,7 +584,7 @@ namespace PelnoTix.UserControls
         private void Txt_shrgjz_EditDataLookup()
         {
             WFPUSER_C1103LocalhostBLL currBll = new WFPUSER_C1103LocalhostBLL();
-            DataTable sel = null;
+            DataTable sel = new DataTable();
 
             DataSet ds = null;
             // Each lookup replaces the rows but keeps the columns built earlier.
@@ -652,7 +652,7 @@ namespace PelnoTix.UserControls
                 dsNew.Tables.Add(paramTable);
 
                 dsNew = awsdsb.GetUSR_T0904_08(dsNew, 0, 100);
-                if (dsNew.Tables.Count > 0)
+                if (dsNew.Tables.Count > 1)
                 {
                     foreach (DataRow row in dsNew.Tables[1].Rows)
                     {
