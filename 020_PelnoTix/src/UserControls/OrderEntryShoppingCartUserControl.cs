@@ -156,9 +156,10 @@ namespace PelnoTix.UserControls
                     int count = this.gvShoppingCar.RowCount;
                     for (int i = 0; i < count; i++)
                     {
-                        // RowIndex is applied only on the next ReferenceGridView. The number
-                        // passed below is read from the row focused at this moment.
-                        RowIndex = i + 1;
+                        // Row i is focused and remembered first, so the number passed below is
+                        // read from that row.
+                        RowIndex = i;
+                        this.gvShoppingCar.FocusedRowHandle = i;
                         if (UpdProduct != null)
                         {
                             UpdProduct();
