@@ -164,11 +164,13 @@ namespace PelnoTix.View
                     string barcode = gv.GetRowCellDisplayText(i, gv.Columns["产品明细编号"]).ToString();
                     if (modelt0404.T0408[barcode] != null)
                     {
-                        // Both flags are raised before each write so the next CellValueChanged in
-                        // each grid returns at once; this write only restores a quantity already
+                        // The flag of the grid being written is raised before each write so its
+                        // next CellValueChanged returns at once; this write only restores a quantity already
                         // in the order and must not add the line again.
-                        flagg = true;
-                        flagtz = true;
+                        if (gv == gridView1)
+                            flagg = true;
+                        else
+                            flagtz = true;
                         // Quantities already in the order are looked up by 产品明细编号, the same key
                         // used when lines are added or removed, so this column must stay in the
                         // grid even though it is hidden.
@@ -408,7 +410,7 @@ namespace PelnoTix.View
 
         /// <summary>
         /// Reads the first row only. When the table has rows, a key is present only if its column
-        /// exists and its value is non-empty. Callers index 库存数量, 成本价 and 销售价 directly. With a null
+        /// exists, and an empty value is stored as "0". Callers index 库存数量, 成本价 and 销售价 directly. With a null
         /// or empty table, all three keys are "0".
         /// </summary>
         private Dictionary<string, string> GetProductKeyValue(DataTable dt)
@@ -416,12 +418,12 @@ namespace PelnoTix.View
             Dictionary<string, string> List = new Dictionary<string, string>();
             if (dt != null && dt.Rows.Count > 0)
             {
-                if (dt.Columns.Contains("库存数量") && !string.IsNullOrEmpty(dt.Rows[0]["库存数量"].ToString()))
-                    List.Add("库存数量", dt.Rows[0]["库存数量"].ToString());
-                if (dt.Columns.Contains("成本价") && !string.IsNullOrEmpty(dt.Rows[0]["成本价"].ToString()))
-                    List.Add("成本价", dt.Rows[0]["成本价"].ToString());
-                if (dt.Columns.Contains("销售价") && !string.IsNullOrEmpty(dt.Rows[0]["销售价"].ToString()))
-                    List.Add("销售价", dt.Rows[0]["销售价"].ToString());
+                if (dt.Columns.Contains("库存数量"))
+                    List.Add("库存数量", string.IsNullOrEmpty(dt.Rows[0]["库存数量"].ToString()) ? "0" : dt.Rows[0]["库存数量"].ToString());
+                if (dt.Columns.Contains("成本价"))
+                    List.Add("成本价", string.IsNullOrEmpty(dt.Rows[0]["成本价"].ToString()) ? "0" : dt.Rows[0]["成本价"].ToString());
+                if (dt.Columns.Contains("销售价"))
+                    List.Add("销售价", string.IsNullOrEmpty(dt.Rows[0]["销售价"].ToString()) ? "0" : dt.Rows[0]["销售价"].ToString());
             }
             else
             {
@@ -784,18 +786,18 @@ namespace PelnoTix.View
                 model.TC0069 = model.TM0030.ToString();
                 string tmpstr = "0";
                 // Blank weight, packing fee and gross-weight ratio default to 0 before conversion.
-                if (gridView1.GetFocusedRowCellValue("重量") != null && !gridView1.GetFocusedRowCellValue("重量").Equals(""))
+                if (gridView1.GetFocusedRowCellValue("重量") != null && !gridView1.GetFocusedRowCellValue("重量").ToString().Equals(""))
                     tmpstr = gridView1.GetFocusedRowCellValue("重量").ToString();
                 model.AD0001 = Convert.ToDecimal(tmpstr);
                 model.AC0534 = gridView1.GetFocusedRowCellValue("产品图片").ToString();
                 model.AB0002 = (gridView1.GetFocusedRowCellValue("是否包装").ToString() == "是" ? true : false);
 
                 tmpstr = "0";
-                if (gridView1.GetFocusedRowCellValue("包装费") != null && !gridView1.GetFocusedRowCellValue("包装费").Equals(""))
+                if (gridView1.GetFocusedRowCellValue("包装费") != null && !gridView1.GetFocusedRowCellValue("包装费").ToString().Equals(""))
                     tmpstr = gridView1.GetFocusedRowCellValue("包装费").ToString();
                 model.AM0008 = Convert.ToDecimal(tmpstr);
                 tmpstr = "0";
-                if (gridView1.GetFocusedRowCellValue("毛重比例") != null && !gridView1.GetFocusedRowCellValue("毛重比例").Equals(""))
+                if (gridView1.GetFocusedRowCellValue("毛重比例") != null && !gridView1.GetFocusedRowCellValue("毛重比例").ToString().Equals(""))
                     tmpstr = gridView1.GetFocusedRowCellValue("毛重比例").ToString();
                 model.AM0009 = Convert.ToDecimal(tmpstr);
 
@@ -827,11 +829,11 @@ namespace PelnoTix.View
                         if (bFukucun)
                         {
                             tmpstr = infoList["成本价"].ToString();
-                            // A price that is not all ASCII digits becomes 0, so "12" gives 12 and
-                            // "12.50" gives 0.
-                            model.AM0025 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr)) ? 0 : decimal.Parse(tmpstr);
+                            // A price that is not all ASCII digits, apart from its decimal point,
+                            // becomes 0, so "12" gives 12 and "12.50" gives 12.50.
+                            model.AM0025 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr.Replace(".", ""))) ? 0 : decimal.Parse(tmpstr);
                             tmpstr = infoList["销售价"].ToString();
-                            model.AM0040 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr)) ? 0 : decimal.Parse(tmpstr);
+                            model.AM0040 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr.Replace(".", ""))) ? 0 : decimal.Parse(tmpstr);
                             modelt0404.T0408.Add(model, 0);
                             // The message reads the quantity back from the order, keyed by 产品明细编号,
                             // so it shows what the order holds after Add.
@@ -849,9 +851,9 @@ namespace PelnoTix.View
                     else
                     {
                         tmpstr = infoList["成本价"].ToString();
-                        model.AM0025 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr)) ? 0 : decimal.Parse(tmpstr);
+                        model.AM0025 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr.Replace(".", ""))) ? 0 : decimal.Parse(tmpstr);
                         tmpstr = infoList["销售价"].ToString();
-                        model.AM0040 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr)) ? 0 : decimal.Parse(tmpstr);
+                        model.AM0040 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr.Replace(".", ""))) ? 0 : decimal.Parse(tmpstr);
                         modelt0404.T0408.Add(model, 0);
                         Txt_CpMsg.Text = "已添加产品：" + model.EC0155 + ",已加数量" + modelt0404.T0408[model.TC0013].EI0734.ToString();
                         if (this.UpdateShop != null)
@@ -865,9 +867,9 @@ namespace PelnoTix.View
                     if (bFukucun)
                     {
                         tmpstr = infoList["成本价"].ToString();
-                        model.AM0025 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr)) ? 0 : decimal.Parse(tmpstr);
+                        model.AM0025 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr.Replace(".", ""))) ? 0 : decimal.Parse(tmpstr);
                         tmpstr = infoList["销售价"].ToString();
-                        model.AM0040 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr)) ? 0 : decimal.Parse(tmpstr);
+                        model.AM0040 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr.Replace(".", ""))) ? 0 : decimal.Parse(tmpstr);
                         modelt0404.T0408.Add(model, 0);
                         Txt_CpMsg.Text = "已添加产品：" + model.EC0155 + ",已加数量" + modelt0404.T0408[model.TC0013].EI0734.ToString();
                         if (this.UpdateShop != null)
@@ -977,8 +979,12 @@ namespace PelnoTix.View
                 model.AD0001 = Convert.ToDecimal(tmpstr);
                 model.AC0534 = gridView2.GetFocusedRowCellValue("产品图片").ToString();
                 model.AB0002 = (gridView2.GetFocusedRowCellValue("是否包装").ToString() == "是" ? true : false);
-                model.AM0008 = Convert.ToDecimal(gridView2.GetFocusedRowCellValue("包装费"));
-                model.AM0009 = Convert.ToDecimal(gridView2.GetFocusedRowCellValue("毛重比例"));
+                tmpstr = Convert.ToString(gridView2.GetFocusedRowCellValue("包装费"));
+                if (String.IsNullOrEmpty(tmpstr)) tmpstr = "0";
+                model.AM0008 = Convert.ToDecimal(tmpstr);
+                tmpstr = Convert.ToString(gridView2.GetFocusedRowCellValue("毛重比例"));
+                if (String.IsNullOrEmpty(tmpstr)) tmpstr = "0";
+                model.AM0009 = Convert.ToDecimal(tmpstr);
                 Dictionary<string, string> colValueList = GetTZProductInfos(barcode);
                 model.TC0149 = colValueList["TC0149"].ToString();
                 model.TC0150 = colValueList["TC0150"].ToString();
@@ -996,9 +1002,9 @@ namespace PelnoTix.View
                 model.AI0030 = string.Format("{0:F0}", sl1);
 
                 tmpstr = infoList["成本价"].ToString();
-                model.AM0025 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr)) ? 0 : decimal.Parse(tmpstr);
+                model.AM0025 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr.Replace(".", ""))) ? 0 : decimal.Parse(tmpstr);
                 tmpstr = infoList["销售价"].ToString();
-                model.AM0040 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr)) ? 0 : decimal.Parse(tmpstr);
+                model.AM0040 = (!string.IsNullOrEmpty(tmpstr) && !IsNumeric(tmpstr.Replace(".", ""))) ? 0 : decimal.Parse(tmpstr);
                 // Unlike the product handler, a bundle line is added here without a second stock
                 // check once the first check has passed.
                 modelt0404.T0408.Add(model, 0);
