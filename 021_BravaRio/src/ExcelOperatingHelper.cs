@@ -164,10 +164,10 @@ namespace BravaRio
                 // sheet row. Blank cells stay DBNull.
                 if (row != null)
                 {
-                    for (int j1 = row.FirstCellNum; j1 < cellCount; j1++)
+                    for (int j1 = j; j1 < cellCount; j1++)
                     {
                         if (row.GetCell(j1) != null)
-                            dataRow[j1] = row.GetCell(j1).ToString();
+                            dataRow[j1 - j] = row.GetCell(j1).ToString();
                     }
                 }
                 data.Rows.Add(dataRow);
@@ -231,7 +231,8 @@ namespace BravaRio
             saveFileDialog1.FileName = strNewFileName + ".xls";
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                Microsoft.Office.Interop.Excel.Application app = new Microsoft.Office.Interop.Excel.Application();
+                Microsoft.Office.Interop.Excel.Application app = null;
+                try { app = new Microsoft.Office.Interop.Excel.Application(); } catch (COMException) { }
                 if (app == null)
                 {
                     System.Windows.Forms.MessageBox.Show("导出表格失败，请检查电脑是否已安装Excel。", "提示");
