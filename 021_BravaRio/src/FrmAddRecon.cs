@@ -173,13 +173,13 @@ namespace BravaRio
                 clientName = "零售买家";
             }
 
-            string clientKd = cmdDilivery.SelectedValue.ToString(); //快递公司
-            string clientDp = cmbShopList.SelectedValue.ToString(); //店铺
+            string clientKd = Convert.ToString(cmdDilivery.SelectedValue); //快递公司
+            string clientDp = Convert.ToString(cmbShopList.SelectedValue); //店铺
             string clientID = txtClientid.Text; //买家ID
-            string clearForm = cmbClearForm.SelectedValue.ToString(); //结算方式
-            string bank = cmbBank.SelectedValue.ToString(); //银行账户
-            string storageName = cmbStorage.SelectedValue.ToString(); //仓库
-            string distributionName = cmbDistributor.SelectedValue.ToString(); //分销商
+            string clearForm = Convert.ToString(cmbClearForm.SelectedValue); //结算方式
+            string bank = Convert.ToString(cmbBank.SelectedValue); //银行账户
+            string storageName = Convert.ToString(cmbStorage.SelectedValue); //仓库
+            string distributionName = Convert.ToString(cmbDistributor.SelectedValue); //分销商
             string reconM = txtReconM.Text;  //收款金额
             string memo = txtMemo.Text;  //备注
 
