@@ -175,7 +175,7 @@ namespace BravaRio
                     if (dgv.GetRowCellValue(i, dgv.Columns[j]) != null)
                         dr[j] = dgv.GetRowCellValue(i, dgv.Columns[j]);
                     else
-                        dr[j] = "";
+                        dr[j] = (dt.Columns[j].DataType == typeof(string) || dt.Columns[j].DataType == typeof(object)) ? (object)"" : DBNull.Value;
 
                     // The selection column is overwritten with the requested state whatever the
                     // grid held. This is what makes the copy an all-selected or all-cleared table.
