@@ -555,15 +555,15 @@ namespace BravaRio
             }
             if (FrmType == "平台订单")
             {
-                if (this.cmbImportType.SelectedValue.ToString() == "支付宝")
+                if (this.ImportType == "支付宝")
                 {
                     dt = mydt2;
                 }
-                else if (this.cmbImportType.SelectedValue.ToString() == "支付宝退款单")
+                else if (this.ImportType == "支付宝退款单")
                 {
                     dt = mydt22;
                 }
-                else if (this.cmbImportType.SelectedValue.ToString() == "财付通")
+                else if (this.ImportType == "财付通")
                 {
                     dt = mydt3;
                 }
