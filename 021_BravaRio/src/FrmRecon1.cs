@@ -310,7 +310,7 @@ namespace BravaRio
             if (string.IsNullOrEmpty(baseServer.Err))
             {
 
-                if (ds.Tables.Count > 0)
+                if (ds.Tables.Count > 1)
                 {
                     gcGatheringList.DataSource = ds.Tables[1].Copy();
                     if (ds.Tables[1].Rows.Count > 0)
