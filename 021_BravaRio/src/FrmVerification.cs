@@ -194,7 +194,7 @@ namespace BravaRio
 
             if (string.IsNullOrEmpty(I0803DAL.Err))
             {
-                if (dsVer.Tables.Count > 0)
+                if (dsVer.Tables.Count > 1)
                 {
                     // The record list is read from the second table of the result. Copy detaches
                     // the grid from the returned set.
@@ -244,7 +244,7 @@ namespace BravaRio
                     dsDet = I0803DAL.SelectDetail(gvVerificationList.GetRowCellValue(Rowcount, "收款单号").ToString(), gvVerificationList.GetRowCellValue(Rowcount, "应收单号").ToString());
                     if (string.IsNullOrEmpty(I0803DAL.Err))
                     {
-                        if (dsDet.Tables.Count > 1)
+                        if (dsDet.Tables.Count > 2)
                         {
                             // The second table holds payments and feeds the payment tab.
                             gcVoucherList.DataSource = dsDet.Tables[2].Copy();
