@@ -400,7 +400,7 @@ namespace TALVENO.Controls
             }
             set
             {
-                DataRow[] rows = _datasource.Select("objname='" + (value ?? "").Replace("'", "''") + "'");
+                DataRow[] rows = _datasource.Columns.Contains("objname") ? _datasource.Select("objname='" + (value ?? "").Replace("'", "''") + "'") : new DataRow[0];
                 if (rows.Length > 0 && _datasource.Columns.Contains("objjc") == true)
                 {
                     this.m_ComboBox.Text = rows[0]["objjc"].ToString();
@@ -456,7 +456,7 @@ namespace TALVENO.Controls
             set
             {
                 this.m_TreeView.SelectedNode = value;
-                if (value != null) Text = value.Text;
+                if (value != null) Text = value.Name;
             }
         }
         /// <summary>
