@@ -52,7 +52,7 @@ namespace TALVENO.Localhost.BLL.Helper
                 if (xmlE.Name.Equals(StringName))
                 {
                     //删除根节点中的特定节点
-                    node.SelectSingleNode("打印模板打印机设置").RemoveChild(xmlE);
+                    node.SelectSingleNode("信息").RemoveChild(xmlE);
                     break;
                 }
             }
