@@ -193,14 +193,14 @@ namespace TALVENO.ModelAid
 
         /// <summary>
         /// Only the list is copied. The items are the same instances, so editing an item in the
-        /// copy also changes the original. Add runs with type 0, so the order is reversed.
+        /// copy also changes the original. Each item is appended, so the order is kept.
         /// </summary>
         public WFPUSER_T0408CollectionModelAid Copy()
         {
             WFPUSER_T0408CollectionModelAid newT0408Collection = new WFPUSER_T0408CollectionModelAid();
             foreach (WFPUSER_T0408Model t0408 in List)
             {
-                newT0408Collection.Add(t0408);
+                newT0408Collection.Insert(newT0408Collection.Count, t0408);
             }
             return newT0408Collection;
         }
