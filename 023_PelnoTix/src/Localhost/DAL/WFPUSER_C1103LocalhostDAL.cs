@@ -139,7 +139,7 @@ namespace PelnoTix.Localhost.DAL
                 sb.AppendLine(" join WFPUSER_C0102 d on LOWER(d.账号)=@loginUser and replace(','||a.客户类别||',',','||d.分类编号||',',',')<>','||a.客户类别||',' ");
                 sb.AppendLine(" left join WFPUSER_C0110 b  on a.客户等级=b.objname ");
                 sb.AppendLine(string.Format(" order by objid desc  Limit {0} offset 0", Number));
-                parameters = new SQLiteParameter[] { new SQLiteParameter("@loginUser", LoginUser) };
+                parameters = new SQLiteParameter[] { new SQLiteParameter("@loginUser", LoginUser.ToLower()) };
             }
             else
             {
