@@ -141,12 +141,13 @@ namespace PelnoTix.Localhost.DAL
                 new SQLiteParameter("@TI0110",modelt0404.TI0110)
                 
             };
-                // Any failure is swallowed here, so the caller cannot tell whether the header row
-                // was written; the order number on the model has already been changed either way.
+                // Any failure is kept in err for the caller; the order number on the model has
+                // already been changed either way.
                 ExecuteNonQuery(mysql, parms);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                err = ex.ToString();
             }
         }
 
