@@ -33,9 +33,9 @@ namespace PelnoTix.Localhost.DAL
         {
             DataSet reDs = new DataSet();
             DataTable myDT1 = new DataTable();
-            // Joining the line table to itself on product code pairs each line with every line of
-            // that product in any order, so one product can give several rows.
-            string sql1 = "SELECT  a.AC0018 [订单编号],a.EC0155 [产品名称],a.AC0013 as [产品明细编号], a.EC0123 [规格],a.TM0030 [单价],a.EI0734 [数量],a.AC2037 [条形码],c.EI0734*c.TM0030 as [小计] FROM WFPUSER_T0408 a LEFT JOIN WFPUSER_T0304 b ON a.TC0013=b.TC0013 left join WFPUSER_T0408 c  on a.TC0013=c.TC0013 where a.AC0018=@AC0018";
+            // Joining the line table to itself on product code pairs each line with the lines of
+            // that product in the same order; the subtotal is taken from the line itself.
+            string sql1 = "SELECT  a.AC0018 [订单编号],a.EC0155 [产品名称],a.AC0013 as [产品明细编号], a.EC0123 [规格],a.TM0030 [单价],a.EI0734 [数量],a.AC2037 [条形码],a.EI0734*a.TM0030 as [小计] FROM WFPUSER_T0408 a LEFT JOIN WFPUSER_T0304 b ON a.TC0013=b.TC0013 left join WFPUSER_T0408 c  on a.TC0013=c.TC0013 and a.AC0018=c.AC0018 where a.AC0018=@AC0018";
             SQLiteParameter[] parms1 = {
                 new SQLiteParameter("@AC0018", ac0018)
             };
