@@ -110,7 +110,6 @@ namespace PelnoTix
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                return;
 
             }
 
@@ -129,7 +128,6 @@ namespace PelnoTix
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                return;
             }
             Txt_shrpswl.Items.Insert(0, "");
             // Contains is case-sensitive here, unlike the lowered salesperson checks elsewhere.
@@ -193,6 +191,11 @@ namespace PelnoTix
                     Dispose();
                     return;
                 }
+                modelt0404 = t0404BLL.GetLatestT0404(ZendazoPublic.loginuser);
+                modelt0404.EC0139 = loginuser; //客户配送单位
+                modelt0404.TC0011 = ZendazoPublic.loginuser; //订单录入员
+                modelt0404.AC0016 = _posModel.AC0016;
+                posShoppingCar1.InitializeLoad(modelt0404);
             }
             // Runs on both the normal path and the recovery path, so the negative-stock setting is
             // read whenever the constructor gets this far.
@@ -574,7 +577,7 @@ namespace PelnoTix
                                     model.TM0030 = Convert.ToDecimal(dt.Rows[0]["等级价格"]);//折后金额
                                     model.TM0037 = 0;//折后单元
                                     string nn = "0";
-                                    if (dt.Rows[0]["重量"] != null && !dt.Rows[0]["重量"].Equals(""))
+                                    if (dt.Rows[0]["重量"] != null && !dt.Rows[0]["重量"].ToString().Equals(""))
                                         nn = dt.Rows[0]["重量"].ToString();
                                     model.AD0001 = Convert.ToDecimal(nn);//重量
                                     Dictionary<string, string> mydic = GetProductInfo(model.AC2037); model.AI0030 = mydic["库存数量"];
@@ -1240,7 +1243,7 @@ namespace PelnoTix
                                         // conversion. The packaging fee and gross-weight ratio
                                         // below follow the same rule.
                                         string nn = "0";
-                                        if (dt.Rows[0]["重量"] != null && !dt.Rows[0]["重量"].Equals(""))
+                                        if (dt.Rows[0]["重量"] != null && !dt.Rows[0]["重量"].ToString().Equals(""))
                                             nn = dt.Rows[0]["重量"].ToString();
                                         model.AD0001 = Convert.ToDecimal(nn);//重量
                                         #region 处理库存价格
@@ -1251,11 +1254,11 @@ namespace PelnoTix
                                         model.AC0534 = dt.Rows[0]["产品图片"].ToString();//产品图片
                                         model.AB0002 = dt.Rows[0]["是否包装"].ToString() == "是" ? true : false;//是否包装
                                         nn = "0";
-                                        if (dt.Rows[0]["包装费"] != null && !dt.Rows[0]["包装费"].Equals(""))
+                                        if (dt.Rows[0]["包装费"] != null && !dt.Rows[0]["包装费"].ToString().Equals(""))
                                             nn = dt.Rows[0]["包装费"].ToString();
                                         model.AM0008 = Convert.ToDecimal(nn);//包装费
                                         nn = "0";
-                                        if (dt.Rows[0]["毛重比例"] != null && !dt.Rows[0]["毛重比例"].Equals(""))
+                                        if (dt.Rows[0]["毛重比例"] != null && !dt.Rows[0]["毛重比例"].ToString().Equals(""))
                                             nn = dt.Rows[0]["毛重比例"].ToString();
                                         model.AM0009 = Convert.ToDecimal(nn);//毛重比例
                                         if (model.AI0030.Length > 0 && model.AI0030 != null)
