@@ -93,7 +93,7 @@ namespace PelnoTix.View
             {
                 keyValue = e.KeyCode.ToString();
             }
-            else if ((Control.ModifierKeys & Keys.Control) == 0 && (Control.ModifierKeys & Keys.Alt) == 0)
+            else if ((Control.ModifierKeys & Keys.Control) != 0 && (Control.ModifierKeys & Keys.Alt) != 0)
             {
                 keyValue = "Ctrl+Alt+" + e.KeyCode;
                 faceValue = Convert.ToInt32(Keys.Control | Keys.Alt | e.KeyCode);
