@@ -33,7 +33,13 @@ namespace PelnoTix.View
             grid.KeyWord =this.txtAc0018.Text.Trim();
             grid.FromTime = this.dateFrom.Value.ToString();
             grid.ToTime = this.dateTo.Value.ToString();
-            grid.PageSize = int.Parse(this.txtPageSize.Text.Trim());
+            int pageSize;
+            if (!int.TryParse(this.txtPageSize.Text.Trim(), out pageSize))
+            {
+                MessageBox.Show("请输入正确的每页条数。", "提示");
+                return;
+            }
+            grid.PageSize = pageSize;
             grid.DelegateSelectOrders = ss.SelectPrintOrdersWT_USR_T0906_01;
             grid.PrepareData();
         }
