@@ -441,6 +441,14 @@ namespace PelnoTix
                         t0404.DeleteLocalOrderByAC0018(modelt0404.AC0018);
                         modelt0404.refresh();
                     }
+                    else
+                    {
+                        MessageBox.Show("订单生成失败！" + t0408.Err, "提示");
+                    }
+                }
+                else
+                {
+                    MessageBox.Show("订单生成失败！" + t0404.Err, "提示");
                 }
             }
             catch (Exception ex)
@@ -767,7 +775,7 @@ namespace PelnoTix
             {
                 case "预付款":
                     dr["支付方式"] = "cash";
-                    dr["金额"] = txtYfk.Text;
+                    dr["金额"] = (decimal.Parse(txtYfk.Text.Trim()) - decimal.Parse(txtZL.Text.Trim())).ToString();
                     break;
                 case "现金":
                     dr["支付方式"] = "xianjin";
