@@ -239,7 +239,7 @@ namespace QualeNo
                 webRequest.Method = "POST";
                 webRequest.KeepAlive = false;
                 webRequest.ProtocolVersion = HttpVersion.Version10;
-                webRequest.Timeout = 1;
+                webRequest.Timeout = 100000;
                 webRequest.ContentType = "application/x-www-form-urlencoded";
                 webRequest.ContentLength = byteArray.Length;
                 Stream newStream = webRequest.GetRequestStream();
