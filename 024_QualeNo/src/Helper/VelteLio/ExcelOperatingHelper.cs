@@ -129,10 +129,10 @@ namespace QualeNo.Helper.VelteLio
                 DataRow dataRow = dt.NewRow();
                 if (row != null)
                 {
-                    for (int j = row.FirstCellNum; j < cellCount; j++)
+                    for (int j = Math.Max(row.FirstCellNum, headerRow.FirstCellNum); j < cellCount; j++)
                     {
                         if (row.GetCell(j) != null)
-                            dataRow[j] = row.GetCell(j).ToString();
+                            dataRow[j - headerRow.FirstCellNum] = row.GetCell(j).ToString();
                     }
                 }
                 dt.Rows.Add(dataRow);
