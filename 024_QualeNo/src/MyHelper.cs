@@ -472,7 +472,7 @@ namespace QualeNo
                 {
                     // Fills in this row's values, e.g. "shop='A' and sku='X1'". Values are
                     // inserted as text inside quotes.
-                    strString = strString.Replace("#" + strZu[j] + "#", dt.Rows[i][strZu[j]].ToString());
+                    strString = strString.Replace("#" + strZu[j] + "#", dt.Rows[i][strZu[j]].ToString().Replace("'", "''"));
                 }
 
                 // If the result already holds this key, the group was merged when its first row
@@ -524,9 +524,13 @@ namespace QualeNo
                                     // Columns in d keep the first row's value only while every row
                                     // agrees. One difference leaves an empty string, which is why
                                     // they were made strings above.
-                                    if (j > 0)
+                                    if (j == 0)
                                     {
-                                        if (!nrow[k].Equals(currentRows[j][k]))
+                                        nrow[k] = currentRows[0][k].ToString();
+                                    }
+                                    else
+                                    {
+                                        if (!nrow[k].ToString().Equals(currentRows[j][k].ToString()))
                                         {
                                             nrow[k] = "";
                                         }
