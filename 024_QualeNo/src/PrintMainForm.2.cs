@@ -528,8 +528,13 @@ namespace QualeNo
                     dsData = t0404.SelectDataByObjname("WT_USR_T0934_53", dsCodeMapping, "1", "");
                     strInfo = t0404.Err;
                 }
-                // This assumes dsData has a table at index 1. If the server call failed and
-                // returned fewer tables, this throws before strInfo is checked.
+                if (strInfo != "")
+                {
+                    MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
+                    MessageBox.Show("加载订单打印列表时发生错误!" + strInfo, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+                // This assumes dsData has a table at index 1.
                 DataTable dt = dsData.Tables[1];
                 DataTable dtFilter = dt.Clone();
                 String infoMessage = "";
@@ -539,11 +544,6 @@ namespace QualeNo
                 // intIsPrint is added to dtPrint after the server check. Calling this method twice
                 // with the same table would throw a duplicate-column error.
                 dtPrint.Columns.Add(new DataColumn("intIsPrint", Type.GetType("System.Int32")));
-                if (strInfo != "")
-                {
-                    MessageBox.Show("加载订单打印列表时发生错误!" + strInfo, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return;
-                }
                 MyHelper.ShowOrHideLoadPanelStatus(true, this, "预览中", "正在初始化，准备打印，请稍候...");
 
                 Application.DoEvents();
@@ -589,9 +589,9 @@ namespace QualeNo
                         foreach (DataRow drPrint in dsData.Tables[0].Rows)
                         {
                             string strOrderNo = drPrint["订单编号"].ToString();
-                            // Order numbers are placed directly inside the filter string, so a
-                            // number containing a quote breaks the Select expression.
-                            dr = (DataRow[])dsData.Tables[1].Select("订单编号='" + strOrderNo + "'").Clone();
+                            // Single quotes are doubled so an order number containing ' cannot
+                            // break the Select expression.
+                            dr = (DataRow[])dsData.Tables[1].Select("订单编号='" + strOrderNo.Replace("'", "''") + "'").Clone();
                             for (int j = 0; j < dr.Length; j++)
                             {
                                 dtItem.Rows.Add(dr[j].ItemArray);
@@ -617,7 +617,8 @@ namespace QualeNo
                     }
                     // Template codes that start with an ASCII digit (char values 48–57) get the
                     // key "EDB_" plus the express name. Any other code gets the key express name +
-                    // "_" + code. In both cases "(" becomes "_" and ")" is dropped. For example,
+                    // "_" + code, with "EDB_" in front when the express name starts with a digit, as
+                    // 模板设置 saves it. In both cases "(" becomes "_" and ")" is dropped. For example,
                     // code "Tpl1" with express "A(B)" gives the key "A_B_Tpl1". This key must
                     // match the key the printer setting was saved under in strXml.
                     if (strTemplateName[0] > 47 && strTemplateName[0] < 58)
@@ -625,7 +626,13 @@ namespace QualeNo
                         strTemplateName = "EDB_" + UCQuery.GetExpressName().Trim().Replace("(", "_").Replace(")", "");
                     }
                     else
+                    {
                         strTemplateName = UCQuery.GetExpressName().Trim().Replace("(", "_").Replace(")", "") + "_" + strTemplateName;
+                        if (strTemplateName[0] > 47 && strTemplateName[0] < 58)
+                        {
+                            strTemplateName = "EDB_" + strTemplateName;
+                        }
+                    }
 
                     string strname2 = m_Xml.G_GetXml(strXml, "打印模板打印机设置", strTemplateName, "");
                     // A printer is required only for direct printing. Preview can go ahead without
@@ -680,11 +687,13 @@ namespace QualeNo
                 }
                 else
                 {
+                    MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
                     MessageBox.Show("查询结果为空", "提示");
                 }
             }
             catch (Exception exp)
             {
+                MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
                 MessageBox.Show("执行打印快递单方法异常：" + exp.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
@@ -773,7 +782,7 @@ namespace QualeNo
                 // not be null here.
                 foreach (DataRow drSelectRow in SelectOrderList.Rows) //获取订单占用的记录
                 {
-                    drNew = dFilter.Select("订单编号='" + drSelectRow["订单编号"] + "'");
+                    drNew = dFilter.Select("订单编号='" + drSelectRow["订单编号"].ToString().Replace("'", "''") + "'");
                     foreach (DataRow dr in drNew)
                         dtContainsOrderList.Rows.Add(dr.ItemArray);
                 }
