@@ -390,15 +390,17 @@ namespace QualeNo
             }
             else
             {
-                // Marking happens only after every selected row passes and the user confirms; the
-                // server call's error is not read, so success is reported to the caller whenever
-                // the user agrees.
+                // Marking happens only after every selected row passes and the user confirms; on a
+                // server error (MarkPrint shows it) false is returned, so success is reported only
+                // when the server call succeeds.
                 if (MessageBox.Show("是否标记打印？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.No)
                 {
                     return false;
                 }
                 QualeNo.Server.BLL.WFPUSER_T0404ServerBLL b = new QualeNo.Server.BLL.WFPUSER_T0404ServerBLL();
                 b.MarkPrint(dtRes, worktablename);
+                if (b.Err != "")
+                    return false;
                 return true;
             }
         }
@@ -634,7 +636,10 @@ namespace QualeNo
                 }
 
                 if (!err.Equals(""))
+                {
+                    MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
                     return "加载订单打印列表时发生错误!\r\n" + err;
+                }
 
                 DataTable dtTemp = dsPrint.Tables[1];
                 DataTable NewDt = dtTemp.Clone();
@@ -716,6 +721,7 @@ namespace QualeNo
                 string templatePath = Config.GetConfigPath() + strExpressTemplate + ".repx";
                 if (!File.Exists(templatePath))
                 {
+                    MyHelper.ShowOrHideLoadPanelStatus(false, this, "", "");
                     return "发货单模板[" + barEditItem1.EditValue.ToString() + "]没有下载打印模板，请在模板设置中下载后再操作。";
                 }
                 DevExpress.XtraReports.UI.XtraReport printDocument_pre = new DevExpress.XtraReports.UI.XtraReport();
