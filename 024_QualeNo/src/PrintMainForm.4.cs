@@ -28,8 +28,8 @@ namespace QualeNo
         /// Validates the ticked rows of grdwList before delivery notes print. Returns "" when every
         /// ticked row passes, otherwise a message naming the first failing order, and intRow holds
         /// that row. Passing rows are appended to dtRef; on a failure, rows before it stay
-        /// appended. Exceptions are shown in a box, and whatever strMsg held so far is still
-        /// returned.
+        /// appended. Exceptions are shown in a box, and their message is returned so the caller
+        /// does not print.
         /// </summary>
         private string CheckSelectOrderValid_fh(ref DataTable dtRef, ref int intRow, ref string id, ref DataTable SelectDataTableList)
         {
@@ -170,6 +170,7 @@ namespace QualeNo
             catch (Exception ex)
             {
                 MessageBox.Show("订单是否符合打印条件 异常:" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                strMsg = "订单是否符合打印条件 异常:" + ex.Message;
             }
             return strMsg;
         }
@@ -270,7 +271,10 @@ namespace QualeNo
             // the row index in SelectRowsNum.
             if (e.Page.Text.Equals("产品明细"))
             {
-                SelectOrderDetail(((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "订单编号")).ToString().Trim());
+                if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "订单编号")) != null)
+                {
+                    SelectOrderDetail(((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "订单编号")).ToString().Trim());
+                }
             }
             else if (e.Page.Text.Equals("内部便签"))
             {
@@ -304,6 +308,10 @@ namespace QualeNo
             }
             else
             {
+                if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(RowFor, "订单编号")) == null)
+                {
+                    return;
+                }
                 string OrderCode = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(RowFor, "订单编号")).ToString().Trim();
                 QualeNo.Server.BLL.WFPUSER_T1486ServerBLL t1474 = new QualeNo.Server.BLL.WFPUSER_T1486ServerBLL();
                 grdPrintLogList.DataSource = t1474.SelectPrintLog(OrderCode);
@@ -342,9 +350,9 @@ namespace QualeNo
         {
             if (this.InvokeRequired)
             {
-                // Set from the pool thread before the UI-thread pass, so the wait text appears
+                // Posted to the UI thread ahead of the summary pass, so the wait text appears
                 // while the summary query runs.
-                lblSummarySheet.Text = "正在生成汇总单，请稍候...";
+                BeginInvoke(new MethodInvoker(delegate { lblSummarySheet.Text = "正在生成汇总单，请稍候..."; }));
                 BeginInvoke(new LoadData(SummarySheet), new object[] { obj });
             }
             else
@@ -411,8 +419,11 @@ namespace QualeNo
         {
             if (this.InvokeRequired)
             {
-                addressSumLab.Text = "正在生成地址汇总单，请稍候...";
-                addressSumlab2.Text = "正在生成地址汇总明细单，请稍候...";
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    addressSumLab.Text = "正在生成地址汇总单，请稍候...";
+                    addressSumlab2.Text = "正在生成地址汇总明细单，请稍候...";
+                }));
                 BeginInvoke(new LoadData(addressSummary), new object[] { obj }); 
             }
             else
@@ -490,7 +501,7 @@ namespace QualeNo
         {
             if (this.InvokeRequired)
             {
-                lblSecondarySorting.Text = "正在生成二次分拣单，请稍候...";
+                BeginInvoke(new MethodInvoker(delegate { lblSecondarySorting.Text = "正在生成二次分拣单，请稍候..."; }));
                 BeginInvoke(new LoadData(SecondarySorting), new object[] { obj });
 
             }
@@ -545,12 +556,15 @@ namespace QualeNo
                         doc.Load(configPath + EdbPublic.loginuser + ".xml");
 
                         XmlNode xNode = doc.SelectSingleNode(EdbPublic.loginuser + "/" + "分拣数量");
-                        XmlNodeList nodelist = xNode.ChildNodes;
-
-
-                        foreach (XmlNode xn in nodelist)
+                        if (xNode != null)
                         {
-                            SecondaryClassNUM = xn.InnerText.ToString();
+                            XmlNodeList nodelist = xNode.ChildNodes;
+
+
+                            foreach (XmlNode xn in nodelist)
+                            {
+                                SecondaryClassNUM = xn.InnerText.ToString();
+                            }
                         }
                     }
                     #endregion
