@@ -560,9 +560,10 @@ namespace QualeNo
                             }
                         }
                         // The database write runs on a background thread, so closing the form does
-                        // not wait for it. The row values are read inside the delegate, when the
-                        // thread runs.
-                        System.Threading.Thread thead = new System.Threading.Thread(delegate() { UpdateExpressNum(grdwList.GetRowCellValue(SelectRowsNum, "订单编号").ToString().Trim(), grdwList.GetRowCellValue(SelectRowsNum, "快递单号").ToString().Trim()); });
+                        // not wait for it. The row values are read here, before the thread starts.
+                        string orderNo = grdwList.GetRowCellValue(SelectRowsNum, "订单编号").ToString().Trim();
+                        string expressNum = grdwList.GetRowCellValue(SelectRowsNum, "快递单号").ToString().Trim();
+                        System.Threading.Thread thead = new System.Threading.Thread(delegate() { UpdateExpressNum(orderNo, expressNum); });
                         thead.IsBackground = true;
                         thead.Start();
                         // Keeps the current data source so the next edit can compare against it.
