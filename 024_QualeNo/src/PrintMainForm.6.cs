@@ -241,6 +241,8 @@ namespace QualeNo
 				return;
 			}
 
+			try
+			{
 			Kapp.Visible = false;     //为了避免excel对话框从而导致程序暂时终止的问题
 			Kapp.UserControl = true; //很重要，没有这一句，excel在你看不到的地方运行。
 			// 新建工作表，并写入数据
@@ -553,11 +555,15 @@ namespace QualeNo
 				Directory.CreateDirectory(path);
 			}
 			ZENDAZOExcelPrintOperating.SaveAs(wb, surl);
+			}
+			finally
+			{
 			// Excel is closed before printing, so the saved file is reopened from disk by
 			// ExcelPrint.
 			ZENDAZOExcelPrintOperating.Kill(Kapp);      //关闭Excel进程
+			}
 			ZENDAZOExcelPrintOperating.ExcelPrint(surl, "箱单打印");
-			this.lblMsg.Text = "";
+			this.BeginInvoke(new MethodInvoker(() => this.lblMsg.Text = ""));
 
 		}
 
