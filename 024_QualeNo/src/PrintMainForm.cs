@@ -95,7 +95,7 @@ namespace QualeNo
             DataSet dsParam = ServerBLL.IsThermalPrintBtn(ZendazoPublic.GetLoginUser());
             if (string.IsNullOrEmpty(ServerBLL.Err))
             {
-                if (dsParam != null && dsParam.Tables.Count > 0 && dsParam.Tables[1].Rows.Count > 0)
+                if (dsParam != null && dsParam.Tables.Count > 1 && dsParam.Tables[1].Rows.Count > 0)
                 {
                     // The button is shown only when the first cell of the second table is exactly
                     // "1"; a server error or an empty table leaves it hidden.
