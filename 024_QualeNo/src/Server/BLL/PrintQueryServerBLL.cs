@@ -117,7 +117,7 @@ namespace QualeNo.Server.BLL
                     else if ((query.GetcboUnion().ToString() == "并且" && flag == true) ||
                         ((tempFisoc == fisoc && flag != false) && query.GetcboUnion().ToString() == "或者"))
                     {
-                        string tempStr = tempfadf.Substring(tempfadf.Length - 4, 4);
+                        string tempStr = tempfadf.Length >= 4 ? tempfadf.Substring(tempfadf.Length - 4, 4) : "";
                         if (tempStr.Trim() == "and")
                             temp += tempfadf.Substring(0, tempfadf.Length - 4) + ") and ";
                         else if (tempStr.Trim() == "or")
