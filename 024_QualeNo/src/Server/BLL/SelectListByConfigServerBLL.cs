@@ -92,11 +92,15 @@ namespace QualeNo.Server.BLL
                 // ToString is called on the raw cell value.
                 if (grdExpressList.GetRowCellValue(i, "对应打印模板").ToString() != "")
                 {
-                    // The XML key is the courier name with "EDB_" removed, then "_" and the
-                    // template number, e.g. "EDB_1号快递" with template "T01" reads "1号快递_T01". This
-                    // read key differs from the key AddorUpdateConfig writes, which keeps or adds
-                    // the prefix and replaces brackets.
-                    grdExpressList.SetRowCellValue(i, "本地打印机设置", xmloperating.G_GetXml(strXml, "打印模板打印机设置", grdExpressList.GetRowCellValue(i, "快递公司名称").ToString().Replace("EDB_", "") + "_" + grdExpressList.GetRowCellValue(i, "对应打印模板").ToString(), ""));
+                    // The XML key is built as AddorUpdateConfig writes it: brackets replaced, "EDB_"
+                    // added before a leading digit, then "_" and the template number, e.g. "1号快递"
+                    // with template "T01" reads "EDB_1号快递_T01".
+                    string key_printname = grdExpressList.GetRowCellValue(i, "快递公司名称").ToString().Replace("(", "_").Replace(")", "");
+                    if (key_printname.Length > 0 && key_printname[0] > 47 && key_printname[0] < 58)
+                    {
+                        key_printname = "EDB_" + key_printname;
+                    }
+                    grdExpressList.SetRowCellValue(i, "本地打印机设置", xmloperating.G_GetXml(strXml, "打印模板打印机设置", key_printname + "_" + grdExpressList.GetRowCellValue(i, "对应打印模板").ToString(), ""));
                 }
             }
 
