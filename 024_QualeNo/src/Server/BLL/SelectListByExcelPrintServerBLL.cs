@@ -32,7 +32,7 @@ namespace QualeNo.Server.BLL
             }
             string fileType;
             //如果office相应的COM组件已经是高版本(使用运行包后版本会变成2010),按高版本处理
-            if (MyHelper.MSOfficeVersionNO == 11)
+            if (MyHelper.MSOfficeVersionNO >= 11)
             {
                 OpenFileDialog dlg = new OpenFileDialog();
                 dlg.Filter = "电子表格文件(*.xls)|*.xls";
