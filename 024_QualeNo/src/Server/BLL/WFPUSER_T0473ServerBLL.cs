@@ -80,9 +80,10 @@ namespace QualeNo.Server.BLL
             System.Data.DataSet ds = new System.Data.DataSet();
             ds.Tables.Add(dt.Copy());
             WFPUSER_T0473ServerDAL WFPUSER_T0473DAL = new WFPUSER_T0473ServerDAL();
-            // Err is not updated here, so it still holds the result of the previous call on this
-            // instance.
+            // Err is updated here with the result of this delete.
             WFPUSER_T0473DAL.DeleteCar(ds);
+
+            this.Err = WFPUSER_T0473DAL.err;
         }
 
         /// <summary>
@@ -94,8 +95,10 @@ namespace QualeNo.Server.BLL
             System.Data.DataSet ds = new System.Data.DataSet();
             ds.Tables.Add(dt.Copy());
             WFPUSER_T0473ServerDAL WFPUSER_T0473DAL = new WFPUSER_T0473ServerDAL();
-            // As with DeleteCar, Err is not refreshed after this call.
+            // As with DeleteCar, Err is refreshed after this call.
             WFPUSER_T0473DAL.DeleteBasket(ds);
+
+            this.Err = WFPUSER_T0473DAL.err;
         }
     }
 
