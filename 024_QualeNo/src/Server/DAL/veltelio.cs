@@ -668,11 +668,13 @@ namespace QualeNo
 
             DataSet datas = sd.SelectListTemplates(ref err);
 
-            // On an error the message is shown and loading stops before the "无" placeholder is
-            // added.
+            // On an error the message is shown and loading stops after only the "无" placeholder
+            // is added and selected.
             if (!err.Equals(""))
             {
                 MyHelper.ShowMessage("错误", err, "错误");
+                this.cmbTemplateList.Items.Add("无");
+                this.cmbTemplateList.SelectedIndex = 0;
                 return;
             }
 
