@@ -690,7 +690,7 @@ namespace QualeNo
                     this.cboHandle2.Text = dr["操作2"] + "".Trim();
                     if (dr["是否挂起"] + "".Trim() == "1")
                     {
-                        this.ddlGuaQi.SelectedText = "已挂起";
+                        this.ddlGuaQi.Text = "已挂起";
                     }
                     if (dr["已打印"] + "".Trim() == "1")
                     {
@@ -736,7 +736,11 @@ namespace QualeNo
             //刷新界面显示  删除节点操作
             System.Xml.XmlDocument _XmlDocument = new System.Xml.XmlDocument();
             _XmlDocument.XmlResolver = null;
-            if (!System.IO.File.Exists(strXml)) MyHelper.ShowMessage("没有找到文件", "没有好到配置文件LocalConfig.xml文件。", "提示");
+            if (!System.IO.File.Exists(strXml))
+            {
+                MyHelper.ShowMessage("没有找到文件", "没有好到配置文件LocalConfig.xml文件。", "提示");
+                return;
+            }
             _XmlDocument.Load(strXml);
             System.Xml.XmlNode rootNode = _XmlDocument.SelectSingleNode("Root");
             System.Xml.XmlNodeList childNodeList = null;
