@@ -86,7 +86,12 @@ namespace QualeNo.View.WithFreight
         {
             AddBasket ab = new AddBasket();
             ab.StartPosition = FormStartPosition.CenterParent;
-            ab.CarID = gvCars.GetRowCellValue(SelectRowsNum, "objid").ToString();
+            object carValue = gvCars.GetRowCellValue(SelectRowsNum, "objid");
+            if (carValue == null)
+            {
+                return;
+            }
+            ab.CarID = carValue.ToString();
             // A basket belongs to a car when its TI0168 equals the car's objid, inserted unquoted
             // into the filter. For example, car objid 12 gives "TI0168=12".
             DataRow[] drs = this.DTBasket.Select("TI0168=" + ab.CarID);
@@ -258,8 +263,11 @@ namespace QualeNo.View.WithFreight
                 if (string.IsNullOrEmpty(wfpBll.Err))
                 {
                     BindCar();
-                    // The stored handle is reused against the refreshed car list.
-                    BindBasket(SelectRowsNum);
+                    // The stored handle is reused against the refreshed car list when it still holds a car.
+                    if (gvCars.GetRowCellValue(SelectRowsNum, "objid") != null)
+                    {
+                        BindBasket(SelectRowsNum);
+                    }
                 }
             }
             else
