@@ -343,6 +343,7 @@ namespace bririTra.BLL
                     if (objs[1] == null)
                     {
                         objs[1] = "";
+                        checkErr = "";
                     }
                     else
                         checkErr = objs[1].ToString();
@@ -421,6 +422,7 @@ namespace bririTra.BLL
                     if (objs[1] == null)
                     {
                         objs[1] = "";
+                        checkErr = "";
                     }
                     else
                         checkErr = objs[1].ToString();
@@ -492,7 +494,10 @@ namespace bririTra.BLL
                     // "12.500". This changes the caller's web table.
                     if (web_dr["销售价格"] != null && web_dr["销售价格"] != System.DBNull.Value && web_dr["销售价格"].ToString() != "")
                     {
-                        web_dr["销售价格"] = System.Convert.ToDouble(web_dr["销售价格"]).ToString("0.000");
+                        // A non-numeric price is kept as it is.
+                        double web_price;
+                        if (double.TryParse(web_dr["销售价格"].ToString(), out web_price))
+                            web_dr["销售价格"] = web_price.ToString("0.000");
                     }
 
 
@@ -527,9 +532,9 @@ namespace bririTra.BLL
                         }
 
 
-                        // Stock must parse as an integer. A blank or non-numeric value throws, and
-                        // the catch below returns only the rows added so far.
-                        int sys_store = int.Parse(sys_dr["图片库存"].ToString());
+                        // Unparseable system stock counts as 0 and does not throw.
+                        int sys_store = 0;
+                        int.TryParse(sys_dr["图片库存"].ToString(), out sys_store);
                         string bar_sys = sys_dr["条形码"].ToString();
                         // Barcodes are matched ignoring case, and the first match in the system
                         // table wins.
