@@ -117,9 +117,9 @@ namespace bririTra.BLL
                         System.Text.StringBuilder resutlBarBulld = new System.Text.StringBuilder();
 
 
-                        // Throws on a blank or non-numeric local stock value, and the catch below
-                        // then ends the whole merge with whatever results were gathered so far.
-                        int sys_web_lib_num = int.Parse(dr["图片库存"].ToString());
+                        // A blank or non-numeric local stock value is treated as zero.
+                        int sys_web_lib_num = 0;
+                        int.TryParse(dr["图片库存"].ToString(), out sys_web_lib_num);
                         for (int k = first_sys_bar_line; k < Fail_list.Rows.Count; k++)
                         {
                             DataRow row = Check.NewRow();
@@ -147,7 +147,10 @@ namespace bririTra.BLL
                                 {
                                     // Normalises the online price to three decimals, e.g. 12.5
                                     // becomes "12.500", before it is copied into the result.
-                                    Fail_list.Rows[k]["销售价格"] = Convert.ToDouble(Fail_list.Rows[k]["销售价格"]).ToString("0.000");
+                                    // A non-numeric price is copied as it is.
+                                    double web_price;
+                                    if (double.TryParse(Fail_list.Rows[k]["销售价格"].ToString(), out web_price))
+                                        Fail_list.Rows[k]["销售价格"] = web_price.ToString("0.000");
                                 }
                                 row["网店产品名称"] = Fail_list.Rows[k]["品名"];
                                 row["网店库存"] = Fail_list.Rows[k]["库存数量"];
