@@ -132,6 +132,12 @@ namespace bririTra.BLL
             Type @var;
             object classObj;
             MethodInfo moded = GetDllMethod("Category", "GetCategory", shopInfo.DllName, out @var, out classObj);
+            if (moded == null)
+            {
+                errmsg = string.Format("[{0}]Category.GetCategory 加载失败!", shopInfo.DllName);
+                SetMsg(errmsg);
+                return null;
+            }
             string guid = DortaRo.Common.Md5.getGUID();
             string state = string.Empty;
             // Index 3 carries the plug-in's error text back; it is read after Invoke.
