@@ -440,6 +440,12 @@ namespace bririTra.BLL
                 _obj = Activator.CreateInstance(_Type, null);
                 men1 = _Type.GetMethod("GetTrade");
             }
+            if (_Type == null)
+            {
+                SetMsg(obj.Code, true, string.Format("[{0}]类获取失败!退出同步经销单操作", dllPath));
+                SetNoExecShop(obj.Code);
+                return;
+            }
             _Type.GetProperty("RTxt").SetValue(_obj, rText, null);
            
 
@@ -497,7 +503,8 @@ namespace bririTra.BLL
             bool exitShop = opshop.GetExecShopList("同步经销单", dr_ShopList["主帐号"].ToString(), dr_ShopList["店铺编号"].ToString());
             if (!exitShop)
             {
-                SetMsg(dr_ShopList["主帐号"].ToString(), true, "服务器端正在执行同步经销单,数据同平台不能开启");
+                SetMsg(dr_ShopList["店铺编号"].ToString(), true, "服务器端正在执行同步经销单,数据同平台不能开启");
+                SetNoExecShop(dr_ShopList["店铺编号"].ToString());
                 // The shop is added to tradeExecDic under the master account and then removed
                 // again by its shop code.
                 opshop.InsertKeyFormDic<string>(tradeExecDic, dr_ShopList["主帐号"].ToString(), dr_ShopList["店铺编号"].ToString());
@@ -551,6 +558,7 @@ namespace bririTra.BLL
                          _opShopCode);
                     Common.Log.WriteLogs("", "", "", err, string.Format("{0}\\{1}.log", Application.StartupPath, opType), false);
                     SetMsg(_opShopCode, true, err);
+                    isExec = false;
                     timer.Stop();
                     return;
                 }
@@ -677,6 +685,7 @@ namespace bririTra.BLL
                                     _opShopCode);
                                 Common.Log.WriteLogs("", "", "", err, string.Format("{0}\\{1}.log", Application.StartupPath, opType), false);
                                 SetMsg(_opShopCode, true, err);
+                                isExec = false;
                                 timer.Stop();
                                 return;
                             }
