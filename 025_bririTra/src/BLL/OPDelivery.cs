@@ -106,7 +106,7 @@ namespace bririTra.BLL
                 {
                     Thread abortT = new Thread(new ParameterizedThreadStart(Abort));
                     abortT.Start(item);
-                    abortT.Abort();
+                    abortT.Join();
                 }
                 InThread.Clear();
                 ExecShopList.Clear();
@@ -340,7 +340,8 @@ namespace bririTra.BLL
             // In this branch nothing restarts the timer, so this shop gets no more rounds.
             if (isExec == false)
             {
-                SetMsg(tradeAccount, true, "服务器端正在执行批量发货,数据同平台不能开启");
+                SetMsg(drShop["店铺编号"].ToString(), true, "服务器端正在执行批量发货,数据同平台不能开启");
+                SetNoExecShop(drShop["店铺编号"].ToString());
                 OP.InsertKeyFormDic(tradeExecDic, tradeAccount, drShop["店铺编号"].ToString());
                 OP.RemoveKeyFormDic(tradeExecDic, drShop["店铺编号"].ToString());
             }
