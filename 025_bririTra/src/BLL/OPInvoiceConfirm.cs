@@ -214,10 +214,10 @@ namespace bririTra.BLL
                 //调用平台端dll的方法
                 argvs = new object[] { dr2, ds2, Md5.getGUID(), sid, errmsg};
                 // The plug-in receives errmsg in an object array, so anything it writes back lands
-                // in argvs[4], not in errmsg; the check below sees only the value CheckErr left,
-                // which is empty at this point.
+                // in argvs[4] and is read back from there for the check below.
                 ds = (DataSet)method.Invoke(classObj, argvs);                
-                if (ds != null && string.IsNullOrEmpty(errmsg))
+                errmsg = Convert.ToString(argvs[4]);
+                if (!string.IsNullOrEmpty(errmsg))
                 {
                     SetMsg(errmsg);
                 }
