@@ -29,9 +29,14 @@ namespace bririTra.BLL
 
             Type @var;
             object classObj;
-            // Returns null when the class or method is not found in the plug-in; it is invoked
-            // below without a check.
+            // Returns null when the class or method is not found in the plug-in; that is reported
+            // as an unsupported platform.
             MethodInfo moded = GetDllMethod("OrdersMonitors", "GetTrade", shopInfo.DllName, out @var, out classObj);
+            if (moded == null)
+            {
+                SetMsg(string.Format("订单监控当前平台[{0}]不支持监控功能！", shopInfo.Platform));
+                return null;
+            }
             string guid = DortaRo.Common.Md5.getGUID();
             syscol["单据状态"] = state;
             string oderstate = syscol["单据状态"].ToString();
