@@ -330,7 +330,7 @@ namespace bririTra.BLL
                     // list, the shop flags and the business timer are cleared.
                     Thread th = new Thread(new ParameterizedThreadStart(Abort));
                     th.Start(items);
-                    th.Abort();
+                    th.Join();
                 }
 
                 InThread.Clear();
@@ -472,9 +472,15 @@ namespace bririTra.BLL
                     obj = Activator.CreateInstance(var, null);
                     men1 = var.GetMethod("GetTrade");
                 }
+                else
+                {
+                    SetMsg(shopInfo.Code, true, string.Format("[{0}]文件中未找到对应类!退出同步订单操作", dllPath));
+                    SetNoExecShop(shopInfo.Code);
+                    return;
+                }
 
-                // This dereferences var, so a plug-in without a matching class throws here rather
-                // than at the first tick.
+                // A plug-in without a matching class is reported and marked stopped above, so var
+                // is set here.
                 var.GetProperty("RTxt").SetValue(obj, rText, null);
 
 
@@ -515,7 +521,8 @@ namespace bririTra.BLL
                 bool canExecShop = oper.GetExecShopList(opType, dr_ShopList["主帐号"].ToString(), dr_ShopList["店铺编号"].ToString());
                 if (!canExecShop)
                 {
-                    SetMsg(dr_ShopList["主帐号"].ToString(), true, "服务器端正在执行同步订单,数据同平台不能开启");
+                    SetMsg(dr_ShopList["店铺编号"].ToString(), true, "服务器端正在执行同步订单,数据同平台不能开启");
+                    SetNoExecShop(dr_ShopList["店铺编号"].ToString());
                     oper.InsertKeyFormDic<string>(tradeExecDic, dr_ShopList["主帐号"].ToString(), dr_ShopList["店铺编号"].ToString());
                     oper.RemoveKeyFormDic<string>(tradeExecDic, dr_ShopList["店铺编号"].ToString());
                     return;
@@ -524,6 +531,7 @@ namespace bririTra.BLL
                     key1 = dr_ShopList["key1"].ToString(), key2 = dr_ShopList["key2"].ToString(), key3 = dr_ShopList["key3"].ToString(), key4 = dr_ShopList["key4"].ToString(); ;
             string strStop = string.Format("主账号{0},平台类型{1},操作类型{2},店铺编号{3},", dr_ShopList["主帐号"], dr_ShopList["平台类型"], opType, dr_ShopList["店铺编号"]);
             bool noKeyError = true;
+            bool shopMixed = false;
             string errmsg = null;
             string shopCode = dr_ShopList["店铺编号"].ToString();
             // ShopIsExec returns 0 for an unknown shop, 1 for a stopped one and 2 for a running
@@ -556,6 +564,7 @@ namespace bririTra.BLL
                                     );
                     Log.WriteLogs("", "", "", strLogs, string.Format("{0}\\{1}.log", Application.StartupPath, opType));
                     SetMsg(shopCode, true, strLogs);
+                    shopMixed = true;
                     timer.Stop();
                     return;
                 }
@@ -708,6 +717,7 @@ namespace bririTra.BLL
                                                 shopCode);
                                 Log.WriteLogs("", "", "", strLogs, string.Format("{0}\\{1}.log", Application.StartupPath, opType));
                                 SetMsg(shopCode, true, strLogs);
+                                shopMixed = true;
                                 timer.Stop();
                                 return;
                             }
@@ -795,16 +805,12 @@ namespace bririTra.BLL
                         }
                         finally
                         {
-                            // This runs after every page range, so the timer is re-armed as long
-                            // as the shop is still flagged as running and no key error was seen.
-                            // After a key error it stays stopped.
+                            // This runs after every page range and reports progress as long as
+                            // the shop is still flagged as running and no key error was seen.
+                            // The timer is re-armed only once, after the whole run.
                             if (noKeyError && _ExecShopList.ContainsKey(shopCode) && _ExecShopList[shopCode])
                             {
                                 SetMsg(shopCode, false, string.Format("本次同步完成，下次同步将在{0}分钟后", splitCount));
-                                // splitTime is in minutes. For example, 10 becomes 10 * 1000 * 60
-                                // = 600000 ms.
-                                timer.Interval = splitTime * 1000 * 60;
-                                timer.Start();
                             }
                         }
                         if (!isExecGuard)
@@ -906,9 +912,9 @@ namespace bririTra.BLL
             }
             finally
             {
-                // Same re-arm rule as after each page. It also covers exceptions thrown before the
-                // page loop.
-                if (noKeyError && _ExecShopList.ContainsKey(shopCode) && _ExecShopList[shopCode])
+                // Re-arms the timer once the run ends, unless a key error or a shop mix was seen.
+                // It also covers exceptions thrown before the page loop.
+                if (noKeyError && !shopMixed && _ExecShopList.ContainsKey(shopCode) && _ExecShopList[shopCode])
                 {
                     SetMsg(shopCode, false, string.Format("本次同步完成，下次同步将在{0}分钟后", splitCount));
                     timer.Interval = splitTime * 1000 * 60;
