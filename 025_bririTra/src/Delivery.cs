@@ -38,7 +38,7 @@ namespace bririTra
         private string dbName = wfp.classlibrary.WFPConfig.getDBname().Substring(0, wfp.classlibrary.WFPConfig.getDBname().Length - 1);
 
         /// <summary>
-        /// Shops accepted by ExecuteChangeShop. Entries are added with true and never removed here.
+        /// Shops accepted by ExecuteChangeShop. Entries take the value passed in and are never removed here.
         /// </summary>
         private Dictionary<string, bool> Shop = new Dictionary<string, bool>();
         /// <summary>
@@ -472,13 +472,15 @@ namespace bririTra
                 {
                     if (!Shop.ContainsKey(lShop[i]))
                     {
-                        Shop.Add(lShop[i], true);
+                        Shop.Add(lShop[i], nowExecShop[lShop[i]]);
                     }
+                    else
+                        Shop[lShop[i]] = nowExecShop[lShop[i]];
                 }
             }
             // From here the loop walks the Shop field, not the dictionary passed in, so only its
-            // keys were used. Shop gains entries only with true, so every shop accepted here, in
-            // this click or an earlier one, is handed to SetShopListDic as true.
+            // keys and values were copied. Every shop accepted here, in this click or an earlier
+            // one, is handed to SetShopListDic with its latest value.
             nowExecShop = Shop;
             foreach (KeyValuePair<string, bool> a in nowExecShop)
             {
