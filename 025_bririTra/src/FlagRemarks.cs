@@ -144,6 +144,8 @@ namespace bririTra
                     }
                     if (!string.IsNullOrEmpty(selectInfo))
                     {
+                        string si, sn, sid;
+                        if (!GetShopInfoFromTV(out si, out sn, out sid)) tn_shopinfo.Nodes[selectInfo].Checked = true;
                         OrderFlagRemarkLock(selectInfo);
                        
                     }
@@ -490,7 +492,7 @@ namespace bririTra
                     {
                         DataGridViewRow dc = selectdgv.Rows[i];
                         string value = ((DataGridViewCheckBoxCell)dc.Cells[0]).Value.ToString();
-                        if (value == "") value = "0";
+                        if (value == "") value = "False";
                         ((DataGridViewCheckBoxCell)dc.Cells[0]).Value = !Convert.ToBoolean(value);
                     }
                 }
