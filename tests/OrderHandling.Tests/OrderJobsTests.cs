@@ -643,6 +643,37 @@ namespace OrderHandling.Tests
         }
 
         [Fact]
+        public void Inner_mark_on_a_sorted_list_goes_to_the_ticked_order()
+        {
+            orders().Columns["订单编号"].SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                Ui.Tick(orders(), "VV2026001");
+                dialogs.Handler = once("InnerMarkForm", f =>
+                {
+                    Ui.Field<DevExpress.XtraEditors.MemoEdit>(f, "memo_myMark").Text = "核对地址";
+                    Ui.Field<DevExpress.XtraEditors.SimpleButton>(f, "simplebtn_confirm").PerformClick();
+                });
+                Ui.Press(uc(), "内部便签barButtonItem");
+                Assert.True(Ui.Pump(() => dialogs.Saw("内部便签修改成功")), string.Join("\n", dialogs.Seen));
+            }
+            Assert.Equal("核对地址", Ui.Text("SELECT 内部便签 FROM demo000001.vv_order WHERE 订单编号 = 'VV2026001'"));
+        }
+
+        [Fact]
+        public void Csv_fields_quoted_in_the_last_column_keep_their_commas()
+        {
+            string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vv-" + Guid.NewGuid().ToString("N") + ".csv");
+            System.IO.File.WriteAllText(csv, "订单编号,收货地址,买家留言\nTB9004,\"苏州市人民路4号\",\"要发票,谢谢\"\n");
+            string err = null;
+            System.Data.DataTable read = new VelraVia.Commons.ExcelHelper().ReadExcelIntoDataTable(csv, 0, true, ref err);
+            System.IO.File.Delete(csv);
+            Assert.Null(err);
+            Assert.Equal("苏州市人民路4号", read.Rows[0]["收货地址"]);
+            Assert.Equal("要发票,谢谢", read.Rows[0]["买家留言"]);
+        }
+
+        [Fact]
         public void Save_sends_the_edited_row_and_marks_a_wrong_mobile_number()
         {
             GridView list = orders();
