@@ -17,8 +17,8 @@ namespace DortaRo.OPClass
         public void Execute(DataRow drShop, MethodInfo men1, string opType, Dictionary<string, string> dic_exit, threadList arr, object obj, Type var)
         {
             int runcount = 10;
-            // An unparsable 同步间隔 yields 0 here as well, which means no pause between cycles.
-            int.TryParse(drShop["同步间隔"].ToString(), out runcount);
+            // An unparsable 同步间隔 keeps the default of 10 minutes between cycles.
+            if (!int.TryParse(drShop["同步间隔"].ToString(), out runcount)) runcount = 10;
             ImportData imp = new ImportData();
             string msg = string.Empty;
             // Nothing in this loop clears flag, so the summary always reports success and the
