@@ -117,5 +117,23 @@ namespace DortaRo.Tests
             EdbDataCheck.UpdateRowProvinces(dr, ' ');
             Assert.Equal("广东省|深圳市|南山区|科技园1号", string.Join("|", dr["收货人省份"], dr["收货人城市"], dr["收货人地区"], dr["收货人详细地址"]));
         }
+
+        [Fact]
+        public void StatusCheck_APrefixOfTheFirstAllowedStatusIsNotAllowed()
+        {
+            Assert.False(DataHelper.IsAllowedStatus("101", "10"));
+            Assert.True(DataHelper.IsAllowedStatus("101", "101"));
+        }
+
+        [Fact]
+        public void TimeWindow_WithEmptyEndTimeIsMovedUpToNow()
+        {
+            DataTable dt = new DataTable();
+            dt.Columns.Add("开始时间");
+            dt.Columns.Add("结束时间");
+            DataRow dr = dt.Rows.Add("", "");
+            EdbDataCheck.UpdateStartEndDate(dr, 10);
+            Assert.True(DateTime.Parse(dr["开始时间"].ToString()) > DateTime.Now.AddHours(-1), dr["开始时间"].ToString());
+        }
     }
 }
