@@ -198,6 +198,48 @@ namespace AmazonPlugin.Tests
             Assert.StartsWith("更新成功,库存为0默认下架!", (string)items.Rows[1]["操作结果"]);
         }
 
+        /// <summary>UpdateUpDownInfo as the engine calls it, with the product list of pr_T接口_上下架_网店产品_读取 (rows: SKU, stock, channel).</summary>
+        static DataTable UpdateStock(string shop, params string[][] rows)
+        {
+            DataTable goods = new DataTable();
+            foreach (string c in new[] { "条形码", "图片库存", "配送渠道", "子产品存在", "商品发货准备时间", "上次更新数量", "上次商品发货准备时间", "操作结果" })
+                goods.Columns.Add(c);
+            foreach (string[] r in rows) goods.Rows.Add(r[0], r[1], r[2], r[2], "", "", "", "");
+            DataSet ds = new DataSet();
+            ds.Tables.Add(goods);
+            string path, err;
+            Env.Shop(shop, "上下架", "AutoUpDownFrame", "UpdateUpDownInfo");
+            Env.New<AutoUpDownFrame>().UpdateUpDownInfo(Env.ShopRow("上下架", shop), ds, Md5.getGUID(), out path, out err);
+            return goods;
+        }
+
+        [Fact]
+        public void Stock_ReportsARefusedSkuOnItsOwnRowAfterAProductWithoutChannel()
+        {
+            Env.Put(s => s.Listings.Add(Env.Listing("SKU-A", 10)));
+
+            DataTable goods = UpdateStock("AT9", new[] { "SKU-N", "3", "" }, new[] { "SKU-A", "4", "DEFAULT" }, new[] { "SKU-GONE", "2", "DEFAULT" });
+
+            Assert.Equal(4, Env.Get().Listings.Single().Quantity);
+            Assert.Equal("更新成功", goods.Rows[1]["操作结果"]);
+            Assert.StartsWith("错误代码：13013", (string)goods.Rows[2]["操作结果"]);
+        }
+
+        [Fact]
+        public void Stock_MarksNoRowUpdatedWhenTheFeedIsNotTaken()
+        {
+            Env.Put(s =>
+            {
+                s.Listings.Add(Env.Listing("SKU-A", 10));
+                s.Quotas.Add(new Quota { Action = "SubmitFeed", Max = 0 });
+            });
+
+            DataTable goods = UpdateStock("AT10", new[] { "SKU-A", "4", "DEFAULT" });
+
+            Assert.Equal(10, Env.Get().Listings.Single().Quantity);
+            Assert.Equal("", goods.Rows[0]["操作结果"]);
+        }
+
         /// <summary>As 025's stock screen calls it: ItemInit, then UpSku_Piliang on the same object with the ticked rows.</summary>
         [Fact]
         public void StockBatch_UpdatesTheTickedSkusAndStopsSaleAtZero()

@@ -103,6 +103,20 @@ namespace PlatformPlugins1.Tests
         }
 
         [Fact]
+        public void Delivery_FailsAPartialShipmentOfASubOrderTheOrderLacksAndShipsTheNext()
+        {
+            Row("批量发货", "Delivery", "DeliveryTrade");
+            Env.Waybill(Platform, Shop, "W1", "A01", "顺丰速运", "SF001");
+            Env.Exec("UPDATE T接口_待发货快递单 SET 是否子订单发货 = '是', 子订单列表 = 'A2-1' WHERE 主帐号 = @p0 AND 系统编号 = 'W1'", Env.Account);
+            Env.Waybill(Platform, Shop, "W2", "A05", "顺丰速运", "SF005");
+            Env.Run("批量发货", Shop);
+
+            Assert.Equal(new[] { "W1:发货失败", "W2:已发货" }, Env.Column(
+                "SELECT CONCAT(系统编号, ':', 发货状态) FROM T接口_待发货快递单 WHERE 主帐号 = @p0 ORDER BY 系统编号", Env.Account));
+            Assert.Equal("waitsellersend", Env.Ali.State.Orders.Single(o => o.Id == "A01").Status);
+        }
+
+        [Fact]
         public void DeliveryGuard_ShipsAFailedWaybillAgain()
         {
             Row("发货守护", "Delivery", "DeliveryTrade");
