@@ -73,6 +73,15 @@ namespace PelnoTix.Tests
         }
 
         [Fact]
+        public void PickerBarcode_WithTheLongPrefix_SetsThePickerNumber()
+        {
+            Ui.Get<CheckEdit>(m_Form, "checkEdit1").Checked = true;   // 使用配货员代码
+            Waybill("YT9000000002");
+            Scan("txtProductBarcode", "zendazo_phP02");
+            Assert.Equal("P02", Label("txtPickingMember"));
+        }
+
+        [Fact]
         public void NextWaybill_ParksTheUnfinishedOrder_AndReloadContinues()
         {
             Waybill("YT9000000002");

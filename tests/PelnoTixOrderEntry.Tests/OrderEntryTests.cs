@@ -201,6 +201,27 @@ namespace PelnoTixOrderEntry.Tests
         }
 
         [Fact]
+        public void Product_with_decimal_prices_keeps_them_on_the_order_line()
+        {
+            OrderEntryMainForm main = OpenMain();
+            TALVENO.Localhost.DAL.SQLiteDBHelpLocalhostDAL db = new TALVENO.Localhost.DAL.SQLiteDBHelpLocalhostDAL();
+            DataRow old = db.ExecuteDataTable("SELECT AM0025, AM0010 FROM wfpuser_t0304 WHERE TC0013 = 'P001-01'").Rows[0];
+            db.ExecuteNonQuery("UPDATE wfpuser_t0304 SET AM0025 = '30.5', AM0010 = '59.5' WHERE TC0013 = 'P001-01'");
+            try
+            {
+                AddProducts(Ui.Field<OrderEntryShoppingCartUserControl>(main, "shoppingCartUserControl"), 1);
+                Assert.Equal(30.5m, Model(main).T0408["P001-01"].AM0025);
+                Assert.Equal(59.5m, Model(main).T0408["P001-01"].AM0040);
+            }
+            finally
+            {
+                db.ExecuteNonQuery("UPDATE wfpuser_t0304 SET AM0025 = @a, AM0010 = @b WHERE TC0013 = 'P001-01'",
+                    new System.Data.SQLite.SQLiteParameter("@a", old[0]), new System.Data.SQLite.SQLiteParameter("@b", old[1]));
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void Product_search_has_categories_suits_and_keeps_the_layout()
         {
             OrderEntryMainForm main = OpenMain();
