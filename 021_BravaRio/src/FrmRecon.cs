@@ -1220,7 +1220,7 @@ namespace BravaRio
             if (string.IsNullOrEmpty(ReconBLL.Err))
             {
                 //收款单信息
-                if (dsGatheringList.Tables.Count > 0)
+                if (dsGatheringList.Tables.Count > 1)
                 {
                     // Receipt rows come from the second returned table, and the first is not used.
                     // Copy gives the grid its own table, detached from the returned DataSet.
