@@ -37,8 +37,8 @@ using System.Windows.Forms;
         private System.Data.DataSet ds_ShopInfo;
 
         /// <summary>
-        /// Shop ids ever accepted by GetExecShopList, all mapped to true. Entries are only added,
-        /// never removed.
+        /// Shop ids ever accepted by GetExecShopList, mapped to the value last passed in. Entries
+        /// are only added, never removed.
         /// </summary>
         private Dictionary<string, bool> Shop = new Dictionary<string, bool>();
 
@@ -495,7 +495,7 @@ using System.Windows.Forms;
             bool boolResult;
             // Walks backwards so that removing entry i does not shift the entries still to be
             // visited. Shops refused by GetExecShopList get a tab with a fixed notice and are
-            // dropped. Accepted ones are added to Shop as true.
+            // dropped. Accepted ones are put in Shop with the value passed in.
             for (int i = curChangeShop.Count-1; i >=0; i--)
             {
                 boolResult = eShop.GetExecShopList("同步经销单", dbName, curChangeShop[i]);
@@ -521,13 +521,15 @@ using System.Windows.Forms;
                 {
                     if (Shop.ContainsKey(curChangeShop[i]) == false)
                     {
-                        Shop.Add(curChangeShop[i], true);
+                        Shop.Add(curChangeShop[i], nowExecShop[curChangeShop[i]]);
                     }
+                    else
+                        Shop[curChangeShop[i]] = nowExecShop[curChangeShop[i]];
 
                 }
             }
             // From here the loop runs over the whole Shop set, which keeps every shop accepted
-            // since the form opened. All its values are true.
+            // since the form opened, each with its latest value.
             nowExecShop = Shop;
             foreach (var item in nowExecShop)
             {

@@ -553,10 +553,12 @@ namespace bririTra
                 else
                 {
                     // Shop persists across clicks and is only ever added to here. An existing key
-                    // keeps its stored value.
+                    // takes the value passed in.
                     if (!Shop.ContainsKey(newdic[i])){
-                        Shop.Add(newdic[i], true);
+                        Shop.Add(newdic[i], nowExecShop[newdic[i]]);
                     }
+                    else
+                        Shop[newdic[i]] = nowExecShop[newdic[i]];
                 }
 
             }
