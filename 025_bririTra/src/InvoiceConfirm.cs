@@ -769,7 +769,7 @@ namespace bririTra
         }
 
         /// <summary>
-        /// Inverts each row's tick; an empty value is replaced with "0" before conversion.
+        /// Inverts each row's tick; an empty value counts as not ticked.
         /// </summary>
         private void 反选ToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -782,7 +782,7 @@ namespace bririTra
                         DataGridViewRow dgvr = selectdgv.Rows[i];
                         string oldValue = ((DataGridViewCheckBoxCell)dgvr.Cells[0]).Value.ToString();
                         if (oldValue == "")
-                            oldValue = "0";
+                            oldValue = "False";
                         ((DataGridViewCheckBoxCell)dgvr.Cells[0]).Value = !(Convert.ToBoolean(oldValue));
                     }
                 }

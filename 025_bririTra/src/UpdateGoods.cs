@@ -1174,7 +1174,7 @@ namespace bririTra
                         DataGridViewRow dr = selectdgv.Rows[i];
                         string temp = ((DataGridViewCheckBoxCell)dr.Cells[0]).Value.ToString();
                         if (temp == "")
-                            temp = "0";
+                            temp = "False";
                         ((DataGridViewCheckBoxCell)dr.Cells[0]).Value = !Convert.ToBoolean(temp);
                     }
                 }
