@@ -243,6 +243,82 @@ namespace OrderPrinting.Tests
         }
 
         [Fact]
+        public void Job05_import_numbers_from_a_sheet_whose_table_starts_in_column_B()
+        {
+            // An .xls whose table begins in column B (column A left empty).
+            string file = Path.Combine(Path.GetTempPath(), "printing-import-" + Guid.NewGuid().ToString("N") + ".xls");
+            var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            string[][] rows = { new[] { "订单编号", "快递单号" }, new[] { "DD20240002", "SF5000000002" }, new[] { "DD20240007", "SF5000000007" } };
+            for (int r = 0; r < rows.Length; r++)
+            {
+                var row = sheet.CreateRow(r);
+                for (int c = 0; c < 2; c++) row.CreateCell(c + 1).SetCellValue(rows[r][c]);
+            }
+            using (FileStream fs = File.Create(file)) book.Write(fs);
+            try
+            {
+                PrintMainForm f = m_Program.Open();
+                Query(f);
+                bool pressed = false, busy = false;
+                m_Dialogs.Handler = d =>
+                {
+                    if (!(d is VelteLioIntoSingleNumberAidForm)) return false;
+                    if (busy) return true;
+                    busy = true;
+                    bool first = !pressed;
+                    pressed = true;
+                    d.BeginInvoke((Action)(() =>
+                    {
+                        try
+                        {
+                            if (!first) d.Close();
+                            else
+                            {
+                                C<TextBox>(d, "txtFileName").Text = file;
+                                C<Button>(d, "btnImport").PerformClick();
+                            }
+                        }
+                        catch (Exception ex) { m_Dialogs.Seen.Add(ex.GetType().Name + ": " + ex.Message); }
+                        finally { busy = false; }
+                    }));
+                    return true;
+                };
+                Click(f, "barBtnIntoSingleNumber1");
+                Assert.True(m_Dialogs.Said("导入单号完成"), m_Dialogs.All);
+                Assert.Equal("SF5000000002", Scalar("SELECT 快递单号 FROM demo000001.qn_order WHERE 订单编号 = 'DD20240002'"));
+                Assert.Equal("SF5000000007", Scalar("SELECT 快递单号 FROM demo000001.qn_order WHERE 订单编号 = 'DD20240007'"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Job08_merged_lines_of_a_product_keep_their_shared_price()
+        {
+            // 打印时合并相同产品 is on: two lines of one product at one price become one line with the quantities summed.
+            PrintMainForm f = m_Program.Open();
+            DataTable lines = new DataTable();
+            lines.Columns.Add("parentid", typeof(int));
+            lines.Columns.Add("条形码");
+            lines.Columns.Add("订单编号");
+            lines.Columns.Add("订货数量", typeof(decimal));
+            lines.Columns.Add("成交价", typeof(decimal));
+            lines.Rows.Add(1, "6900000000011", "DD20240001", 1m, 39.00m);
+            lines.Rows.Add(1, "6900000000011", "DD20240001", 1m, 39.00m);
+            lines.Rows.Add(1, "6900000000028", "DD20240001", 1m, 40.00m);
+            DataTable merged;
+            string info;
+            Assert.True(f.ProcessData(lines, out merged, out info), info);
+            Assert.Equal(2, merged.Rows.Count);
+            Assert.Equal("2", Convert.ToDecimal(merged.Rows[0]["订货数量"]).ToString("0"));
+            Assert.Equal("39.00", Convert.ToString(merged.Rows[0]["成交价"]));
+            Assert.Equal("40.00", Convert.ToString(merged.Rows[1]["成交价"]));
+        }
+
+        [Fact]
         public void Job07_print_waybills_needs_a_printer_then_prints_and_marks_the_ticked_orders()
         {
             // 打印后自动标记打印 on; the SF template downloaded as 模板设置 does (its file under UserData\<db>\打印模板).
