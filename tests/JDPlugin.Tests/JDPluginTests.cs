@@ -278,6 +278,8 @@ namespace JDPlugin.Tests
                 Assert.Equal("0|更新成功", result["BAR-T-BLUE-L"]);
                 Assert.Equal("12|上架更新成功", result["BAR-CUP-01"]);
                 Assert.Contains("SKU已经删除", result["BAR-GONE"]);
+                // the failed push records no quantity, so the next pass pushes it again
+                Assert.StartsWith("|", result["BAR-GONE"]);
                 lock (store)
                 {
                     Func<string, string> stock = sku => (string)store.SelectToken("$.wares[*].skus[?(@.sku_id == '" + sku + "')].stock_num");

@@ -81,6 +81,17 @@ namespace PlatformPlugins1.Tests
         }
 
         [Fact]
+        public void Delivery_SendsEmsAsTheDomesticCourierNotEmsInternational()
+        {
+            Row("批量发货", "Delivery", "DeliveryTrade");
+            Env.Waybill(Platform, Shop, "W1", "T01", "EMS", "EMS001");
+            Env.Run("批量发货", Shop);
+
+            Assert.Equal("已发货", Env.Column("SELECT 发货状态 FROM T接口_待发货快递单 WHERE 主帐号 = @p0 AND 系统编号 = 'W1'", Env.Account)[0]);
+            Assert.Equal("ems", Env.Mgj.State.Trades.Single(t => t.Tid == "T01").LogisticsName);
+        }
+
+        [Fact]
         public void WrongToken_IsRefusedAndNothingIsDownloaded()
         {
             int refused = Env.Mgj.Refused;

@@ -64,6 +64,7 @@ namespace PlatformPlugins1.Tests
                 "SELECT CONCAT(订单编号, ':', JSON_VALUE(数据, '$.订单状态')) FROM T接口_订单中转表 WHERE 主帐号 = @p0 ORDER BY 订单编号", Env.Account));
             string order = Env.Column("SELECT 数据 FROM T接口_订单中转表 WHERE 主帐号 = @p0 AND 订单编号 = 'D2'", Env.Account)[0];
             Assert.Equal("104.00", Env.Value(order, "买家实际支付金额"));
+            Assert.Equal("2", Env.Value(order, "宝贝种类"));
             Assert.Equal("北京 北京市 海淀区 中关村大街1号(100080)", Env.Value(order, "收货地址"));
             Assert.Equal(new[] { "BOOK", "MUG-RED" }, Env.Column(
                 "SELECT JSON_VALUE(数据, '$.外部系统编号') FROM T接口_订单明细中转表 WHERE 主帐号 = @p0 AND 订单编号 = 'D2' ORDER BY ID", Env.Account));
@@ -125,6 +126,18 @@ namespace PlatformPlugins1.Tests
             Assert.Equal(25, Env.Dd.State.Items[0].StockCount);
             Assert.Equal(0, Env.Dd.State.Items[1].Skus[0].StockCount);
             Assert.Equal(new[] { "25:更新成功", "0:更新成功" }, Env.Column("SELECT CONCAT(上次更新数量, ':', 操作结果) FROM T接口_网店产品 WHERE 主帐号 = @p0 ORDER BY ID", Env.Account));
+        }
+
+        [Fact]
+        public void StockSync_AFailedPushKeepsTheLastPushedQuantity()
+        {
+            Row("上下架", "AutoUpDownFrame", "UpdateUpDownInfo");
+            // MUG-GREEN is not on the shop yet: the push fails, and the next pass must push 8 again.
+            Env.Exec("INSERT INTO T接口_网店产品 (主帐号, 平台类型, 店铺编号, 条形码, 商品id, 商品数字id, 图片库存, 上次更新数量) VALUES " +
+                     "(@p0, @p1, @p2, 'MUG-GREEN', '6002', '6002', '8', '5')", Env.Account, Platform, Shop);
+            Env.Run("上下架", Shop);
+
+            Assert.Equal("5:软件产品，网店已不存在", Env.Column("SELECT CONCAT(上次更新数量, ':', 操作结果) FROM T接口_网店产品 WHERE 主帐号 = @p0", Env.Account)[0]);
         }
 
         [Fact]

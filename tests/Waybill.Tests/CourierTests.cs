@@ -99,6 +99,15 @@ namespace Waybill.Tests
         }
 
         [Fact]
+        public void SF_mobile_written_with_its_country_code_reaches_the_courier_as_it_is()
+        {
+            b.Orders(Backend.Order("T-F4", "顺丰速运", "手机", "+8613900000009"));
+            Assert.Equal("", Run(ExpressType.SF, "SF001", false));
+            Assert.Equal("+8613900000009", b.Sf.FindOrder("T-F4").Fields["d_mobile"]);
+            Assert.Equal(b.Sf.FindOrder("T-F4").WaybillNo, b.Number("T-F4"));
+        }
+
+        [Fact]
         public void SF_third_party_payment_bills_the_third_account()
         {
             b.Orders(Backend.Order("T-F3", "顺丰速运"));
