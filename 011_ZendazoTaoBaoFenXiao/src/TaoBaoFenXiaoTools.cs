@@ -166,9 +166,10 @@ namespace Zendazo.TaoBao.FenXiao
                     string skuid = dr["skuid"].ToString();
                     string pid = dr["商品数字id"].ToString();
                     bool ismain = true;
-                    // If the flag does not parse, TryParse sets ismain to false, so the row is
-                    // matched as a variant on both pid and skuid.
-                    bool.TryParse(dr["是否主产品"].ToString(), out ismain);
+                    // If the flag does not parse as a bool, only "1" marks the main product; any
+                    // other value is matched as a variant on both pid and skuid.
+                    if (!bool.TryParse(dr["是否主产品"].ToString(), out ismain))
+                        ismain = dr["是否主产品"].ToString() == "1";
                     if (ismain)
                     {
                         // A main product only needs its product ID to exist online. A variant row
