@@ -139,6 +139,7 @@ namespace EldaDor_TaoBao
             catch (Exception excep)
             {
                 DortaRo.Common.Log.WriteLogs("淘宝类目管理", "", "淘宝类目下载", "类目下载出错:" + excep.Message, filepath, false);
+                errmsg = "类目下载出错:" + excep.Message;
             }
             // An empty table is still returned when the call fails or throws, so callers get a
             // DataSet either way.
