@@ -117,6 +117,14 @@ namespace Waybill.Tests
         }
 
         [Fact]
+        public void SF_order_whose_receiver_name_holds_an_ampersand_gets_its_number()
+        {
+            b.Orders(Backend.Order("T-F5", "顺丰速运", "收货人", "张三&李四"));
+            Assert.Equal("", Run(ExpressType.SF, "SF001", false));
+            Assert.Equal(b.Sf.FindOrder("T-F5").WaybillNo, b.Number("T-F5"));
+        }
+
+        [Fact]
         public void STO_online_applies_a_number_per_order_and_creates_the_orders()
         {
             Pool("368900000001");
