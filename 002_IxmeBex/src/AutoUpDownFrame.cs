@@ -113,18 +113,7 @@ namespace IxmeBex
                                 dicResult.Clear();
                                 dicResult = SendItem(dtSKU, "Available");
 
-                                // dtSKU lists this batch's zero-stock DEFAULT rows in feed order, so each
-                                // of its MessageIDs is matched to the next such queued row.
-                                List<Int32> batchRows = new List<Int32>(dicrowNum.Values);
-                                int p = 0;
-                                for (int k = 0; k < dtSKU.Rows.Count; k++)
-                                {
-                                    while (p < batchRows.Count && (dt.Rows[batchRows[p]]["图片库存"].ToString() != "0"
-                                        || dt.Rows[batchRows[p]]["条形码"].ToString() != dtSKU.Rows[k]["SKU"].ToString()))
-                                        p++;
-                                    if (p < batchRows.Count)
-                                        dicrowNum_Available.Add((k + 1).ToString(), batchRows[p++]);
-                                }
+                                MapAvailableRows(dt, dicrowNum, dicrowNum_Available);
                                 UpdateModeAvailable(dt, dicResult, dicrowNum_Available);
                                 dicrowNum_Available.Clear();
                                 // Cleared after each batch so that SKUs are not sent again with
@@ -672,16 +661,7 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
                             {
                                 dicResult.Clear();
                                 dicResult = SendItem(dtSKU, "Available");
-                                List<Int32> batchRows = new List<Int32>(dicrowNum.Values);
-                                int p = 0;
-                                for (int k = 0; k < dtSKU.Rows.Count; k++)
-                                {
-                                    while (p < batchRows.Count && (dt.Rows[batchRows[p]]["图片库存"].ToString() != "0"
-                                        || dt.Rows[batchRows[p]]["条形码"].ToString() != dtSKU.Rows[k]["SKU"].ToString()))
-                                        p++;
-                                    if (p < batchRows.Count)
-                                        dicrowNum_Available.Add((k + 1).ToString(), batchRows[p++]);
-                                }
+                                MapAvailableRows(dt, dicrowNum, dicrowNum_Available);
                                 UpdateModeAvailable(dt, dicResult, dicrowNum_Available);
                                 dicrowNum_Available.Clear();
                                 dtSKU.Clear();
@@ -779,6 +759,23 @@ MarketplaceWebServiceClient(AWSAccessKeyId, AWSSecretAccessKey, "centaur", "2.0"
         /// <param name="productItem">上下架产品表</param>
         /// <param name="dic">操作结果集合</param>
         /// <param name="rowNumDic">数据行数字典</param>
+        /// <summary>
+        /// dtSKU lists this batch's zero-stock DEFAULT rows in feed order, so each of its MessageIDs is
+        /// matched to the next such queued row of rowNumDic.
+        /// </summary>
+        private static void MapAvailableRows(DataTable dt, Dictionary<string, Int32> rowNumDic, Dictionary<string, Int32> availableDic)
+        {
+            List<Int32> batchRows = new List<Int32>(rowNumDic.Values);
+            int p = 0;
+            for (int k = 0; k < dtSKU.Rows.Count; k++)
+            {
+                while (p < batchRows.Count && (dt.Rows[batchRows[p]]["图片库存"].ToString() != "0"
+                    || dt.Rows[batchRows[p]]["条形码"].ToString() != dtSKU.Rows[k]["SKU"].ToString()))
+                    p++;
+                if (p < batchRows.Count)
+                    availableDic.Add((k + 1).ToString(), batchRows[p++]);
+            }
+        }
         public void UpdateModeAvailable(DataTable productItem, Dictionary<string, string> dic, Dictionary<string, Int32> rowNumDic)
         {
             string result = string.Empty;
