@@ -32,6 +32,7 @@ namespace bririTra
         {
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += new DoWorkEventHandler(worker_DoWork);
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
             // The text boxes are read here on the UI thread before the work is handed off. The
             // array order must match the indices used in worker_DoWork. Each click starts a new
             // worker, so repeated clicks run at the same time.
@@ -47,8 +48,8 @@ namespace bririTra
             // Taken before the request, so the uploaded time is when the request started.
             string tokenTime=DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             string Token = j.GetAccessToken(agurment[0], agurment[1], agurment[2], agurment[3],agurment[4],agurment[5],agurment[6]);
-            // Any reply containing "false" counts as a failure and skips the upload. No
-            // RunWorkerCompleted handler is attached, so an exception here goes unreported.
+            // Any reply containing "false" counts as a failure and skips the upload. An
+            // exception here is reported by the RunWorkerCompleted handler.
             if (Token.Contains("false"))
             {
                 oauth_OnPostMsg("获取AccessToken失败" + Token); return;
@@ -58,6 +59,14 @@ namespace bririTra
                 oauth_OnPostMsg("AccessToken为:" + Token);
                 //上传token
                 j.VerifyCode_upload(agurment[4], Token, tokenTime, agurment[5],agurment[6]);
+            }
+        }
+
+        private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                oauth_OnPostMsg("获取AccessToken失败" + e.Error.Message);
             }
         }
 
