@@ -612,11 +612,12 @@ namespace bririTra
                         string shopName;
                         if (!GetShopInfoFromTV(out shopInfo, out shopName))
                         {
+                            tool2_btn_downOrders.Enabled = true;
                             return;
                         }
                         ShopInfo shopinfo = BaseClass.ShopInfoParse(shopInfo);
 
-                        if (!CheckRightShopInfo(shopinfo)) return;
+                        if (!CheckRightShopInfo(shopinfo)) { tool2_btn_downOrders.Enabled = true; return; }
 
                         SetProgressMsg("订单监控订单导入开始...");
                         bg.DoWork += new DoWorkEventHandler(tool2_bgWorder_downorders_DoWork);
@@ -664,7 +665,8 @@ namespace bririTra
                     return;
                 }
                 DataTable dt = ((DataView)tool2_gridview_orderslist.DataSource).Table;
-                dt.AcceptChanges();
+                // On the UI thread, which paints the grid from this table.
+                this.Invoke(new MethodInvoker(dt.AcceptChanges));
 
                 //获取筛选后的datatable
                 DataTable dtChecked = new DataTable();
@@ -922,16 +924,19 @@ namespace bririTra
                             {
                                 MessageBox.Show("抱歉！您未对店铺进行默认库房默认快递设置，无法进行查询！", "信息提示");
                                 treeNodeTemp.Checked = false;
+                                return false;
                             }
                             if (treeNodeTemp.Text.Contains("默认库房错误"))
                             {
                                 MessageBox.Show("抱歉！您未选中默认库房，无法进行查询！", "信息提示");
                                 treeNodeTemp.Checked = false;
+                                return false;
                             }
                             else if (treeNodeTemp.Text.Contains("默认快递错误"))
                             {
                                 MessageBox.Show("抱歉！您未选中默认快递，无法进行查询！", "信息提示");
                                 treeNodeTemp.Checked = false;
+                                return false;
                             }
                             break;
                         }
