@@ -1274,6 +1274,7 @@ namespace bririTra
             if (!IsTZexec)
             {
                 SetProgressMsg("服务器端正在执行定时上下架,数据同平台不能开启!");
+                tool2_btn_AutoUpDown.Enabled = true;
                 return;
             }
 
@@ -1323,12 +1324,13 @@ namespace bririTra
                     ShopInfo shopinfo = BaseClass.ShopInfoParse(shopInfo);
                     // Returning here also ends the loop for good, after the finally block has
                     // slept one interval.
-                    if (!CheckRightShopInfo(shopinfo)) return;
+                    if (!CheckRightShopInfo(shopinfo)) { tool2_btn_AutoUpDown.Enabled = true; return; }
 
                     bool IsTZexec = eShop.GetExecShopList("上下架", dbName, shopinfo.Code);
                     if (!IsTZexec)
                     {
                         SetProgressMsg("服务器端正在执行定时上下架,数据同平台不能开启!");
+                        tool2_btn_AutoUpDown.Enabled = true;
                         t.Abort();
                         return;
                     }
@@ -1350,6 +1352,7 @@ namespace bririTra
                             && !string.IsNullOrEmpty(GetOnlineGoodsds.Tables[0].Rows[0]["msg"].ToString()))
                         {
                             SetProgressMsg(GetOnlineGoodsds.Tables[0].Rows[0]["msg"].ToString());
+                            tool2_btn_AutoUpDown.Enabled = true;
                             return;
                         }
 
@@ -1432,8 +1435,8 @@ namespace bririTra
                 {
                     AutoUpDownthreaddic.Clear();
                     Thread d = new Thread(new ParameterizedThreadStart(Abort));
+                    d.IsBackground = true;
                     d.Start(t);
-                    d.Abort();
                 }
             }
             catch
