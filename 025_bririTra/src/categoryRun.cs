@@ -33,6 +33,8 @@ namespace bririTra
         private DataTable dt_ShopInfo;
         private bririTra.DAL.ClientCategory clientCategory = new bririTra.DAL.ClientCategory();
         private int count = 0;
+        // Shop whose categories are currently shown in the grid. Only touched on the UI thread.
+        private bririTra.BLL.ShopInfo? loadedShopInfo;
 
         private void SetShopInfo(DataSet ds)
         {
@@ -347,13 +349,17 @@ namespace bririTra
                         DataSet CaDB = aClient.ReadCategory_ds(aInfo.Code);
                         SetProgressMsg("读取店铺中的" + CaDB.Tables[1].Rows.Count + "条类目");
                         SetControlValue(tool2_gridview_Categorylist, CaDB.Tables[1].DefaultView);
-                        for (int i = 0; i < CaDB.Tables[1].Rows.Count; i++)
+                        this.Invoke((MethodInvoker)delegate
                         {
-                            // Overwrites the bound checkbox column by position with the first
-                            // column of the stored table, so grid row i must still line up with
-                            // table row i.
-                            tool2_gridview_Categorylist.Rows[i].Cells[0].Value = CaDB.Tables[1].Rows[i][0].ToString();
-                        }
+                            for (int i = 0; i < CaDB.Tables[1].Rows.Count; i++)
+                            {
+                                // Overwrites the bound checkbox column by position with the first
+                                // column of the stored table, so grid row i must still line up with
+                                // table row i.
+                                tool2_gridview_Categorylist.Rows[i].Cells[0].Value = CaDB.Tables[1].Rows[i][0].ToString();
+                            }
+                            loadedShopInfo = aInfo;
+                        });
                         if (!string.IsNullOrEmpty(aClient.err))
                         {
                             SetProgressMsg(string.Format("类目读取失败：{0}", aClient.err));
@@ -447,12 +453,16 @@ namespace bririTra
                 {
                     SetProgressMsg("读取店铺中的" + CaDB.Tables[1].Rows.Count + "条类目");
                     SetControlValue(tool2_gridview_Categorylist, CaDB.Tables[1].DefaultView);
-                    for (int i = 0; i < CaDB.Tables[1].Rows.Count; i++)
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        // Same positional copy as in the download path: grid row i takes the flag
-                        // from table row i.
-                        tool2_gridview_Categorylist.Rows[i].Cells[0].Value = CaDB.Tables[1].Rows[i][0].ToString();
-                    }
+                        for (int i = 0; i < CaDB.Tables[1].Rows.Count; i++)
+                        {
+                            // Same positional copy as in the download path: grid row i takes the flag
+                            // from table row i.
+                            tool2_gridview_Categorylist.Rows[i].Cells[0].Value = CaDB.Tables[1].Rows[i][0].ToString();
+                        }
+                        loadedShopInfo = shopInfo;
+                    });
                     if (!string.IsNullOrEmpty(clientCategory.err))
                     {
                         SetProgressMsg(string.Format("读取时出现了错误，错误信息：{0}", clientCategory.err));
@@ -592,7 +602,11 @@ namespace bririTra
                 {
                     return;
                 }
-                bririTra.BLL.ShopInfo shopinfo = bririTra.BLL.BaseClass.ShopInfoParse(shopInfo);
+                if (loadedShopInfo == null)
+                {
+                    return;
+                }
+                bririTra.BLL.ShopInfo shopinfo = loadedShopInfo.Value;
                 // The stored state is read again at save time and used as the baseline for
                 // detecting changes.
                 DataSet ds_cat_old = clientCategory.ReadCategory_ds(shopinfo.Code);
@@ -601,13 +615,19 @@ namespace bririTra
                 if (this.tool2_gridview_Categorylist.Rows.Count != 0)
                 {
                     SetProgressMsg("开始保存[" + shopinfo.Name + "]的类目...");
+                    Dictionary<string, string> oldIsUseById = new Dictionary<string, string>();
+                    foreach (DataRow oldRow in ds_cat_old.Tables[1].Rows)
+                    {
+                        oldIsUseById[oldRow[1].ToString()] = oldRow[0].ToString();
+                    }
                     for (int i = 0; i < tool2_gridview_Categorylist.Rows.Count; i++)
                     {
-                        // Row i of the grid is matched to row i of the freshly read table, so both
-                        // must list categories in the same order. Column 0 of each holds the
+                        // Each grid row is matched to the row of the freshly read table with the
+                        // same category id. Column 0 of each holds the
                         // enabled flag, and the two are compared as strings such as "True" and
                         // "False". Only rows whose flag differs are sent to the server.
-                        string oldIsUse = ds_cat_old.Tables[1].Rows[i][0].ToString();
+                        string oldIsUse;
+                        oldIsUseById.TryGetValue(tool2_gridview_Categorylist.Rows[i].Cells[1].Value.ToString(), out oldIsUse);
                         // EditedFormattedValue is read instead of Value so that a checkbox still
                         // in edit mode counts with its new state.
                         string isuse = tool2_gridview_Categorylist.Rows[i].Cells[0].EditedFormattedValue.ToString();
