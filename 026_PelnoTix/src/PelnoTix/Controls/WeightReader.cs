@@ -166,9 +166,9 @@ namespace PelnoTix.Controls
                 {
                     return srcString.Substring(4, 10).Trim();
                 }
-                else if (srcString.IndexOf('=') > 0)
+                else if (srcString.IndexOf('=') >= 0)
                 {
-                    // Only matches when '=' is not the first character.
+                    // Matches wherever the '=' falls, including the first character.
                     return StrResv(srcString, "=");
 
                 }
