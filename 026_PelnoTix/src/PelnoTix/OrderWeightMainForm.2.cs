@@ -134,8 +134,8 @@ namespace PelnoTix
             {
                 // A failed first save is retried at most twice more, so the update runs three
                 // times at most; the loop stops as soon as the service reports no error. The
-                // strerr returned to the caller holds the first attempt's error, not the retries'
-                // result. The log below is written whenever the first attempt failed and records
+                // strerr returned to the caller holds the last attempt's error, which is empty if
+                // a retry succeeded. The log below is written whenever the first attempt failed and records
                 // the last error seen, which is empty if a retry succeeded.
                 while (i < 2 && !string.IsNullOrEmpty(strErr))
                 {
@@ -143,6 +143,7 @@ namespace PelnoTix
                     strErr = WFPUSER_T0404ServerBLL.Err;
                     i++;
                 }
+                strerr = strErr;
 
                 #region ====记录错误信息日志====
                 StringBuilder ssb = new StringBuilder();
