@@ -131,6 +131,7 @@ namespace PelnoTix
                     // Unchecking here raises this handler again, running the else branch before
                     // the line below runs.
                     chPackaging.Checked = false;
+                    return;
                 }
                 else
                 {
@@ -230,9 +231,9 @@ namespace PelnoTix
                 }
 
                 DataRow[] dries;
-                // This matches on product ID alone, so an existing row in any warehouse has its
-                // quantity raised and strCangKu is not used for it.
-                dries = PackagingSystem.mytb1.Select("产品明细编号='" + strProductID + "'");
+                // This matches on both product ID and warehouse. The same product in another
+                // warehouse gets its own row.
+                dries = PackagingSystem.mytb1.Select("产品明细编号='" + strProductID + "' and 仓库='" + strCangKu + "'");
                 if (dries.Length >= 1)//产品明细编号
                 {
                     dries[0]["数量"] = int.Parse(dries[0]["数量"].ToString()) + 1;
