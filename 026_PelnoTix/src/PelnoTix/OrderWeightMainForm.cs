@@ -73,7 +73,7 @@ namespace PelnoTix
                         strSame = orderNoSema;
                     }
                     DataSet dsOrder = GetOrder(txtOrderNo.Text.Trim(), strSame, (strSame.Equals("") ? 0 : isSelectSame), ref strErrMsg);
-                    DataTable dtOrder = dsOrder.Tables[1];
+                    DataTable dtOrder = (dsOrder != null && dsOrder.Tables.Count > 1) ? dsOrder.Tables[1] : null;
                     if (dsOrder != null && dsOrder.Tables.Count > 1)
                     {
                         if (chbIsManual.Checked)
@@ -105,7 +105,11 @@ namespace PelnoTix
                                     if (MsgBox123.ShowDialog() == DialogResult.Cancel) { return false; }
 
                                     //删除重复记录提示信息
-                                    if (dsOrder.Tables.Count > 2) dsOrder.Tables.RemoveAt(1);
+                                    if (dsOrder.Tables.Count > 2)
+                                    {
+                                        dsOrder.Tables.RemoveAt(1);
+                                        dtOrder = dsOrder.Tables[1];
+                                    }
 
                                 }
                                 else
@@ -410,7 +414,7 @@ namespace PelnoTix
                     }
 
                     //批量扫描时判断是否同产品
-                    if (dsOrder.Tables.Count == 3)
+                    if (dsOrder != null && dsOrder.Tables.Count == 3)
                     {
                         DataTable dt = dsOrder.Tables[2];
                         string isSameProduct = dt.Rows[0][0].ToString();
@@ -692,6 +696,7 @@ namespace PelnoTix
                                         // branch. The accumulated packaging weight feeds the
                                         // expected weight of the next scan of the same order, and
                                         // any other case resets it to 0.
+                                        if (!lastOrder.Equals(txtOrderNo.Text.Trim())) packgeWeight = 0;
                                         lastOrder = txtOrderNo.Text.ToString().Trim();
                                         if (!strBarcode.Equals("") && materialWarehouse && isManyPackaging && lastOrder.Equals(txtOrderNo.Text.Trim()))
                                         {
