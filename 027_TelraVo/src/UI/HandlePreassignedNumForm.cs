@@ -186,14 +186,14 @@ namespace TelraVo.UI
 
                 // The user is asked only when the main version is lower, or equal with a lower
                 // second part. Answering No skips the dialog, and a newer client is never asked.
-                if (Convert.ToDouble(currClientMainVersion) < Convert.ToDouble(currLastMainVersion))
+                if (PreassignedNumForm.CompareVersionParts(currClientMainVersion, currLastMainVersion) < 0)
                 {
                     if (MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                         IsExecuteClose = true;
                 }
-                if (Convert.ToDouble(currClientMainVersion) == Convert.ToDouble(currLastMainVersion))
+                if (PreassignedNumForm.CompareVersionParts(currClientMainVersion, currLastMainVersion) == 0)
                 {
-                    if (Convert.ToDouble(currClientSecVersion) < Convert.ToDouble(currLastSecVersion))
+                    if (PreassignedNumForm.CompareVersionParts(currClientSecVersion, currLastSecVersion) < 0)
                     {
 
                         if (MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
