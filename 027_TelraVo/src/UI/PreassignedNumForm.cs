@@ -88,14 +88,14 @@ namespace TelraVo.UI
 
                 // Answering No only sets IsNeedUpdate and this form does not close itself. A newer
                 // client is never asked.
-                if (Convert.ToDouble(currClientMainVersion) < Convert.ToDouble(currLastMainVersion))
+                if (CompareVersionParts(currClientMainVersion, currLastMainVersion) < 0)
                 {
                     if (MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
                         _IsNeedUpdate = true;
                 }
-                if(Convert.ToDouble(currClientMainVersion) == Convert.ToDouble(currLastMainVersion))
+                if(CompareVersionParts(currClientMainVersion, currLastMainVersion) == 0)
                 {
-                    if (Convert.ToDouble(currClientSecVersion) < Convert.ToDouble(currLastSecVersion))
+                    if (CompareVersionParts(currClientSecVersion, currLastSecVersion) < 0)
                     {
 
                         if (MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.No)
@@ -108,6 +108,20 @@ namespace TelraVo.UI
             {
                 MessageBox.Show(ex.Message);
             }
+        }
+
+        internal static int CompareVersionParts(string a, string b)
+        {
+            string[] pa = a.Split('.');
+            string[] pb = b.Split('.');
+            for (int i = 0; i < Math.Max(pa.Length, pb.Length); i++)
+            {
+                int x = i < pa.Length ? Convert.ToInt32(pa[i]) : 0;
+                int y = i < pb.Length ? Convert.ToInt32(pb[i]) : 0;
+                if (x != y)
+                    return x.CompareTo(y);
+            }
+            return 0;
         }
 
         /// <summary>
