@@ -454,7 +454,7 @@ namespace TelraVo.UserControls
             // The parameter is the courier code, for example "[##]'express','SF'".
             string paramStr = string.Concat("[##]'express','", GetExpressEnum(lup_express.Text), "'");
             DataSet ds = preBll.GetWT_USR_T2014_10(paramStr, out message);
-            if (ds != null && ds.Tables.Count > 1)
+            if (ds != null && ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0)
             {
                 lup_logicstype.Properties.DataSource = ds.Tables[1];//绑定的值
                 lup_logicstype.Properties.ValueMember = "objname"; //保存的真正的值
@@ -473,7 +473,7 @@ namespace TelraVo.UserControls
             string messageP = string.Empty;
             string paramStrP = string.Concat("[##]'express','", GetExpressEnum(lup_express.Text), "'");
             DataSet dsP = preBll.GetWT_USR_T2014_16(paramStrP, out messageP);
-            if (dsP != null && dsP.Tables.Count > 1)
+            if (dsP != null && dsP.Tables.Count > 1 && dsP.Tables[1].Rows.Count > 0)
             {
                 lup_PayMethod.Properties.DataSource = dsP.Tables[1];//绑定的值
                 lup_PayMethod.Properties.ValueMember = "objname"; //保存的真正的值
@@ -499,7 +499,7 @@ namespace TelraVo.UserControls
             // "[##]'express','SF'[##]'logicsType','x'".
             paramStr = string.Concat(paramStr,"[##]'logicsType','", lup_logicstype.EditValue.ToString(), "'");
             DataSet ds = preBll.GetWT_USR_T2014_12(paramStr,out message);
-            if (ds != null && ds.Tables.Count > 1)
+            if (ds != null && ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0)
             {
                 lup_expresstype.Properties.DataSource = ds.Tables[1];//绑定的值
                 lup_expresstype.Properties.ValueMember = "objname"; //保存的真正的值
