@@ -209,7 +209,7 @@ namespace GallaRa
                     DataSet resultds = preBll.UpdateWT_USR_T2014_06(pars, ds, out result);
                     if (string.IsNullOrEmpty(result))
                     {
-                        if (resultds != null && resultds.Tables.Count > 0)
+                        if (resultds != null && resultds.Tables.Count > 1)
                         {
                             if (resultds.Tables[1] != null)
                             {
@@ -260,7 +260,7 @@ namespace GallaRa
             }
             // The interface settings are in the second table of the returned set. With fewer
             // tables, null is returned.
-            if (resultds.Tables.Count > 1)
+            if (resultds != null && resultds.Tables.Count > 1)
                 return resultds.Tables[1];
             else
                 return null;
