@@ -96,8 +96,8 @@ namespace WFPPublic.BytesQuery {
         /// <param name="value"></param>
         /// <returns></returns>
         private string valueToString(object value) {
-            // The type comes from the argument, but most branches format m_Value. For array
-            // elements in the recursive call below, the two differ.
+            // The type comes from the argument, but most branches format m_Value. Array elements
+            // below are formatted through a Parameter holding the element, so the two match.
             Type type = null;
             if (value != null) {
                 type = value.GetType();
@@ -153,9 +153,9 @@ namespace WFPPublic.BytesQuery {
                 Array arr = m_Value as Array;
                 if (arr != null) {
                     for (int i = 0; i < arr.Length; i++) {
-                        // Recurses for each element, but the element type only picks the branch
-                        // and m_Value is still what gets formatted.
-                        sb.Append(valueToString(arr.GetValue(i)));
+                        // Recurses for each element through a Parameter whose value is that
+                        // element, so the element itself is what gets formatted.
+                        sb.Append(new Parameter(m_Name, arr.GetValue(i)).valueToString(arr.GetValue(i)));
                         sb.Append(",");
                     }
                 }
