@@ -235,7 +235,7 @@ namespace WFPPublic
                 return tsql;
             if (tsql == null || tsql == "" || tsql.Contains("#") == false)
                 return tsql;
-            if (parm.Contains("[##]") == true) //批量解析
+            if (parm.Contains("[##]") == true || parm.Contains("','") == true) //批量解析
             {
                 parm = parm.Replace("[##]", "╋");
                 string[] mystemp2 = parm.Split('╋');
@@ -417,9 +417,10 @@ namespace WFPPublic
             else
                 tempstr = html.Substring(iA - maxsubstrlength, maxsubstrlength);
 
-            int iBB = tempstr.LastIndexOf(KeyStringB) + KeyStringB.Length;
+            int iBB = tempstr.LastIndexOf(KeyStringB);
             if (iBB < 0)
                 return null;
+            iBB += KeyStringB.Length;
             int iCC = 0;
             if (KeyCInclude)
             {
@@ -473,6 +474,10 @@ namespace WFPPublic
                     i = Convert.ToInt32(str1);
                 }
                 catch (System.FormatException )
+                {
+                    return 0;
+                }
+                catch (System.OverflowException )
                 {
                     return 0;
                 }
