@@ -112,10 +112,10 @@ namespace WFPPublic
         {
             // A match needs the first seven characters of cmd to equal ExeName, ignoring case. A
             // cmd shorter than seven characters makes Substring throw. The program receives cmd
-            // from index 6 onward as its arguments.
+            // from index 7 onward as its arguments.
             if (String.Compare(cmd.Substring(0,7), ExeName, true) == 0)
             {
-                ProcessStartInfo mySI = new ProcessStartInfo(ExeName, cmd.Substring(6, cmd.Length - 6));
+                ProcessStartInfo mySI = new ProcessStartInfo(ExeName, cmd.Substring(7, cmd.Length - 7));
                 // UseShellExecute false is required for RedirectStandardOutput. Output is
                 // redirected but never read.
                 mySI.UseShellExecute = false;
@@ -276,8 +276,10 @@ namespace WFPPublic
             FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
             try
             {
-                // Written as UTF-16 with no byte-order mark. GetBytes adds none.
+                // Written as UTF-16. GetBytes adds no byte-order mark, so the preamble is written first.
                 UnicodeEncoding uni = new UnicodeEncoding();
+                byte[] bom = uni.GetPreamble();
+                fs.Write(bom, 0, bom.Length);
                 byte[] buffer = uni.GetBytes(strvbs);
                 fs.Write(buffer, 0, buffer.Length);
                 fs.Flush();
@@ -446,10 +448,10 @@ namespace WFPPublic
             {
                 try
                 {
-                    // OpenOrCreate cannot create here because File.Exists was checked. A single
+                    // The file is opened for reading only. A single
                     // Read may return fewer bytes than requested, so the tail of bv could stay
                     // zero.
-                    FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate);
+                    FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                     byte[] bv = new byte[fs.Length];
                     BinaryReader br = new BinaryReader(fs);
                     br.Read(bv, 0, bv.Length);
@@ -554,10 +556,9 @@ namespace WFPPublic
             if (rowcst > 0)
             {
                 String buf;
-                // AppendText adds to an existing file, so exporting to the same filename twice
-                // leaves two HTML documents in it. The writer uses UTF-8, which matches the
+                // CreateText replaces an existing file. The writer uses UTF-8, which matches the
                 // charset meta tag.
-                StreamWriter sw = System.IO.File.AppendText(filename);
+                StreamWriter sw = System.IO.File.CreateText(filename);
                 buf = "<html xmlns:o=\"urn:schemas-microsoft-com:office:office\"\r\n"
                 + "xmlns:x=\"urn:schemas-microsoft-com:office:excel\"\r\n"
                 + "xmlns=\"http://www.w3.org/TR/REC-html40\">\r\n"
@@ -630,7 +631,7 @@ namespace WFPPublic
             if (colcst > 0)
             {
                 String buf;
-                StreamWriter sw = System.IO.File.AppendText(filename);
+                StreamWriter sw = System.IO.File.CreateText(filename);
                 buf = "<html xmlns:o=\"urn:schemas-microsoft-com:office:office\"\r\n"
                 + "xmlns:x=\"urn:schemas-microsoft-com:office:excel\"\r\n"
                 + "xmlns=\"http://www.w3.org/TR/REC-html40\">\r\n"
