@@ -359,7 +359,7 @@ namespace WFPPublic
             index = num.IndexOf(numerals[0]);
             if (index > 0)
             {
-                num = num.Substring(0, index - 1);
+                num = num.Substring(0, index);
             }
             index = num.IndexOf(numerals[2]);
             if (index != -1)
