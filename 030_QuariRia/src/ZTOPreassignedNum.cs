@@ -104,7 +104,7 @@ namespace QuariRia
             string applyUrl = string.Empty, createUrl = string.Empty;
             // The interface table is expected to hold exactly two rows, the request address first
             // and the create/cancel address second. Any other count leaves both addresses empty.
-            if (table.Rows.Count == 2)
+            if (table != null && table.Rows.Count == 2)
             {
                 applyUrl = table.Rows[0]["接口地址"].ToString();//申请接口
                 createUrl = table.Rows[1]["接口地址"].ToString();//创建 、取消接口
@@ -159,8 +159,8 @@ namespace QuariRia
                 }
             }
             // The interface addresses are in the second table of the result. null is returned when
-            // it is absent, and callers then fail when they read Rows.
-            if (outDs.Tables.Count > 1) return outDs.Tables[1];
+            // it is absent, and the caller that reads the second row unchecked then fails.
+            if (outDs != null && outDs.Tables.Count > 1) return outDs.Tables[1];
             else return null;
         }
         /// <summary>
@@ -339,7 +339,7 @@ namespace QuariRia
                 DataTable table = GetInterfaceTable();//取接口地址
                 #region
                 string applyUrl = string.Empty, createUrl = string.Empty;
-                if (table.Rows.Count == 2)
+                if (table != null && table.Rows.Count == 2)
                 {
                     applyUrl = table.Rows[0]["接口地址"].ToString();//申请接口
                     createUrl = table.Rows[1]["接口地址"].ToString();//创建 、取消接口
@@ -499,7 +499,7 @@ namespace QuariRia
                                     {
                                         //将此数据集传入后台预留并写入数据库
                                         DataSet intestResultDS = preBll.UpdateWT_USR_T2014_34(lup_express, inDS, out result);
-                                        if (intestResultDS != null && intestResultDS.Tables.Count > 0)
+                                        if (intestResultDS != null && intestResultDS.Tables.Count > 2)
                                         {
                                             if (intestResultDS.Tables[2] != null)
                                             {
@@ -599,7 +599,7 @@ namespace QuariRia
                     DataSet intestResultDS = preBll.UpdateWT_USR_T2014_34(lup_express, inDS, out errorMsg);
                     if (intestResultDS != null && intestResultDS.Tables.Count > 0)
                     {
-                        if (intestResultDS.Tables[2] != null)
+                        if (intestResultDS.Tables.Count > 2 && intestResultDS.Tables[2] != null)
                         {
                             if (intestResultDS.Tables[2].Rows.Count > 0)
                             {
@@ -719,7 +719,7 @@ namespace QuariRia
                                     {
                                         //将此数据集传入后台预留并写入数据库
                                         DataSet intestResultDS = preBll.UpdateWT_USR_T2014_34(lup_express, inDS, out result);
-                                        if (intestResultDS != null && intestResultDS.Tables.Count > 0)
+                                        if (intestResultDS != null && intestResultDS.Tables.Count > 2)
                                         {
                                             if (intestResultDS.Tables[2] != null)
                                             {
