@@ -205,8 +205,9 @@ namespace WellaVik
                 {
                     string req2 = null;
                     inirequest["page_no"] = i.ToString();
+                    str_req.Remove(0, str_req.Length);
                     str_req.Append(JsonRestClient.RetryApi(inirequest, "", method, retryMax, secret, filename, filename_list, null, out req2));
-                    // Only successful pages are parsed and the buffer is cleared only here. Error
+                    // Only successful pages are parsed. Error
                     // pages are not parsed.
                     if (!str_req.ToString().Contains("error_response"))
                     {
