@@ -93,11 +93,12 @@ namespace MideNix
                                 {
                                     if (string.IsNullOrEmpty(imageNode.InnerText))
                                     {
-                                        // The fallback reads row 0 of the table being filled, so
-                                        // it works only once a row exists; when the first
-                                        // ScanResult read has an empty date, no row exists yet and
-                                        // this indexing throws.
-                                        dr[dc.ColumnName] = dt.Rows[0]["更新日期"];
+                                        // The fallback reads row 0 of the table being filled;
+                                        // when no row exists yet, the column keeps its default.
+                                        if (dt.Rows.Count > 0)
+                                        {
+                                            dr[dc.ColumnName] = dt.Rows[0]["更新日期"];
+                                        }
                                     }
                                     else
                                     {
