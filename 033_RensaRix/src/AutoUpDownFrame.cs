@@ -123,6 +123,7 @@ namespace RensaRix
             catch (Exception e)
             {
                 Log.WriteLogs("工商银行更新库存", "", "工商银行更新库存", "错误信息：" + e.Message, filename + "\\工商银行更新库存");
+                errMsg = "工商银行更新库存异常,错误信息：" + e.Message;
             }
             return strMsg;
         }
