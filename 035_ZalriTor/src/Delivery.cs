@@ -107,7 +107,7 @@ namespace ZalriTor
             req_values1["o"] = "xml";
             req_values1["source"] = secret;
             req_values1["method"] = "pop/export";
-            req_values1["call_time"] = DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
+            req_values1["call_time"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             req_values1["order_sn"] =tid;
 
             string url = "";
