@@ -372,8 +372,10 @@ namespace ZalriTor
                     string carriers_code = item.SelectSingleNode("carriers_code").InnerText.ToString();
                     if (carriers_shortname.Contains(carriers_name))
                     {
-                        // This appends to sb on every matching carrier. If two carriers match, the
-                        // second order_list contains two concatenated XML documents.
+                        // sb and j are reset on every matching carrier, so the last match in the
+                        // list wins.
+                        sb.Length = 0;
+                        j = 0;
                         sb.Append("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\" ?><root><item><order_sn>");
                         sb.Append(order_sn);
                         sb.Append("</order_sn><carriers_code>");
