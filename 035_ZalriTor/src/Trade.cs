@@ -308,9 +308,8 @@ namespace ZalriTor
 
                         downInfoHandler.Progress(downLoaderInfo, page_do_num, i, string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", totalCount, page_do_num, page_Max_do, page_max_c, i)), Operation, step1, errmsga, sb.ToString());
                         downInfoHandler.PostMsg(downLoaderInfo,  string.Format("单据状态:{0}{1}", string.IsNullOrEmpty(status) ? "默认状态" : status, string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。", totalCount, page_do_num, page_Max_do, page_max_c, i)), Operation, step1, errmsga, sb.ToString());
-
-                        sb.Remove(0, sb.Length);
                     }
+                    sb.Remove(0, sb.Length);
                 }
                 #endregion
 
@@ -634,7 +633,12 @@ namespace ZalriTor
 
                 //1.Add data
 
-                AddInfo(MyTradeInfo, xnl, ItemDic, keyValue, keyCol);  //订单明细中夹杂的数据需要用选择语句
+                // The shared item table is filled under the same lock as the merge; the merge
+                // adds no items for an order the list already holds.
+                lock (Lock)
+                {
+                    AddInfo(MyTradeInfo, xnl, ItemDic, keyValue, keyCol);  //订单明细中夹杂的数据需要用选择语句
+                }
 
                 AddInfo(dt, xnl, ItemDic, keyValue, keyCol);  //订单明细中夹杂的数据需要用选择语句
             }
