@@ -78,7 +78,7 @@ namespace VelsaLio
             string interfaceAddress = string.Empty;
             // With no interface address configured, the method returns with errorMsg empty and
             // SuccessCount still 0.
-            if (dtInterface.Rows.Count > 0)
+            if (dtInterface != null && dtInterface.Rows.Count > 0)
             {
                 interfaceAddress = dtInterface.Rows[0]["接口地址"].ToString();
             }
@@ -184,7 +184,7 @@ namespace VelsaLio
                                 DataSet dsResult = preBll.UpdateWT_USR_T2014_06(preProviceParam, outDs, out updateErrorInfo);
                                 if (string.IsNullOrEmpty(updateErrorInfo))
                                 {
-                                    if (dsResult != null && dsResult.Tables.Count > 0)
+                                    if (dsResult != null && dsResult.Tables.Count > 1)
                                     {
                                         // Table 1 of the update result holds the orders that were
                                         // saved, and its row count is added to SuccessCount.
@@ -342,7 +342,7 @@ namespace VelsaLio
                 }
             }
             // The address is read from table 1 of the result. Fewer than two tables returns null.
-            if (ds.Tables.Count > 1)
+            if (ds != null && ds.Tables.Count > 1)
                 return ds.Tables[1];
             return null;
         }
