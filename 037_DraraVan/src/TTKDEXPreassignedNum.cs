@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using MeldeNix;
 using System.Xml;
+using System.Security;
 using MeldeNix.Server.BLL;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -61,7 +62,7 @@ namespace DraraVan
             // The interface table must hold exactly two rows in this order: row 0 is the upload
             // address and row 1 the number request address; any other count ends the request
             // silently with errorMsg empty.
-            if (inteface.Rows.Count == 2)
+            if (inteface != null && inteface.Rows.Count == 2)
             {
                 AgainUrl = inteface.Rows[0]["接口地址"].ToString();  //再次申请接口
                 url = inteface.Rows[1]["接口地址"].ToString(); //获取单号接口
@@ -182,7 +183,7 @@ namespace DraraVan
                     DataSet ds1 = preBll.UpdateWT_USR_T2014_06(paraNode, successDs, out localErrMsg);
                     if (string.IsNullOrEmpty(localErrMsg))
                     {
-                        if (ds1 != null && ds1.Tables.Count > 0)
+                        if (ds1 != null && ds1.Tables.Count > 1)
                         {
                             if (ds1.Tables[1] != null)
                             {
@@ -240,7 +241,7 @@ namespace DraraVan
                 return null;
             }
             //解析返回来的josn
-            if ("0" == dictResult["resultcode"])
+            if (dictResult != null && "0" == dictResult["resultcode"])
             {
                 // The data field holds a range "start-end" that is expanded into every number in
                 // between, e.g. "100-103" gives four numbers.
@@ -411,7 +412,7 @@ namespace DraraVan
             }
             // An error message is only logged, so a failed call still reaches this check with
             // whatever tables came back.
-            if (ds.Tables.Count > 1) return ds.Tables[1];
+            if (ds != null && ds.Tables.Count > 1) return ds.Tables[1];
             else return null;
         }
 
@@ -571,7 +572,7 @@ namespace DraraVan
             sbPackage.AppendLine("<sender>");
 
             //Sender
-            sbPackage.AppendLine(string.Format("<name>{0}</name>", StringCode.SubString(row["发件人姓名"].ToString(), 32)));
+            sbPackage.AppendLine(string.Format("<name>{0}</name>", SecurityElement.Escape(StringCode.SubString(row["发件人姓名"].ToString(), 32))));
 
             //PostCode
             sbPackage.AppendLine(string.Format("<postCode>{0}</postCode>", StringCode.SubString(row["发件人邮编"].ToString(), 6)));
@@ -592,7 +593,7 @@ namespace DraraVan
             sbPackage.AppendLine(string.Format("<city>{0}</city>", StringCode.SubString(Prov_N, 32)));
 
             //Address
-            sbPackage.AppendLine(string.Format("<address>{0}</address>", StringCode.SubString(row["发件人地址"].ToString(), 256)));
+            sbPackage.AppendLine(string.Format("<address>{0}</address>", SecurityElement.Escape(StringCode.SubString(row["发件人地址"].ToString(), 256))));
 
             sbPackage.AppendLine("</sender>");
 
@@ -603,7 +604,7 @@ namespace DraraVan
             sbPackage.AppendLine("<receiver>");
 
             //Receiver
-            sbPackage.AppendLine(string.Format("<name>{0}</name>", StringCode.SubString(row["收货人"].ToString(), 32)));
+            sbPackage.AppendLine(string.Format("<name>{0}</name>", SecurityElement.Escape(StringCode.SubString(row["收货人"].ToString(), 32))));
             //PostCode
             sbPackage.AppendLine(string.Format("<postCode>{0}</postCode>", StringCode.SubString(row["邮政编码"].ToString(), 6)));
 
@@ -621,7 +622,7 @@ namespace DraraVan
             sbPackage.AppendLine(string.Format("<city>{0}</city>", StringCode.SubString(Prov, 32)));
 
             //Address
-            sbPackage.AppendLine(string.Format("<address>{0}</address>", StringCode.SubString(row["买家地址"].ToString(), 256)));
+            sbPackage.AppendLine(string.Format("<address>{0}</address>", SecurityElement.Escape(StringCode.SubString(row["买家地址"].ToString(), 256))));
 
             sbPackage.AppendLine("</receiver>");
 
