@@ -41,6 +41,7 @@ namespace PrisaRo
                 for (int i = 0; i < upData.Tables[0].Rows.Count; i++)
                 {
                     result = "";
+                    string stockErr = null;
                     DataRow dr1 = upData.Tables[0].Rows[i];
                     string goods_id = dr1["商品id"].ToString();
                     string properties = dr1["商品属性"].ToString();
@@ -64,14 +65,14 @@ namespace PrisaRo
                         if (dr1["操作类型"].ToString() == "可以上架" && userStatus == "1")
                         {
                             if (status_value != "默认更新")
-                                result = UpItem_Zhu(zi_num_iid, quantity, out errmsg);//调用更新主产品接口更数量
+                                result = UpItem_Zhu(zi_num_iid, quantity, out stockErr);//调用更新主产品接口更数量
                             result = DownorUpItem(goods_id, "1", time, out errmsg);//调用是否上架还是下架接口进行上架
                         }
                         else if (dr1["操作类型"].ToString() == "下架" && userStatus == "1")
                         {
                             dr1["上次更新数量"] = "0";
                             if (status_value != "默认更新")
-                                result = UpItem_Zhu(zi_num_iid, "0", out errmsg);//调用更新主产品接口更数量
+                                result = UpItem_Zhu(zi_num_iid, "0", out stockErr);//调用更新主产品接口更数量
                             result = DownorUpItem(goods_id, "0", time, out errmsg);//调用是否上架还是下架接口进行下架
                         }
                         else if (userStatus == "0")
@@ -89,7 +90,7 @@ namespace PrisaRo
                         if (dr1["操作类型"].ToString() == "可以上架" && userStatus == "1")
                         {
                             if (status_value != "默认更新")
-                                result = UpItem_Zi(zi_num_iid, quantity, out errmsg);//调用更新子产品接口更数量
+                                result = UpItem_Zi(zi_num_iid, quantity, out stockErr);//调用更新子产品接口更数量
                                 dr1["上次更新数量"] = "0";
                             result = DownorUpItem(goods_id, "1", time, out errmsg);
                         }
@@ -97,7 +98,7 @@ namespace PrisaRo
                         {
                             dr1["上次更新数量"] = "0";
                             if (status_value != "默认更新")
-                                result = UpItem_Zi(zi_num_iid, "0", out errmsg);//调用更新子产品接口更数量
+                                result = UpItem_Zi(zi_num_iid, "0", out stockErr);//调用更新子产品接口更数量
                             result = DownorUpItem(goods_id, "0", time, out errmsg);
                         }
                         else if (userStatus == "0")
@@ -110,7 +111,12 @@ namespace PrisaRo
                         }
                     }
 
-
+                    // A failed stock update is kept in front of the on/off sale result.
+                    if (!string.IsNullOrEmpty(stockErr))
+                    {
+                        result = stockErr + ";" + result;
+                        errmsg = string.IsNullOrEmpty(errmsg) ? stockErr : stockErr + ";" + errmsg;
+                    }
                     dr1["操作结果"] = result;
                     downInfoHandler.PostMsg(this.downLoaderInfo, "", Operation, string.Format("条形码{0}类型{1}数量{2}结果{3}", zi_num_iid, dr1["操作类型"].ToString(), quantity, result), "", "");
                 }
@@ -246,6 +252,7 @@ namespace PrisaRo
         {
             string result = "";
             errMsg = "";
+            string stockErr = null;
             try
             {
                 string time = ConvertToPHPDateTime(DateTime.Now.ToString());
@@ -257,13 +264,18 @@ namespace PrisaRo
 
                 if (dr["是否主产品"].ToString() == "1" || dr["是否主产品"].ToString() == "True")
                 {
-                    result = UpItem_Zhu(out_id, num, out errMsg);
+                    result = UpItem_Zhu(out_id, num, out stockErr);
                     result = DownorUpItem(goods_id, "1", time, out errMsg);
                 }
                 else
                 {
-                    result = UpItem_Zi(out_id, num, out errMsg);
+                    result = UpItem_Zi(out_id, num, out stockErr);
                     result = DownorUpItem(goods_id, "1", time, out errMsg);
+                }
+                if (!string.IsNullOrEmpty(stockErr))
+                {
+                    result = stockErr + ";" + result;
+                    errMsg = string.IsNullOrEmpty(errMsg) ? stockErr : stockErr + ";" + errMsg;
                 }
             }
             catch (Exception er )
@@ -277,6 +289,7 @@ namespace PrisaRo
         {
             string result = "";
             errMsg = "";
+            string stockErr = null;
             try
             {
                 string time = ConvertToPHPDateTime(DateTime.Now.ToString());
@@ -287,13 +300,18 @@ namespace PrisaRo
                 string properties = dr["商品属性"].ToString();
                 if (dr["是否主产品"].ToString() == "1" || dr["是否主产品"].ToString() == "True")
                 {
-                    result = UpItem_Zhu(out_id, "0", out errMsg);
+                    result = UpItem_Zhu(out_id, "0", out stockErr);
                     result = DownorUpItem(goods_id, "0", time, out errMsg);
                 }
                 else
                 {
-                    result = UpItem_Zi(out_id, "0", out errMsg);
+                    result = UpItem_Zi(out_id, "0", out stockErr);
                     result = DownorUpItem(goods_id, "0", time, out errMsg);
+                }
+                if (!string.IsNullOrEmpty(stockErr))
+                {
+                    result = stockErr + ";" + result;
+                    errMsg = string.IsNullOrEmpty(errMsg) ? stockErr : stockErr + ";" + errMsg;
                 }
             }
             catch (Exception er)
