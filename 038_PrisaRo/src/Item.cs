@@ -141,6 +141,9 @@ namespace PrisaRo
                 foreach (XmlNode node in list)
                 {
                     DataRow datarow = dt.NewRow();
+                    goods_sn = string.Empty;
+                    qua = string.Empty;
+                    productsn = string.Empty;
                     if (node.ParentNode.Name == "data_info")
                     {
 
@@ -229,7 +232,7 @@ namespace PrisaRo
                             datarow["条形码"] = productsn;
                         }
                         
-                        if (node.SelectSingleNode("is_on_sale").InnerText == "0")
+                        if (node.SelectSingleNode("is_on_sale") != null && node.SelectSingleNode("is_on_sale").InnerText == "0")
                             datarow["产品所属"] = "仓库中";
                         else
                             datarow["产品所属"] = "出售中";
