@@ -546,10 +546,13 @@ namespace PrisaRo
                         if (Node.SelectSingleNode("money_paid") != null) float.TryParse(Node.SelectSingleNode("money_paid").InnerText, out payment);
                         if (Node.SelectSingleNode("order_amount") != null) float.TryParse(Node.SelectSingleNode("order_amount").InnerText, out total_amount);
                         float.TryParse(fee, out freight);
-                        // Paid amount is goods + fee − discount. Convert.ToDecimal throws
-                        // FormatException on an empty goods_amount or fee; that is not an
-                        // XmlException, so it escapes this method. Example: 100 + 10 − 5 = 105.
-                        dnewRow["买家实际支付金额"] = Convert.ToDecimal(goods_amount) + Convert.ToDecimal(fee) - Convert.ToDecimal(dnewRow["优惠金额"]);
+                        // Paid amount is goods + fee − discount. A missing, empty or unparseable
+                        // amount counts as 0. Example: 100 + 10 − 5 = 105.
+                        decimal paidGoods, paidFee, paidDiscount;
+                        decimal.TryParse(goods_amount, out paidGoods);
+                        decimal.TryParse(fee, out paidFee);
+                        decimal.TryParse(dnewRow["优惠金额"].ToString(), out paidDiscount);
+                        dnewRow["买家实际支付金额"] = paidGoods + paidFee - paidDiscount;
                         dnewRow["买家应付邮费"] = fee;
                         if (Node.SelectSingleNode("inv_payee") != null) dnewRow["发票抬头"] = Node.SelectSingleNode("inv_payee").InnerText;
                         if (Node.SelectSingleNode("inv_content") != null) dnewRow["发票内容"] = Node.SelectSingleNode("inv_content").InnerText;
@@ -596,6 +599,8 @@ namespace PrisaRo
                         }
                         dnewRow["总金额"] = total;
                         #region 订单详情
+                        int goods_no = 0;
+                        double skuSunNum = 0;
                         foreach (XmlNode itmenode in xmlNodesList)
                         {
                             // sku_no starts at 1 so that a line without goods_number still gets a
@@ -606,10 +611,8 @@ namespace PrisaRo
                             string itemfind = itmenode.ParentNode.Name;
 
 
-                            int goods_no = 0;
                             string product_id = "";
                             string machining = "";
-                            double skuSunNum = 0;
                             DataRow dnewItemRow = MyTradeInfo.NewRow();
                             if (itmenode.SelectSingleNode("goods_name") != null)
                             {
@@ -676,8 +679,7 @@ namespace PrisaRo
                             if (MyTradeInfo.Columns.Contains("MD5")) EdbDataCheck.SetMd5Value(dnewItemRow, itmenode.InnerText, "MD5");
 
                             MyTradeInfo.Rows.Add(dnewItemRow);
-                            // These order totals are reset for every line and so hold only the
-                            // last line's quantity and 1, not sums over all lines.
+                            // These order totals accumulate over all lines of the order.
                             dnewRow["宝贝总数量"] = skuSunNum.ToString();
                             dnewRow["宝贝种类"] = goods_no.ToString();
                         }
