@@ -99,7 +99,6 @@ namespace BelraLio
             if (!CanDelivery(req_dic, tid, drShop, out result))
             {
                 result.responeStr = result.errMsg;
-                result.resultCode = DeliveryResultCode.发货失败_订单状态错误;
                 return result;
             }
             else
