@@ -131,7 +131,7 @@ namespace Middleware
 
                 try
                 {
-                    byte[] dty = Encoding.GetEncoding("UTF-8").GetBytes(GetParams(model).Url);
+                    byte[] dty = Encoding.GetEncoding("UTF-8").GetBytes(GetParams(model).LogUrlParams);
                     byte[] pwds = md5.ComputeHash(dty);
                     cl = BitConverter.ToString(pwds);
                     cl = cl.Replace("-", "").ToLower();
@@ -148,7 +148,7 @@ namespace Middleware
         /// </summary>
         public string MD5Base64Encrypt(Model modle)
         {
-            string jm = FormsAuthentication.HashPasswordForStoringInConfigFile(model.EncryptionParams, "MD5").ToLower();
+            string jm = FormsAuthentication.HashPasswordForStoringInConfigFile(modle.EncryptionParams, "MD5").ToLower();
             byte[] bty = Encoding.Default.GetBytes(jm);
             return Convert.ToBase64String(bty);
         }
