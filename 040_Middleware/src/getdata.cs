@@ -28,7 +28,10 @@ namespace Middleware
                     if (type == "store")
                         commandObjMSG.CommandType = CommandType.StoredProcedure;
                     else if (type == "table")
-                        commandObjMSG.CommandType = CommandType.TableDirect;
+                    {
+                        commandObjMSG.CommandType = CommandType.Text;
+                        strComm = "SELECT * FROM " + strComm;
+                    }
                     else
                         commandObjMSG.CommandType = CommandType.Text;
 
