@@ -23,7 +23,7 @@ namespace WFPDataSource
                 if (!System.String.IsNullOrEmpty(value))
                 {
                     value = value.Trim();
-                    if ((value.Length >= 7) && (String.Compare(value.Substring(0, 7), "http://",true) == 0))
+                    if (((value.Length >= 7) && (String.Compare(value.Substring(0, 7), "http://",true) == 0)) || ((value.Length >= 8) && (String.Compare(value.Substring(0, 8), "https://",true) == 0)))
                     {
                         _ServerUrl = value;
                     }
@@ -473,6 +473,10 @@ namespace WFPDataSource
         public DataSet WFP_SYS_CheckUser(string name, string key1, string key2, string key3, string param, out string err)
         {
                 err = "";
+                if (!checkisOpen(out err))
+                {
+                    return null;
+                }
                 string username = encryptMeg.Encrypt(name, "ENC_KEY_SERVER_PLACEHOLDER");
                 string userpwd = encryptMeg.Encrypt(key1, "ENC_KEY_PARAM_PLACEHOLDER");
                 string userIP = encryptMeg.Encrypt(key2, "ENC_KEY_NAME_PLACEHOLDER");
