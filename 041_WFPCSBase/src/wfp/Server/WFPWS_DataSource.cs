@@ -455,6 +455,10 @@ namespace wfp.Server
             {
                 return null;
             }
+            if ((list == null))
+            {
+                list = new ParaList();
+            }
             //组合服务器环境参数
             setsysParm(list);
 
