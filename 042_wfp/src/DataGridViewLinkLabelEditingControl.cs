@@ -134,7 +134,8 @@ namespace wfp
         protected override void OnMouseDoubleClick(System.Windows.Forms.MouseEventArgs e)
         {
             // A null AccessibleName means the cell has no target, and the click does nothing.
-            if (this.AccessibleName != null)
+            // The preceding single click has already opened the target and marked the link visited.
+            if (this.AccessibleName != null && !this.LinkVisited)
             {
                 // Specify that the link has been visited.
                 this.LinkVisited = true;
