@@ -49,6 +49,7 @@ namespace wfp
         }
         private void FormPlatformLogin_Load(object sender, EventArgs e)
         {
+            WebPlatformLogin.DocumentCompleted += (s, a) => WebPlatformLogin_Navigated(s, null);
             switch (Platform)
             {
                 case PlatformType.TaoBao:
@@ -68,6 +69,8 @@ namespace wfp
         private void WebPlatformLogin_Navigated(object sender, WebBrowserNavigatedEventArgs e)
         {
             //判断有无login页面正常回调
+            if (WebPlatformLogin.ReadyState != WebBrowserReadyState.Complete)
+                return;
 
             if (WebPlatformLogin.Url.AbsoluteUri.Contains("edb.vendor.example"))
             {
@@ -101,14 +104,15 @@ namespace wfp
                 int nStart1 = nStart;
                 // The nick is the text between "当前账号:【" and the next "】".
                 int nEnd1 = strBody.IndexOf(szPattern_mobile, nStart1) - nStart1;
-                string szAdr1 = strBody.Substring(nStart1, nEnd1);
+                string szAdr1 = nEnd1 < 0 ? "" : strBody.Substring(nStart1, nEnd1);
                 // The nick is stored before validation, so an empty value is kept even when the
                 // result is No.
                 WFPConfig.Nick = szAdr1;
                 //------SESSIONKEY--------
-                int nStart3 = strBody.IndexOf(szPattern_NickStart, nStart) + szPattern_NickStart.Length;
+                int nValue3 = strBody.IndexOf(szPattern_NickStart, nStart);
+                int nStart3 = nValue3 + szPattern_NickStart.Length;
                 int nEnd3 = strBody.IndexOf(szPattern_NickEnd, nStart3) - nStart3;
-                string szAdr3 = strBody.Substring(nStart3, nEnd3);
+                string szAdr3 = (nValue3 < 0 || nEnd3 < 0) ? "" : strBody.Substring(nStart3, nEnd3);
                 WFPConfig.PlatfromSessionkey = szAdr3;
                 // On a modal form, setting DialogResult closes the form. No means one of the two
                 // values was empty.
