@@ -60,7 +60,7 @@ namespace wfp
                         else if (ddc.DataType == typeof(DateTime))
                         {
                             // Only the day is kept; the time of day is dropped.
-                            keysb.Append("[##]'" + ddc.ColumnName + "','" + ((DateTime)dv[0][ddc.Ordinal]).ToString("yyyy-MM-dd") + "'");
+                            keysb.Append("[##]'" + ddc.ColumnName + "','" + (dv[0][ddc.Ordinal] is DateTime ? ((DateTime)dv[0][ddc.Ordinal]).ToString("yyyy-MM-dd") : "") + "'");
                         }
                         else
                         {
@@ -77,7 +77,7 @@ namespace wfp
                         }
                         else if (ddc.DataType == typeof(DateTime))
                         {
-                            keysb.Append("[##]'" + ddc.ColumnName + "','" + ((DateTime)dv[DG_PWT.CurrentRow.Index][ddc.Ordinal]).ToString("yyyy-MM-dd") + "'");
+                            keysb.Append("[##]'" + ddc.ColumnName + "','" + (dv[DG_PWT.CurrentRow.Index][ddc.Ordinal] is DateTime ? ((DateTime)dv[DG_PWT.CurrentRow.Index][ddc.Ordinal]).ToString("yyyy-MM-dd") : "") + "'");
                         }
                         else
                         {
@@ -265,6 +265,7 @@ namespace wfp
                 arg.AddParameter(dc.ColumnName, key);
 
                 rowIndex = 0;
+                chkValues = new List<object>();
 
                 if (dv.Table.Columns.Contains("打印") || dv.Table.Columns.Contains("PRINT") || dv.Table.Columns.Contains("选择") || dv.Table.Columns.Contains("SELECT"))
                 {
@@ -1062,6 +1063,7 @@ namespace wfp
             string DG_S = sender_ToolStrip.Items["FiltSel_" + WorkTableName].Text;
 
             string DG_F = "";
+            string DG_Q = DG_T.Replace("'", "''");
             if (string.IsNullOrEmpty(DG_S) || DG_S == "全部")
             {
                 DG_S = "";
@@ -1069,11 +1071,11 @@ namespace wfp
                 {
                     if (ddc.DataType.ToString() != "System.String")
                     {
-                        DG_S = DG_S + " or  CONVERT([" + ddc.ColumnName + "] ,'System.String') like '%" + DG_T + "%'";
+                        DG_S = DG_S + " or  CONVERT([" + ddc.ColumnName + "] ,'System.String') like '%" + DG_Q + "%'";
                     }
                     else
                     {
-                        DG_S = DG_S + " or  [" + ddc.ColumnName + "] like '%" + DG_T + "%'";
+                        DG_S = DG_S + " or  [" + ddc.ColumnName + "] like '%" + DG_Q + "%'";
                     }
                 }
                 // Substring(4) drops " or " before the first term and leaves one space. " or  [A]
@@ -1088,11 +1090,11 @@ namespace wfp
                 {
                     if (ddc.DataType != typeof(string))
                     {
-                        DG_F = " CONVERT([" + DG_S + "] ,'System.String') like '%" + DG_T + "%'";
+                        DG_F = " CONVERT([" + DG_S + "] ,'System.String') like '%" + DG_Q + "%'";
                     }
                     else
                     {
-                        DG_F = " [" + DG_S + "]  like '%" + DG_T + "%'";
+                        DG_F = " [" + DG_S + "]  like '%" + DG_Q + "%'";
                     }
                 }
             }
