@@ -92,7 +92,7 @@ namespace wfp
             // fileout.
             if (ModeStream != null)
             {
-                FileStream filemodel = new FileStream(fileout, FileMode.OpenOrCreate);
+                FileStream filemodel = new FileStream(fileout, FileMode.Create);
                 filemodel.Write(ModeStream, 0, ModeStream.Length);
                 filemodel.Close();
                 filemodel.Dispose();
@@ -300,6 +300,7 @@ namespace wfp
                                     try
                                     {
                                         XtraReport xtr = new XtraReport();
+                                        ms.Position = 0;
                                         xtr.LoadLayout(ms);
                                         xtr.DataMember = tempdks.Tables[1].TableName;
                                         xtr.DataSource = tempdks;
@@ -378,7 +379,7 @@ namespace wfp
             }
             if (ModeStream != null)
             {
-                FileStream filemodel = new FileStream(fileout, FileMode.OpenOrCreate);
+                FileStream filemodel = new FileStream(fileout, FileMode.Create);
                 filemodel.Write(ModeStream, 0, ModeStream.Length);
                 filemodel.Close();
                 filemodel.Dispose();
@@ -487,7 +488,7 @@ namespace wfp
                     {
                         cRandn.Add("订单编码");
                     }
-                    else if (string.Compare("WT_USR_A0604_02", stablename, true) == 0)
+                    else if (string.Compare("WT_USR_A0604_06", stablename, true) == 0)
                     {
                         cRandn.Add("订单编码");
                         cRandn.Add("Parentid");
@@ -613,7 +614,7 @@ namespace wfp
                 // Primary-key columns are never removed, so rows can still be matched.
                 if (tempTb.Columns.Contains(objname) && !IsPrimarykey(tempTb, objname))
                 {
-                    if (dr == null || !grid.ColumnVisible(i)) //没权限并且数据表的列名有包含
+                    if (dr.Length == 0 || !grid.ColumnVisible(i)) //没权限并且数据表的列名有包含
                     {
                         tempTb.Columns.Remove(objname);
                     }
