@@ -283,7 +283,7 @@ namespace wfp
             try
             {
                 // Layout is suspended for the whole build and resumed in finally, so it resumes
-                // even when loading throws. Such exceptions end loading without a message.
+                // even when loading throws. Such exceptions end loading and are logged and shown.
                 this.SuspendLayout();
                 m_StartForm_WorkType = startForm_WorkType;
                 m_StartForm_Objname = startForm_Objname;
@@ -512,7 +512,11 @@ namespace wfp
                 }
 
             }
-            catch { }
+            catch (Exception ex)
+            {
+                RunLog.WriteLog("加载窗体出错：" + ex.Message);
+                MessageBox.Show("加载窗体出错：" + ex.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             finally
             {
                 this.ResumeLayout();
