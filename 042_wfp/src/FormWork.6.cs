@@ -424,10 +424,10 @@ namespace wfp
                         int i = 0;
                         foreach (DataGridViewRow dgvr in mygrid.SelectedRows)
                         {
-                            // The grid's last row is never added to this first key's filter. It is
-                            // the slot a grid keeps for adding new rows when AllowUserToAddRows is
-                            // set.
-                            if (dgvr.Index >= mygrid.Rows.Count - 1)
+                            // The grid's last row is skipped for this first key's filter only when
+                            // it is the slot a grid keeps for adding new rows, that is when
+                            // AllowUserToAddRows is set.
+                            if (dgvr.Index >= mygrid.Rows.Count - 1 && mygrid.AllowUserToAddRows)
                             {
                                 continue;
                             }
@@ -1063,6 +1063,7 @@ namespace wfp
                         closeing = false;
                         return;
                     }
+                    base.OnFormClosing(e);
                     closeing = false;
                     return;//结束强行关闭窗口的程序
                 }
@@ -1105,6 +1106,7 @@ namespace wfp
                 // whether the close went ahead.
                 CancelClosing = e.Cancel;
             }
+            base.OnFormClosing(e);
             closeing = false;
         }
         /// <summary>
