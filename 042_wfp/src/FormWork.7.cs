@@ -320,7 +320,8 @@ namespace wfp
                     if (!rightEdit || !enable)//界面权限与具体功能权限设置，只读
                     {
                         IValidateable validate = ctrl as IValidateable;
-                        validate.SetReadOnly();
+                        if (validate != null)
+                            validate.SetReadOnly();
                     }
 
                     // Only readable, visible fields get a tab slot, validation, layout and events.
