@@ -198,7 +198,7 @@ namespace wfp
 				return;
 			}
 			WFPSplitContainer toolbar_split = null;
-			WFPTabPage tp_main = (WFPTabPage) arrCon[0];
+			WFPTabPage tp_main = arrCon[0] as WFPTabPage;
 			if (tp_main != null)
 			{
 				VDisable_TabPage(Tname, wfpWorkTable.Visible, wfpWorkTable.Enable);
