@@ -283,10 +283,12 @@ namespace wfp
                 {
                     DataSet tempSet = WFPWSDataSource.WFP_SYS_ExeWTSQL(RunSqlType.CtrlReturnTable, 0, m_WorkFlow.Objname, tableName, 0, lst, UserName, out strError);
 
-                    // Only these two flags are removed, and only when the service call returns
-                    // without throwing. The other parameters added above stay in lst.
+                    // The choose flags and row values are removed when the service call returns
+                    // without throwing. The key parameters added above stay in lst.
                     lst.Remove("WFPCHKED");
                     lst.Remove("WFPIsChooseAll");
+                    lst.Remove("WFPCheckedState");
+                    lst.Remove("chk_多选");
 
 
                     // Any error text from the service counts as failure, whatever the DataSet
@@ -470,6 +472,13 @@ namespace wfp
                     RaiseErrorMessage("数据更新失败：" + ex);
                     errTable = null;
                     return false;
+                }
+                finally
+                {
+                    lst.Remove("WFPCHKED");
+                    lst.Remove("WFPCheckedState");
+                    lst.Remove("WFPIsChooseAll");
+                    lst.Remove("chk_多选");
                 }
             }
             catch (System.Exception ex)
