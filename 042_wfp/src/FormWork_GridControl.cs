@@ -192,8 +192,14 @@ namespace wfp
 					// This keeps the text between "SqlException:" and the first "在". 13 is the
 					// length of "SqlException:". If the marker is at index 20 and "在" at 50, the
 					// text starts at 33 and is 17 characters long. It depends on "在" appearing
-					// after the marker.
-					strValidateErred = ex.ToString().Substring(ex.ToString().IndexOf("SqlException:") + 13, ex.ToString().IndexOf("在") - ex.ToString().IndexOf("SqlException:") - 13);
+					// after the marker; otherwise the exception message is used.
+					string exText = ex.ToString();
+					int iStart = exText.IndexOf("SqlException:");
+					int iEnd = iStart < 0 ? -1 : exText.IndexOf("在", iStart + 13);
+					if (iStart >= 0 && iEnd >= 0)
+						strValidateErred = exText.Substring(iStart + 13, iEnd - iStart - 13);
+					else
+						strValidateErred = ex.Message;
 
 				}
 				// Any message or error is reported and the current work table is reloaded. The
