@@ -102,14 +102,21 @@ namespace wfp
         {
             if (string.IsNullOrEmpty(Server.WFPWS_DataSource.ServerUrl))
             {
+                timerPing.Change(pingInterval, -1);
                 return;
             }
 
             // Only the host part of the server URL is pinged. Scheme, port and path are dropped.
-            Uri uri = new Uri(Server.WFPWS_DataSource.ServerUrl);
+            Uri uri;
+            if (!Uri.TryCreate(Server.WFPWS_DataSource.ServerUrl, UriKind.Absolute, out uri))
+            {
+                timerPing.Change(pingInterval, -1);
+                return;
+            }
 
             if (string.IsNullOrEmpty(uri.DnsSafeHost))
             {
+                timerPing.Change(pingInterval, -1);
                 return;
             }
 
@@ -123,11 +130,13 @@ namespace wfp
         {
             if (e.Cancelled)
             {
+                timerPing.Change(pingInterval, -1);
                 return;
             }
 
             if (e.Error != null)
             {
+                timerPing.Change(pingInterval, -1);
                 return;
             }
 
@@ -194,6 +203,7 @@ namespace wfp
         private void calculate()
         {
             long _val = 0;
+            bool first = true;
 
             foreach (long val in pingList)
             {
@@ -204,9 +214,10 @@ namespace wfp
                     max = intval;
                 }
 
-                if (intval < min)
+                if (first || intval < min)
                 {
                     min = intval;
+                    first = false;
                 }
 
                 _val += (int)val;
@@ -227,10 +238,9 @@ namespace wfp
             }
             finally
             {
-                // The list and counter are cleared even if averaging fails, so each hourly period
+                // The list is cleared even if averaging fails, so each hourly period
                 // starts from zero.
                 pingList.Clear();
-                timeoutNumber = 0;
             }
 
         }
@@ -248,6 +258,8 @@ namespace wfp
                 // Forms controls must marshal with Invoke.
                 TimingPostExecution(this, EventArgs.Empty);
             } 
+
+            timeoutNumber = 0;
         }
 
         #region IDisposable 成员
