@@ -123,6 +123,7 @@ namespace TALVENO.Helper
             catch (Exception err)
             {
                 _err = err.ToString();
+                return;
             }
             report.DataSource = ds;
 
