@@ -246,8 +246,9 @@ namespace wfp
             }
 
 
-            WFPPublic.RunLog.WriteRunTimeLog(guid, re.BackObj.ToString(), WFPConfig.IsWriteRunLog,
-                "工作表加载耗时", startTime, DateTime.Now, WFPConfig.BetweenTime);
+            if (re != null && re.BackObj != null)
+                WFPPublic.RunLog.WriteRunTimeLog(guid, re.BackObj.ToString(), WFPConfig.IsWriteRunLog,
+                    "工作表加载耗时", startTime, DateTime.Now, WFPConfig.BetweenTime);
         }
         #endregion
 
