@@ -80,7 +80,7 @@ namespace wfp
             // Excel is never started.
             if (DS == null || DS.Tables == null || DS.Tables.Count == 0)
             {
-                System.IO.FileStream _fs = new System.IO.FileStream(mypath, System.IO.FileMode.OpenOrCreate);
+                System.IO.FileStream _fs = new System.IO.FileStream(mypath, System.IO.FileMode.Create);
                 _fs.Write(ModeStream, 0, ModeStream.Length);
                 _fs.Close();
                 _fs.Dispose();
@@ -351,14 +351,14 @@ namespace wfp
                                                                 && dcol.ColumnName.ToLower() != "objid" && dcol.ColumnName.ToLower() != "parentid" && DS.Tables[mytable0].Rows.Count > 0)
                                                             {
                                                                 if (dcol.DataType.ToString() == "System.Boolean")
-                                                                    mywhere = mywhere + " and " + dcol.ColumnName + "='" + ((DS.Tables[mytable0].Rows[i - 1][dcol.ColumnName].ToString() == "True") ? "1" : "0") + "'";
+                                                                    mywhere = mywhere + " and " + dcol.ColumnName + "='" + ((DS.Tables[mytable0].Rows[Math.Min(i, DS.Tables[mytable0].Rows.Count) - 1][dcol.ColumnName].ToString() == "True") ? "1" : "0") + "'";
                                                                 else
-                                                                    mywhere = mywhere + " and " + dcol.ColumnName + "='" + DS.Tables[mytable0].Rows[i - 1][dcol.ColumnName].ToString().Replace("'", "''") + "'";
+                                                                    mywhere = mywhere + " and " + dcol.ColumnName + "='" + DS.Tables[mytable0].Rows[Math.Min(i, DS.Tables[mytable0].Rows.Count) - 1][dcol.ColumnName].ToString().Replace("'", "''") + "'";
                                                             }
                                                         }
                                                     }
                                                     //主键不存在，按列关联
-                                                    else if (DS.Tables.IndexOf(mytable0) != -1)
+                                                    else if (DS.Tables.IndexOf(mytable0) != -1 && DS.Tables[mytable0].Rows.Count > 0)
                                                     {
                                                         // Without a primary key, every column name the two
                                                         // tables share becomes an equality condition.
@@ -367,7 +367,7 @@ namespace wfp
                                                             for (int y = 0; y < DS.Tables[allfindcolstring].Columns.Count; y++)
                                                             {
                                                                 if (DS.Tables[mytable0].Columns[j].ColumnName == DS.Tables[allfindcolstring].Columns[y].ColumnName)
-                                                                    mywhere = mywhere + " and " + DS.Tables[mytable0].Columns[j].ColumnName + " = '" + DS.Tables[mytable0].Rows[i - 1][j].ToString().Replace("'", "''") + "'";
+                                                                    mywhere = mywhere + " and " + DS.Tables[mytable0].Columns[j].ColumnName + " = '" + DS.Tables[mytable0].Rows[Math.Min(i, DS.Tables[mytable0].Rows.Count) - 1][j].ToString().Replace("'", "''") + "'";
                                                             }
                                                         }
                                                     }
@@ -561,7 +561,7 @@ namespace wfp
                                                 // Page breaks go between records only when A1 held
                                                 // the "^|^" marker. There is no break after the last
                                                 // record.
-                                                lianhesheet.HPageBreaks.Add(sheet.Cells[(rowsStart + 1), 1]);
+                                                lianhesheet.HPageBreaks.Add(lianhesheet.Cells[(rowsStart + 1), 1]);
                                             }
                                         }
                                     }
@@ -714,7 +714,7 @@ namespace wfp
 
         /// <summary>
         /// Column settings come from the second table of the query result. When that table is not
-        /// there, null is returned.
+        /// there, an empty settings table is returned.
         /// </summary>
         private DataTable getWorkFieldSet(string tabname, string wfpuser)
         {
@@ -727,7 +727,10 @@ namespace wfp
             {
                 return ds.Tables[1];
             }
-            return null;
+            DataTable emptyset = new DataTable();
+            emptyset.Columns.Add("objname", typeof(string));
+            emptyset.Columns.Add("hidden", typeof(int));
+            return emptyset;
         }
 
         /// <summary>
@@ -775,10 +778,11 @@ namespace wfp
                         {
                             for (int dr = 0; dr < finddr.Length; dr++)
                             {
-                                // Hidden value-type columns get 0 and all other columns get "".
+                                // Hidden value-type columns get their type's default (0 for
+                                // numbers) and all other columns get "".
                                 // Only the rows in finddr are changed, not the whole table.
                                 if (mydtdata.Columns[colname].DataType.IsValueType)
-                                    finddr[dr][colname] = 0;
+                                    finddr[dr][colname] = Activator.CreateInstance(mydtdata.Columns[colname].DataType);
                                 else
                                     finddr[dr][colname] = "";
                             }
