@@ -117,7 +117,7 @@ namespace wfp.classlibrary
                         int FH=500 * Pic_MyPic.Height/Pic_MyPic.Width;
 
                         //通过jpg文件的文件流创建一个临时文件位图，如果不行根据该位图创建一个新的文件上传
-                        System.IO.FileStream fs = new System.IO.FileStream(openImageFile.FileName, System.IO.FileMode.OpenOrCreate);
+                        System.IO.FileStream fs = new System.IO.FileStream(openImageFile.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                         System.Drawing.Image img = System.Drawing.Image.FromStream(fs);
 
                         //根据创建的图片文件进行压缩
