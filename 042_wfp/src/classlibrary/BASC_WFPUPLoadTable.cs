@@ -144,7 +144,7 @@ namespace wfp.classlibrary
                 string err;
                 try
                 {
-                    FileStream fs = new FileStream(oFileDialog.FileName, FileMode.OpenOrCreate);
+                    FileStream fs = new FileStream(oFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     byte[] fb = new byte[fs.Length];
                     BinaryReader br = new BinaryReader(fs);
                     br.Read(fb, 0, fb.Length);
