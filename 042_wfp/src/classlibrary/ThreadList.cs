@@ -128,7 +128,7 @@ namespace wfp.classlibrary
                 // so it runs first. For example, [A, C] with AddRefresh(B, C) becomes [A, B, C].
                 if (refreshIndex != -1)//插入待备份表
                 {
-                    if (workTableBackObj != null)
+                    if (workTableBackObj != null && !m_List.Contains(workTableBackObj))
                         m_List.Insert(refreshIndex, workTableBackObj);
                 }
                 else
