@@ -201,6 +201,10 @@ namespace wfp.classlibrary.WFP
                         Exception errMSG = new Exception("获取工作表信息出错,错误信息:" + ErrMsg);
                         throw errMSG;
                     }
+                    else
+                    {
+                        return null;
+                    }
                 }
             }
             catch (Exception ex)
@@ -269,6 +273,10 @@ namespace wfp.classlibrary.WFP
         {
             // Returns the first row whose Objname matches, or null when none does.
             System.Data.DataTable Dt = GetWorkFiledsInfo(UserName,WorkTableName);
+            if (Dt == null)
+            {
+                return null;
+            }
             System.Data.DataRow[] Rows = Dt.Select("Objname='" + FileName + "'");
             if (Rows.Length <= 0)
             {
@@ -561,10 +569,10 @@ namespace wfp.classlibrary.WFP
                     if (Rows.Length > 0)
                     {
                         Col.HeaderText = string.IsNullOrEmpty(Rows[0]["objjc"].ToString()) ? Col.Name : Rows[0]["objjc"].ToString();
-                        // Unlike the DevExpress overload, only visible and enable are used here.
-                        // The rightselect and rightedit flags are not consulted.
-                        Col.Visible = WFPPublic.Utility.GetBoolValue(Rows[0]["visible"], false);
-                        Col.ReadOnly = !WFPPublic.Utility.GetBoolValue(Rows[0]["enable"], false);
+                        // As in the DevExpress overload, visible and enable are combined with the
+                        // rightselect and rightedit flags.
+                        Col.Visible = WFPPublic.Utility.GetBoolValue(Rows[0]["visible"], false) && WFPPublic.Utility.GetBoolValue(Rows[0]["rightselect"], false);
+                        Col.ReadOnly = !(WFPPublic.Utility.GetBoolValue(Rows[0]["enable"], false) && WFPPublic.Utility.GetBoolValue(Rows[0]["rightedit"], false));
                     }
                 }
                 return true;
