@@ -98,6 +98,8 @@ namespace wfp.classlibrary
                     WFPPublic.IOctrl.MsgShow(err, "WFPWork.GetInfo", 2);
                 }
             }
+            if (dsData == null || dsData.Tables.Count < 2)
+                return;
             // With zero rows the method shows a message and returns, leaving every field and
             // ISMainForm as they were.
             if (dsData.Tables[1].Rows.Count == 0)
@@ -193,8 +195,8 @@ namespace wfp.classlibrary
         }
 
         /// <summary>
-        /// Cached under its own key. Once the service returns any table the result is cached;
-        /// otherwise a level-3 message is shown and null returned.
+        /// Cached under its own key. Once the service returns at least two tables the result is
+        /// cached; otherwise a level-3 message is shown and null returned.
         /// </summary>
         public System.Data.DataTable GetFirstTable()
         {
@@ -214,7 +216,7 @@ namespace wfp.classlibrary
                         dsData = WFPWSDataSource.WFP_SYS_ExeWTSQL(WFPPublic.RunSqlType.sql_name, WFPPublic.WorkType.wt_SYS_Work, null, "WT_SYS_WorkFirstTb", 0, ParaList1, UserName, out err);
                         timesTemp++;
                     } while (timesTemp <= WFPConfig.trytimes && !string.IsNullOrEmpty(err) && err.Contains("网络问题"));
-                    if (dsData != null && dsData.Tables.Count > 0)
+                    if (dsData != null && dsData.Tables.Count > 1)
                     {
                         Common.WFPPublic.SetCacheDataset(dsData, cacheKey);
                     }
@@ -362,7 +364,7 @@ namespace wfp.classlibrary
                             dsData = WFPWSDataSource.WFP_SYS_ExeWTSQL(WFPPublic.RunSqlType.sql_name, WFPPublic.WorkType.wt_SYS_Work, null, "WT_SYS_ShowPanel", 0, ParaList1, UserName, out err);
                             timesTemp++;
                         } while (timesTemp <= WFPConfig.trytimes && !string.IsNullOrEmpty(err) && err.Contains("网络问题"));
-                        if (dsData != null && dsData.Tables.Count > 0)
+                        if (dsData != null && dsData.Tables.Count > 1)
                         {
                             Common.WFPPublic.SetCacheDataset(dsData, cacheKey);
                         }
