@@ -91,6 +91,10 @@ namespace wfp.classlibrary
                 WFPPublic.IOctrl.MsgShow("获取工作流基本信息失败：" + ex.Message, "err");
                 return;
             }
+            if (dsData.Tables[1].Rows.Count == 0)
+            {
+                return;
+            }
             Objjc = dsData.Tables[1].Rows[0]["Objjc"].ToString();
             Objexplain = dsData.Tables[1].Rows[0]["Objexplain"].ToString();
             Memo = dsData.Tables[1].Rows[0]["Memo"].ToString();
