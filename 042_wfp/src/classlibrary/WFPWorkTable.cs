@@ -185,7 +185,7 @@ namespace wfp.classlibrary
                 infoMessage = "获取工作表基本信息失败：" + err.Message;
                 return false;
             }
-            if (ds.Tables[1].Rows.Count > 0)
+            if (ds != null && ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0)
             {
                 this.Objjc = ds.Tables[1].Rows[0]["Objjc"].ToString(); ;
                 this.Objexplain = ds.Tables[1].Rows[0]["Objexplain"].ToString();
@@ -305,7 +305,8 @@ namespace wfp.classlibrary
             }
             finally
             {
-                m_FormWork.ResumeLayout();
+                if (m_FormWork != null)
+                    m_FormWork.ResumeLayout();
             }
         }
 
