@@ -431,7 +431,7 @@ namespace wfp.classlibrary
             // With no sort keys all three are empty.
             foreach (DataGridComparer.SortColDefn defn in list)
             {
-                s1.Append(defn.column).Append(",");
+                s1.Append(defn.column.Name).Append(",");
                 s2.Append(defn.ascending ? "ASC" : "DESC").Append(",");
                 s3.Append(defn.colNum.ToString()).Append(",");
             }
@@ -858,7 +858,8 @@ namespace wfp.classlibrary
             {
                 // Only the plain-text form of the selection goes on the clipboard. Setting Handled
                 // stops the base class from copying its own formats.
-                string data = this.GetClipboardContent().GetData(DataFormats.Text).ToString();
+                DataObject clip = this.GetClipboardContent();
+                string data = (clip != null && clip.GetData(DataFormats.Text) != null) ? clip.GetData(DataFormats.Text).ToString() : null;
                 if (!string.IsNullOrEmpty(data))
                 {
                     Clipboard.SetText(data);
@@ -1169,6 +1170,10 @@ namespace wfp.classlibrary
                 }
             }
 
+            if (drt.RowState == DataRowState.Detached)
+            {
+                dt.Rows.Add(drt);
+            }
             System.Drawing.Point drs1 = this.CurrentCellAddress;
             drt.AcceptChanges();
             this.CurrentCell = Rows[drs1.Y].Cells[drs1.X];
