@@ -461,7 +461,7 @@ namespace wfp
                             DialogResult dr1 = dlg.ShowDialog();
                             if (dr1 == DialogResult.OK)
                             {
-                                FileStream fileStream = new FileStream(dlg.FileName, FileMode.OpenOrCreate);
+                                FileStream fileStream = new FileStream(dlg.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                                 byte[] outPutFile = new byte[fileStream.Length];
                                 BinaryReader br = new BinaryReader(fileStream);
                                 br.Read(outPutFile, 0, outPutFile.Length);
@@ -543,7 +543,7 @@ namespace wfp
                                 var arrDown = WFPWS_DataSource.WFP_SYS_Download(downFileName, out var retMsg);
                                 if (arrDown != null)
                                 {
-                                    FileStream fs = new FileStream(fileDialog.FileName, FileMode.OpenOrCreate);
+                                    FileStream fs = new FileStream(fileDialog.FileName, FileMode.Create);
                                     fs.Write(arrDown, 0, arrDown.Length);
                                     fs.Close();
                                     fs.Dispose();
@@ -570,7 +570,7 @@ namespace wfp
                                 {
                                     if (arrDown != null)
                                     {
-                                        FileStream fs = new FileStream(fileDialog.FileName, FileMode.OpenOrCreate);
+                                        FileStream fs = new FileStream(fileDialog.FileName, FileMode.Create);
                                         fs.Write(arrDown, 0, arrDown.Length);
                                         fs.Close();
                                         fs.Dispose();
