@@ -132,6 +132,20 @@ namespace wfp
             ColWidths.Clear();
             HiddenCol.Clear();
             CellInfoD.Clear();
+            HiddenRow.Clear();
+            anchorList.Clear();
+            MasterTableName = "";
+            ChildTableName = "";
+            isChildTableSaved = "False";
+            RowCopy = -1;
+            sheetcolIndex = -1;
+            OrderNoCol = -1;
+            OrderNoRow = -1;
+            StartIndex = 0;
+            isLastSheet = false;
+            pageBreaks = false;
+            sheetCount = 0;
+            colcount = 0;
             KeyCol.Clear();
             // 获取key列对应字典
             KeyCol = wtKeyCol;
@@ -157,7 +171,7 @@ namespace wfp
         private static void CreateModuleFile(byte[] modeStream, string fullPath)
         {
             // 生成模板文件
-            FileStream modeFile = new FileStream(fullPath, FileMode.OpenOrCreate);
+            FileStream modeFile = new FileStream(fullPath, FileMode.Create);
             modeFile.Write(modeStream, 0, modeStream.Length);
             modeFile.Close();
             modeFile.Dispose();
@@ -527,7 +541,7 @@ namespace wfp
             {
                 DS.Tables[ChildTableName].Columns.Remove("WFP_NOW");
             }
-            if (isChildTableSaved == "True")
+            if (isChildTableSaved == "True" && DS.Tables.Contains(MasterTableName))
             {
                 // key为主表列名，是表名加索引，value为子表列名, 
                 // 保证主表和子表的关键列相同
@@ -569,6 +583,10 @@ namespace wfp
             // Output goes to a new workbook, while the template sheet still belongs to the
             // workbook loaded in GetSheet.
             wb = new HSSFWorkbook();
+            foreach (HSSFPictureData pic in PictureList)
+            {
+                wb.AddPicture(pic.Data, (PictureType)pic.Format);
+            }
             style = (HSSFCellStyle)wb.CreateCellStyle();
             font = (HSSFFont)wb.CreateFont();
             styleuse = (HSSFCellStyle)wb.CreateCellStyle();
@@ -619,6 +637,8 @@ namespace wfp
                     sheetNew.ForceFormulaRecalculation = true;
 
                 }
+                isLastSheet = false;
+                StartIndex = 0;
             }
 
             for (int s = 0; s < sheetCount; s++)
@@ -843,6 +863,8 @@ namespace wfp
                     ex.ToString();
                 }
             }// 行
+            // 移动图片
+            CopyPicture(newsheet);
             if (isLastSheet)
             {
                 // On the combined sheet each record starts where the previous one ended. The break
@@ -853,8 +875,6 @@ namespace wfp
                     newsheet.SetRowBreak(StartIndex - 1);
                 }
             }
-            // 移动图片
-            CopyPicture(newsheet);
             // StartIndex stays at or below srccount only for the first record of a sheet, so
             // widths and hidden columns are set once rather than per record. Columns past colNum
             // that only carry child data are hidden.
@@ -1269,12 +1289,13 @@ namespace wfp
                         ii1 = Convert.ToInt16(r1.Match(strxy1).Value);
                         ii2 = Convert.ToInt16(r1.Match(strxy2).Value);
                         // A range is stretched only if it spans the detail row (RowCopy + 1 in
-                        // 1-based terms); its end row becomes RowCopy + detailCount. Example: a
-                        // detail row at index 4 with 3 records turns C5:C5 into C5:C7.
+                        // 1-based terms); its start moves down by StartIndex and its end row
+                        // becomes StartIndex + RowCopy + detailCount. Example: a detail row at
+                        // index 4 with 3 records and StartIndex 0 turns C5:C5 into C5:C7.
                         if (ii1 <= RowCopy + 1 && RowCopy + 1 <= ii2)
                         {
-                            int I1 = RowCopy + detailCount;
-                            formulaToReplace = formulaToReplace.Replace(":" + strxy2, ":" + strxy2.Replace(ii2.ToString(), I1.ToString()));
+                            int I1 = StartIndex + RowCopy + detailCount;
+                            formulaToReplace = formulaToReplace.Replace(strxy1 + ":" + strxy2, strxy1.Replace(ii1.ToString(), (StartIndex + ii1).ToString()) + ":" + strxy2.Replace(ii2.ToString(), I1.ToString()));
                         }
                         cell.SetCellFormula(formulaToReplace);
                     }
@@ -1330,7 +1351,7 @@ namespace wfp
                             }
                             else
                             {
-                                inrowstr = (StartIndex + inrow).ToString() + formulaToReplaceChar;
+                                inrowstr = (StartIndex + inrow).ToString();
                             }
                             index2 = inrowstr.Length;
                             //替换
