@@ -175,12 +175,13 @@ namespace wfp.classlibrary
                 this.FindForm().Close();
                 return;
             }
-            // The copy gets MaxLength 100 and a snapshot of the text. Closing the form only makes
-            // this control visible again; edits made full screen are not written back here.
+            // The copy gets this control's MaxLength and a snapshot of the text. Closing the form
+            // writes the copy's text back here (unless this control is read-only) and makes this
+            // control visible again.
             Form Richform = new Form();
             Richform.Show();
             Richform.FormClosed += new FormClosedEventHandler(Richform_Closed);
-            myrtext = new BASC_RICHTEXT(100, null);
+            myrtext = new BASC_RICHTEXT(this.MaxLength, null);
             myrtext.Name = "rtf_fullsrceen";
             myrtext.Dock = DockStyle.Fill;
             myrtext.Text = this.Text;
@@ -192,6 +193,10 @@ namespace wfp.classlibrary
         }
         private void Richform_Closed(Object sender, FormClosedEventArgs e)
         {
+            if (myrtext != null && !this.Properties.ReadOnly)
+            {
+                this.Text = myrtext.Text;
+            }
             // Visibility is restored only when the user or the owner closes the form. For any
             // other close reason this control stays hidden.
             if (e.CloseReason == CloseReason.FormOwnerClosing || e.CloseReason == CloseReason.UserClosing)
