@@ -66,7 +66,7 @@ namespace wfp.classlibrary
         public BASC_SMSTextBox(int MaxLength, DataTable DT)
         {
             InitializeComponent();
-            SmsText.MaxLength = 343;
+            SmsText.MaxLength = MaxLength;
             ModifyMessage();
         }
 
