@@ -308,7 +308,7 @@ namespace wfp.classlibrary
         /// </summary>
         public WFPPublic.ValidatedType PerformValidate()
         {
-            if(this.m_Mustable && (this.Text == "" || this.Text == null))
+            if(this.m_Mustable && (this.EditValue == null || this.Text == "" || this.Text == null))
             {
                 return WFPPublic.ValidatedType.Empty_FillInValue;
             }
