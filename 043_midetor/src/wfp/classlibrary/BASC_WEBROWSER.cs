@@ -137,6 +137,7 @@ namespace wfp.classlibrary
             if (ctrlConfig.Read_config("WEBROWSERIE" + this.Name, "0") == "1")
             {
                 this.tsmenu02.Text = "取消始终在IE显示";
+                this.tsmenu02.Checked = true;
             }
             if (ctrlConfig.Read_config("WEBROWSERWz" + this.Name, "0") == "1")
             { 
@@ -184,11 +185,13 @@ namespace wfp.classlibrary
             if (string.Compare(this.tsmenu02.Text, "始终在IE中显示") == 0)
             {
                 this.tsmenu02.Text = "取消始终在IE显示";
+                this.tsmenu02.Checked = true;
                 ctrlConfig.Save_config("WEBROWSERIE" + this.Name, "1");
             }
             else
             {
                 this.tsmenu02.Text = "始终在IE中显示";
+                this.tsmenu02.Checked = false;
                 ctrlConfig.Save_config("WEBROWSERIE" + this.Name, "0");
             }
         }
@@ -232,6 +235,10 @@ namespace wfp.classlibrary
                 // 对学校URL进行特殊处理
                 string newSchoolUrl = this.schoolurl_handle(value);
                 this.Str_Text = newSchoolUrl;
+                if (onTextChanged != null)
+                {
+                    onTextChanged(this, EventArgs.Empty);
+                }
                 // When tsmenu02 is checked, the page goes to the external browser, and an empty
                 // view first loads a fixed placeholder page.
                 if (this.tsmenu02.Checked == false)
