@@ -701,9 +701,9 @@ namespace wfp.classlibrary
                
                 foreach (GridColumn col in this.Columns)
                 {
-                    // Picture cells are detected here as WFPGridPictureColumn, while
-                    // imageGridTable checks for WFPGridMultilayerPictureColumn.
-                    if (col is WFPGridPictureColumn)
+                    // Picture cells are detected here as WFPGridMultilayerPictureColumn, as
+                    // imageGridTable does.
+                    if (col is WFPGridMultilayerPictureColumn)
                     {
                         if (isRefresh)
                         {
@@ -718,9 +718,11 @@ namespace wfp.classlibrary
                         };
                         AsyncCallback callback = delegate(IAsyncResult ar)
                         {
+                            try
+                            {
                             LoadImageInfo info = ar.AsyncState as LoadImageInfo;
                             // EndInvoke runs on the thread-pool callback, so an exception from
-                            // GetURLImageBytes is raised there and is not caught on the UI thread.
+                            // GetURLImageBytes is raised there and is caught below.
                             byte[] bts = info.Invoker.EndInvoke(ar);
                             // Grid cells may only be changed on the UI thread; this needs the
                             // control's handle to exist when the download finishes.
@@ -729,6 +731,12 @@ namespace wfp.classlibrary
                                 this.advBandedGridView1.SetRowCellValue(info.RowIndex, info.Column, bts);
                                 this.Refresh();
                             }));
+                            }
+                            catch (Exception)
+                            {
+                                // The grid has no handle (not shown yet, or closed before the
+                                // download finished).
+                            }
                         };
                         // The URL is read from dataTable by the same row index i, so view row
                         // order must match table row order.
@@ -1078,8 +1086,9 @@ namespace wfp.classlibrary
                     WFPPublic.IOctrl.putout_DataGrid_Text(this, fd.FileName);
 
                     WFPPublic.IOctrl.OpenFileFolder(fd.FileName, "导出成功!", this.FindForm());
-                    // tsmenuOutfile is called without a null check, so an export throws here if no
-                    // handler has been set. The cell count is visible rows times visible columns.
+                    // tsmenuOutfile is called only when a handler has been set. The cell count is
+                    // visible rows times visible columns.
+                    if (tsmenuOutfile != null)
                     tsmenuOutfile(m_memu, m_workTableName, "导出文本文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
             }
@@ -1098,6 +1107,7 @@ namespace wfp.classlibrary
                     WFPPublic.IOctrl.putout_DataGrid_xls(this, filePath);
 
                     WFPPublic.IOctrl.OpenFileFolder(fd.FileName, "导出成功!", this.FindForm());
+                    if (tsmenuOutfile != null)
                     tsmenuOutfile(m_memu, m_workTableName, "导出Excel文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
             }
@@ -1117,6 +1127,7 @@ namespace wfp.classlibrary
 
                     WFPPublic.IOctrl.OpenFileFolder(fd.FileName, "导出成功!", this.FindForm());
                     // The CSV export reports the same operation name as the Excel export.
+                    if (tsmenuOutfile != null)
                     tsmenuOutfile(m_memu, m_workTableName, "导出Excel文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
             }
@@ -1170,6 +1181,7 @@ namespace wfp.classlibrary
                         {
                             scol = scol + ((BandedGridColumn)(this.advBandedGridView1.Columns[columnvalue[k]])).Name.ToString() + ",";
                         }
+                        if (tsmenuOutfile != null)
                             tsmenuOutfile(m_memu, m_workTableName, "Ctrl+C复制", this.advBandedGridView1.GetSelectedCells().Length, KeysString, scol);
                     }
             }
@@ -1346,7 +1358,7 @@ namespace wfp.classlibrary
                 GridColumn col = Columns[colName];
                 if (col != null)
                 {
-                    WFPGridComboBoxColumn wfpCol = col as WFPGridComboBoxColumn;
+                    WFPGridMultilayerComboBoxColumn wfpCol = col as WFPGridMultilayerComboBoxColumn;
                     if (wfpCol != null)
                     {
                         wfpCol.DataSource = dataSource;
@@ -1694,9 +1706,15 @@ namespace wfp.classlibrary
                 }
                 else if (sAry.Length > 1) //有band,但拆成多层Band.
                 {
-                    // If the top band exists and the caption has only one level, nothing is added,
-                    // so a second column with the same one-level caption gets no band of its own.
+                    // If the top band exists and the caption has only one level, the else branch
+                    // adds a band of its own for the second column with that caption.
                     setMultiBand(view.Bands[sAry[0]], sAry, 1, col);
+                }
+                else
+                {
+                    DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBand = view.Bands.AddBand(sAry[0]);
+                    gridBand.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
+                    gridBand.Name = col.Name;
                 }
             }
         }
@@ -1727,6 +1745,12 @@ namespace wfp.classlibrary
             else if (captions.Length > leve + 1)
             {
                 setMultiBand(fatherGridBand.Children[captions[leve]], captions, leve + 1, columnName);
+            }
+            else
+            {
+                DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBand = fatherGridBand.Children.AddBand(captions[leve]);
+                gridBand.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
+                gridBand.Name = columnName.Name;
             }
         }
 
