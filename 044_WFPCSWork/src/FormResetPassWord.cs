@@ -115,9 +115,9 @@ namespace WFPCSWork
                 startindex = responseStr.IndexOf(s3, startindex) + s3.Length;
                 string token = responseStr.Substring(startindex, responseStr.IndexOf(s4, startindex) - startindex);
 
-                // If either part is empty, the login page is loaded again. Otherwise hiding the
-                // browser exposes the password fields.
-                if (string.IsNullOrEmpty(nick) || string.IsNullOrEmpty(token))
+                // If either part is empty or the nick is not the configured one, the login page is
+                // loaded again. Otherwise hiding the browser exposes the password fields.
+                if (string.IsNullOrEmpty(nick) || string.IsNullOrEmpty(token) || nick != this.PlatformNick)
                 {
                     WebPlatformLogin.Url = new Uri("http://container.open.taobao.com/container?appkey=YOUR_APP_KEY&encode=utf-8");
                 }
