@@ -112,6 +112,7 @@ namespace WFPCSWork
                 pargs.DBSwitch = ObjParam.DBSwitch;
                 pargs.MainForm = ObjParam.MainForm;
                 pargs.Owner = ObjParam.Owner;
+                pargs.UserName = UserName;
                 pargs.WFPWorkTableName = dtpanellist.Rows[i]["nextworktable"].ToString();
                 pargs.CmdMemo = dtpanellist.Rows[i]["worktablememo"].ToString();
                 BarButtonItem tlbtn = Create_ToolItem(dtpanellist.Rows[i]["objjc"].ToString(), pargs, out errmsg);
