@@ -70,14 +70,13 @@ namespace WareHouse
                 StringBuilder strXml = new StringBuilder();
                 strXml.Append("<skus>");
                 strXml.Append("<sku>");
-                // Only skucode, name and desc have "<" and ">" escaped. The ALTERNATESKU fields
-                // and every field in the order and receipt XML are inserted as they are. The
-                // barcode is also sent in upper case.
-                strXml.Append("<skucode>" + dr["条形码"].ToString().ToUpper().Replace("<", "&lt;").Replace(">", "&gt;") + "</skucode>");
-                strXml.Append("<name>" + dr["产品名称"].ToString().Replace("<", "&lt;").Replace(">", "&gt;") + "</name>");
-                strXml.Append("<desc>" + dr["Desc"].ToString().Replace("<", "&lt;").Replace(">", "&gt;") + "</desc>");
-                strXml.Append("<ALTERNATESKU1>" + dr["ALTERNATESKU1"].ToString() + "</ALTERNATESKU1>");
-                strXml.Append("<ALTERNATESKU2>" + dr["ALTERNATESKU2"].ToString() + "</ALTERNATESKU2>");
+                // The product fields and every field in the order and receipt XML are
+                // XML-escaped. The barcode is also sent in upper case.
+                strXml.Append("<skucode>" + EscapeXml(dr["条形码"].ToString().ToUpper()) + "</skucode>");
+                strXml.Append("<name>" + EscapeXml(dr["产品名称"]) + "</name>");
+                strXml.Append("<desc>" + EscapeXml(dr["Desc"]) + "</desc>");
+                strXml.Append("<ALTERNATESKU1>" + EscapeXml(dr["ALTERNATESKU1"]) + "</ALTERNATESKU1>");
+                strXml.Append("<ALTERNATESKU2>" + EscapeXml(dr["ALTERNATESKU2"]) + "</ALTERNATESKU2>");
                 strXml.Append("</sku>");
                 strXml.Append("</skus>");
                 try
@@ -298,43 +297,43 @@ namespace WareHouse
             string customerServer = cStr[1].Substring(1, cStr[1].IndexOf('.') - 1);
             strXml.Append("<RequestOrderInfo>");
             strXml.Append("<warehouseid>BML_KSWH</warehouseid>");
-            strXml.Append("<customerId>" + dt_List.Rows[n]["外部仓储库房"] + "</customerId>");
+            strXml.Append("<customerId>" + EscapeXml(dt_List.Rows[n]["外部仓储库房"]) + "</customerId>");
             strXml.Append("<orderCode></orderCode>");
-            strXml.Append("<systemId>" + dt_List.Rows[n]["订单编码"] + "</systemId>");
-            strXml.Append("<orderType>" + dt_List.Rows[n]["订单类型"] + "</orderType>");
-            strXml.Append("<shipping>"+ dt_List.Rows[n]["快递代码"] +"</shipping>"); 
-            strXml.Append("<issuePartyId>" + dt_List.Rows[n]["店铺ID"] + "</issuePartyId>");
-            strXml.Append("<issuePartyName>" + dt_List.Rows[n]["店铺名称"] + "</issuePartyName>");
-            strXml.Append("<customerName>" + dt_List.Rows[n]["买家ID"] + "</customerName >"); 
+            strXml.Append("<systemId>" + EscapeXml(dt_List.Rows[n]["订单编码"]) + "</systemId>");
+            strXml.Append("<orderType>" + EscapeXml(dt_List.Rows[n]["订单类型"]) + "</orderType>");
+            strXml.Append("<shipping>"+ EscapeXml(dt_List.Rows[n]["快递代码"]) +"</shipping>"); 
+            strXml.Append("<issuePartyId>" + EscapeXml(dt_List.Rows[n]["店铺ID"]) + "</issuePartyId>");
+            strXml.Append("<issuePartyName>" + EscapeXml(dt_List.Rows[n]["店铺名称"]) + "</issuePartyName>");
+            strXml.Append("<customerName>" + EscapeXml(dt_List.Rows[n]["买家ID"]) + "</customerName >"); 
 
-            strXml.Append("<payment>" + dt_List.Rows[n]["支付状态"] + "</payment>");
-            strXml.Append("<orderTime>" + dt_List.Rows[n]["创建时间"] + "</orderTime>");
+            strXml.Append("<payment>" + EscapeXml(dt_List.Rows[n]["支付状态"]) + "</payment>");
+            strXml.Append("<orderTime>" + EscapeXml(dt_List.Rows[n]["创建时间"]) + "</orderTime>");
             strXml.Append("<website></website>");
-            strXml.Append("<freight>" + dt_List.Rows[n]["运费"] + "</freight>");
+            strXml.Append("<freight>" + EscapeXml(dt_List.Rows[n]["运费"]) + "</freight>");
             strXml.Append("<serviceCharge></serviceCharge >");
             strXml.Append("<payTime></payTime>");
             strXml.Append("<isCashsale></isCashsale>");
             strXml.Append("<priority></priority>");
             strXml.Append("<expectedTime></expectedTime>");
             strXml.Append("<requiredTime></requiredTime>");
-            strXml.Append("<name>" + dt_List.Rows[n]["收货人"] + "</name>");
-            strXml.Append("<postcode>" + dt_List.Rows[n]["邮政编码"] + "</postcode>");
-            strXml.Append("<phone>" + dt_List.Rows[n]["电话"] + "</phone>");
-            strXml.Append("<mobile>" + dt_List.Rows[n]["手机"] + "</mobile>");
-            strXml.Append("<prov>" + dt_List.Rows[n]["省"] + "</prov>");
-            strXml.Append("<city>" + dt_List.Rows[n]["市"] + "</city>");
-            strXml.Append("<district>" + dt_List.Rows[n]["区县"] + "</district>");
-            strXml.Append("<address>" + dt_List.Rows[n]["address"] + "</address>");
-            strXml.Append("<itemsValue>" + dt_List.Rows[n]["总金额"] + "</itemsValue>");
+            strXml.Append("<name>" + EscapeXml(dt_List.Rows[n]["收货人"]) + "</name>");
+            strXml.Append("<postcode>" + EscapeXml(dt_List.Rows[n]["邮政编码"]) + "</postcode>");
+            strXml.Append("<phone>" + EscapeXml(dt_List.Rows[n]["电话"]) + "</phone>");
+            strXml.Append("<mobile>" + EscapeXml(dt_List.Rows[n]["手机"]) + "</mobile>");
+            strXml.Append("<prov>" + EscapeXml(dt_List.Rows[n]["省"]) + "</prov>");
+            strXml.Append("<city>" + EscapeXml(dt_List.Rows[n]["市"]) + "</city>");
+            strXml.Append("<district>" + EscapeXml(dt_List.Rows[n]["区县"]) + "</district>");
+            strXml.Append("<address>" + EscapeXml(dt_List.Rows[n]["address"]) + "</address>");
+            strXml.Append("<itemsValue>" + EscapeXml(dt_List.Rows[n]["总金额"]) + "</itemsValue>");
             strXml.Append("<items>");
             var temp = dt_Item.Select("ac0018='" + dt_List.Rows[n]["订单编码"] + "'");
             foreach (DataRow dr in temp)
             {
                 strXml.Append("<item>");
-                strXml.Append("<spuCode>" + dr["spuCode"] + "</spuCode>");
-                strXml.Append("<itemName>" + dr["itemName"] + "</itemName>");
-                strXml.Append("<itemCount>" + dr["itemCount"] + "</itemCount>");
-                strXml.Append("<itemValue>" + dr["itemValue"] + "</itemValue>");
+                strXml.Append("<spuCode>" + EscapeXml(dr["spuCode"]) + "</spuCode>");
+                strXml.Append("<itemName>" + EscapeXml(dr["itemName"]) + "</itemName>");
+                strXml.Append("<itemCount>" + EscapeXml(dr["itemCount"]) + "</itemCount>");
+                strXml.Append("<itemValue>" + EscapeXml(dr["itemValue"]) + "</itemValue>");
                 strXml.Append("</item>");
             }
             strXml.Append("</items>");
@@ -427,20 +426,20 @@ namespace WareHouse
             strXml.Append("<RequestPurchaseInfo>");
             strXml.Append("<warehouseid>BML_KSWH</warehouseid>");
             strXml.Append("<type>FG</type>");
-            strXml.Append("<orderCode>" + dr["出入库单号"] + "</orderCode>");
-            strXml.Append("<customerId>" + dr["仓储编码"] + "</customerId>");
-            strXml.Append("<ZDRQ>" + dr["下单日期"] + "</ZDRQ>");
-            strXml.Append("<DHRQ>" + dr["到货日期"] + "</DHRQ >");
-            strXml.Append("<ZDR>" + dr["经办人"] + "</ZDR>");
-            strXml.Append("<BZ>" + dr["BZ"] + "</BZ>");
+            strXml.Append("<orderCode>" + EscapeXml(dr["出入库单号"]) + "</orderCode>");
+            strXml.Append("<customerId>" + EscapeXml(dr["仓储编码"]) + "</customerId>");
+            strXml.Append("<ZDRQ>" + EscapeXml(dr["下单日期"]) + "</ZDRQ>");
+            strXml.Append("<DHRQ>" + EscapeXml(dr["到货日期"]) + "</DHRQ >");
+            strXml.Append("<ZDR>" + EscapeXml(dr["经办人"]) + "</ZDR>");
+            strXml.Append("<BZ>" + EscapeXml(dr["BZ"]) + "</BZ>");
             strXml.Append("<products>");
             foreach (DataRow dr2 in dt_Item.Select("出入库单号='" + dr["出入库单号"] + "'"))
             {
                 strXml.Append("<productInfo>");
-                strXml.Append("<spuCode>" + dr2["商品条形码"] + "</spuCode>");
-                strXml.Append("<itemName>" + dr2["产品名称"] + "</itemName>");
-                strXml.Append("<itemCount>" + dr2["库存数量"] + "</itemCount>");
-                strXml.Append("<itemValue>" + dr2["商品单价"] + "</itemValue>");
+                strXml.Append("<spuCode>" + EscapeXml(dr2["商品条形码"]) + "</spuCode>");
+                strXml.Append("<itemName>" + EscapeXml(dr2["产品名称"]) + "</itemName>");
+                strXml.Append("<itemCount>" + EscapeXml(dr2["库存数量"]) + "</itemCount>");
+                strXml.Append("<itemValue>" + EscapeXml(dr2["商品单价"]) + "</itemValue>");
                 strXml.Append("<remark> </remark>");
                 strXml.Append("</productInfo>");
             }
@@ -1224,6 +1223,10 @@ namespace WareHouse
             return type;
         }
         #endregion
+        private static string EscapeXml(object value)
+        {
+            return System.Security.SecurityElement.Escape(Convert.ToString(value));
+        }
         /// <summary>
         /// Joins the given column of each row with "^". A null or empty array, or an empty column
         /// name, gives "".
