@@ -43,7 +43,7 @@ namespace WareHouse
 
         public InterFaceSync CreateInterFaceSync(string wmsType)
         {
-            if (this.wmsType == "百世")
+            if (wmsType == "百世")
             {
                 return new ClsBaishiWuliuBLL(this.DBSwitch, this.UserName, wmsType, this.dgv);
             }
