@@ -59,7 +59,7 @@ namespace WareHouse.Daldanor
             {
                 Data_Logs.DataLogsFile(DBSwitch, UserName, "同步产品信息", "没有获取到提交到伊藤忠的产品信息，当前没有新产品信息需要同步到伊藤忠", "同步到伊藤忠产品信息", err);
             }
-            return ds.Tables[1];
+            return ds.Tables.Count > 1 ? ds.Tables[1] : ds.Tables[0];
         }
 
         public DataTable SubmitTrade(string DBSwitch, string UserName)
@@ -86,7 +86,7 @@ namespace WareHouse.Daldanor
             {
                 Data_Logs.DataLogsFile(DBSwitch, UserName, "获取发货单", "没有获取到提交到伊藤忠的发货单,检查是否有正常订单或产品是否及时更新到伊藤忠仓储", "提交到伊藤忠的发货单", err);
             }
-            return ds.Tables[1];
+            return ds.Tables.Count > 1 ? ds.Tables[1] : ds.Tables[0];
         }
         //创建入库单
         public DataTable SubmitStockTrade(string DBSwitch, string UserName)
@@ -144,7 +144,7 @@ namespace WareHouse.Daldanor
             {
                 Data_Logs.DataLogsFile(DBSwitch, UserName, "获取返厂单", "没有获取到提交到伊藤忠的返厂单,检查是否需要提交的返厂单或产品是否及时更新到伊藤忠仓储", "提交到伊藤忠的返厂单", op);
             }
-            return ds.Tables[1];
+            return ds.Tables.Count > 1 ? ds.Tables[1] : ds.Tables[0];
         }
 
         public string GetSendTrade(string DBSwitch, string UserName)
@@ -294,9 +294,9 @@ namespace WareHouse.Daldanor
                 // Strips the dot for the delete filter: ".sh" gives "sh". A type with no dot is
                 // passed whole, because IndexOf returns -1 and Substring starts at 0.
                 Data_Logs.DeleteFile(@"..\UserData\伊藤忠", FileType.Substring(FileType.IndexOf('.') + 1));
-                Data_Logs.CreateDataFile(ds, 1, filename, 8, "UTF-8", "", false);
+                Data_Logs.CreateDataFile(ds, 1, FilePath + @"\" + filename, 8, "UTF-8", "", false);
                 FTPDemo demo = new FTPDemo("", "", "");
-                bool flag = demo.OpenUpload(@"..\UserData\" + FilePath + filename, @"\E_U\" + filename);
+                bool flag = demo.OpenUpload(@"..\UserData\" + FilePath + @"\" + filename, @"\E_U\" + filename);
                 if (flag)
                 {
                     string str2 = this.wlds.ReturnData(DBSwitch, UserName, ds.Tables[ds.Tables.Count - 1].Rows[0][0].ToString(), type);
@@ -304,6 +304,9 @@ namespace WareHouse.Daldanor
                     {
                         return (type + "操作失败");
                     }
+                }
+                else
+                {
                     return ("上传" + type + "类型文件失败");
                 }
             }
@@ -425,13 +428,13 @@ namespace WareHouse.Daldanor
                     {
                         num++;
                         
-                        updataPath = @"..\UserData\伊藤忠\" + str3;
-                        string localFilePath = @"\Y_U\" + str3;
 						// Keeps the prefix through the first '-', then cuts the listed name from
 						// that prefix on, e.g. "x SHIP-A.csv" gives "SHIP-A.csv". If the name
 						// lacks the prefix, IndexOf gives -1 and Substring throws, which ends in
 						// the download-failure message.
 						str3 = str7.Substring(str7.IndexOf(str3.Substring(0, str3.IndexOf('-') + 1)));
+                        updataPath = @"..\UserData\伊藤忠\" + str3;
+                        string localFilePath = @"\Y_U\" + str3;
 
                         this.ftpdemo.OpenDownload(localFilePath, updataPath);
 
