@@ -61,6 +61,7 @@ namespace WareHouse.EMS
                     dt_list.ImportRow(dtRow);
                     i++;
                     Progress(total, i, string.Format("当前第{0}条，共{1}条", i, total));
+                    UpdateResult.Clear();
                     foreach (DataRow dt_ListRow in dt_list.Rows)
                     {
                         string message = string.Empty;
