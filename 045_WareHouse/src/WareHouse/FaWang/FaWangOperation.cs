@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Security;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -54,18 +55,18 @@ namespace WareHouse.FaWang
                     for (int i = 0; i < dtInsert.Rows.Count; i++)
                     {
                         xml.Append("<product>");
-                        xml.Append("<spuCode>" + dtInsert.Rows[i]["条形码"] + "</spuCode>");
-                        xml.Append("<newspuCode>" + dtInsert.Rows[i]["newspuCode"] + "</newspuCode>");
-                        xml.Append("<category>" + dtInsert.Rows[i]["商品类型"] + "</category>");
+                        xml.Append("<spuCode>" + SecurityElement.Escape(dtInsert.Rows[i]["条形码"].ToString()) + "</spuCode>");
+                        xml.Append("<newspuCode>" + SecurityElement.Escape(dtInsert.Rows[i]["newspuCode"].ToString()) + "</newspuCode>");
+                        xml.Append("<category>" + SecurityElement.Escape(dtInsert.Rows[i]["商品类型"].ToString()) + "</category>");
                         xml.Append("<actionType>" + dtInsert.Rows[i]["操作类型"] + "</actionType>");
-                        xml.Append("<name>" + dtInsert.Rows[i]["产品名称"] + "</name>");
+                        xml.Append("<name>" + SecurityElement.Escape(dtInsert.Rows[i]["产品名称"].ToString()) + "</name>");
                         //替换掉这些符号，防止断节点
-                        xml.Append("<property>" + dtInsert.Rows[i]["商品属性"].ToString().Replace("<", "'").Replace(">", "'") + "</property>");
+                        xml.Append("<property>" + dtInsert.Rows[i]["商品属性"].ToString().Replace("&", "&amp;").Replace("<", "'").Replace(">", "'") + "</property>");
                         xml.Append("<volume>" + dtInsert.Rows[i]["商品体积"] + "</volume>");
                         xml.Append("<weight></weight>");
                         xml.Append("<unit></unit>");
                         xml.Append("<alterStorageAmount>" + dtInsert.Rows[i]["预警库存"] + "</alterStorageAmount>");
-                        xml.Append("<packageSpec>" + dtInsert.Rows[i]["包装规格"] + "</packageSpec>");
+                        xml.Append("<packageSpec>" + SecurityElement.Escape(dtInsert.Rows[i]["包装规格"].ToString()) + "</packageSpec>");
                         xml.Append("</product>");
                     }
                     xml.Append("</Products>");
@@ -90,9 +91,7 @@ namespace WareHouse.FaWang
                             }
                             else
                             {
-                                int beginIndex = model.ReturnMsg.IndexOf("<reason>");
-                                int endIndex = model.ReturnMsg.IndexOf("</reason>");
-                                item["操作结果"] = this.TranslateReturnMes(model.ReturnMsg.Substring(beginIndex + 8, endIndex - beginIndex - 8));
+                                item["操作结果"] = this.TranslateReturnMes(GetReason(model.ReturnMsg));
                             }
                         }
                     }
@@ -145,9 +144,7 @@ namespace WareHouse.FaWang
                 }
                 else
                 {
-                    int beginIndex = model.ReturnMsg.IndexOf("<reason>");
-                    int endIndex = model.ReturnMsg.IndexOf("</reason>");
-                    dr["操作结果"] = this.TranslateReturnMes(model.ReturnMsg.Substring(beginIndex + 8, endIndex - beginIndex - 8));
+                    dr["操作结果"] = this.TranslateReturnMes(GetReason(model.ReturnMsg));
                 }
             }
             SetProgress(PublicCls.storeType, countSuccess, rowCount, "订单信息同步");
@@ -292,9 +289,7 @@ namespace WareHouse.FaWang
                 }
                 else
                 {
-                    int beginIndex = model.ReturnMsg.IndexOf("<reason>");
-                    int endIndex = model.ReturnMsg.IndexOf("</reason>");
-                    dr["操作结果"] = this.TranslateReturnMes(model.ReturnMsg.Substring(beginIndex + 8, endIndex - beginIndex - 8));
+                    dr["操作结果"] = this.TranslateReturnMes(GetReason(model.ReturnMsg));
                 }
             }
             wuliuds.GetData("", DBSwitch, UserName, "出入库单更新", PublicCls.storeType, "", out errmsg);
@@ -342,9 +337,7 @@ namespace WareHouse.FaWang
                 }
                 else
                 {
-                    int beginIndex = model.ReturnMsg.IndexOf("<reason>");
-                    int endIndex = model.ReturnMsg.IndexOf("</reason>");
-                    dr["操作结果"] = this.TranslateReturnMes(model.ReturnMsg.Substring(beginIndex + 8, endIndex - beginIndex - 8));
+                    dr["操作结果"] = this.TranslateReturnMes(GetReason(model.ReturnMsg));
                 }
                 dtCopy.Clear();
             }
@@ -398,9 +391,7 @@ namespace WareHouse.FaWang
                 }
                 else
                 {
-                    int beginIndex = model.ReturnMsg.IndexOf("<reason>");
-                    int endIndex = model.ReturnMsg.IndexOf("</reason>");
-                    dr["操作结果"] = this.TranslateReturnMes(model.ReturnMsg.Substring(beginIndex + 8, endIndex - beginIndex - 8));
+                    dr["操作结果"] = this.TranslateReturnMes(GetReason(model.ReturnMsg));
                 }
                 dtCopy.Clear();
             }
@@ -470,9 +461,7 @@ namespace WareHouse.FaWang
                 }
                 else
                 {
-                    int beginIndex = model.ReturnMsg.IndexOf("<reason>");
-                    int endIndex = model.ReturnMsg.IndexOf("</reason>");
-                    dr["操作结果"] = this.TranslateReturnMes(model.ReturnMsg.Substring(beginIndex + 8, endIndex - beginIndex - 8));
+                    dr["操作结果"] = this.TranslateReturnMes(GetReason(model.ReturnMsg));
                 }
             }
             wuliuds.GetData("", DBSwitch, UserName, "退货订单更新", PublicCls.storeType, "", out errmsg);
@@ -575,19 +564,23 @@ namespace WareHouse.FaWang
             {
                 if (xml.Replace(" ", "").ToLower().Contains("<success>false</success>"))
                 {
-                    int beginIndex = xml.IndexOf("<reason>");
-                    int endIndex = xml.IndexOf("</reason>");
                     dr["操作结果"] = "失败";
-                    dr["错误信息"] = xml.Substring(beginIndex + 8, endIndex - beginIndex - 8);
+                    dr["错误信息"] = GetReason(xml);
                 }
                 else
                 {
                     dr["操作结果"] = "失败";
-                    int beginIndex = xml.IndexOf("<reason>");
-                    int endIndex = xml.IndexOf("</reason>");
-                    dr["错误信息"] = this.TranslateReturnMes(xml.Substring(beginIndex + 8, endIndex - beginIndex - 8));
+                    dr["错误信息"] = this.TranslateReturnMes(GetReason(xml));
                 }
             }
+        }
+
+        private string GetReason(string xml)
+        {
+            int beginIndex = xml.IndexOf("<reason>");
+            int endIndex = xml.IndexOf("</reason>");
+            if (beginIndex < 0 || endIndex < beginIndex + 8) return xml;
+            return xml.Substring(beginIndex + 8, endIndex - beginIndex - 8);
         }
 
         private void Setdr(DataRow dr, string xml)
@@ -614,9 +607,7 @@ namespace WareHouse.FaWang
             }
             else
             {
-                int beginIndex = xml.IndexOf("<reason>");
-                int endIndex = xml.IndexOf("</reason>");
-                dr["错误信息"] = this.TranslateReturnMes(xml.Substring(beginIndex + 8, endIndex - beginIndex - 8));
+                dr["错误信息"] = this.TranslateReturnMes(GetReason(xml));
                 dr["操作结果"] = "失败";
             }
         }
