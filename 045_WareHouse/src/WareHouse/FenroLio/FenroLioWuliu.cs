@@ -278,11 +278,11 @@ namespace WareHouse.FenroLio
                             int stockQty = 0;
                             int.TryParse(dr[i]["发货数量"].ToString(), out stockQty);
                             // A line whose 发货数量 does not parse, or is 0 or less, gets no Qty tag.
-                            // It sets res.Result to "false" and an error message. res.Result keeps
-                            // the value set by the last line checked.
+                            // It sets res.Result to "false" and an error message. Once any line
+                            // sets "false", res.Result stays "false" for the order.
                             if (stockQty > 0)
                             {
-                                res.Result = "true";
+                                if (res.Result != "false") res.Result = "true";
                                 buff.Append("<Qty>" + stockQty + "</Qty>");
                             }
                             else
@@ -334,7 +334,7 @@ namespace WareHouse.FenroLio
 
                         //标记成功
                         //更新状态
-                        dsUpdate = wuliuds.InsertInterOrder(DBSwitch, UserName, "", "发货订单更新", "", "成功", "1", "", "", dt_List.Rows[nrow]["订单编码"].ToString(), dt_List.Rows[nrow]["同步标记"].ToString(),PublicCls.storeType,dt_Detail.Rows[nrow]["商品条形码"].ToString(), dt_Detail.Rows[nrow]["发货数量"].ToString(), out errmsg);
+                        dsUpdate = wuliuds.InsertInterOrder(DBSwitch, UserName, "", "发货订单更新", "", "成功", "1", "", "", dt_List.Rows[nrow]["订单编码"].ToString(), dt_List.Rows[nrow]["同步标记"].ToString(),PublicCls.storeType,dr[0]["商品条形码"].ToString(), dr[0]["发货数量"].ToString(), out errmsg);
                     }
                     else if (res.Reason == "单号重复接入" || res.Reason == "本次请求与已完成的订单请求重复")
                     {
@@ -343,7 +343,7 @@ namespace WareHouse.FenroLio
                         dt_List.Rows[nrow]["同步标记"] = "已导入";
                         //标记成功
                         //更新状态
-                        dsUpdate = wuliuds.InsertInterOrder(DBSwitch, UserName, "", "发货订单更新", "", "成功", "1", "", "", dt_List.Rows[nrow]["订单编码"].ToString(), dt_List.Rows[nrow]["同步标记"].ToString(), PublicCls.storeType, dt_Detail.Rows[nrow]["商品条形码"].ToString(), dt_Detail.Rows[nrow]["发货数量"].ToString(), out errmsg);
+                        dsUpdate = wuliuds.InsertInterOrder(DBSwitch, UserName, "", "发货订单更新", "", "成功", "1", "", "", dt_List.Rows[nrow]["订单编码"].ToString(), dt_List.Rows[nrow]["同步标记"].ToString(), PublicCls.storeType, dr[0]["商品条形码"].ToString(), dr[0]["发货数量"].ToString(), out errmsg);
 
                     }
                     else
@@ -540,11 +540,11 @@ namespace WareHouse.FenroLio
                     //更新状态
                     if (dt_List.Rows[nrow]["出入库类别"].ToString() == "出库")//更新出库数据
                     {
-                        dsUpdate = wuliuds.InsertInterOrder(DBSwitch, UserName, "", "出库单更新", "", "成功", "1", "", "", dt_List.Rows[nrow]["出入库单号"].ToString(), dt_List.Rows[nrow]["同步标记"].ToString(),PublicCls.storeType, dt_Detail.Rows[nrow]["商品条形码"].ToString(), dt_Detail.Rows[nrow]["库存数量"].ToString(), out errmsg);
+                        dsUpdate = wuliuds.InsertInterOrder(DBSwitch, UserName, "", "出库单更新", "", "成功", "1", "", "", dt_List.Rows[nrow]["出入库单号"].ToString(), dt_List.Rows[nrow]["同步标记"].ToString(),PublicCls.storeType, drs[0]["商品条形码"].ToString(), drs[0]["库存数量"].ToString(), out errmsg);
                     }
                     else//更新入库数据
                     {
-                        dsUpdate = wuliuds.InsertInterOrder(DBSwitch, UserName, "", "入库单更新", "", "成功", "1", "", "", dt_List.Rows[nrow]["出入库单号"].ToString(), dt_List.Rows[nrow]["同步标记"].ToString(),PublicCls.storeType, dt_Detail.Rows[nrow]["商品条形码"].ToString(), dt_Detail.Rows[nrow]["库存数量"].ToString(), out errmsg);
+                        dsUpdate = wuliuds.InsertInterOrder(DBSwitch, UserName, "", "入库单更新", "", "成功", "1", "", "", dt_List.Rows[nrow]["出入库单号"].ToString(), dt_List.Rows[nrow]["同步标记"].ToString(),PublicCls.storeType, drs[0]["商品条形码"].ToString(), drs[0]["库存数量"].ToString(), out errmsg);
                     }
                 }
                 else
