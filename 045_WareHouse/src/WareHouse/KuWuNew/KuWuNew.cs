@@ -188,9 +188,9 @@ namespace WareHouse.KuWuNew
                     inum++;
                     dt_List.Rows[i]["操作结果"] = "成功";
                     dt_List.Rows[i]["同步标记"] = "已导入";
-                    // The barcodes and quantities stored here come from the detail table passed
-                    // in. They are joined into delimited strings by getStringFenge.
-                    this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "入库单更新", "", "成功", "1", "", "", dt_List.Rows[i]["出入库单号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(dt_Detail, "商品条形码"), getStringFenge(dt_Detail, "库存数量"), out errmsg);
+                    // The barcodes and quantities stored here come from the detail rows of this
+                    // order. They are joined into delimited strings by getStringFenge.
+                    this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "入库单更新", "", "成功", "1", "", "", dt_List.Rows[i]["出入库单号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(rowArray, "商品条形码"), getStringFenge(rowArray, "库存数量"), out errmsg);
                 }
                 else
                 {
@@ -377,17 +377,17 @@ namespace WareHouse.KuWuNew
                     if (dt_List.Rows[i]["操作类型"].ToString() == "取消订单")
                     {
                         dt_List.Rows[i]["同步标记"] = "已处理";
-                        this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "取消订单更新", "", "成功", "1", "", "", dt_List.Rows[i]["订单编号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(dt_Detail, "Item_条形码"), getStringFenge(dt_Detail, "Item_商品数量"), out errmsg);
+                        this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "取消订单更新", "", "成功", "1", "", "", dt_List.Rows[i]["订单编号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(rowArray, "Item_条形码"), getStringFenge(rowArray, "Item_商品数量"), out errmsg);
                     }
                     else if (dt_List.Rows[i]["操作类型"].ToString() == "创建出库单")
                     {
                         dt_List.Rows[i]["同步标记"] = "已导入";
-                        this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "出库单更新", "", "成功", "1", "", "", dt_List.Rows[i]["订单编号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(dt_Detail, "Item_条形码"), getStringFenge(dt_Detail, "Item_商品数量"), out errmsg);
+                        this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "出库单更新", "", "成功", "1", "", "", dt_List.Rows[i]["订单编号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(rowArray, "Item_条形码"), getStringFenge(rowArray, "Item_商品数量"), out errmsg);
                     }
                     else
                     {
                         dt_List.Rows[i]["同步标记"] = "已导入";
-                        this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "发货订单更新", "", "成功", "1", "", "", dt_List.Rows[i]["订单编号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(dt_Detail, "Item_条形码"), getStringFenge(dt_Detail, "Item_商品数量"), out errmsg);
+                        this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "发货订单更新", "", "成功", "1", "", "", dt_List.Rows[i]["订单编号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(rowArray, "Item_条形码"), getStringFenge(rowArray, "Item_商品数量"), out errmsg);
                     }
                 }
                 else
@@ -459,6 +459,10 @@ namespace WareHouse.KuWuNew
                     // Only this branch rebuilds Model.DateXml for the current row.
                     Model = xml.AssembleXMLOjbect(Model);
                 }
+                else
+                {
+                    continue;
+                }
                 Model.Url = url;
                 Model.Method = "POST";
                 Model.IsEncoding = false;
@@ -476,7 +480,7 @@ namespace WareHouse.KuWuNew
                     inum++;
                     dt_List.Rows[i]["操作结果"] = "成功";
                     dt_List.Rows[i]["同步标记"] = "已导入";
-                    this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "退货更新", "", "成功", "1", "", "", dt_List.Rows[i]["出入库单号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(dt_Detail, "商品条形码"), getStringFenge(dt_Detail, "库存数量"), out errmsg);
+                    this.dsUpdate = this.wuliuds.InsertInterOrder(this.DBSwitch, this.UserName, "", "退货更新", "", "成功", "1", "", "", dt_List.Rows[i]["出入库单号"].ToString(), dt_List.Rows[i]["同步标记"].ToString(), PublicCls.storeType, getStringFenge(rowArray, "商品条形码"), getStringFenge(rowArray, "库存数量"), out errmsg);
                 }
                 else
                 {
