@@ -253,9 +253,13 @@ namespace WareHouse.MivoRa
                     model.HasError = true;
                     model.ErrorMsg = "没有明细";
                     wuliuds.InsertErrorLog(PublicCls.storeType, dr["订单编码"].ToString(), "", "processSP", model.ReturnMsg, "\r时间:[" + DateTime.Now.ToString("HH:mm:ss") + "]订单编码:["+ dr["订单编码"].ToString() +"]错误信息:[" + model.ErrorMsg + "]", "订单取消", this.UserName, this.DBSwitch, out errmsg);
-                    continue;
+                    if (allcount < Rows_Count)
+                        continue;
                 }
-                dt.Rows.Add(dr.ItemArray);
+                else
+                {
+                    dt.Rows.Add(dr.ItemArray);
+                }
                 Progress(AllRows_Count, allcount, string.Format("当前第{0}条，共{1}条", allcount, AllRows_Count));
                 // A batch is flushed when it reaches SendNum rows or when the last selected order
                 // has been added. allcount counts skipped orders too, so it reaches Rows_Count on
@@ -444,9 +448,13 @@ namespace WareHouse.MivoRa
                     model.HasError = true;
                     model.ErrorMsg = "没有明细";
                     wuliuds.InsertErrorLog(PublicCls.storeType, dr["订单编码"].ToString(), "", "wmsASNInfo", model.ReturnMsg, "\r时间:[" + DateTime.Now.ToString("HH:mm:ss") + "]订单编码:["+ dr["订单编码"].ToString() +"]错误信息:[" + model.ErrorMsg + "]", "退货单", this.UserName, this.DBSwitch, out errmsg);
-                    continue;
+                    if (allcount < Rows_Count)
+                        continue;
                 }
-                dt.Rows.Add(dr.ItemArray);
+                else
+                {
+                    dt.Rows.Add(dr.ItemArray);
+                }
                 Progress(All_Count, n, string.Format("当前第{0}条，共{1}条", n, All_Count));
                 // Same flush rule as the cancel path: a full batch, or the last row of dt_List
                 // reached.
@@ -583,9 +591,13 @@ namespace WareHouse.MivoRa
                 {
                     model.ErrorMsg = "没有明细";
                     wuliuds.InsertErrorLog(PublicCls.storeType, dr["订单编码"].ToString(), "", "putSOData", model.ReturnMsg, " \r时间:[" + DateTime.Now.ToString("HH:mm:ss") + "]订单编码:[" + dr["订单编码"].ToString() + "]错误信息:[" + model.ErrorMsg + "]", "读取发货同步", this.UserName, this.DBSwitch, out errmsg);
-                    continue;
+                    if (allcount < Rows_Count)
+                        continue;
                 }
-                dt.Rows.Add(dr.ItemArray);
+                else
+                {
+                    dt.Rows.Add(dr.ItemArray);
+                }
                 Progress(All_Count, n, string.Format("当前第{0}条，共{1}条", n, All_Count));
                 // The batch is flushed at SendNum rows or when the last unsent row has been added.
                 if (allcount >= Rows_Count || dt.Rows.Count == SendNum)
@@ -709,9 +721,13 @@ namespace WareHouse.MivoRa
                 {
                     model.ErrorMsg = "没有明细";
                     wuliuds.InsertErrorLog(PublicCls.storeType, dr["出入库单号"].ToString(), "", "", model.ReturnMsg, model.ErrorMsg, "入库", this.UserName, this.DBSwitch, out errmsg);
-                    continue;
+                    if (allcount < Rows_Count)
+                        continue;
                 }
-                dt.Rows.Add(dr.ItemArray);
+                else
+                {
+                    dt.Rows.Add(dr.ItemArray);
+                }
                 Progress(All_Count, allcount, string.Format("当前第{0}条，共{1}条", allcount, All_Count));
                 // A batch is sent when it holds SendNum documents or after the last 入库 row.
                 if (allcount >= Rows_Count || dt.Rows.Count == SendNum)
@@ -843,9 +859,13 @@ namespace WareHouse.MivoRa
                     model.HasError = true;
                     model.ErrorMsg = "没有明细";
                     new ClsErrorEx(model.ErrorMsg, this.UserName, this.DBSwitch);
-                    continue;
+                    if (allcount < Rows_Count)
+                        continue;
                 }
-                dt.Rows.Add(dr.ItemArray);
+                else
+                {
+                    dt.Rows.Add(dr.ItemArray);
+                }
                 Progress(All_Count, allcount, string.Format("当前第{0}条，共{1}条", allcount, All_Count));
                 // A batch is sent when it holds SendNum documents or after the last 出库 row.
                 if (allcount >= Rows_Count || dt.Rows.Count == SendNum)
