@@ -60,13 +60,20 @@ namespace WareHouse.Renvivo
         private bool ifsuccess(string getreturnxml)
         {
             // An empty reply counts as failure before parsing; a reply that is not well-formed XML
-            // makes LoadXml throw rather than return false.
+            // also counts as failure.
             if (getreturnxml.Length == 0)
             {
                 return false;
             }
             XmlDocument xmldoc = new XmlDocument();
-            xmldoc.LoadXml(getreturnxml);
+            try
+            {
+                xmldoc.LoadXml(getreturnxml);
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
             // Only the first <success> element anywhere in the reply decides the result, and it
             // must read exactly "true" (case-sensitive, no surrounding spaces).
             XmlNodeList nl = xmldoc.GetElementsByTagName("success");
