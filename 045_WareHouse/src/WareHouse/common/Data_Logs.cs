@@ -89,9 +89,8 @@ namespace WareHouse.common
                 string Order = string.Format("({0}条)", OrderResult);
                 string err3 = "";
                 // The clearing procedure runs only when something was imported and the file is not
-                // the single-buyer file. Contains("0条") also matches counts such as 10 or 20, so
-                // those imports skip the clearing as well.
-                if (filename != "单个买家订单" && !Order.Contains("0条")) wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_A0624_57", 0, "[##]" + DBSwitch, UserName, out err3);//清空数据表
+                // the single-buyer file.
+                if (filename != "单个买家订单" && Order != "(0条)") wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_USR_A0624_57", 0, "[##]" + DBSwitch, UserName, out err3);//清空数据表
                 return Order;
             }
             catch
@@ -459,9 +458,9 @@ namespace WareHouse.common
             DataTable ds = new DataTable();
             try
             {
-                // The reader is never closed, so the file can stay open until the reader is
-                // collected.
-                StreamReader sr = new StreamReader(file, Encoding.GetEncoding(codetype));
+                // The reader is closed when reading ends or fails.
+                using (StreamReader sr = new StreamReader(file, Encoding.GetEncoding(codetype)))
+                {
                 string MainString;
                 int RowIndex = 0;
                 // split is a Unicode code point, so 0 means no separator and returns null, as does
@@ -496,6 +495,7 @@ namespace WareHouse.common
                     }
                     RowIndex++;
                 }
+                }
             }
             catch
             {
@@ -527,10 +527,9 @@ namespace WareHouse.common
             StringBuilder Col = new StringBuilder();
             StringBuilder AllRow = new StringBuilder();
             string sp;
-            // Any non-zero split uses code point 8 rather than the code passed in; only zero gives
-            // a comma.
+            // A non-zero split is used as the separator's code point; only zero gives a comma.
             if (split != 0)
-                sp = Char.ConvertFromUtf32(8);
+                sp = Char.ConvertFromUtf32(split);
             else
                 sp = ",";
             int j = 0;
@@ -548,10 +547,11 @@ namespace WareHouse.common
                     for (int n = TableIndex; n < i; n++)
                     {
                         j = 0;
+                        Col.Remove(0, Col.Length);
                         while (j <= ds.Tables[n].Columns.Count - 1)
                         {
-                            // Col is never cleared between tables, so each later header line also
-                            // repeats the earlier tables' headers.
+                            // Col is cleared for each table, so each header line holds only that
+                            // table's headers.
                             Col.Append(sp2).Append(ds.Tables[n].Columns[j].ColumnName).Append(sp2);
                             Col.Append(sp);
                             j++;
@@ -623,7 +623,7 @@ namespace WareHouse.common
             strName = "..\\UserData\\" + strName;
             string sp;
             if (split != 0)
-                sp = Char.ConvertFromUtf32(8);
+                sp = Char.ConvertFromUtf32(split);
             else
                 sp = ",";
 
@@ -639,6 +639,7 @@ namespace WareHouse.common
                     for (int n = TableIndex; n < i; n++)
                     {
                         j = 0;
+                        Col.Remove(0, Col.Length);
                         while (j <= ds.Tables[n].Columns.Count - 1)
                         {
                             Col.Append(sp2).Append(ds.Tables[n].Columns[j].ColumnName).Append(sp2);
