@@ -39,10 +39,10 @@ namespace WareHouse.common
           //通过Lable显示下载量
           if (onDownLoadProgress != null)
           {
-              // Only the progress subscriber is checked, so the info event must also have a
-              // subscriber whenever progress has one, or the next call throws.
+              // The info event is raised only when progress has a subscriber, and may itself
+              // have none.
               onDownLoadProgress(a, b);
-              onDownloadInfo(str);
+              if (onDownloadInfo != null) onDownloadInfo(str);
           }
         }
         
