@@ -300,9 +300,9 @@ namespace WareHouse.wuliubaoxin
                             {
                                 //例如，必须具备 交易日期 属性的订单类型
                                 SetDataRow(orderInfoDT.Rows[i], "操作结果", RightDesc(right));
-                                // A missing required create field ends the whole for loop, not
-                                // just this row, so rows after it are left untouched in this run.
-                                break;
+                                // A missing required create field skips this row only; the rows
+                                // after it are still processed in this run.
+                                continue;
                             }
 
                             // The column is dropped and re-added with this order's value.
@@ -411,7 +411,7 @@ namespace WareHouse.wuliubaoxin
                                 // Completion is read from the flag sent with the last chunk. The
                                 // row is marked imported only when the final call said is_finished
                                 // "true".
-                                if (modelWuliubaoWuliu.MustSetDicTrue["is_finished"] == "true")
+                                if (modelWuliubaoWuliu.MustSetDicTrue.ContainsKey("is_finished") && modelWuliubaoWuliu.MustSetDicTrue["is_finished"] == "true")
                                 {
                                     Dictionary<string, string> KeyDic = new Dictionary<string, string>();
                                     if (!KeyDic.ContainsKey("is_success")) KeyDic.Add("is_success", "true");
@@ -785,7 +785,7 @@ namespace WareHouse.wuliubaoxin
                                 }
                                 else
                                 {
-                                    if (modelWuliubaoWuliu.MustSetDicTrue["is_finished"] == "true")
+                                    if (modelWuliubaoWuliu.MustSetDicTrue.ContainsKey("is_finished") && modelWuliubaoWuliu.MustSetDicTrue["is_finished"] == "true")
                                     {
                                         if (!success)
                                         {
@@ -1299,7 +1299,7 @@ namespace WareHouse.wuliubaoxin
         /// <summary>
         /// Copies the fields named in dic from the reply into the row, and optionally returns the
         /// text of the field named KeyName through KeyValue. The result is true whenever at least
-        /// one ParentTagName node exists, even if the KeyDic check found no match.
+        /// one ParentTagName node exists, unless that node carries the KeyDic field with another value.
         /// </summary>
         public bool UpdateDr(DataRow dr, string StatusColName, string ParentTagName, string ResponeXml,
                     Dictionary<string, string> dic, Dictionary<string, string> KeyDic, string KeyName, out string KeyValue)
@@ -1323,6 +1323,7 @@ namespace WareHouse.wuliubaoxin
 
 
                 bool judgement = false;
+                bool keyMismatch = false;
                 //键列是单值的时候
                 if (KeyDic != null && KeyDic.Count == 1)
                 {
@@ -1334,14 +1335,18 @@ namespace WareHouse.wuliubaoxin
                             {
                                 judgement = true;
                             }
+                            else if (node.SelectSingleNode(kvItem.Key) != null)
+                            {
+                                keyMismatch = true;
+                            }
                         }
                     }
                 }
 
 
-                // This sets judgement on node presence alone, so the KeyDic comparison above
-                // cannot turn a present node into a failure.
-                if (nodeList.Count > 0) judgement = true;
+                // This sets judgement on node presence, unless the KeyDic field is present with a
+                // different value.
+                if (nodeList.Count > 0 && !keyMismatch) judgement = true;
 
                 foreach (XmlNode node in nodeList)
                 {
