@@ -102,6 +102,7 @@ namespace WareHouse.WareHouseForm
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return;
             }
             storeUI1.cboOtype.DataSource = PublicCls.GetNewDataTable(ds.Tables[2], "objjc='" + storeUI1.tscb_StoreType.Text + "'");
             storeUI1.cboOtype.DisplayMember = "AC0072";
@@ -501,6 +502,9 @@ namespace WareHouse.WareHouseForm
                 if (PublicCls.storeType == "标杆物流")
                 {
                     BiaoGanLogic biaoGanLogic = new BiaoGanLogic(DBSwitch, UserName, PublicCls.storeType, storeUI1.dgv_Data, storeUI1.dgvlogs, s[2]);
+                    PublicCls.PD.onDownloadInfo -= new PubDelegate.dDownloadInfo(iSync_onDownloadInfo);
+                    PublicCls.PD.onDownLoadProgress -= new PubDelegate.dDownloadProgress(iSync_onDownLoadProgress);
+                    PublicCls.PD.onDownloadMsg -= new PubDelegate.dDownloadMsg(iSync_onDownloadMsg);
                     PublicCls.PD.onDownloadInfo += new PubDelegate.dDownloadInfo(iSync_onDownloadInfo);//这个时候的onDOwnloadInfo是一个事件，当事件触发的时候会调用iSync_onDownloadInfo方法
                     PublicCls.PD.onDownLoadProgress += new PubDelegate.dDownloadProgress(iSync_onDownLoadProgress);
                     PublicCls.PD.onDownloadMsg += new PubDelegate.dDownloadMsg(iSync_onDownloadMsg);
