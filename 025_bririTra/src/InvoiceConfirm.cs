@@ -554,9 +554,12 @@ namespace bririTra
             }
             DataTable dt_orders = ((DataView)deF_DataGridView1.DataSource).Table;
             // Commits the checkbox edits so every row is Unchanged before the table is copied and
-            // handed on.
-            dt_orders.AcceptChanges();
-            toolStripButton2.Enabled = false;
+            // handed on. This runs on the UI thread, which paints the grid from this table.
+            this.Invoke((MethodInvoker)delegate
+            {
+                dt_orders.AcceptChanges();
+                toolStripButton2.Enabled = false;
+            });
             //开始处理订单
             DataSet ds_result = new DataSet();
             // ConfirmInvoice receives a copy, so the table bound to the grid is not changed by it.
@@ -602,6 +605,8 @@ namespace bririTra
             // Re-enables the confirm button that DoWork disables.
             toolStripButton2.Enabled = true;
 
+            if (e.Error != null)
+                SetProgressMsg(string.Format("发票确认异常,异常信息：\r\n{0}", e.Error.Message), "发票确认");
             SetProgressMsg("----------------------------完成:发票确认------------------------------", "发票确认");
 
         }
