@@ -661,8 +661,9 @@ namespace bririTra
                 {
                     DataTable dt = ((DataView)tool5_gridview_remakslist.DataSource).Table;
                     // After this, every row's RowState is Unchanged. The ticks and flag colours
-                    // edited in the grid become the row's original values.
-                    dt.AcceptChanges();
+                    // edited in the grid become the row's original values. It runs on the UI thread,
+                    // which paints the grid from this table.
+                    this.Invoke(new MethodInvoker(dt.AcceptChanges));
                     DataSet ds = new DataSet();
                     // A DataTable can belong to only one DataSet, so the returned table is copied
                     // before adding. Adding a table that already sits in another DataSet throws
