@@ -146,15 +146,15 @@ namespace TelraVo.UI
                 IniLastVersion = IniLastVersion.Substring(0, IniLastVersion.IndexOf(".", 2));
                 string lastVersion = AppConfiger.LastVersion;
                 lastVersion = lastVersion.Substring(lastVersion.IndexOf(".", 2) + 1, lastVersion.Length - lastVersion.IndexOf(".", 2) - 1);
-                if (Convert.ToDouble(IniCurrentVersion) < Convert.ToDouble(IniLastVersion))
+                if (PreassignedNumForm.CompareVersionParts(IniCurrentVersion, IniLastVersion) < 0)
                 {
                     if (System.Windows.Forms.MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                         versionResult = true;
                 }
                 // The trailing part is compared only when the leading parts are equal.
-                if (Convert.ToDouble(IniCurrentVersion) == Convert.ToDouble(IniLastVersion))
+                if (PreassignedNumForm.CompareVersionParts(IniCurrentVersion, IniLastVersion) == 0)
                 {
-                    if (Convert.ToDouble(currVersion) < Convert.ToDouble(lastVersion))
+                    if (PreassignedNumForm.CompareVersionParts(currVersion, lastVersion) < 0)
                     {
                         if (System.Windows.Forms.MessageBox.Show("当前版本过低,请到【帮助】→【软件升级】进行升级。请确认是否继续使用?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                             versionResult = true;
