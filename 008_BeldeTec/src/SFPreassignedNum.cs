@@ -519,7 +519,7 @@ namespace BeldeTec
             }
             // Returns null when the data set has fewer than two tables; the addresses are in the
             // second.
-            if (ds.Tables.Count > 1)
+            if (ds != null && ds.Tables.Count > 1)
                 return ds.Tables[1];
             else
                 return null;

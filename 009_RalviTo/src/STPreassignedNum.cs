@@ -118,7 +118,7 @@ namespace RalviTo
                         // The two URLs are read only when the interface table has exactly two
                         // rows. The first row is the apply URL and the second is the create-order
                         // URL. With any other row count, both URLs stay empty.
-                        if (dt1.Rows.Count == 2)
+                        if (dt1 != null && dt1.Rows.Count == 2)
                         {
                             ApplyUrl = dt1.Rows[0]["接口地址"].ToString();
                             CreatOrderUrl = dt1.Rows[1]["接口地址"].ToString();
@@ -177,7 +177,7 @@ namespace RalviTo
             }
             // Table 1 of the returned set holds the interface rows. When fewer than two tables
             // come back, null is returned.
-            if (ds.Tables.Count > 1)
+            if (ds != null && ds.Tables.Count > 1)
                 return ds.Tables[1];
             else
                 return null;
@@ -318,7 +318,7 @@ namespace RalviTo
                 DataTable dt1 = GetInterfaceTable();
                 string ApplyUrl = string.Empty;
                 string CreatOrderUrl = string.Empty;
-                if (dt1.Rows.Count == 2)
+                if (dt1 != null && dt1.Rows.Count == 2)
                 {
                     ApplyUrl = dt1.Rows[0]["接口地址"].ToString();
                     CreatOrderUrl = dt1.Rows[1]["接口地址"].ToString();

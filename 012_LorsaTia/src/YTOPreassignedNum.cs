@@ -305,7 +305,7 @@ namespace LorsaTia
                     LogManager.WriteLog(AppConfiger.LogsDir + "\\YTO", "顺丰获取接口信息", errMessage);
                 }
             }
-            if (ds.Tables.Count > 1)
+            if (ds != null && ds.Tables.Count > 1)
                 return ds.Tables[1]; //接口URL
             else
                 return null;

@@ -359,7 +359,7 @@ namespace BelteRex
 
             // The addresses are in the second table of the returned set. Fewer tables, or a
             // reported error, gives null and the run stops.
-            if (dset.Tables.Count > 1)
+            if (dset != null && dset.Tables.Count > 1)
                 return dset.Tables[1];
 
             return null;

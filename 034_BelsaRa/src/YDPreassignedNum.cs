@@ -236,11 +236,9 @@ namespace BelsaRa
                     DataSet dsResult = preBll.UpdateWT_USR_T2014_06(parameter, dsUpdate, out errorUpdateMsg);
                     if (string.IsNullOrEmpty(errorUpdateMsg))
                     {
-                        if (dsResult != null && dsResult.Tables.Count > 0)
+                        if (dsResult != null && dsResult.Tables.Count > 1)
                         {
-                            // The save result is read from its second table; a DataSet with only
-                            // one table makes this index throw, because the count check above only
-                            // rules out zero tables.
+                            // The save result is read from its second table.
                             if (dsResult.Tables[1] != null)
                             {
                                 if (dsResult.Tables[1].Rows.Count > 0)
@@ -288,7 +286,7 @@ namespace BelsaRa
             }
             // The interface settings come from the second table of the returned DataSet; if there
             // is no second table, null is returned and the caller stops.
-            if (ds.Tables.Count > 1)
+            if (ds != null && ds.Tables.Count > 1)
                 return ds.Tables[1];
             else
                 return null;
