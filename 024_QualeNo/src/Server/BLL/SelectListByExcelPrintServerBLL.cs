@@ -39,7 +39,7 @@ namespace QualeNo.Server.BLL
                 fileType = ".xls";
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    System.IO.FileStream reader = new System.IO.FileStream(dlg.FileName, FileMode.OpenOrCreate);
+                    System.IO.FileStream reader = new System.IO.FileStream(dlg.FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     byte[] datas = new byte[reader.Length];
                     System.IO.BinaryReader breader = new System.IO.BinaryReader(reader);
                     breader.Read(datas, 0, datas.Length);
