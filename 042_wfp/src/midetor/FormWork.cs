@@ -40,7 +40,9 @@ namespace wfp
             // The copy mode must be set before GetClipboardContent, because it decides whether
             // header text is included.
             Temptdg.ClipboardCopyMode = DataGridViewClipboardCopyMode.EnableWithAutoHeaderText;
-            Clipboard.SetData(DataFormats.Text, Temptdg.GetClipboardContent().GetData(DataFormats.Text));
+            DataObject clip = Temptdg.GetClipboardContent();
+            if (clip != null)
+                Clipboard.SetData(DataFormats.Text, clip.GetData(DataFormats.Text));
 
             MessageBox.Show(Utility.AppMainform, "复制成功！请粘贴到excel或文本中。", "提醒信息", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
