@@ -556,6 +556,8 @@ namespace wfp.classlibrary
                         });
                         AsyncCallback callback = new AsyncCallback(delegate(IAsyncResult ar)
                         {
+                            try
+                            {
                             LoadImageInfo info = (LoadImageInfo)ar.AsyncState;
                             byte[] bts = info.Invoker.EndInvoke(ar);
                             this.BeginInvoke(new MethodInvoker(delegate()
@@ -563,6 +565,11 @@ namespace wfp.classlibrary
                                 gridView1.SetRowCellValue(info.RowIndex, info.Column, bts);
                                 this.Refresh();
                             }));
+                            }
+                            catch (Exception)
+                            {
+                                //表格没有句柄(未显示或已关闭)
+                            }
                         });
                         loadimage.BeginInvoke(dataTable.Rows[i][gridCol.FieldName].ToString(), callback, new LoadImageInfo(i, gridCol, loadimage));
 
