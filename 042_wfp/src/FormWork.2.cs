@@ -621,7 +621,7 @@ namespace wfp
                 {
                     FileStream fs;
 
-                    fs = new FileStream(realName, FileMode.OpenOrCreate);
+                    fs = new FileStream(realName, FileMode.Create);
                     fs.Write(ModeBts, 0, ModeBts.Length);
                     fs.Close();
                     fs.Dispose();
