@@ -87,6 +87,19 @@ namespace PelnoTix.Tests
         }
 
         [Fact]
+        public void SyncBatchWeigh_AnOrderWeighedBefore_WithOtherProducts_IsRefused()
+        {
+            Box("chbIsSyncWeight").Checked = true;
+            Weigh("YT9000000006", "1.1");
+            Box("chbIsOrderSame").Checked = true;
+            Weigh("YT9000000001", "1.25");                // remembered for the same-products check
+            m_Dialogs.Answer = DialogResult.OK;           // 已称重,是否继续? -> 继续
+            Weigh("YT9000000006", "1.1");                 // weighed before, other products than DD1001
+            Assert.Contains("订单内的产品不相同批量称重失败", Msg);
+            Assert.Equal(1L, Convert.ToInt64(PelnoTixFixture.Scalar("SELECT COUNT(*) FROM pt_weigh_err WHERE 订单编号 = 'DD1006'")));
+        }
+
+        [Fact]
         public void AsyncWeigh_QueuesLocally_ThenUploads_AndFailuresStayForReupload()
         {
             Box("chbIsSyncWeight").Checked = false;
