@@ -344,6 +344,26 @@ namespace SyncScreens.Tests
         }
 
         [Fact]
+        public void Categories_are_saved_for_the_shop_whose_list_is_shown()
+        {
+            Db.Exec("UPDATE demo000001.sync_shop SET 平台类型 = '淘宝' WHERE 店铺编号 = 'FX1'");   // a second Taobao shop
+            CategoryRun f = Open<CategoryRun>("CategoryRun");
+            DataGridView grid = Ui.Field<DataGridView>(f, "tool2_gridview_Categorylist");
+            Tick(f, "TV_ShopInfo", "TB1");
+            using (new DialogWatcher())
+            {
+                Ui.Click(f, "tool1_btn_Down");
+                Assert.True(Ui.Pump(() => Ui.Field<TextBox>(f, "com_richTB_Mess").Text.Contains("可以进行类目勾选")), Ui.Field<TextBox>(f, "com_richTB_Mess").Text);
+                // Another shop ticked after the list was read: the list shown is still TB1's.
+                Tick(f, "TV_ShopInfo", "FX1");
+                grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == "102").Cells[0].Value = false;
+                Ui.Click(f, "tool1_btn_Save");
+                Assert.True(Ui.Pump(() => Ui.Field<TextBox>(f, "com_richTB_Mess").Text.Contains("保存成功")), Ui.Field<TextBox>(f, "com_richTB_Mess").Text);
+            }
+            Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT 选择 FROM demo000001.sync_category WHERE 店铺编号 = 'TB1' AND 类目编号 = '102'")));
+        }
+
+        [Fact]
         public void Invoice_confirmation_confirms_the_chosen_amazon_orders()
         {
             InvoiceConfirm f = Open<InvoiceConfirm>("InvoiceConfirm");
