@@ -222,6 +222,17 @@ namespace Waybill2.Tests
         }
 
         [Fact]
+        public void TTKDEX_uploads_an_address_with_an_ampersand_as_it_is_and_saves_the_number()
+        {
+            string[] orders = b.Orders("天天快递", Backend.Order("U-A1", "买家地址", "长江路8号A&B座", "发件人地址", "黄河路1号<仓库>"));
+            Assert.Equal("", Run(ExpressType.TTKDEX, "TTKDEX001", false, orders));
+
+            Saved(b.Ttkdex, orders);
+            Assert.Equal("长江路8号A&B座", b.Ttkdex.FindOrder("U-A1").Fields["receiver/address"]);
+            Assert.Equal("黄河路1号<仓库>", b.Ttkdex.FindOrder("U-A1").Fields["sender/address"]);
+        }
+
+        [Fact]
         public void A_request_whose_digest_the_courier_refuses_saves_nothing()
         {
             string htkyKey = b.Htky.Partners["htky_partner"], ztoKey = b.Zto.Partners["zto_partner"], ydKey = b.Yd.Partners["yd_partner"];
