@@ -61,6 +61,18 @@ namespace WmsTests
         }
 
         [Fact]
+        public void Product_sync_sends_a_name_with_an_ampersand()
+        {
+            Db.Exec("UPDATE wms_product SET 产品名称 = '拼图&积木' WHERE 条形码 = '6910000000022'");
+            using (Wms w = new Wms())
+            {
+                w.Pick("标杆物流", "商品信息同步").Query().Tick("条形码", "6910000000022").Exec();
+                Assert.Equal("拼图&积木", m_Bml.Skus["6910000000022"]);
+                Assert.Equal("已同步", Db.Str("SELECT 同步标记 FROM wms_product WHERE 条形码 = '6910000000022'"));
+            }
+        }
+
+        [Fact]
         public void Order_sync_sends_the_batch_and_marks_the_orders_taken()
         {
             m_Bml.Skus["6910000000015"] = "儿童积木";

@@ -58,5 +58,19 @@ namespace WmsTests
                 Assert.Equal("已处理", Db.Str("SELECT 同步标记 FROM wms_order WHERE 订单编码 = 'EMS-SO-0901'"));
             }
         }
+
+        [Fact]
+        public void Order_sync_after_an_order_cancel_marks_the_orders_taken()
+        {
+            m_Ems.Orders["EMS-SO-0901"] = new EmsServer.Doc { Id = "EMS-SO-0901" };
+            using (Wms w = new Wms())
+            {
+                w.Pick("EMS", "订单取消").Query().Tick("订单编码", "EMS-SO-0901").Exec();
+                w.Pick("EMS", "读取发货同步").Query().Tick("订单编码", "EMS-SO-1001", "EMS-SO-1002").Exec();
+                Assert.True(m_Ems.Orders.ContainsKey("EMS-SO-1002"));
+                Assert.Equal("已导入", Db.Str("SELECT 同步标记 FROM wms_order WHERE 订单编码 = 'EMS-SO-1001'"));
+                Assert.Equal("操作成功", w.Grid.Rows.Cast<DataRow>().First(r => r["订单编码"].ToString() == "EMS-SO-1002")["操作结果"]);
+            }
+        }
     }
 }

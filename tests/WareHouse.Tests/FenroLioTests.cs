@@ -49,6 +49,21 @@ namespace WmsTests
         }
 
         [Fact]
+        public void Order_sync_holds_back_an_order_with_a_line_of_no_quantity()
+        {
+            m_Kj.Skus["KJP-001"] = "KJ1";
+            m_Kj.Skus["KJP-002"] = "KJ2";
+            Db.Exec("UPDATE wms_order_item SET 发货数量 = '0' WHERE 订单编码 = 'KJ-SO-1002'");
+            Db.Exec("INSERT INTO wms_order_item (订单编码, 商品条形码, 产品名称, 发货数量, 销售单价) VALUES ('KJ-SO-1002', 'KJP-001', '羽绒服 男款', '1', '599.00')");
+            using (Wms w = new Wms())
+            {
+                w.Pick("科捷", "读取发货同步").Query().Tick("订单编码", "KJ-SO-1002").Exec();
+                Assert.False(m_Kj.Orders.ContainsKey("KJ-SO-1002"));
+                Assert.Equal("未导入", Db.Str("SELECT 同步标记 FROM wms_order WHERE 订单编码 = 'KJ-SO-1002'"));
+            }
+        }
+
+        [Fact]
         public void Stock_sync_sends_receipts_and_issues_with_their_direction()
         {
             m_Kj.Skus["KJP-001"] = "KJ1";

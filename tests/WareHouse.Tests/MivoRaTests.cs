@@ -54,6 +54,20 @@ namespace WmsTests
         }
 
         [Fact]
+        public void Order_sync_sends_the_orders_before_a_last_order_without_lines()
+        {
+            knowSkus();
+            Db.Exec("DELETE FROM wms_order_item WHERE 订单编码 = 'FL-SO-1002'");
+            using (Wms w = new Wms())
+            {
+                w.Pick("富勒", "读取发货同步").Query().Tick("订单编码", "FL-SO-1001", "FL-SO-1002").Exec();
+                Assert.Equal(2, m_MivoRa.Orders["FL-SO-1001"].Lines["6902000000029"]);
+                Assert.False(m_MivoRa.Orders.ContainsKey("FL-SO-1002"));
+                Assert.Equal("已导入", Db.Str("SELECT 同步标记 FROM wms_order WHERE 订单编码 = 'FL-SO-1001'"));
+            }
+        }
+
+        [Fact]
         public void Stock_sync_sends_receipts_as_asns_and_issues_as_outbound_orders()
         {
             knowSkus();
