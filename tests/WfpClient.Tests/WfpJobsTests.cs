@@ -119,6 +119,26 @@ namespace WfpClient.Tests
         }
 
         [Fact]
+        public void A_filter_word_with_a_quote_filters_the_grid()
+        {
+            Ui.Exec("UPDATE demo000001.wfp_order SET Customer = 'O''Neil 商行' WHERE OrderNo = 'SO0002'");
+            try
+            {
+                FormWork fw = openOrders();
+                ToolStrip ts = strip(fw, "WT_WFP_Order");
+                Ui.Click(ts.OverflowButton);
+                ts.Items["FiltTxt_WT_WFP_Order"].Text = "O'Neil";
+                ts.Items["FiltBtn_WT_WFP_Order"].PerformClick();
+                Assert.True(Ui.Pump(() => grid(fw, "WT_WFP_Order").ViewSource.Count == 1), "过滤 O'Neil 应剩 SO0002");
+                Assert.Equal("SO0002", grid(fw, "WT_WFP_Order").ViewSource[0]["OrderNo"]);
+            }
+            finally
+            {
+                Ui.Exec("UPDATE demo000001.wfp_order SET Customer = '客户2' WHERE OrderNo = 'SO0002'");
+            }
+        }
+
+        [Fact]
         public void Rows_added_edited_saved_and_deleted_in_the_grid_reach_the_database()
         {
             Ui.Exec("DELETE FROM demo000001.wfp_orderline WHERE OrderNo = 'SO0001' AND Item NOT IN ('螺丝', '垫片')");
@@ -448,6 +468,23 @@ namespace WfpClient.Tests
             }
         }
         [Fact]
+        public void Text_typed_in_the_full_screen_window_of_a_text_area_stays_when_it_closes()
+        {
+            using (Form host = new Form())
+            {
+                BASC_RICHTEXT area = new BASC_RICHTEXT(200, null);
+                host.Controls.Add(area);
+                host.Show();
+                area.Text = "第一行";
+                Ui.Click(area.ContextMenuStrip.Items["TlSpFull"]);
+                BASC_RICHTEXT full = Application.OpenForms.Cast<Form>().Select(f => Ui.Find<BASC_RICHTEXT>(f, "rtf_fullsrceen")).First(c => c != null);
+                full.Controls.OfType<TextBox>().First().AppendText("\r\n第二行");
+                full.FindForm().Close();
+                Assert.True(Ui.Pump(() => area.Visible), "全屏关闭后文本框没有回来");
+                Assert.Equal("第一行\n第二行", area.Text);
+            }
+        }
+        [Fact]
         public void Grid_menu_copies_exports_csv_and_chooses_columns()
         {
             FormWork fw = openOrders();
@@ -529,6 +566,57 @@ namespace WfpClient.Tests
             }
             File.Delete(template);
             File.Delete(downloaded);
+        }
+        [Fact]
+        public void Excel_print_keeps_the_template_picture_and_a_formula_under_the_lines()
+        {
+            string template = Path.Combine(Path.GetTempPath(), "wfp-template-" + Guid.NewGuid().ToString("N") + ".xls");
+            NPOI.HSSF.UserModel.HSSFWorkbook wb = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = wb.CreateSheet("Sheet1");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("订单号");
+            sheet.GetRow(0).CreateCell(1).SetCellValue("#WT_WFP_Order#.#OrderNo#");
+            sheet.GetRow(0).CreateCell(2).SetCellValue("#WT_WFP_Order#.#Amount#");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("#WT_WFP_OrderLine#.#Item#");
+            sheet.GetRow(1).CreateCell(1).SetCellValue("#WT_WFP_OrderLine#.#Qty#");
+            sheet.CreateRow(2).CreateCell(0).SetCellValue("两倍金额");
+            sheet.GetRow(2).CreateCell(2).SetCellFormula("C1*2");
+            using (System.Drawing.Bitmap logo = new System.Drawing.Bitmap(8, 8))
+            using (MemoryStream png = new MemoryStream())
+            {
+                logo.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                int pic = wb.AddPicture(png.ToArray(), NPOI.SS.UserModel.PictureType.PNG);
+                sheet.CreateDrawingPatriarch().CreatePicture(new NPOI.HSSF.UserModel.HSSFClientAnchor(0, 0, 0, 0, 3, 0, 4, 2), pic);
+            }
+            using (FileStream fs = File.Create(template)) wb.Write(fs);
+            Ui.Exec("UPDATE wfpserver.WFPSYS_File SET FileData = NULL WHERE WorkName = 'W_WFPDEMO'");
+
+            FormWork fw = openOrders();
+            ToolStrip appBar = Ui.Find<ToolStrip>(fw, "WorkAppToolBar");
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                Ui.Click(appBar.Items["WorkAppAll"]);
+                dialogs.FilePath = template;
+                Ui.Click(appBar.Items["WorkAppAdd"]);
+                Assert.True(Ui.Pump(() => Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.WFPSYS_File WHERE WorkName = 'W_WFPDEMO' AND FileData IS NOT NULL")) == 1),
+                    "模板没有上传：" + string.Join(" | ", dialogs.Seen));
+
+                string excelPath = wfp.classlibrary.Common.WFPPublic.GetExcelPath();
+                DateTime start = DateTime.Now.AddSeconds(-1);
+                Ui.Click(appBar.Items["WorkAppOpen"]);
+                Func<FileInfo> output = () => new DirectoryInfo(excelPath).GetFiles("*.xls").Where(f => f.LastWriteTime >= start && !f.Name.Contains("__"))
+                    .OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
+                Assert.True(Ui.Pump(() => output() != null), "没有生成 Excel：" + string.Join(" | ", dialogs.Seen));
+                NPOI.HSSF.UserModel.HSSFWorkbook filled;
+                using (FileStream fs = File.OpenRead(output().FullName)) filled = new NPOI.HSSF.UserModel.HSSFWorkbook(fs);
+                // The order's lines push the formula row down; its reference to the order's amount stays.
+                NPOI.SS.UserModel.ISheet printed = filled.GetSheetAt(0);
+                NPOI.SS.UserModel.ICell doubled = Enumerable.Range(0, printed.LastRowNum + 1).Select(r => printed.GetRow(r))
+                    .First(r => r != null && r.GetCell(0) != null && r.GetCell(0).ToString() == "两倍金额").GetCell(2);
+                Assert.Equal(NPOI.SS.UserModel.CellType.Formula, doubled.CellType);
+                Assert.Equal("C1*2", doubled.CellFormula);
+                Assert.Equal(1, filled.GetAllPictures().Count);
+            }
+            File.Delete(template);
         }
         [Fact]
         public void Layout_edit_mode_saves_a_moved_control_and_splitter_which_reopening_the_work_shows()
