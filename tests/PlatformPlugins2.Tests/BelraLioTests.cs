@@ -74,7 +74,7 @@ namespace PlatformPlugins2.Tests
             Env.Waybill(Platform, Shop, "W9", "X01", "中通快递", "ZT009", mlsCode: "zhongtong");
             Env.Run("批量发货", Shop);
 
-            Assert.Equal(new[] { "W1:已发货:1", "W3:发货失败:3", "W4:发货失败:3", "W9:发货失败:3" }, Env.Column(
+            Assert.Equal(new[] { "W1:已发货:1", "W3:已发货:2", "W4:发货失败:3", "W9:发货失败:4" }, Env.Column(
                 "SELECT CONCAT(w.系统编号, ':', w.发货状态, ':', l.结果代码) FROM T接口_待发货快递单 w JOIN T接口_发货日志 l ON l.主帐号 = w.主帐号 AND l.系统编号 = w.系统编号 " +
                 "WHERE w.主帐号 = @p0 ORDER BY w.系统编号", Env.Account));
             OrderMeilishuo shipped = Env.Mls.State.Orders.Single(o => o.OrderId == "M01");

@@ -71,6 +71,17 @@ namespace PlatformPlugins2.Tests
         }
 
         [Fact]
+        public void SyncOrders_CountsTheGoodsOfAllLines()
+        {
+            Row("同步订单", "Trade", "GetTrade");
+            Env.Run("同步订单", Shop);
+
+            // E02: 2 scarves and 1 pair of gloves
+            string order = Env.Column("SELECT 数据 FROM T接口_订单中转表 WHERE 主帐号 = @p0 AND 订单编号 = 'E02'", Env.Account)[0];
+            Assert.Equal(new[] { "3", "2" }, new[] { Env.Value(order, "宝贝总数量"), Env.Value(order, "宝贝种类") });
+        }
+
+        [Fact]
         public void Delivery_ShipsPaidOrders()
         {
             int refused = Env.Ec.Refused;
@@ -114,7 +125,7 @@ namespace PlatformPlugins2.Tests
             GoodsEcshop glove = Env.Ec.State.Goods.Single(g => g.GoodsId == "32"), scarf = Env.Ec.State.Goods.Single(g => g.GoodsId == "31");
             Assert.Equal(new[] { 0, 0 }, new[] { glove.GoodsNumber, glove.IsOnSale });
             Assert.Equal(new[] { 9, 1 }, new[] { scarf.Products[1].ProductNumber, scarf.IsOnSale });
-            Assert.Equal(new[] { "GLOVE:产品下架成功", "NOPE:产品上架失败", "SCARF-BLU:产品上架成功" }, Env.Column(
+            Assert.Equal(new[] { "GLOVE:产品下架成功", "NOPE:更新主商品出错： update_goods_number 接口方法;产品上架失败", "SCARF-BLU:产品上架成功" }, Env.Column(
                 "SELECT CONCAT(条形码, ':', 操作结果) FROM T接口_网店产品 WHERE 主帐号 = @p0 ORDER BY 条形码", Env.Account));
         }
 

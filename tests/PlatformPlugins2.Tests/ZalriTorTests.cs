@@ -109,6 +109,21 @@ namespace PlatformPlugins2.Tests
         }
 
         [Fact]
+        public void BatchDelivery_ShipsWhenTwoCarriersMatchTheName()
+        {
+            // two short names contain 中通快递: the order list is built once, for the last of them
+            Env.Vip.State.Carriers.Add(new CarrierVipshop { Code = "1200000596", Name = "中通快运有限公司", ShortName = "中通快递大件" });
+            Row("批量发货", "DeliveryPiLiang", "DeliveryTradePL", batch: "1");
+            Env.Waybill(Platform, Shop, "P1", "V2", "中通快递", "ZT001", subOrders: "CAP,1;SOCK,1", packages: "2", canPackages: "2");
+            Env.Waybill(Platform, Shop, "P2", "V2", "中通快递", "ZT002", subOrders: "SOCK,2", packages: "2", canPackages: "2");
+            Env.Run("批量发货", Shop);
+
+            OrderVipshop shipped = Env.Vip.State.Orders.Single(o => o.OrderSn == "V2");
+            Assert.Equal("22", shipped.Stat);
+            Assert.Equal(new[] { "ZT001", "ZT002" }, shipped.Packages.Select(p => p.TransportNo));
+        }
+
+        [Fact]
         public void WrongSource_IsRefusedAndStopsTheWorker()
         {
             int refused = Env.Vip.Refused;
