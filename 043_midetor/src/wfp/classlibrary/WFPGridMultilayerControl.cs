@@ -1685,7 +1685,9 @@ namespace wfp.classlibrary
                 string[] sAry = col.Caption.Split('|');
 
                 //首层没有Band时加一个
-                if (view.Bands.Count == 0 || view.Bands[sAry[0]] == null)
+                // A one-level caption always gets a band of its own, so a second column with the
+                // same caption is not left without one.
+                if (view.Bands.Count == 0 || view.Bands[sAry[0]] == null || sAry.Length == 1)
                 {
                     DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBand = view.Bands.AddBand(sAry[0]);
                     gridBand.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
@@ -1706,15 +1708,7 @@ namespace wfp.classlibrary
                 }
                 else if (sAry.Length > 1) //有band,但拆成多层Band.
                 {
-                    // If the top band exists and the caption has only one level, the else branch
-                    // adds a band of its own for the second column with that caption.
                     setMultiBand(view.Bands[sAry[0]], sAry, 1, col);
-                }
-                else
-                {
-                    DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBand = view.Bands.AddBand(sAry[0]);
-                    gridBand.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
-                    gridBand.Name = col.Name;
                 }
             }
         }
@@ -1725,7 +1719,7 @@ namespace wfp.classlibrary
         /// </summary>
         private void setMultiBand(DevExpress.XtraGrid.Views.BandedGrid.GridBand fatherGridBand, string[] captions, int leve, ColumnNameCaption columnName)
         {
-            if (fatherGridBand.Children.Count == 0 || (fatherGridBand.Children[captions[leve]] == null))
+            if (fatherGridBand.Children.Count == 0 || (fatherGridBand.Children[captions[leve]] == null) || captions.Length == leve + 1)
             {
                 DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBand = fatherGridBand.Children.AddBand(captions[leve]);
                 gridBand.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
@@ -1745,12 +1739,6 @@ namespace wfp.classlibrary
             else if (captions.Length > leve + 1)
             {
                 setMultiBand(fatherGridBand.Children[captions[leve]], captions, leve + 1, columnName);
-            }
-            else
-            {
-                DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBand = fatherGridBand.Children.AddBand(captions[leve]);
-                gridBand.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
-                gridBand.Name = columnName.Name;
             }
         }
 
