@@ -502,9 +502,6 @@ namespace WareHouse.WareHouseForm
                 if (PublicCls.storeType == "标杆物流")
                 {
                     BiaoGanLogic biaoGanLogic = new BiaoGanLogic(DBSwitch, UserName, PublicCls.storeType, storeUI1.dgv_Data, storeUI1.dgvlogs, s[2]);
-                    PublicCls.PD.onDownloadInfo -= new PubDelegate.dDownloadInfo(iSync_onDownloadInfo);
-                    PublicCls.PD.onDownLoadProgress -= new PubDelegate.dDownloadProgress(iSync_onDownLoadProgress);
-                    PublicCls.PD.onDownloadMsg -= new PubDelegate.dDownloadMsg(iSync_onDownloadMsg);
                     PublicCls.PD.onDownloadInfo += new PubDelegate.dDownloadInfo(iSync_onDownloadInfo);//这个时候的onDOwnloadInfo是一个事件，当事件触发的时候会调用iSync_onDownloadInfo方法
                     PublicCls.PD.onDownLoadProgress += new PubDelegate.dDownloadProgress(iSync_onDownLoadProgress);
                     PublicCls.PD.onDownloadMsg += new PubDelegate.dDownloadMsg(iSync_onDownloadMsg);
@@ -587,11 +584,6 @@ namespace WareHouse.WareHouseForm
                             
                             break;
                     }
-                    // PublicCls.PD is shared by every WMS window: the handlers come off again once the job is done, so a
-                    // later run (or a window opened later) does not call back into this one.
-                    PublicCls.PD.onDownloadInfo -= new PubDelegate.dDownloadInfo(iSync_onDownloadInfo);
-                    PublicCls.PD.onDownLoadProgress -= new PubDelegate.dDownloadProgress(iSync_onDownLoadProgress);
-                    PublicCls.PD.onDownloadMsg -= new PubDelegate.dDownloadMsg(iSync_onDownloadMsg);
                 }
                 #endregion
                 #region 其他仓库逻辑
@@ -662,6 +654,14 @@ namespace WareHouse.WareHouseForm
                 // The exception is not rethrown, so the button below is still re-enabled.
                 ExceptionProgress();
                 new WareHouse.ClsErrorEx(exp, UserName, DBSwitch);
+            }
+            finally
+            {
+                // PublicCls.PD is shared by every WMS window: the handlers come off again once the job is done, even when
+                // it failed, so a later run (or a window opened later) does not call back into this one twice.
+                PublicCls.PD.onDownloadInfo -= new PubDelegate.dDownloadInfo(iSync_onDownloadInfo);
+                PublicCls.PD.onDownLoadProgress -= new PubDelegate.dDownloadProgress(iSync_onDownLoadProgress);
+                PublicCls.PD.onDownloadMsg -= new PubDelegate.dDownloadMsg(iSync_onDownloadMsg);
             }
 
             storeUI1.tsb_Exec.Enabled = true;
