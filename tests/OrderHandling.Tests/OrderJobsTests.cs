@@ -617,19 +617,25 @@ namespace OrderHandling.Tests
             Assert.True(Application.OpenForms.OfType<MessaageForm>().Any(m => Ui.AllText(m).Contains(created)));
         }
 
+        // Ticks VV2026001 and gives it the inner mark 核对地址 through the 内部便签 dialog.
+        void innerMarkVV2026001(DialogWatcher dialogs)
+        {
+            Ui.Tick(orders(), "VV2026001");
+            dialogs.Handler = once("InnerMarkForm", f =>
+            {
+                Ui.Field<DevExpress.XtraEditors.MemoEdit>(f, "memo_myMark").Text = "核对地址";
+                Ui.Field<DevExpress.XtraEditors.SimpleButton>(f, "simplebtn_confirm").PerformClick();
+            });
+            Ui.Press(uc(), "内部便签barButtonItem");
+            Assert.True(Ui.Pump(() => dialogs.Saw("内部便签修改成功")), string.Join("\n", dialogs.Seen));
+        }
+
         [Fact]
         public void Notes_are_saved_from_the_dialog_and_from_the_note_boxes()
         {
             using (DialogWatcher dialogs = new DialogWatcher())
             {
-                Ui.Tick(orders(), "VV2026001");
-                dialogs.Handler = once("InnerMarkForm", f =>
-                {
-                    Ui.Field<DevExpress.XtraEditors.MemoEdit>(f, "memo_myMark").Text = "核对地址";
-                    Ui.Field<DevExpress.XtraEditors.SimpleButton>(f, "simplebtn_confirm").PerformClick();
-                });
-                Ui.Press(uc(), "内部便签barButtonItem");
-                Assert.True(Ui.Pump(() => dialogs.Saw("内部便签修改成功")), string.Join("\n", dialogs.Seen));
+                innerMarkVV2026001(dialogs);
                 Assert.True(Ui.Pump(() => (string)orders().GetRowCellValue(Ui.RowOf(orders(), "VV2026001"), "内部便签") == "核对地址"));
 
                 orders().FocusedRowHandle = Ui.RowOf(orders(), "VV2026002");
@@ -648,14 +654,7 @@ namespace OrderHandling.Tests
             orders().Columns["订单编号"].SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
             using (DialogWatcher dialogs = new DialogWatcher())
             {
-                Ui.Tick(orders(), "VV2026001");
-                dialogs.Handler = once("InnerMarkForm", f =>
-                {
-                    Ui.Field<DevExpress.XtraEditors.MemoEdit>(f, "memo_myMark").Text = "核对地址";
-                    Ui.Field<DevExpress.XtraEditors.SimpleButton>(f, "simplebtn_confirm").PerformClick();
-                });
-                Ui.Press(uc(), "内部便签barButtonItem");
-                Assert.True(Ui.Pump(() => dialogs.Saw("内部便签修改成功")), string.Join("\n", dialogs.Seen));
+                innerMarkVV2026001(dialogs);
             }
             Assert.Equal("核对地址", Ui.Text("SELECT 内部便签 FROM demo000001.vv_order WHERE 订单编号 = 'VV2026001'"));
         }

@@ -523,6 +523,28 @@ namespace WfpClient.Tests
             }
             File.Delete(csv);
         }
+        // Uploads the template chosen in the file dialog; the server keeps it for W_WFPDEMO.
+        static void uploadTemplate(ToolStrip appBar, DialogWatcher dialogs, string template)
+        {
+            Ui.Click(appBar.Items["WorkAppAll"]);
+            dialogs.FilePath = template;
+            Ui.Click(appBar.Items["WorkAppAdd"]);
+            Assert.True(Ui.Pump(() => Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.WFPSYS_File WHERE WorkName = 'W_WFPDEMO' AND FileData IS NOT NULL")) == 1),
+                "模板没有上传：" + string.Join(" | ", dialogs.Seen));
+        }
+
+        // Prints the order with the uploaded template and reads back the .xls written under the Excel folder.
+        static NPOI.HSSF.UserModel.HSSFWorkbook printWithExcel(ToolStrip appBar, DialogWatcher dialogs)
+        {
+            string excelPath = wfp.classlibrary.Common.WFPPublic.GetExcelPath();
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            Ui.Click(appBar.Items["WorkAppOpen"]);
+            Func<FileInfo> output = () => new DirectoryInfo(excelPath).GetFiles("*.xls").Where(f => f.LastWriteTime >= start && !f.Name.Contains("__"))
+                .OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
+            Assert.True(Ui.Pump(() => output() != null), "没有生成 Excel：" + string.Join(" | ", dialogs.Seen));
+            using (FileStream fs = File.OpenRead(output().FullName)) return new NPOI.HSSF.UserModel.HSSFWorkbook(fs);
+        }
+
         [Fact]
         public void Report_template_is_uploaded_downloaded_and_filled_by_Excel_print()
         {
@@ -541,24 +563,13 @@ namespace WfpClient.Tests
             ToolStrip appBar = Ui.Find<ToolStrip>(fw, "WorkAppToolBar");
             using (DialogWatcher dialogs = new DialogWatcher())
             {
-                Ui.Click(appBar.Items["WorkAppAll"]);
-                dialogs.FilePath = template;
-                Ui.Click(appBar.Items["WorkAppAdd"]);
-                Assert.True(Ui.Pump(() => Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.WFPSYS_File WHERE WorkName = 'W_WFPDEMO' AND FileData IS NOT NULL")) == 1),
-                    "模板没有上传：" + string.Join(" | ", dialogs.Seen));
+                uploadTemplate(appBar, dialogs, template);
 
                 dialogs.FilePath = downloaded;
                 Ui.Click(appBar.Items["WorkAppDown"]);
                 Assert.True(Ui.Pump(() => File.Exists(downloaded) && new FileInfo(downloaded).Length == new FileInfo(template).Length), "模板没有下载：" + string.Join(" | ", dialogs.Seen));
 
-                string excelPath = wfp.classlibrary.Common.WFPPublic.GetExcelPath();
-                DateTime start = DateTime.Now.AddSeconds(-1);
-                Ui.Click(appBar.Items["WorkAppOpen"]);
-                Func<FileInfo> output = () => new DirectoryInfo(excelPath).GetFiles("*.xls").Where(f => f.LastWriteTime >= start && !f.Name.Contains("__"))
-                    .OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
-                Assert.True(Ui.Pump(() => output() != null), "没有生成 Excel：" + string.Join(" | ", dialogs.Seen));
-                NPOI.HSSF.UserModel.HSSFWorkbook filled;
-                using (FileStream fs = File.OpenRead(output().FullName)) filled = new NPOI.HSSF.UserModel.HSSFWorkbook(fs);
+                NPOI.HSSF.UserModel.HSSFWorkbook filled = printWithExcel(appBar, dialogs);
                 string cells = string.Join(",", Enumerable.Range(0, filled.GetSheetAt(0).LastRowNum + 1).Select(r => filled.GetSheetAt(0).GetRow(r))
                     .Where(r => r != null).SelectMany(r => r.Cells).Select(c => c.ToString()));
                 Assert.Contains("SO0001", cells);
@@ -594,20 +605,9 @@ namespace WfpClient.Tests
             ToolStrip appBar = Ui.Find<ToolStrip>(fw, "WorkAppToolBar");
             using (DialogWatcher dialogs = new DialogWatcher())
             {
-                Ui.Click(appBar.Items["WorkAppAll"]);
-                dialogs.FilePath = template;
-                Ui.Click(appBar.Items["WorkAppAdd"]);
-                Assert.True(Ui.Pump(() => Convert.ToInt64(Ui.Scalar("SELECT COUNT(*) FROM wfpserver.WFPSYS_File WHERE WorkName = 'W_WFPDEMO' AND FileData IS NOT NULL")) == 1),
-                    "模板没有上传：" + string.Join(" | ", dialogs.Seen));
+                uploadTemplate(appBar, dialogs, template);
 
-                string excelPath = wfp.classlibrary.Common.WFPPublic.GetExcelPath();
-                DateTime start = DateTime.Now.AddSeconds(-1);
-                Ui.Click(appBar.Items["WorkAppOpen"]);
-                Func<FileInfo> output = () => new DirectoryInfo(excelPath).GetFiles("*.xls").Where(f => f.LastWriteTime >= start && !f.Name.Contains("__"))
-                    .OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
-                Assert.True(Ui.Pump(() => output() != null), "没有生成 Excel：" + string.Join(" | ", dialogs.Seen));
-                NPOI.HSSF.UserModel.HSSFWorkbook filled;
-                using (FileStream fs = File.OpenRead(output().FullName)) filled = new NPOI.HSSF.UserModel.HSSFWorkbook(fs);
+                NPOI.HSSF.UserModel.HSSFWorkbook filled = printWithExcel(appBar, dialogs);
                 // The order's lines push the formula row down; its reference to the order's amount stays.
                 NPOI.SS.UserModel.ISheet printed = filled.GetSheetAt(0);
                 NPOI.SS.UserModel.ICell doubled = Enumerable.Range(0, printed.LastRowNum + 1).Select(r => printed.GetRow(r))
