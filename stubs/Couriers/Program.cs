@@ -7,7 +7,7 @@ namespace Couriers
 {
     static class Program
     {
-        /// <summary>Every courier server this program can start, by name (issue 13's couriers add theirs here).</summary>
+        /// <summary>Every courier server this program can start, by name (Couriers2's couriers add theirs here).</summary>
         public static readonly Dictionary<string, Func<CourierServer>> All = new Dictionary<string, Func<CourierServer>>(StringComparer.OrdinalIgnoreCase)
         {
             { "EMS", () => new EmsServer() },
