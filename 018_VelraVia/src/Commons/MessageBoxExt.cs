@@ -37,8 +37,7 @@ namespace VelraVia.Commons
             // The timer starts before the modal Show call, because Show blocks. The WinForms timer
             // still ticks through the dialog's message loop.
             StartTimer(_Interval);
-            DialogResult d= XtraMessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-            return d;
+            return XtraMessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
         /// <summary>
         /// 错误提示
@@ -50,8 +49,7 @@ namespace VelraVia.Commons
         {
             _Caption = caption;
             StartTimer(_Interval);
-            DialogResult d = XtraMessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
-            return d;
+            return XtraMessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
         }
         /// <summary>
         /// 警告提示
@@ -63,8 +61,7 @@ namespace VelraVia.Commons
         {
             _Caption = caption;
             StartTimer(_Interval);
-            DialogResult d = XtraMessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-            return d;
+            return XtraMessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
         }
         /// <summary>
         /// 疑问提示
@@ -78,8 +75,7 @@ namespace VelraVia.Commons
             StartTimer(_Interval);
             // A question box that closes itself returns the result WM_CLOSE produces instead of an
             // explicit Yes or No, so callers must handle that case.
-            DialogResult d = XtraMessageBox.Show(text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-            return d;
+            return XtraMessageBox.Show(text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
         }
         /// <summary>
         /// 计时开始
