@@ -105,37 +105,37 @@ namespace BravaRio
         // 4 courier, 5 shop, 6 bank. A missing table leaves its picker unbound.
         if (ds.Tables.Count > 1)
         {
-          this.cmbImportType.DataSource = (object) ds.Tables[1];
+          this.cmbImportType.DataSource = ds.Tables[1];
           this.cmbImportType.DisplayMember = "objjc";
           this.cmbImportType.ValueMember = "objname";
         }
         if (ds.Tables.Count > 2)
         {
-          this.cmbClearForm.DataSource = (object) ds.Tables[2];
+          this.cmbClearForm.DataSource = ds.Tables[2];
           this.cmbClearForm.DisplayMember = "objjc";
           this.cmbClearForm.ValueMember = "objname";
         }
         if (ds.Tables.Count > 3)
         {
-          this.cmbStorage.DataSource = (object) ds.Tables[3];
+          this.cmbStorage.DataSource = ds.Tables[3];
           this.cmbStorage.DisplayMember = "objjc";
           this.cmbStorage.ValueMember = "objname";
         }
         if (ds.Tables.Count > 4)
         {
-          this.cmbDelivery.DataSource = (object) ds.Tables[4];
+          this.cmbDelivery.DataSource = ds.Tables[4];
           this.cmbDelivery.DisplayMember = "objjc";
           this.cmbDelivery.ValueMember = "objname";
         }
         if (ds.Tables.Count > 5)
         {
-          this.cmbShopList.DataSource = (object) ds.Tables[5];
+          this.cmbShopList.DataSource = ds.Tables[5];
           this.cmbShopList.DisplayMember = "objjc";
           this.cmbShopList.ValueMember = "objname";
         }
         if (ds.Tables.Count > 6)
         {
-          this.cmbBank.DataSource = (object) ds.Tables[6];
+          this.cmbBank.DataSource = ds.Tables[6];
           this.cmbBank.DisplayMember = "objjc";
           this.cmbBank.ValueMember = "objname";
         }
@@ -145,18 +145,18 @@ namespace BravaRio
         if (ds.Tables.Count <= 7 || ds.Tables[7].Rows.Count <= 0)
           return;
         if (ds.Tables[7].Columns.Contains("导入类型"))
-          this.cmbImportType.SelectedValue = (object) ds.Tables[7].Rows[0]["导入类型"].ToString();
+          this.cmbImportType.SelectedValue = ds.Tables[7].Rows[0]["导入类型"].ToString();
         if (ds.Tables[7].Columns.Contains("结算方式"))
-          this.cmbClearForm.SelectedValue = (object) ds.Tables[7].Rows[0]["结算方式"].ToString();
+          this.cmbClearForm.SelectedValue = ds.Tables[7].Rows[0]["结算方式"].ToString();
         if (ds.Tables[7].Columns.Contains("库房"))
-          this.cmbStorage.SelectedValue = (object) ds.Tables[7].Rows[0]["库房"].ToString();
+          this.cmbStorage.SelectedValue = ds.Tables[7].Rows[0]["库房"].ToString();
         if (ds.Tables[7].Columns.Contains("快递"))
-          this.cmbDelivery.SelectedValue = (object) ds.Tables[7].Rows[0]["快递"].ToString();
+          this.cmbDelivery.SelectedValue = ds.Tables[7].Rows[0]["快递"].ToString();
         if (ds.Tables[7].Columns.Contains("店铺"))
-          this.cmbShopList.SelectedValue = (object) ds.Tables[7].Rows[0]["店铺"].ToString();
+          this.cmbShopList.SelectedValue = ds.Tables[7].Rows[0]["店铺"].ToString();
         if (!ds.Tables[7].Columns.Contains("银行账户"))
           return;
-        this.cmbBank.SelectedValue = (object) ds.Tables[7].Rows[0]["银行账户"].ToString();
+        this.cmbBank.SelectedValue = ds.Tables[7].Rows[0]["银行账户"].ToString();
       }
     }
 
@@ -211,7 +211,7 @@ namespace BravaRio
         else if (!dataTable.Columns.Contains("商家订单号") || !dataTable.Columns.Contains("付款凭证号") || !dataTable.Columns.Contains("收入金额") || !dataTable.Columns.Contains("收款日期") || !dataTable.Columns.Contains("备注"))
           return "选择的文件中必须包含【商家订单号】、【付款凭证号】、【收入金额】、【收款日期】、【备注】列！";
       }
-      this.grdList.DataSource = (object) dataTable;
+      this.grdList.DataSource = dataTable;
       return error;
     }
 
@@ -278,10 +278,10 @@ namespace BravaRio
             {
               // The grid is unbound and its columns repopulated before rebinding, so the columns
               // of the uploaded sheet give way to those of the returned table.
-              this.grdList.DataSource = (object) null;
+              this.grdList.DataSource = null;
               this.grdList.MainView.PopulateColumns();
               this.grdList.Refresh();
-              this.grdList.DataSource = (object) dataSet.Tables[2];
+              this.grdList.DataSource = dataSet.Tables[2];
             }
           }
           else
