@@ -92,7 +92,6 @@ namespace BravaRio
 
     public void MenuListLoad()
     {
-      DataSet dataSet = new DataSet();
       SystemShowServerBLL showServerBll = new SystemShowServerBLL();
       DataSet ds = showServerBll.SelectMenuImportCsv();
       if (!string.IsNullOrEmpty(showServerBll.Err))
@@ -342,7 +341,6 @@ namespace BravaRio
         else
         {
           WFPUSER_T0802ServerBLL userT0802ServerBll = new WFPUSER_T0802ServerBLL();
-          DataSet dataSet = new DataSet();
           // The argument order is settlement, import type, warehouse, shop, bank, courier.
           // Warehouse comes before shop here, unlike the local variable numbering.
           DataSet ful = userT0802ServerBll.ExcelImport(excelResultSet, objjc1, objjc2, objjc4, objjc3, objjc5, objjc6, this.FrmType);
@@ -365,7 +363,6 @@ namespace BravaRio
             try
             {
               string str1 = ful.Tables[2].Rows[0][0].ToString();
-              string str2 = ful.Tables[2].Rows[0][0].ToString();
               MyHelper.ShowMessage("提示", "成功导入：" + str1 + "条", "提示");
               this.Close();
             }
