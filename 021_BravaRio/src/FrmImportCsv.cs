@@ -305,36 +305,36 @@ namespace BravaRio
       {
         DataSet excelResultSet = new DataSet();
         excelResultSet.Tables.Add(dataTable.Copy());
-        string objjc1 = this.cmbClearForm.SelectedValue.ToString();
-        string objjc2 = this.cmbImportType.SelectedValue.ToString();
-        string objjc3 = this.cmbShopList.SelectedValue.ToString();
-        string objjc4 = this.cmbStorage.SelectedValue.ToString();
-        string objjc5 = this.cmbBank.SelectedValue.ToString();
-        string objjc6 = this.cmbDelivery.SelectedValue.ToString();
+        string settlement = this.cmbClearForm.SelectedValue.ToString();
+        string importType = this.cmbImportType.SelectedValue.ToString();
+        string shop = this.cmbShopList.SelectedValue.ToString();
+        string warehouse = this.cmbStorage.SelectedValue.ToString();
+        string bank = this.cmbBank.SelectedValue.ToString();
+        string courier = this.cmbDelivery.SelectedValue.ToString();
         // The checks run in this order, so only the first empty choice is reported. An empty
         // settlement value stands for "all". Import type is required only for 零售买家, and courier
         // only for 货到付款.
-        if (objjc1 == "")
+        if (settlement == "")
         {
           MyHelper.ShowMessage("提示", "结算方式为全部，无法进行导入操作！", "提示");
         }
-        else if (objjc3 == "")
+        else if (shop == "")
         {
           MyHelper.ShowMessage("提示", "店铺为空，无法进行导入操作！", "提示");
         }
-        else if (objjc4 == "")
+        else if (warehouse == "")
         {
           MyHelper.ShowMessage("提示", "仓库为空，无法进行导入操作！", "提示");
         }
-        else if (objjc5 == "")
+        else if (bank == "")
         {
           MyHelper.ShowMessage("提示", "银行账户为空，无法进行导入操作！", "提示");
         }
-        else if (objjc2 == "" && this.FrmType == "零售买家")
+        else if (importType == "" && this.FrmType == "零售买家")
         {
           MyHelper.ShowMessage("提示", "导入类型为空，无法进行导入操作！", "提示");
         }
-        else if (objjc6 == "" && this.FrmType == "货到付款")
+        else if (courier == "" && this.FrmType == "货到付款")
         {
           MyHelper.ShowMessage("提示", "快递公司为空，无法进行导入操作！", "提示");
         }
@@ -342,8 +342,8 @@ namespace BravaRio
         {
           WFPUSER_T0802ServerBLL userT0802ServerBll = new WFPUSER_T0802ServerBLL();
           // The argument order is settlement, import type, warehouse, shop, bank, courier.
-          // Warehouse comes before shop here, unlike the local variable numbering.
-          DataSet ful = userT0802ServerBll.ExcelImport(excelResultSet, objjc1, objjc2, objjc4, objjc3, objjc5, objjc6, this.FrmType);
+          // Warehouse comes before shop here, unlike the checks above.
+          DataSet ful = userT0802ServerBll.ExcelImport(excelResultSet, settlement, importType, warehouse, shop, bank, courier, this.FrmType);
           if (!userT0802ServerBll.Err.Equals(""))
           {
             MyHelper.ShowMessage("提示", userT0802ServerBll.Err, "提示");
