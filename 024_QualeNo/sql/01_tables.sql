@@ -298,7 +298,7 @@ INSERT INTO qn_user_group VALUES ('demo', '打印账号');
 INSERT INTO qn_thermal_user VALUES ('demo', '1');
 
 -- 003's pre-assignment (027's PreassignedNumForm, print flavour) reads orders in yfp_order's shape: these are qn_order's
--- orders in that shape (yfp_order's columns, in its order, with issue 13's 外部平台编号 / 平台 at the end).
+-- orders in that shape (yfp_order's columns, in its order, with 外部平台编号 / 平台, which the ZTO and JD plug-ins add, at the end).
 CREATE VIEW qn_yfp_order AS
 SELECT o.订单编号, '打印' AS 来源, 0 AS 选中, s.店铺名称 AS 店名, o.订单渠道 AS 平台名称, '0' AS 淘系, '' AS 子订单编号, '' AS 流水号,
        e.快递公司名称 AS 物流公司, o.快递单号, '3' AS 处理状态, '1' AS 交易状态,
