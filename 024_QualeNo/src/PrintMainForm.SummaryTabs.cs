@@ -103,61 +103,61 @@ namespace QualeNo
                 // ticked rows are neither checked nor added to dtRef.
                 for (i = 0; i < ((DevExpress.XtraGrid.Views.Base.BaseView)grdwList).RowCount; i++)
                 {
-                    if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "选择")).ToString() == "True")
+                    if (grdwList.GetRowCellValue(i, "选择").ToString() == "True")
                     {
                         // With finance approval turned on, only 已财务审核 passes; otherwise only 已确认
                         // passes. The two states never both count.
                         if (UCQuery.IsMoneyApproved)
                         {
-                            if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "处理状态")).ToString() != "已财务审核")
+                            if (grdwList.GetRowCellValue(i, "处理状态").ToString() != "已财务审核")
                             {
-                                strMsg = "选择的订单编号为[" + ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "订单编号")).ToString() + "]的订单,启用了[是否启用财务审核]参数，处理状态必须为[已财务审核]状态！";
+                                strMsg = "选择的订单编号为[" + grdwList.GetRowCellValue(i, "订单编号").ToString() + "]的订单,启用了[是否启用财务审核]参数，处理状态必须为[已财务审核]状态！";
                                 intRow = i;
-                                ((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).SelectRow(intRow);
+                                grdwList.SelectRow(intRow);
                                 break;
                             }
                         }
                         else
                         {
-                            if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "处理状态")).ToString() != "已确认")
+                            if (grdwList.GetRowCellValue(i, "处理状态").ToString() != "已确认")
                             {
-                                strMsg = "选择的订单编号为[" + ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "订单编号")).ToString() + "]的订单状态必须为[已确认]状态！";
+                                strMsg = "选择的订单编号为[" + grdwList.GetRowCellValue(i, "订单编号").ToString() + "]的订单状态必须为[已确认]状态！";
                                 intRow = i;
-                                ((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).SelectRow(intRow);
+                                grdwList.SelectRow(intRow);
                                 break;
                             }
                         }
 
                         //已付款、货到付款、待退款（部分）、待退款（全部）
-                        if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "付款状态")).ToString() != "已付款" &&
-                            ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "付款状态")).ToString() != "待退款部分退款" &&
-                            ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "付款状态")).ToString() != "待退款全部退款" &&
-                            ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "是否货到付款")).ToString() != "True" &&
-                            ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "是否货到付款")).ToString() != "货到付款"
+                        if (grdwList.GetRowCellValue(i, "付款状态").ToString() != "已付款" &&
+                            grdwList.GetRowCellValue(i, "付款状态").ToString() != "待退款部分退款" &&
+                            grdwList.GetRowCellValue(i, "付款状态").ToString() != "待退款全部退款" &&
+                            grdwList.GetRowCellValue(i, "是否货到付款").ToString() != "True" &&
+                            grdwList.GetRowCellValue(i, "是否货到付款").ToString() != "货到付款"
                             )
                         {
-                            strMsg = "选择的订单编号为[" + ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "订单编号")).ToString() + "]的订单付款状态必须为[已付款]、[货到付款]、[待退款部分退款]、[待退款全部退款]状态或[货到付款]订单!";
+                            strMsg = "选择的订单编号为[" + grdwList.GetRowCellValue(i, "订单编号").ToString() + "]的订单付款状态必须为[已付款]、[货到付款]、[待退款部分退款]、[待退款全部退款]状态或[货到付款]订单!";
                             intRow = i;
-                            ((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).SelectRow(intRow);
+                            grdwList.SelectRow(intRow);
                             break;
                         }
                         // Orders on hold are rejected even when they pass every payment rule
                         // above.
-                        if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "是否挂起")).ToString() == "True")
+                        if (grdwList.GetRowCellValue(i, "是否挂起").ToString() == "True")
                         {
-                            strMsg = "选择的订单编号为[" + ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "订单编号")).ToString() + "]的订单挂起状态必须为[非挂起]状态!";
+                            strMsg = "选择的订单编号为[" + grdwList.GetRowCellValue(i, "订单编号").ToString() + "]的订单挂起状态必须为[非挂起]状态!";
                             intRow = i;
-                            ((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).SelectRow(intRow);
+                            grdwList.SelectRow(intRow);
                             break;
                         }
                         // Copies only the columns dtRef actually defines. The carrier code is
                         // stored under 快递公司, taken from the grid's 快递公司编号.
                         row = dtRef.NewRow();
-                        if (dtRef.Columns.Contains("objid")) row["objid"] = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "objid")).ToString();
-                        if (dtRef.Columns.Contains("订单编号")) row["订单编号"] = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "订单编号")).ToString();
-                        if (dtRef.Columns.Contains("快递公司")) row["快递公司"] = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "快递公司编号")).ToString();
-                        if (dtRef.Columns.Contains("快递单号")) row["快递单号"] = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "快递单号")).ToString();
-                        if (dtRef.Columns.Contains("快递公司名称")) row["快递公司名称"] = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "快递公司名称")).ToString();
+                        if (dtRef.Columns.Contains("objid")) row["objid"] = grdwList.GetRowCellValue(i, "objid").ToString();
+                        if (dtRef.Columns.Contains("订单编号")) row["订单编号"] = grdwList.GetRowCellValue(i, "订单编号").ToString();
+                        if (dtRef.Columns.Contains("快递公司")) row["快递公司"] = grdwList.GetRowCellValue(i, "快递公司编号").ToString();
+                        if (dtRef.Columns.Contains("快递单号")) row["快递单号"] = grdwList.GetRowCellValue(i, "快递单号").ToString();
+                        if (dtRef.Columns.Contains("快递公司名称")) row["快递公司名称"] = grdwList.GetRowCellValue(i, "快递公司名称").ToString();
                         dtRef.Rows.Add(row);
                     }
                 }
@@ -271,21 +271,21 @@ namespace QualeNo
             // the row index in SelectRowsNum.
             if (e.Page.Text.Equals("产品明细"))
             {
-                if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "订单编号")) != null)
+                if (grdwList.GetRowCellValue(SelectRowsNum, "订单编号") != null)
                 {
-                    SelectOrderDetail(((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "订单编号")).ToString().Trim());
+                    SelectOrderDetail(grdwList.GetRowCellValue(SelectRowsNum, "订单编号").ToString().Trim());
                 }
             }
             else if (e.Page.Text.Equals("内部便签"))
             {
 
-                if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "买家ID")) != null)
+                if (grdwList.GetRowCellValue(SelectRowsNum, "买家ID") != null)
                 {
-                    txtBuyerId.Text = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "买家ID")).ToString().Trim();
+                    txtBuyerId.Text = grdwList.GetRowCellValue(SelectRowsNum, "买家ID").ToString().Trim();
                 }
-                if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "内部便签")) != null)
+                if (grdwList.GetRowCellValue(SelectRowsNum, "内部便签") != null)
                 {
-                    txtMemoHis.Text = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(SelectRowsNum, "内部便签")).ToString().Trim();
+                    txtMemoHis.Text = grdwList.GetRowCellValue(SelectRowsNum, "内部便签").ToString().Trim();
                 }
             }
 
@@ -308,11 +308,11 @@ namespace QualeNo
             }
             else
             {
-                if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(RowFor, "订单编号")) == null)
+                if (grdwList.GetRowCellValue(RowFor, "订单编号") == null)
                 {
                     return;
                 }
-                string OrderCode = ((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(RowFor, "订单编号")).ToString().Trim();
+                string OrderCode = grdwList.GetRowCellValue(RowFor, "订单编号").ToString().Trim();
                 QualeNo.Server.BLL.WFPUSER_T1486ServerBLL t1474 = new QualeNo.Server.BLL.WFPUSER_T1486ServerBLL();
                 grdPrintLogList.DataSource = t1474.SelectPrintLog(OrderCode);
                 string back = t1474.Err;
@@ -323,15 +323,15 @@ namespace QualeNo
                 else
                 {
 
-                    if (((DevExpress.XtraGrid.Views.Base.ColumnView)grvPrintLogList).Columns.Count > 0)
+                    if (grvPrintLogList.Columns.Count > 0)
                     {
                         // Checks only the first column. If it is already read-only, the rest are
                         // assumed to be read-only from a previous load.
-                        if (((DevExpress.XtraGrid.Views.Base.ColumnView)grvPrintLogList).Columns[0].OptionsColumn.ReadOnly != true)
+                        if (grvPrintLogList.Columns[0].OptionsColumn.ReadOnly != true)
                         {
-                            for (int i = 0; i < ((DevExpress.XtraGrid.Views.Base.ColumnView)grvPrintLogList).Columns.Count; i++)
+                            for (int i = 0; i < grvPrintLogList.Columns.Count; i++)
                             {
-                                ((DevExpress.XtraGrid.Views.Base.ColumnView)grvPrintLogList).Columns[i].OptionsColumn.ReadOnly = true;
+                                grvPrintLogList.Columns[i].OptionsColumn.ReadOnly = true;
                             }
                         }
 
@@ -394,11 +394,11 @@ namespace QualeNo
                     if (datasetRefer != null && datasetRefer.Tables.Count > 1)
                     {
                         grdSummaryList.DataSource = datasetRefer.Tables[1];
-                        if (((DevExpress.XtraGrid.Views.Base.ColumnView)grvSummaryList).Columns.Count > 0)
+                        if (grvSummaryList.Columns.Count > 0)
                         {
-                            for (int i = 0; i < ((DevExpress.XtraGrid.Views.Base.ColumnView)grvSummaryList).Columns.Count; i++)
+                            for (int i = 0; i < grvSummaryList.Columns.Count; i++)
                             {
-                                ((DevExpress.XtraGrid.Views.Base.ColumnView)grvSummaryList).Columns[i].OptionsColumn.ReadOnly = true;
+                                grvSummaryList.Columns[i].OptionsColumn.ReadOnly = true;
                             }
                         }
 
@@ -616,16 +616,16 @@ namespace QualeNo
                     // is updated.
                     if (datasetRefer != null && datasetRefer.Tables.Count > 2)
                     {
-                        if (((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).Columns["框号分组"] != null)
+                        if (grdwList.Columns["框号分组"] != null)
                         {
                             for (int j = 0; j < datasetRefer.Tables[2].Rows.Count; j++)
                             {
                                 for (int i = 0; i < ((DevExpress.XtraGrid.Views.Base.BaseView)grdwList).RowCount; i++)
                                 {
-                                    if (((object)((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).GetRowCellValue(i, "订单编号")).ToString() == datasetRefer.Tables[2].Rows[j]["订单编号"].ToString())
+                                    if (grdwList.GetRowCellValue(i, "订单编号").ToString() == datasetRefer.Tables[2].Rows[j]["订单编号"].ToString())
                                     {
-                                        ((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).SetRowCellValue(i, "选择", "True");
-                                        ((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).SetRowCellValue(i, "框号分组", datasetRefer.Tables[2].Rows[j]["框号分组"].ToString());
+                                        grdwList.SetRowCellValue(i, "选择", "True");
+                                        grdwList.SetRowCellValue(i, "框号分组", datasetRefer.Tables[2].Rows[j]["框号分组"].ToString());
                                         break;
                                     }
 
@@ -657,7 +657,7 @@ namespace QualeNo
                 XMLOperating xmlOp = new XMLOperating();
                 // Printing goes from the summary grid only when it has a selected row. The table
                 // built below comes from GetDgvToTable with true, not from the selection.
-                if (((DevExpress.XtraGrid.Views.Base.ColumnView)grvSummaryList).SelectedRowsCount == 0)
+                if (grvSummaryList.SelectedRowsCount == 0)
                 {
                     MyHelper.ShowMessage("提示", "没有可打印的数据", "提示");
                     return;
@@ -731,7 +731,7 @@ namespace QualeNo
                 string template;
                 string configValue;
                 XMLOperating xmlOp = new XMLOperating();
-                if (((DevExpress.XtraGrid.Views.Base.ColumnView)grvSecondarysortingList).SelectedRowsCount == 0)
+                if (grvSecondarysortingList.SelectedRowsCount == 0)
                 {
                     MyHelper.ShowMessage("提示", "没有可打印的数据", "提示");
                     return;
@@ -834,13 +834,13 @@ namespace QualeNo
             string result = bll.UpdateExpressNum(ordernum, ExpressDelivery);
             if (!bll.Err.Equals(""))
             {
-                ((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).SetRowCellValue(SelectRowsNum, "快递单号", oldnum);
+                grdwList.SetRowCellValue(SelectRowsNum, "快递单号", oldnum);
                 MyHelper.ShowMessage("修改快递单号失败：" + bll.Err);
 
             }
             if (!result.Equals("修改成功"))
             {
-                ((DevExpress.XtraGrid.Views.Base.ColumnView)grdwList).SetRowCellValue(SelectRowsNum, "快递单号", oldnum);
+                grdwList.SetRowCellValue(SelectRowsNum, "快递单号", oldnum);
                 MyHelper.ShowMessage(result);
             }
         }
