@@ -67,8 +67,7 @@ namespace MeldeNix
         {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             byte[] md5data = System.Text.Encoding.UTF8.GetBytes(context);
-            string md5val = System.BitConverter.ToString(md5.ComputeHash(md5data)).Replace("-", string.Empty).ToLower(); 
-            return md5val;
+            return System.BitConverter.ToString(md5.ComputeHash(md5data)).Replace("-", string.Empty).ToLower();
         }
         /// <summary>
         /// 根据系统要求返回标准Token验证

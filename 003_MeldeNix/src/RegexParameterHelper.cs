@@ -68,8 +68,7 @@ namespace MeldeNix
             // character counts as 2. For example, maxLength 10 allows 10 ASCII letters or 5 such
             // characters.
             byte[] byteLen = System.Text.Encoding.Default.GetBytes(strAnsi);
-            int i = byteLen.Length;
-            return i;
+            return byteLen.Length;
         }
 
         /// <summary>

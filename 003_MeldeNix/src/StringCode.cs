@@ -177,8 +177,7 @@ namespace MeldeNix
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.XmlResolver = null;
                 xmlDocument.LoadXml(responeXml);
-                XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName(nodeName);
-                return xmlNodeList;
+                return xmlDocument.GetElementsByTagName(nodeName);
             }
             catch (XmlException ex)
             {
