@@ -181,8 +181,7 @@ namespace QualeNo
         public static string SelectLocalIP()
         {
             GetPublicIP hostinfo = new GetPublicIP();
-            string strIP = hostinfo.SelectHostIP();
-            return strIP;    
+            return hostinfo.SelectHostIP();
         }
 
         /// <summary>
@@ -191,8 +190,7 @@ namespace QualeNo
         /// <returns></returns>
         public static string SelectPublicIp()
         {
-            string Ipaddress = GetPublicIP.SelectNetIP();
-            return Ipaddress;
+            return GetPublicIP.SelectNetIP();
         }
 
         /// <summary>

@@ -668,8 +668,7 @@ namespace QualeNo
 			// when that column is not in the key list.
 			objDataView.Sort = "订单编号";
 			//使用 DataView.ToTable 函数来产生去重后的数据表，传入的参数为主键列组成的列名数组
-			DataTable objDataTable = objDataView.ToTable(true, PrimaryKeyColumns);
-			return objDataTable;
+			return objDataView.ToTable(true, PrimaryKeyColumns);
 		}
 	}
 }

@@ -466,8 +466,7 @@ namespace QualeNo
             }
             DataView dv1 = new DataView(dt2);
             // ToTable with distinct set to true removes duplicate addresses.
-            DataTable update = dv1.ToTable(true, new string[] { "买家地址" });
-            return update;
+            return dv1.ToTable(true, new string[] { "买家地址" });
             #endregion
         }
     }

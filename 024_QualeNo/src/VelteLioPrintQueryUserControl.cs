@@ -880,8 +880,7 @@ namespace QualeNo
             }
             // The result ends with a backslash, so callers append "<loginuser>.xml" directly, for
             // example "C:\App\UserData\<DBName>\<loginuser>\二次分拣数据\<loginuser>.xml".
-            string path = p + "\\UserData\\" + TALVENO.Helper.ZendazoPublic.DBName + "\\" + TALVENO.Helper.ZendazoPublic.loginuser + "\\二次分拣数据\\";
-            return path;
+            return p + "\\UserData\\" + TALVENO.Helper.ZendazoPublic.DBName + "\\" + TALVENO.Helper.ZendazoPublic.loginuser + "\\二次分拣数据\\";
         }
 
         /// <summary>

@@ -233,8 +233,7 @@ namespace QualeNo.Server.BLL
             {
                 if (ds.Tables.Count > 1 && ds.Tables[1].Rows.Count > 0 && ds.Tables[1].Columns.Count > 0)
                 {
-                    string result = ds.Tables[1].Rows[0][0].ToString();
-                    return result;
+                    return ds.Tables[1].Rows[0][0].ToString();
                 }
             }
             return "";

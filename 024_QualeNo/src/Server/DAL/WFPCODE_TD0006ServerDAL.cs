@@ -16,8 +16,7 @@ namespace  QualeNo.Server.DAL
         {
             // Results are scoped to the logged-in user through the WFPUSER parameter.
             parm.Add("WFPUSER", TALVENO.Helper.EdbPublic.loginuser);
-            DataSet ds = this.WTSelectDataSet(WorkTableName);
-            return ds;
+            return this.WTSelectDataSet(WorkTableName);
         }
 
         /// <summary>
@@ -29,8 +28,7 @@ namespace  QualeNo.Server.DAL
             // This uses the same user scoping as the template-settings query, run against a
             // different work table.
             parm.Add("WFPUSER", TALVENO.Helper.EdbPublic.loginuser);
-            DataSet ds = this.WTSelectDataSet(WorkTableName);
-            return ds;
+            return this.WTSelectDataSet(WorkTableName);
         }
     }
 }

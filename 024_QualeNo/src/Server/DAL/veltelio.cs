@@ -69,8 +69,7 @@ namespace QualeNo.Server.DAL
             parm.Add("订单编号", orderNum);
             parm.Add("快递单号", ExpressNum);
             parm.Add("IP地址", ip);
-            DataSet result = WFP_SYS_ExeWTSelectSQLOut(WorkTableName);
-            return result;
+            return WFP_SYS_ExeWTSelectSQLOut(WorkTableName);
         }
 
         public void UpdateInternalNotesByOrderNumber(string WorkTableName, string OrderNumber, string OldNotesTxt, string InternalNotesTxt, string ip)
@@ -213,8 +212,7 @@ namespace QualeNo.Server.DAL
         {
             parm.Add("快递公司", kdgs);
             // The work table name is fixed here rather than passed by the caller.
-            DataSet myst = WFP_SYS_ExeWTSelectSQLOut("WT_USR_T1235_08");
-            return myst;
+            return WFP_SYS_ExeWTSelectSQLOut("WT_USR_T1235_08");
         }
 
         public DataSet UpdateOrders(DataSet myst1)
@@ -560,8 +558,7 @@ namespace QualeNo.Server.DAL
         public DataSet SelectProgramList(string WorkTableName)
         {
             parm.Add("WFPUSER", TALVENO.Helper.ZendazoPublic.loginuser);
-            DataSet myst = WTSelectDataSet(WorkTableName);
-            return myst;
+            return WTSelectDataSet(WorkTableName);
         }
 
         /// <summary>
