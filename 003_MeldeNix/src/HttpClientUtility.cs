@@ -166,10 +166,10 @@ namespace MeldeNix
             while (enumerator.MoveNext())
             {
                 string current = (string)enumerator.Current;
-                string str2 = System.Web.HttpUtility.UrlEncode(@params[current], Encoding.UTF8);
+                string encodedValue = System.Web.HttpUtility.UrlEncode(@params[current], Encoding.UTF8);
                 if (current != "charset")
                 {
-                    builder.Append(current).Append("=").Append(str2);
+                    builder.Append(current).Append("=").Append(encodedValue);
                 }
                 if (num != (@params.Keys.Count - 1))
                 {
