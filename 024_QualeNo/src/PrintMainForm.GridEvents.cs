@@ -459,9 +459,9 @@ namespace QualeNo
         /// <param name="e"></param>
         private void grdwList_KeyUp(object sender, KeyEventArgs e)
         {
-            // Key value 13 is Enter. It moves the editor down to the tracking number of the next
-            // row, so numbers can be typed in sequence.
-            if (e.KeyValue == 13)
+            // Enter moves the editor down to the tracking number of the next row, so numbers can
+            // be typed in sequence.
+            if (e.KeyCode == Keys.Enter)
             {
                 if (ColumnFieldName.Equals("快递单号"))
                 {
