@@ -11,7 +11,7 @@ namespace WFPCSBase.localhost
         /// <remarks/>
         public event WFP_SYS_ExeWTSelectSQLDSCompletedEventHandler WFP_SYS_ExeWTSelectSQLDSCompleted
         {
-            // Explicit add/remove accessors store subscribers in the private delegate field q
+            // Explicit add/remove accessors store subscribers in the private delegate field exeWTSelectSQLDSCompleted
             // instead of a compiler-generated backing field. Each accessor reads, combines and
             // writes the field without a lock, so concurrent subscribe calls from different
             // threads can lose a handler.
@@ -21,7 +21,7 @@ namespace WFPCSBase.localhost
                 // unchanged, so the result must be assigned back. Combining with a null field
                 // yields just the value, and adding a null value leaves the list unchanged. The
                 // same handler added twice is kept twice and is invoked twice.
-                this.q = ((WFP_SYS_ExeWTSelectSQLDSCompletedEventHandler)(System.Delegate.Combine(this.q, value)));
+                this.exeWTSelectSQLDSCompleted = ((WFP_SYS_ExeWTSelectSQLDSCompletedEventHandler)(System.Delegate.Combine(this.exeWTSelectSQLDSCompleted, value)));
             }
             // Removing a handler that was never added, or removing from an empty list, is not an
             // error. The field keeps its value, or stays null.
@@ -30,308 +30,308 @@ namespace WFPCSBase.localhost
                 // Delegate.Remove takes out only the last occurrence of the handler. When the
                 // final handler is removed the field becomes null, so code that raises the event
                 // must check for null before invoking it.
-                this.q = ((WFP_SYS_ExeWTSelectSQLDSCompletedEventHandler)(System.Delegate.Remove(this.q, value)));
+                this.exeWTSelectSQLDSCompleted = ((WFP_SYS_ExeWTSelectSQLDSCompletedEventHandler)(System.Delegate.Remove(this.exeWTSelectSQLDSCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_ExeWTInsertSQLDSCompletedEventHandler WFP_SYS_ExeWTInsertSQLDSCompleted
         {
-            // Same accessor pattern as the select event, backed by field r. Each completion event
+            // Same accessor pattern as the select event, backed by field exeWTInsertSQLDSCompleted. Each completion event
             // in this class has its own field, so a handler attached to one operation never fires
             // for another.
             add
             {
-                this.r = ((WFP_SYS_ExeWTInsertSQLDSCompletedEventHandler)(System.Delegate.Combine(this.r, value)));
+                this.exeWTInsertSQLDSCompleted = ((WFP_SYS_ExeWTInsertSQLDSCompletedEventHandler)(System.Delegate.Combine(this.exeWTInsertSQLDSCompleted, value)));
             }
             remove
             {
-                this.r = ((WFP_SYS_ExeWTInsertSQLDSCompletedEventHandler)(System.Delegate.Remove(this.r, value)));
+                this.exeWTInsertSQLDSCompleted = ((WFP_SYS_ExeWTInsertSQLDSCompletedEventHandler)(System.Delegate.Remove(this.exeWTInsertSQLDSCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_ExeWTInsertSQLCHKCompletedEventHandler WFP_SYS_ExeWTInsertSQLCHKCompleted
         {
-            // Backed by field s. The CHK insert completion is kept separate from the DS insert
-            // completion backed by r, so subscribing to one does not receive results of the other.
+            // Backed by field exeWTInsertSQLCHKCompleted. The CHK insert completion is kept separate from the DS insert
+            // completion backed by exeWTInsertSQLDSCompleted, so subscribing to one does not receive results of the other.
             add
             {
-                this.s = ((WFP_SYS_ExeWTInsertSQLCHKCompletedEventHandler)(System.Delegate.Combine(this.s, value)));
+                this.exeWTInsertSQLCHKCompleted = ((WFP_SYS_ExeWTInsertSQLCHKCompletedEventHandler)(System.Delegate.Combine(this.exeWTInsertSQLCHKCompleted, value)));
             }
             remove
             {
-                this.s = ((WFP_SYS_ExeWTInsertSQLCHKCompletedEventHandler)(System.Delegate.Remove(this.s, value)));
+                this.exeWTInsertSQLCHKCompleted = ((WFP_SYS_ExeWTInsertSQLCHKCompletedEventHandler)(System.Delegate.Remove(this.exeWTInsertSQLCHKCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_ExeWTUpdateSQLDSCompletedEventHandler WFP_SYS_ExeWTUpdateSQLDSCompleted
         {
-            // Backed by field t, following the same Combine and Remove pattern.
+            // Backed by field exeWTUpdateSQLDSCompleted, following the same Combine and Remove pattern.
             add
             {
-                this.t = ((WFP_SYS_ExeWTUpdateSQLDSCompletedEventHandler)(System.Delegate.Combine(this.t, value)));
+                this.exeWTUpdateSQLDSCompleted = ((WFP_SYS_ExeWTUpdateSQLDSCompletedEventHandler)(System.Delegate.Combine(this.exeWTUpdateSQLDSCompleted, value)));
             }
             remove
             {
-                this.t = ((WFP_SYS_ExeWTUpdateSQLDSCompletedEventHandler)(System.Delegate.Remove(this.t, value)));
+                this.exeWTUpdateSQLDSCompleted = ((WFP_SYS_ExeWTUpdateSQLDSCompletedEventHandler)(System.Delegate.Remove(this.exeWTUpdateSQLDSCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_ExeWTUpdateSQLCHKCompletedEventHandler WFP_SYS_ExeWTUpdateSQLCHKCompleted
         {
-            // Backed by field u. It is the CHK counterpart of the update event backed by t.
+            // Backed by field exeWTUpdateSQLCHKCompleted. It is the CHK counterpart of the update event backed by exeWTUpdateSQLDSCompleted.
             add
             {
-                this.u = ((WFP_SYS_ExeWTUpdateSQLCHKCompletedEventHandler)(System.Delegate.Combine(this.u, value)));
+                this.exeWTUpdateSQLCHKCompleted = ((WFP_SYS_ExeWTUpdateSQLCHKCompletedEventHandler)(System.Delegate.Combine(this.exeWTUpdateSQLCHKCompleted, value)));
             }
             remove
             {
-                this.u = ((WFP_SYS_ExeWTUpdateSQLCHKCompletedEventHandler)(System.Delegate.Remove(this.u, value)));
+                this.exeWTUpdateSQLCHKCompleted = ((WFP_SYS_ExeWTUpdateSQLCHKCompletedEventHandler)(System.Delegate.Remove(this.exeWTUpdateSQLCHKCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_ExeWTDeleteSQLDSCompletedEventHandler WFP_SYS_ExeWTDeleteSQLDSCompleted
         {
-            // Backed by field v.
+            // Backed by field exeWTDeleteSQLDSCompleted.
             add
             {
-                this.v = ((WFP_SYS_ExeWTDeleteSQLDSCompletedEventHandler)(System.Delegate.Combine(this.v, value)));
+                this.exeWTDeleteSQLDSCompleted = ((WFP_SYS_ExeWTDeleteSQLDSCompletedEventHandler)(System.Delegate.Combine(this.exeWTDeleteSQLDSCompleted, value)));
             }
             remove
             {
-                this.v = ((WFP_SYS_ExeWTDeleteSQLDSCompletedEventHandler)(System.Delegate.Remove(this.v, value)));
+                this.exeWTDeleteSQLDSCompleted = ((WFP_SYS_ExeWTDeleteSQLDSCompletedEventHandler)(System.Delegate.Remove(this.exeWTDeleteSQLDSCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_ExeWTDeleteSQLCHKCompletedEventHandler WFP_SYS_ExeWTDeleteSQLCHKCompleted
         {
-            // Backed by field w. It is the CHK counterpart of the delete event backed by v.
+            // Backed by field exeWTDeleteSQLCHKCompleted. It is the CHK counterpart of the delete event backed by exeWTDeleteSQLDSCompleted.
             add
             {
-                this.w = ((WFP_SYS_ExeWTDeleteSQLCHKCompletedEventHandler)(System.Delegate.Combine(this.w, value)));
+                this.exeWTDeleteSQLCHKCompleted = ((WFP_SYS_ExeWTDeleteSQLCHKCompletedEventHandler)(System.Delegate.Combine(this.exeWTDeleteSQLCHKCompleted, value)));
             }
             remove
             {
-                this.w = ((WFP_SYS_ExeWTDeleteSQLCHKCompletedEventHandler)(System.Delegate.Remove(this.w, value)));
+                this.exeWTDeleteSQLCHKCompleted = ((WFP_SYS_ExeWTDeleteSQLCHKCompletedEventHandler)(System.Delegate.Remove(this.exeWTDeleteSQLCHKCompleted, value)));
             }
         }
         
          /// <remarks/>
         public event WFP_SYS_BuildExcelCHKCompletedEventHandler WFP_SYS_BuildExcelCHKCompleted
         {
-            // Backed by field x. The cast is required because Delegate.Combine returns
+            // Backed by field buildExcelCHKCompleted. The cast is required because Delegate.Combine returns
             // System.Delegate and the field has a specific handler type.
             add
             {
-                this.x = ((WFP_SYS_BuildExcelCHKCompletedEventHandler)(System.Delegate.Combine(this.x, value)));
+                this.buildExcelCHKCompleted = ((WFP_SYS_BuildExcelCHKCompletedEventHandler)(System.Delegate.Combine(this.buildExcelCHKCompleted, value)));
             }
             remove
             {
-                this.x = ((WFP_SYS_BuildExcelCHKCompletedEventHandler)(System.Delegate.Remove(this.x, value)));
+                this.buildExcelCHKCompleted = ((WFP_SYS_BuildExcelCHKCompletedEventHandler)(System.Delegate.Remove(this.buildExcelCHKCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_SaveRecordStreamCHKCompletedEventHandler WFP_SYS_SaveRecordStreamCHKCompleted
         {
-            // Backed by field y.
+            // Backed by field saveRecordStreamCHKCompleted.
             add
             {
-                this.y = ((WFP_SYS_SaveRecordStreamCHKCompletedEventHandler)(System.Delegate.Combine(this.y, value)));
+                this.saveRecordStreamCHKCompleted = ((WFP_SYS_SaveRecordStreamCHKCompletedEventHandler)(System.Delegate.Combine(this.saveRecordStreamCHKCompleted, value)));
             }
             remove
             {
-                this.y = ((WFP_SYS_SaveRecordStreamCHKCompletedEventHandler)(System.Delegate.Remove(this.y, value)));
+                this.saveRecordStreamCHKCompleted = ((WFP_SYS_SaveRecordStreamCHKCompletedEventHandler)(System.Delegate.Remove(this.saveRecordStreamCHKCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_GetRecordStreamCHKCompletedEventHandler WFP_SYS_GetRecordStreamCHKCompleted
         {
-            // Backed by field z.
+            // Backed by field getRecordStreamCHKCompleted.
             add
             {
-                this.z = ((WFP_SYS_GetRecordStreamCHKCompletedEventHandler)(System.Delegate.Combine(this.z, value)));
+                this.getRecordStreamCHKCompleted = ((WFP_SYS_GetRecordStreamCHKCompletedEventHandler)(System.Delegate.Combine(this.getRecordStreamCHKCompleted, value)));
             }
             remove
             {
-                this.z = ((WFP_SYS_GetRecordStreamCHKCompletedEventHandler)(System.Delegate.Remove(this.z, value)));
+                this.getRecordStreamCHKCompleted = ((WFP_SYS_GetRecordStreamCHKCompletedEventHandler)(System.Delegate.Remove(this.getRecordStreamCHKCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_UploadCompletedEventHandler WFP_SYS_UploadCompleted
         {
-            // Backed by field aa. The upload events each have their own field: aa, ab, ac, ad, ae
-            // and af. Keep each event paired with its own field when editing, because a copied
+            // Backed by field uploadCompleted. The upload events each have their own field: uploadCompleted
+            // to uploadTableCHKCompleted. Keep each event paired with its own field when editing, because a copied
             // accessor that points at the wrong field would route callbacks to the wrong
             // subscribers.
             add
             {
-                this.aa = ((WFP_SYS_UploadCompletedEventHandler)(System.Delegate.Combine(this.aa, value)));
+                this.uploadCompleted = ((WFP_SYS_UploadCompletedEventHandler)(System.Delegate.Combine(this.uploadCompleted, value)));
             }
             remove
             {
-                this.aa = ((WFP_SYS_UploadCompletedEventHandler)(System.Delegate.Remove(this.aa, value)));
+                this.uploadCompleted = ((WFP_SYS_UploadCompletedEventHandler)(System.Delegate.Remove(this.uploadCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_UploadImageCompletedEventHandler WFP_SYS_UploadImageCompleted
         {
-            // Backed by field ab.
+            // Backed by field uploadImageCompleted.
             add
             {
-                this.ab = ((WFP_SYS_UploadImageCompletedEventHandler)(System.Delegate.Combine(this.ab, value)));
+                this.uploadImageCompleted = ((WFP_SYS_UploadImageCompletedEventHandler)(System.Delegate.Combine(this.uploadImageCompleted, value)));
             }
             remove
             {
-                this.ab = ((WFP_SYS_UploadImageCompletedEventHandler)(System.Delegate.Remove(this.ab, value)));
+                this.uploadImageCompleted = ((WFP_SYS_UploadImageCompletedEventHandler)(System.Delegate.Remove(this.uploadImageCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_UploadNZCHKCompletedEventHandler WFP_SYS_UploadNZCHKCompleted
         {
-            // Backed by field ac.
+            // Backed by field uploadNZCHKCompleted.
             add
             {
-                this.ac = ((WFP_SYS_UploadNZCHKCompletedEventHandler)(System.Delegate.Combine(this.ac, value)));
+                this.uploadNZCHKCompleted = ((WFP_SYS_UploadNZCHKCompletedEventHandler)(System.Delegate.Combine(this.uploadNZCHKCompleted, value)));
             }
             remove
             {
-                this.ac = ((WFP_SYS_UploadNZCHKCompletedEventHandler)(System.Delegate.Remove(this.ac, value)));
+                this.uploadNZCHKCompleted = ((WFP_SYS_UploadNZCHKCompletedEventHandler)(System.Delegate.Remove(this.uploadNZCHKCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_UploadCHKCompletedEventHandler WFP_SYS_UploadCHKCompleted
         {
-            // Backed by field ad.
+            // Backed by field uploadCHKCompleted.
             add
             {
-                this.ad = ((WFP_SYS_UploadCHKCompletedEventHandler)(System.Delegate.Combine(this.ad, value)));
+                this.uploadCHKCompleted = ((WFP_SYS_UploadCHKCompletedEventHandler)(System.Delegate.Combine(this.uploadCHKCompleted, value)));
             }
             remove
             {
-                this.ad = ((WFP_SYS_UploadCHKCompletedEventHandler)(System.Delegate.Remove(this.ad, value)));
+                this.uploadCHKCompleted = ((WFP_SYS_UploadCHKCompletedEventHandler)(System.Delegate.Remove(this.uploadCHKCompleted, value)));
             }
         }
 
         /// <remarks/>
         public event WFP_SYS_UploadImageCHKCompletedEventHandler WFP_SYS_UploadImageCHKCompleted
         {
-            // Backed by field ae.
+            // Backed by field uploadImageCHKCompleted.
             add
             {
-                this.ae = ((WFP_SYS_UploadImageCHKCompletedEventHandler)(System.Delegate.Combine(this.ae, value)));
+                this.uploadImageCHKCompleted = ((WFP_SYS_UploadImageCHKCompletedEventHandler)(System.Delegate.Combine(this.uploadImageCHKCompleted, value)));
             }
             remove
             {
-                this.ae = ((WFP_SYS_UploadImageCHKCompletedEventHandler)(System.Delegate.Remove(this.ae, value)));
+                this.uploadImageCHKCompleted = ((WFP_SYS_UploadImageCHKCompletedEventHandler)(System.Delegate.Remove(this.uploadImageCHKCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_UploadTableCHKCompletedEventHandler WFP_SYS_UploadTableCHKCompleted
         {
-            // Backed by field af.
+            // Backed by field uploadTableCHKCompleted.
             add
             {
-                this.af = ((WFP_SYS_UploadTableCHKCompletedEventHandler)(System.Delegate.Combine(this.af, value)));
+                this.uploadTableCHKCompleted = ((WFP_SYS_UploadTableCHKCompletedEventHandler)(System.Delegate.Combine(this.uploadTableCHKCompleted, value)));
             }
             remove
             {
-                this.af = ((WFP_SYS_UploadTableCHKCompletedEventHandler)(System.Delegate.Remove(this.af, value)));
+                this.uploadTableCHKCompleted = ((WFP_SYS_UploadTableCHKCompletedEventHandler)(System.Delegate.Remove(this.uploadTableCHKCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_DownloadCompletedEventHandler WFP_SYS_DownloadCompleted
         {
-            // Backed by field ag. The download events use ag, ah and ai.
+            // Backed by field downloadCompleted. The download events use downloadCompleted, downloadNZCHKCompleted and downloadCHKCompleted.
             add
             {
-                this.ag = ((WFP_SYS_DownloadCompletedEventHandler)(System.Delegate.Combine(this.ag, value)));
+                this.downloadCompleted = ((WFP_SYS_DownloadCompletedEventHandler)(System.Delegate.Combine(this.downloadCompleted, value)));
             }
             remove
             {
-                this.ag = ((WFP_SYS_DownloadCompletedEventHandler)(System.Delegate.Remove(this.ag, value)));
+                this.downloadCompleted = ((WFP_SYS_DownloadCompletedEventHandler)(System.Delegate.Remove(this.downloadCompleted, value)));
             }
         }
         
         /// <remarks/>
         public event WFP_SYS_DownloadNZCHKCompletedEventHandler WFP_SYS_DownloadNZCHKCompleted
         {
-            // Backed by field ah.
+            // Backed by field downloadNZCHKCompleted.
             add
             {
-                this.ah = ((WFP_SYS_DownloadNZCHKCompletedEventHandler)(System.Delegate.Combine(this.ah, value)));
+                this.downloadNZCHKCompleted = ((WFP_SYS_DownloadNZCHKCompletedEventHandler)(System.Delegate.Combine(this.downloadNZCHKCompleted, value)));
             }
             remove
             {
-                this.ah = ((WFP_SYS_DownloadNZCHKCompletedEventHandler)(System.Delegate.Remove(this.ah, value)));
+                this.downloadNZCHKCompleted = ((WFP_SYS_DownloadNZCHKCompletedEventHandler)(System.Delegate.Remove(this.downloadNZCHKCompleted, value)));
             }
         }
 
         /// <remarks/>
         public event WFP_SYS_DownloadCHKCompletedEventHandler WFP_SYS_DownloadCHKCompleted
         {
-            // Backed by field ai.
+            // Backed by field downloadCHKCompleted.
             add
             {
-                this.ai = ((WFP_SYS_DownloadCHKCompletedEventHandler)(System.Delegate.Combine(this.ai, value)));
+                this.downloadCHKCompleted = ((WFP_SYS_DownloadCHKCompletedEventHandler)(System.Delegate.Combine(this.downloadCHKCompleted, value)));
             }
             remove
             {
-                this.ai = ((WFP_SYS_DownloadCHKCompletedEventHandler)(System.Delegate.Remove(this.ai, value)));
+                this.downloadCHKCompleted = ((WFP_SYS_DownloadCHKCompletedEventHandler)(System.Delegate.Remove(this.downloadCHKCompleted, value)));
             }
         }
 
         /// <remarks/>
         public event WFP_SYS_FileToDBStreamCHKCompletedEventHandler WFP_SYS_FileToDBStreamCHKCompleted
         {
-            // Backed by field aj.
+            // Backed by field fileToDBStreamCHKCompleted.
             add
             {
-                this.aj = ((WFP_SYS_FileToDBStreamCHKCompletedEventHandler)(System.Delegate.Combine(this.aj, value)));
+                this.fileToDBStreamCHKCompleted = ((WFP_SYS_FileToDBStreamCHKCompletedEventHandler)(System.Delegate.Combine(this.fileToDBStreamCHKCompleted, value)));
             }
             remove
             {
-                this.aj = ((WFP_SYS_FileToDBStreamCHKCompletedEventHandler)(System.Delegate.Remove(this.aj, value)));
+                this.fileToDBStreamCHKCompleted = ((WFP_SYS_FileToDBStreamCHKCompletedEventHandler)(System.Delegate.Remove(this.fileToDBStreamCHKCompleted, value)));
             }
         }
 
         /// <remarks/>
         public event WFP_SYS_DBStreamToFileCHKCompletedEventHandler WFP_SYS_DBStreamToFileCHKCompleted
         {
-            // Backed by field ak.
+            // Backed by field dbStreamToFileCHKCompleted.
             add
             {
-                this.ak = ((WFP_SYS_DBStreamToFileCHKCompletedEventHandler)(System.Delegate.Combine(this.ak, value)));
+                this.dbStreamToFileCHKCompleted = ((WFP_SYS_DBStreamToFileCHKCompletedEventHandler)(System.Delegate.Combine(this.dbStreamToFileCHKCompleted, value)));
             }
             remove
             {
-                this.ak = ((WFP_SYS_DBStreamToFileCHKCompletedEventHandler)(System.Delegate.Remove(this.ak, value)));
+                this.dbStreamToFileCHKCompleted = ((WFP_SYS_DBStreamToFileCHKCompletedEventHandler)(System.Delegate.Remove(this.dbStreamToFileCHKCompleted, value)));
             }
         }
 
         /// <remarks/>
         public event WFP_SYS_ModelToFileCHKCompletedEventHandler WFP_SYS_ModelToFileCHKCompleted
         {
-            // Backed by field al. This is the last completion event in this part of the class.
+            // Backed by field modelToFileCHKCompleted. This is the last completion event in this part of the class.
             add
             {
-                this.al = ((WFP_SYS_ModelToFileCHKCompletedEventHandler)(System.Delegate.Combine(this.al, value)));
+                this.modelToFileCHKCompleted = ((WFP_SYS_ModelToFileCHKCompletedEventHandler)(System.Delegate.Combine(this.modelToFileCHKCompleted, value)));
             }
             remove
             {
-                this.al = ((WFP_SYS_ModelToFileCHKCompletedEventHandler)(System.Delegate.Remove(this.al, value)));
+                this.modelToFileCHKCompleted = ((WFP_SYS_ModelToFileCHKCompletedEventHandler)(System.Delegate.Remove(this.modelToFileCHKCompleted, value)));
             }
         }
     }

@@ -44,9 +44,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTSelectSQLDSOperationCompleted(object arg) {
-            if ((this.q != null)) {
+            if ((this.exeWTSelectSQLDSCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.q(this, new WFP_SYS_ExeWTSelectSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.exeWTSelectSQLDSCompleted(this, new WFP_SYS_ExeWTSelectSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -83,9 +83,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTInsertSQLDSOperationCompleted(object arg) {
-            if ((this.r != null)) {
+            if ((this.exeWTInsertSQLDSCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.r(this, new WFP_SYS_ExeWTInsertSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.exeWTInsertSQLDSCompleted(this, new WFP_SYS_ExeWTInsertSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -123,9 +123,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTInsertSQLCHKOperationCompleted(object arg) {
-            if ((this.s != null)) {
+            if ((this.exeWTInsertSQLCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.s(this, new WFP_SYS_ExeWTInsertSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.exeWTInsertSQLCHKCompleted(this, new WFP_SYS_ExeWTInsertSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -162,9 +162,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTUpdateSQLDSOperationCompleted(object arg) {
-            if ((this.t != null)) {
+            if ((this.exeWTUpdateSQLDSCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.t(this, new WFP_SYS_ExeWTUpdateSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.exeWTUpdateSQLDSCompleted(this, new WFP_SYS_ExeWTUpdateSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -202,9 +202,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTUpdateSQLCHKOperationCompleted(object arg) {
-            if ((this.u != null)) {
+            if ((this.exeWTUpdateSQLCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.u(this, new WFP_SYS_ExeWTUpdateSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.exeWTUpdateSQLCHKCompleted(this, new WFP_SYS_ExeWTUpdateSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -241,9 +241,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTDeleteSQLDSOperationCompleted(object arg) {
-            if ((this.v != null)) {
+            if ((this.exeWTDeleteSQLDSCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.v(this, new WFP_SYS_ExeWTDeleteSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.exeWTDeleteSQLDSCompleted(this, new WFP_SYS_ExeWTDeleteSQLDSCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -281,9 +281,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_ExeWTDeleteSQLCHKOperationCompleted(object arg) {
-            if ((this.w != null)) {
+            if ((this.exeWTDeleteSQLCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.w(this, new WFP_SYS_ExeWTDeleteSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.exeWTDeleteSQLCHKCompleted(this, new WFP_SYS_ExeWTDeleteSQLCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -322,9 +322,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_BuildExcelCHKOperationCompleted(object arg) {
-            if ((this.x != null)) {
+            if ((this.buildExcelCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.x(this, new WFP_SYS_BuildExcelCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.buildExcelCHKCompleted(this, new WFP_SYS_BuildExcelCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -360,9 +360,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_SaveRecordStreamCHKOperationCompleted(object arg) {
-            if ((this.y != null)) {
+            if ((this.saveRecordStreamCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.y(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.saveRecordStreamCHKCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -396,9 +396,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_GetRecordStreamCHKOperationCompleted(object arg) {
-            if ((this.z != null)) {
+            if ((this.getRecordStreamCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.z(this, new WFP_SYS_GetRecordStreamCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getRecordStreamCHKCompleted(this, new WFP_SYS_GetRecordStreamCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -429,9 +429,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_UploadOperationCompleted(object arg) {
-            if ((this.aa != null)) {
+            if ((this.uploadCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aa(this, new WFP_SYS_UploadCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.uploadCompleted(this, new WFP_SYS_UploadCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -463,9 +463,9 @@ namespace WFPCSBase.localhost {
         }
         
         private void OnWFP_SYS_UploadImageOperationCompleted(object arg) {
-            if ((this.ab != null)) {
+            if ((this.uploadImageCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ab(this, new WFP_SYS_UploadImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.uploadImageCompleted(this, new WFP_SYS_UploadImageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

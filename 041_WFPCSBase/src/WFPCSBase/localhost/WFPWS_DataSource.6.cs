@@ -34,12 +34,12 @@ namespace WFPCSBase.localhost {
         private void OnWFP_SYS_UploadNZCHKOperationCompleted(object arg) {
             // Checks for null on every completion instead of once up front, so a handler attached
             // after the call started still receives the result.
-            if ((this.ac != null)) {
+            if ((this.uploadNZCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are passed through unchanged. When Error
                 // is set, reading the result from the event args rethrows instead of returning a
                 // value.
-                this.ac(this, new WFP_SYS_UploadNZCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.uploadNZCHKCompleted(this, new WFP_SYS_UploadNZCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -94,9 +94,9 @@ namespace WFPCSBase.localhost {
         /// including any error, is discarded.
         /// </summary>
         private void OnWFP_SYS_UploadCHKOperationCompleted(object arg) {
-            if ((this.ad != null)) {
+            if ((this.uploadCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ad(this, new WFP_SYS_UploadCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.uploadCHKCompleted(this, new WFP_SYS_UploadCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -146,9 +146,9 @@ namespace WFPCSBase.localhost {
         /// methods.
         /// </summary>
         private void OnWFP_SYS_UploadImageCHKOperationCompleted(object arg) {
-            if ((this.ae != null)) {
+            if ((this.uploadImageCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ae(this, new WFP_SYS_UploadImageCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.uploadImageCHKCompleted(this, new WFP_SYS_UploadImageCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -191,9 +191,9 @@ namespace WFPCSBase.localhost {
         /// The completion is forwarded only if the handler field is set.
         /// </summary>
         private void OnWFP_SYS_UploadTableCHKOperationCompleted(object arg) {
-            if ((this.af != null)) {
+            if ((this.uploadTableCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.af(this, new WFP_SYS_UploadTableCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.uploadTableCHKCompleted(this, new WFP_SYS_UploadTableCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -227,9 +227,9 @@ namespace WFPCSBase.localhost {
         /// Forwards the downloaded bytes only when the handler field is set.
         /// </summary>
         private void OnWFP_SYS_DownloadOperationCompleted(object arg) {
-            if ((this.ag != null)) {
+            if ((this.downloadCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ag(this, new WFP_SYS_DownloadCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.downloadCompleted(this, new WFP_SYS_DownloadCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -269,9 +269,9 @@ namespace WFPCSBase.localhost {
         /// Forwards the result only when the handler field is set.
         /// </summary>
         private void OnWFP_SYS_DownloadNZCHKOperationCompleted(object arg) {
-            if ((this.ah != null)) {
+            if ((this.downloadNZCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ah(this, new WFP_SYS_DownloadNZCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.downloadNZCHKCompleted(this, new WFP_SYS_DownloadNZCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -309,9 +309,9 @@ namespace WFPCSBase.localhost {
         /// Forwards the result only when the handler field is set.
         /// </summary>
         private void OnWFP_SYS_DownloadCHKOperationCompleted(object arg) {
-            if ((this.ai != null)) {
+            if ((this.downloadCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ai(this, new WFP_SYS_DownloadCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.downloadCHKCompleted(this, new WFP_SYS_DownloadCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -358,9 +358,9 @@ namespace WFPCSBase.localhost {
         /// Cancelled and UserState reach the handler.
         /// </summary>
         private void OnWFP_SYS_FileToDBStreamCHKOperationCompleted(object arg) {
-            if ((this.aj != null)) {
+            if ((this.fileToDBStreamCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aj(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.fileToDBStreamCHKCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -412,9 +412,9 @@ namespace WFPCSBase.localhost {
         /// Forwards the result only when the handler field is set.
         /// </summary>
         private void OnWFP_SYS_DBStreamToFileCHKOperationCompleted(object arg) {
-            if ((this.ak != null)) {
+            if ((this.dbStreamToFileCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ak(this, new WFP_SYS_DBStreamToFileCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.dbStreamToFileCHKCompleted(this, new WFP_SYS_DBStreamToFileCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -465,9 +465,9 @@ namespace WFPCSBase.localhost {
         /// Forwards the result only when the handler field is set.
         /// </summary>
         private void OnWFP_SYS_ModelToFileCHKOperationCompleted(object arg) {
-            if ((this.al != null)) {
+            if ((this.modelToFileCHKCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.al(this, new WFP_SYS_ModelToFileCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.modelToFileCHKCompleted(this, new WFP_SYS_ModelToFileCHKCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

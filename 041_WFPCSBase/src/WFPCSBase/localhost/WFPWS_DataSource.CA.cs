@@ -7,49 +7,49 @@ namespace WFPCSBase.localhost {
     public partial class WFPWS_DataSource : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
         // Backing fields of the events declared with add/remove accessors.
-        private WFP_SYS_ExeWTSelectSQLDSCompletedEventHandler q;
+        private WFP_SYS_ExeWTSelectSQLDSCompletedEventHandler exeWTSelectSQLDSCompleted;
 
-        private WFP_SYS_ExeWTInsertSQLDSCompletedEventHandler r;
+        private WFP_SYS_ExeWTInsertSQLDSCompletedEventHandler exeWTInsertSQLDSCompleted;
 
-        private WFP_SYS_ExeWTInsertSQLCHKCompletedEventHandler s;
+        private WFP_SYS_ExeWTInsertSQLCHKCompletedEventHandler exeWTInsertSQLCHKCompleted;
 
-        private WFP_SYS_ExeWTUpdateSQLDSCompletedEventHandler t;
+        private WFP_SYS_ExeWTUpdateSQLDSCompletedEventHandler exeWTUpdateSQLDSCompleted;
 
-        private WFP_SYS_ExeWTUpdateSQLCHKCompletedEventHandler u;
+        private WFP_SYS_ExeWTUpdateSQLCHKCompletedEventHandler exeWTUpdateSQLCHKCompleted;
 
-        private WFP_SYS_ExeWTDeleteSQLDSCompletedEventHandler v;
+        private WFP_SYS_ExeWTDeleteSQLDSCompletedEventHandler exeWTDeleteSQLDSCompleted;
 
-        private WFP_SYS_ExeWTDeleteSQLCHKCompletedEventHandler w;
+        private WFP_SYS_ExeWTDeleteSQLCHKCompletedEventHandler exeWTDeleteSQLCHKCompleted;
 
-        private WFP_SYS_BuildExcelCHKCompletedEventHandler x;
+        private WFP_SYS_BuildExcelCHKCompletedEventHandler buildExcelCHKCompleted;
 
-        private WFP_SYS_SaveRecordStreamCHKCompletedEventHandler y;
+        private WFP_SYS_SaveRecordStreamCHKCompletedEventHandler saveRecordStreamCHKCompleted;
 
-        private WFP_SYS_GetRecordStreamCHKCompletedEventHandler z;
+        private WFP_SYS_GetRecordStreamCHKCompletedEventHandler getRecordStreamCHKCompleted;
 
-        private WFP_SYS_UploadCompletedEventHandler aa;
+        private WFP_SYS_UploadCompletedEventHandler uploadCompleted;
 
-        private WFP_SYS_UploadImageCompletedEventHandler ab;
+        private WFP_SYS_UploadImageCompletedEventHandler uploadImageCompleted;
 
-        private WFP_SYS_UploadNZCHKCompletedEventHandler ac;
+        private WFP_SYS_UploadNZCHKCompletedEventHandler uploadNZCHKCompleted;
 
-        private WFP_SYS_UploadCHKCompletedEventHandler ad;
+        private WFP_SYS_UploadCHKCompletedEventHandler uploadCHKCompleted;
 
-        private WFP_SYS_UploadImageCHKCompletedEventHandler ae;
+        private WFP_SYS_UploadImageCHKCompletedEventHandler uploadImageCHKCompleted;
 
-        private WFP_SYS_UploadTableCHKCompletedEventHandler af;
+        private WFP_SYS_UploadTableCHKCompletedEventHandler uploadTableCHKCompleted;
 
-        private WFP_SYS_DownloadCompletedEventHandler ag;
+        private WFP_SYS_DownloadCompletedEventHandler downloadCompleted;
 
-        private WFP_SYS_DownloadNZCHKCompletedEventHandler ah;
+        private WFP_SYS_DownloadNZCHKCompletedEventHandler downloadNZCHKCompleted;
 
-        private WFP_SYS_DownloadCHKCompletedEventHandler ai;
+        private WFP_SYS_DownloadCHKCompletedEventHandler downloadCHKCompleted;
 
-        private WFP_SYS_FileToDBStreamCHKCompletedEventHandler aj;
+        private WFP_SYS_FileToDBStreamCHKCompletedEventHandler fileToDBStreamCHKCompleted;
 
-        private WFP_SYS_DBStreamToFileCHKCompletedEventHandler ak;
+        private WFP_SYS_DBStreamToFileCHKCompletedEventHandler dbStreamToFileCHKCompleted;
 
-        private WFP_SYS_ModelToFileCHKCompletedEventHandler al;
+        private WFP_SYS_ModelToFileCHKCompletedEventHandler modelToFileCHKCompleted;
 
         private bool IsLocalFileSystemWebService(string url) {
             if (((url == null)
