@@ -560,7 +560,7 @@ namespace wfp.Server
             if (UpData != null)
             {
                 // A null UpData is sent as a null payload, not as an empty data set.
-                dsarr = BytesQuery.QueryDataSet((byte)3, UpData);
+                dsarr = BytesQuery.QueryDataSet((byte)QueryType.NODataSet, UpData);
             }
 
             ExeSQLSEArgs args = new ExeSQLSEArgs(type, workType, Objname, TaskID, UserName, dsarr, list, encryptcode1, Sessionkey);
@@ -665,7 +665,7 @@ namespace wfp.Server
             byte[] dsarr = null;
             if (UpData != null)
             {
-                dsarr = BytesQuery.QueryDataSet((byte)3, UpData);
+                dsarr = BytesQuery.QueryDataSet((byte)QueryType.NODataSet, UpData);
             }
 
             ExeSQLSEArgs args = new ExeSQLSEArgs(type, workType, Objname, TaskID, UserName, dsarr, list, encryptcode1, Sessionkey);
