@@ -352,8 +352,8 @@ namespace wfp.classlibrary
 
                     bool isNegative = (int)m.WParam == 45;
                     bool isNumber = ((int)m.WParam >= 48) && ((int)m.WParam <= 57);
-                    bool isBack = (int)m.WParam == (int)8;
-                    bool isPoint = (int)m.WParam == (int)46;
+                    bool isBack = (int)m.WParam == 8;
+                    bool isPoint = (int)m.WParam == 46;
                     bool isCtrl = ((int)m.WParam == 24 || (int)m.WParam == 22 || (int)m.WParam == 26 || (int)m.WParam == 3);
                     // Digits, backspace and the control characters in isCtrl go straight to the
                     // base box.
