@@ -390,8 +390,7 @@ namespace WFPPublic
             Type type = asm.GetType(ControlType);
             if (type == null)
                 return null;
-            object obj = Activator.CreateInstance(type,MaxLength, DT);
-            return obj;
+            return Activator.CreateInstance(type,MaxLength, DT);
         }
 
         /// <summary>
@@ -925,8 +924,7 @@ namespace WFPPublic
                 // button to stay reachable.
                 if (ownercontrol == null) frmyesno.ShowInTaskbar = true;
                 frmyesno.Icon = Resources.centaur;
-                DialogResult result = frmyesno.ShowDialog(ownercontrol);
-                return result;
+                return frmyesno.ShowDialog(ownercontrol);
             }
         }
 
@@ -949,8 +947,7 @@ namespace WFPPublic
             using (FrmMsgYesNo frmyesno = new FrmMsgYesNo(caption, text))
             {
                 frmyesno.Icon = Resources.centaur;
-                DialogResult result = frmyesno.ShowDialog(owner);
-                return result;
+                return frmyesno.ShowDialog(owner);
             }
         }
 
