@@ -171,8 +171,7 @@ namespace WFPDataSource
                 byte[] WFInportdata = myWFPDb.WFP_SYS_WFInport(dsdata, username, WFPWS_DataSource.encryptcode1, WFPWS_DataSource.encryptcode2);
                 if (WFInportdata != null)
                 {
-                    DataSet retDs = DataCtrl.UnzipDataset(WFInportdata);
-                    return retDs;
+                    return DataCtrl.UnzipDataset(WFInportdata);
                 }
                 else
                 {
@@ -207,8 +206,7 @@ namespace WFPDataSource
             err = "";
             try
             {
-                int ret = myWFPDb.WFP_SYS_CheckAC(Nname, Npwd, Nparam, sign);
-                return ret;
+                return myWFPDb.WFP_SYS_CheckAC(Nname, Npwd, Nparam, sign);
             }
             catch (SocketException ex)
             {
@@ -355,8 +353,7 @@ namespace WFPDataSource
 
                 if (Downdata != null)
                 {
-                    byte[] zipFile = DataCtrl.UnzipByte(Downdata);
-                    return zipFile;
+                    return DataCtrl.UnzipByte(Downdata);
                 }
                 else
                 {
@@ -385,8 +382,7 @@ namespace WFPDataSource
             }
             try
             {
-                byte[] Downdata = myWFPDb.WFP_SYS_DownloadNZCA(FileName, Param, WFPWS_DataSource.encryptcode1, signkey);
-                return Downdata;
+                return myWFPDb.WFP_SYS_DownloadNZCA(FileName, Param, WFPWS_DataSource.encryptcode1, signkey);
             }
             catch (SocketException ex)
             {
@@ -411,8 +407,7 @@ namespace WFPDataSource
             }
             try
             {
-                DataSet retDs = myWFPDb.WFP_SYS_ExeWTableCA(CmdType, Objname, TaskID, Param, UserName, updata, WFPWS_DataSource.encryptcode1, signkey);
-                return retDs;
+                return myWFPDb.WFP_SYS_ExeWTableCA(CmdType, Objname, TaskID, Param, UserName, updata, WFPWS_DataSource.encryptcode1, signkey);
             }
             catch (SocketException ex)
             {
@@ -464,8 +459,7 @@ namespace WFPDataSource
                 byte[] dsdata = myWFPDb.WFP_SYS_GetRecordStreamCA(TaskID, wt, Param, WFPWS_DataSource.encryptcode1, signkey);
                 if (dsdata != null)
                 {
-                    DataSet ds = DataCtrl.UnzipDataset(dsdata);
-                    return ds;
+                    return DataCtrl.UnzipDataset(dsdata);
                 }
                 else
                 {
@@ -652,8 +646,7 @@ namespace WFPDataSource
                     , WFPWS_DataSource.encryptcode1, sign);
                 if (dsdata != null)
                 {
-                    DataSet retDs = DataCtrl.UnzipDataset(dsdata);
-                    return retDs;
+                    return DataCtrl.UnzipDataset(dsdata);
                 }
                 else
                 {

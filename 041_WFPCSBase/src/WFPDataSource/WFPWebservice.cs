@@ -235,8 +235,7 @@ namespace WFPDataSource
             }
             try
             {   //下载文件
-                byte[] rgbKey = myWFPDb.WFP_SYS_DownloadNZCA(FileName, Param, wfp.Server.WFPWS_DataSource.encryptcode1, signkey);
-                return rgbKey;
+                return myWFPDb.WFP_SYS_DownloadNZCA(FileName, Param, wfp.Server.WFPWS_DataSource.encryptcode1, signkey);
             }
             //出错则返回空
             catch (System.Net.WebException e)
@@ -430,8 +429,7 @@ namespace WFPDataSource
                 byte[] newds = myWFPDb.WFP_SYS_GetRecordStreamCA(TaskID, Worktable, Param, wfp.Server.WFPWS_DataSource.encryptcode1, signkey);
                 if (newds != null)
                 {
-                    DataSet result = DataCtrl.UnzipDataset(newds);
-                    return result;
+                    return DataCtrl.UnzipDataset(newds);
                 }
                 return null;
             }
@@ -492,8 +490,7 @@ namespace WFPDataSource
                     Byte[] newds = myWFPDb.WFP_SYS_CheckUser(username, userpwd, userIP, userMac, Myparam, sigkey);
                     if (newds != null)
                     {
-                        DataSet result = DataCtrl.UnzipDataset(newds);
-                        return result;
+                        return DataCtrl.UnzipDataset(newds);
                     }
                 }
                 //出错则返回空
@@ -529,8 +526,7 @@ namespace WFPDataSource
                 //解压数据
                 if (newds != null)
                 {
-                    DataSet result = DataCtrl.UnzipDataset(newds);
-                    return result;
+                    return DataCtrl.UnzipDataset(newds);
                 }
                 return null;
             }
