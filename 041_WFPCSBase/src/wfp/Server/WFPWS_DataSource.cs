@@ -369,8 +369,7 @@ namespace wfp.Server
             }
 
             // Collapses any doubled separators that the prefix checks above let through.
-            string pstr = sysparmStr.ToString().Replace("[##][##]", "[##]");
-            return pstr;
+            return sysparmStr.ToString().Replace("[##][##]", "[##]");
         }
         internal static string getsysParm(string Param)
         {
@@ -1106,8 +1105,7 @@ namespace wfp.Server
             {
                 string Param = getsysParm("", true);
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}{3}", FileName, FileExt, Param, sessionkey));
-                string FilePath = myPubdata.WFP_SYS_UploadNZCA(FileStream, FileName, FileExt, Param, code, out err);
-                return FilePath;
+                return myPubdata.WFP_SYS_UploadNZCA(FileStream, FileName, FileExt, Param, code, out err);
             }
             catch (Exception e)
             {
@@ -1126,8 +1124,7 @@ namespace wfp.Server
             {
                 string Param = getsysParm("", true);
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}{3}", FileName, FileExt, Param, sessionkey));
-                string FilePath = myPubdata.WFP_SYS_UploadTableCA(ZipFileStream, FileName, FileExt, Param, code, out err);
-                return FilePath;
+                return myPubdata.WFP_SYS_UploadTableCA(ZipFileStream, FileName, FileExt, Param, code, out err);
             }
             catch (Exception e)
             {
@@ -1147,8 +1144,7 @@ namespace wfp.Server
             {
                 string Param = getsysParm("", true);
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}{3}", FileName, FileExt, Param, sessionkey));
-                string FilePath = myPubdata.WFP_SYS_UploadCA(ZipFileStream, FileName, FileExt, Param, code, out err);
-                return FilePath;
+                return myPubdata.WFP_SYS_UploadCA(ZipFileStream, FileName, FileExt, Param, code, out err);
             }
             catch (Exception e)
             {
@@ -1167,8 +1163,7 @@ namespace wfp.Server
             {
                 string Param = getsysParm("", true);
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}{3}", FileName, FileExt, Param, sessionkey));
-                string FilePath = myPubdata.WFP_SYS_UploadImageCA(ZipFileStream, FileName, FileExt, Param, code, out err);
-                return FilePath;
+                return myPubdata.WFP_SYS_UploadImageCA(ZipFileStream, FileName, FileExt, Param, code, out err);
             }
             catch (Exception e)
             {
@@ -1188,8 +1183,7 @@ namespace wfp.Server
             {
                 string Param = getsysParm("", true);
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}", FileName, Param, sessionkey));
-                byte[] bytes = myPubdata.WFP_SYS_DownloadCA(FileName, Param, code, out err);
-                return bytes;
+                return myPubdata.WFP_SYS_DownloadCA(FileName, Param, code, out err);
             }
             catch (Exception e)
             {
@@ -1209,8 +1203,7 @@ namespace wfp.Server
             {
                 string Param = getsysParm("", true);
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}", FileName, Param, sessionkey));
-                byte[] bytes = myPubdata.WFP_SYS_DownloadNZCA(FileName, Param, code, out err);
-                return bytes;
+                return myPubdata.WFP_SYS_DownloadNZCA(FileName, Param, code, out err);
             }
             catch (Exception e)
             {
@@ -1250,8 +1243,7 @@ namespace wfp.Server
                 // In this hash, FileName comes before FieldName, which is the reverse of their
                 // order in the parameter list.
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}{3}{4}{5}{6}", TableName, FileName, FieldName, Objid, UserName, Param, sessionkey));
-                string filepath = myPubdata.WFP_SYS_DBStreamToFileCA(TableName, FieldName, FileName, Objid, UserName, MydsByte, Param, code, out err);
-                return filepath;
+                return myPubdata.WFP_SYS_DBStreamToFileCA(TableName, FieldName, FileName, Objid, UserName, MydsByte, Param, code, out err);
             }
             catch (Exception e)
             {
@@ -1336,8 +1328,7 @@ namespace wfp.Server
             {
                 string Param = getsysParm("", true);
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}{3}{4}{5}{6}{7}", ModelFileName, TableName, FileName, FieldName, Objid, UserName, Param, sessionkey));
-                string filepath = myPubdata.WFP_SYS_ModelToFileCA(ModelFileName, TableName, FieldName, FileName, Objid, UserName, Param, code, MydsByte, out err);
-                return filepath;
+                return myPubdata.WFP_SYS_ModelToFileCA(ModelFileName, TableName, FieldName, FileName, Objid, UserName, Param, code, MydsByte, out err);
             }
             catch (Exception e)
             {
