@@ -906,10 +906,10 @@ namespace wfp.classlibrary
                         }
                     }
 
-                    int asdd = 0;
-                    if (int.TryParse(reader.GetAttribute("Width"), out asdd))
+                    int width = 0;
+                    if (int.TryParse(reader.GetAttribute("Width"), out width))
                     {
-                        col.Width = asdd;
+                        col.Width = width;
                     }
                 }
 
