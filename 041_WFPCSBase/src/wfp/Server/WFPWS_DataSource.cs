@@ -1027,20 +1027,17 @@ namespace wfp.Server
             {
                 return false;
             }
-            bool boo;
             try
             {
                 string Param = getsysParm("", true);
                 // The code depends on sessionkey, so these calls should follow a successful login.
                 // Before login, the key is the empty string.
                 string code = Utility.GetMD5Value(string.Format("{0}{1}{2}{3}{4}{5}", WorkAppID, FilePath, FileName, UserName, Param, sessionkey));
-                boo = myPubdata.WFP_SYS_BuildExcelCA(WorkAppID, FilePath, FileName, DS, UserName, Param, code, out err);
-                return boo;
+                return myPubdata.WFP_SYS_BuildExcelCA(WorkAppID, FilePath, FileName, DS, UserName, Param, code, out err);
             }
             catch (Exception e)
             {
                 err = e.Message;
-                boo = false;
             }
             return false;
         }
