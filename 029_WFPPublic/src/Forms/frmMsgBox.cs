@@ -101,13 +101,13 @@ namespace WFPPublic
             this.txtMsg.Select(0, 0);
             switch (imgindex)
             {
-                case 1:
+                case MessageIcon.Question:
                     this.picIcon.Image = SystemIcons.Question.ToBitmap();
                     break;
-                case 2:
+                case MessageIcon.Warning:
                     this.picIcon.Image = SystemIcons.Warning.ToBitmap();
                     break;
-                case 3:
+                case MessageIcon.Error:
                     this.picIcon.Image = SystemIcons.Error.ToBitmap();
                     break;
                 default:
