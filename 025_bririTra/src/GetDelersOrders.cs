@@ -212,7 +212,7 @@ using System.Windows.Forms;
             this.tool3_ddl_SelDaytime.Items.Clear();
             for (int i = 0; i <= 6; i++)
             {
-                this.tool3_ddl_SelDaytime.Items.Add(string.Format("{0}日前数据{1:yyyy/MM/dd}", i, System.DateTime.Today.AddDays((double)(-(double)i))));
+                this.tool3_ddl_SelDaytime.Items.Add(string.Format("{0}日前数据{1:yyyy/MM/dd}", i, System.DateTime.Today.AddDays(-i)));
             }
             this.tool3_ddl_SelDaytime.SelectedIndex = 0;
         }

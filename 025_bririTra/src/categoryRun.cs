@@ -128,7 +128,7 @@ namespace bririTra
             {
                 foreach (TreeNode tnode in e.Node.Parent.Nodes)
                 {
-                    if ((object)e.Node != tnode)
+                    if (e.Node != tnode)
                         tnode.Checked = false;
                 }
             }

@@ -97,7 +97,7 @@ namespace WareHouse
             for (int i = 0; i < findrows.Length; i++)
             {
                 // ImportRow copies values and RowState and leaves the source table untouched.
-                newdt.ImportRow((DataRow)findrows[i]);
+                newdt.ImportRow(findrows[i]);
             }
             return newdt;
         }

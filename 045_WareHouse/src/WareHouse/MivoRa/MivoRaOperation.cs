@@ -210,10 +210,10 @@ namespace WareHouse.MivoRa
             // Failures are reported as count minus successes, so rows lost to a transport error
             // count as failed.
             SetProgress(PublicCls.storeType, successCount, count, "商品信息同步");
-            Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (count - successCount) + "条");
+            Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (count - successCount) + "条");
             if (count - successCount > 0)
             {
-                Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (count - successCount) + "条,如发生同步错误，详情请查询操作日志");
+                Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (count - successCount) + "条,如发生同步错误，详情请查询操作日志");
             }
         }
         #endregion
@@ -384,10 +384,10 @@ namespace WareHouse.MivoRa
             // Summary figures: successes against all rows in dt_Order, the rest reported as
             // failures.
             this.PostMsg(PublicCls.GetLogs(PublicCls.storeType, @"订单取消", successCount, AllRows_Count - successCount));
-            Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (AllRows_Count - successCount) + "条");
+            Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (AllRows_Count - successCount) + "条");
             if (AllRows_Count - successCount > 0)
             {
-                Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (AllRows_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
+                Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (AllRows_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
             }
             // Runs after all logging is done and uses the same operation name the per-order log
             // entries were written with.
@@ -550,10 +550,10 @@ namespace WareHouse.MivoRa
                 }
             }
             this.PostMsg(PublicCls.GetLogs(PublicCls.storeType, @"退货入库单", successCount, All_Count - successCount));
-            Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条");
+            Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条");
             if (All_Count - successCount > 0)
             {
-                Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
+                Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
             }
             wuliuds.GetData("", this.DBSwitch, this.UserName, "退货订单更新", PublicCls.storeType, "", out errmsg);
         }
@@ -685,10 +685,10 @@ namespace WareHouse.MivoRa
                 }
             }
             this.PostMsg(PublicCls.GetLogs(PublicCls.storeType, @"读取发货同步", successCount, All_Count - successCount));
-            Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条");
+            Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条");
             if (All_Count - successCount > 0)
             {
-                Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
+                Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
             }
             wuliuds.GetData("", this.DBSwitch, this.UserName, "发货订单更新", PublicCls.storeType, "", out errmsg);
         }
@@ -821,10 +821,10 @@ namespace WareHouse.MivoRa
                 }
             }
             this.PostMsg(PublicCls.GetLogs(PublicCls.storeType, @"其他入库单", successCount, All_Count - successCount));
-            Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条");
+            Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条");
             if (All_Count - successCount > 0)
             {
-                Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
+                Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
             }
             wuliuds.GetData("", this.DBSwitch, this.UserName, "出入库单更新", PublicCls.storeType, "", out errmsg);
 
@@ -956,10 +956,10 @@ namespace WareHouse.MivoRa
                 }
             }
             this.PostMsg(PublicCls.GetLogs(PublicCls.storeType, @"其他出库单", successCount, All_Count - successCount));
-            Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条");
+            Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条");
             if (All_Count - successCount > 0)
             {
-                Progress((long)1, (long)1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
+                Progress(1, 1, @"同步已完成,本次操作成功" + successCount + @"条,失败" + (All_Count - successCount) + "条,如发生同步错误，详情请查询操作日志");
             }
             wuliuds.GetData("", this.DBSwitch, this.UserName, "出入库单更新", PublicCls.storeType, "", out errmsg);
         }
