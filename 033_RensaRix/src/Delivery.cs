@@ -247,8 +247,7 @@ namespace RensaRix
         public static string SHA256(string str)
         {
             byte[] SHA256Data = System.Text.Encoding.UTF8.GetBytes(str);
-            string res = System.Text.Encoding.UTF8.GetString(SHA256Data);
-            return res;
+            return System.Text.Encoding.UTF8.GetString(SHA256Data);
         }
         /// <summary>
         /// HMAC-SHA256 over the UTF-8 text, Base64-encoded. '+' becomes %2B so it survives in a
@@ -261,8 +260,7 @@ namespace RensaRix
             myHMACSHA256.Key = System.Text.Encoding.GetEncoding(code).GetBytes(SecretKey);
             byte[] byteText = System.Text.Encoding.GetEncoding(code).GetBytes(Source);
             byte[] byteHMAC = myHMACSHA256.ComputeHash(byteText);
-            string strHMAC = Convert.ToBase64String(byteHMAC).Replace("+", "%2B");
-            return strHMAC;
+            return Convert.ToBase64String(byteHMAC).Replace("+", "%2B");
         }
         /// <summary>
         /// Request id made of the hour stamp yyyyMMddHH followed by a random number from 0 to

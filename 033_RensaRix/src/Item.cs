@@ -461,8 +461,7 @@ namespace RensaRix
         public static string SHA256(string str)
         {
             byte[] SHA256Data = Encoding.UTF8.GetBytes(str);
-            string Message = Encoding.UTF8.GetString(SHA256Data);
-            return Message;
+            return Encoding.UTF8.GetString(SHA256Data);
         }
 
         /// <summary>

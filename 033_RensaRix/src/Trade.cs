@@ -545,8 +545,7 @@ namespace RensaRix
         public static string SHA256(string str)
         {
             byte[] result = Encoding.UTF8.GetBytes(str);
-            string resultstr = Encoding.UTF8.GetString(result);
-            return resultstr;
+            return Encoding.UTF8.GetString(result);
         }
 
         /// <summary>
@@ -573,8 +572,7 @@ namespace RensaRix
         {
             Random ran = new Random();
             TimeSpan ts = DateTime.Now - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            string timestamp = DateTime.Now.ToString("yyyyMMddHH") + ran.Next(100000000);
-            return timestamp;
+            return DateTime.Now.ToString("yyyyMMddHH") + ran.Next(100000000);
         }
 
         /// <summary>

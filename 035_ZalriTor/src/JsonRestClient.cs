@@ -78,8 +78,7 @@ namespace ZalriTor
             }
             string token = EncryptUtil.GetToken(req_params, MethodName);
             req_params.Add("token", token);
-            string result_str = invokeAPI(req_params, method, MethodName, filename, out RequsetUrl);
-            return result_str;
+            return invokeAPI(req_params, method, MethodName, filename, out RequsetUrl);
         }
 
         /// <summarey>

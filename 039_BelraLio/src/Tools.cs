@@ -536,8 +536,7 @@ namespace BelraLio
 
         public static string Invoke(Dictionary<string, string> req_params, string url, string MethodName, string secrets, string filename, out string RequsetUrl)
         {
-            string respon = invokeAPI(req_params, url, string.Empty, MethodName, filename, out RequsetUrl);
-            return respon;
+            return invokeAPI(req_params, url, string.Empty, MethodName, filename, out RequsetUrl);
         }
 
         public static string RetryApi(Dictionary<string, string> parameters, string url, string MethodName, int retrymax, string secrets, string filename, string filename2, string KeyName, out string RequsetUrl)

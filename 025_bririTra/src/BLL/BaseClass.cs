@@ -57,8 +57,7 @@ namespace bririTra.BLL
             dt.Columns.Add("单据名称", System.Type.GetType("System.String"));
             dt.Columns.Add("订单延时时间", System.Type.GetType("System.String"));
             dt.Columns.Add("订单总条数", System.Type.GetType("System.String"));
-            DataRow dr = dt.NewRow();
-            return dr;
+            return dt.NewRow();
 
         }
 

@@ -37,8 +37,7 @@ namespace WareHouse
         {
             // The info object always gets the constructor's wmsType and storeType, whatever sync
             // type is chosen later.
-            InterFaceGetInfo info = new ClsGetDataInfo(this.DBSwitch, this.UserName, this.wmsType, this.dgv, this.storeType);
-            return info;
+            return new ClsGetDataInfo(this.DBSwitch, this.UserName, this.wmsType, this.dgv, this.storeType);
         }
 
         public InterFaceSync CreateInterFaceSync(string wmsType)

@@ -194,8 +194,7 @@ namespace WareHouse.FaWang
 
         public string ReplaceJKH(string source)
         {
-            string result = source.Replace(">", ")").Replace("<", "(").Replace("+", "").Replace("#", "").Replace("&", "").Replace("%", "");
-            return result;
+            return source.Replace(">", ")").Replace("<", "(").Replace("+", "").Replace("#", "").Replace("&", "").Replace("%", "");
         }
 
         /// <summary>

@@ -599,8 +599,7 @@ namespace WareHouse.FenroLio
                 // DTDs are ignored and no resolver is set, so parsing the response never fetches
                 // external entities.
                 XmlReader reader = XmlReader.Create(stream, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null });
-                RequestInterface_Order.Response Response = xmlser.Deserialize(reader) as RequestInterface_Order.Response;
-                return Response;
+                return xmlser.Deserialize(reader) as RequestInterface_Order.Response;
             }
             catch (Exception err)
             {
