@@ -269,21 +269,21 @@ using System.Windows.Forms;
                         this.dt_ShopInfo = this.ds_ShopInfo.Tables[1];
                         foreach (System.Data.DataRow dataRow in this.dt_ShopInfo.Rows)
                         {
-                            string text = dataRow["店铺编号"].ToString();
-                            string text2 = dataRow["平台店铺名称"].ToString();
+                            string shopId = dataRow["店铺编号"].ToString();
+                            string platformShopName = dataRow["平台店铺名称"].ToString();
                             string name = dataRow["店铺名称"].ToString();
-                            UpdateTabPageName(text, name);
-                            if (!text2.ToString().Contains("淘宝分销"))
+                            UpdateTabPageName(shopId, name);
+                            if (!platformShopName.ToString().Contains("淘宝分销"))
                                 continue;
-                            if (treeNode.Nodes.ContainsKey(text))
+                            if (treeNode.Nodes.ContainsKey(shopId))
                             {
-                                treeNode.Nodes[text].Text = text2;
+                                treeNode.Nodes[shopId].Text = platformShopName;
                             }
                             else
                             {
                                 TreeNode treeNode2 = new TreeNode();
-                                treeNode2.Name = text;
-                                treeNode2.Text = text2;
+                                treeNode2.Name = shopId;
+                                treeNode2.Text = platformShopName;
                                 treeNode.Nodes.Add(treeNode2);
                             }
 

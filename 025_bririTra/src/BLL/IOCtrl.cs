@@ -29,30 +29,30 @@ namespace bririTra.BLL
 				if (!name.ToLower().EndsWith(".csv")) name += ".csv";
 				StringBuilder builder = new StringBuilder();
 				StringBuilder builder2 = new StringBuilder();
-				int num;
+				int col;
 
                 CreateFilePath(path);
                 string fileName = path + name;
                 sw = new StreamWriter(new FileStream(fileName, FileMode.Create), System.Text.Encoding.GetEncoding("GB2312"));
-				for (num = 0; num <= (dt.Columns.Count - 1); num++)
+				for (col = 0; col <= (dt.Columns.Count - 1); col++)
 				{
-					builder.Append("\"" + dt.Columns[num].ColumnName + "\"");
+					builder.Append("\"" + dt.Columns[col].ColumnName + "\"");
 					builder.Append(",");
 				}
 				// Drops the trailing comma; a table with no columns throws here, after which only
 				// an empty file remains.
 				builder.Remove(builder.Length - 1, 1);
 				sw.WriteLine(builder);
-				for (int num2 = 0; num2 < dt.Rows.Count; num2++)
+				for (int row = 0; row < dt.Rows.Count; row++)
 				{
 					try
 					{
 						builder2.Remove(0, builder2.Length);
-						for (num = 0; num <= (dt.Columns.Count - 1); num++)
+						for (col = 0; col <= (dt.Columns.Count - 1); col++)
 						{
 							// Values lose double quotes, have ASCII commas turned into full-width
 							// "，" and single quotes doubled, so "a,b" is written as "a，b".
-							builder2.Append("\"" + dt.Rows[num2][num].ToString().Replace("'", "''").Replace(",", "，").Replace("\"", "") + "\"");
+							builder2.Append("\"" + dt.Rows[row][col].ToString().Replace("'", "''").Replace(",", "，").Replace("\"", "") + "\"");
 							builder2.Append(",");
 						}
 						builder2.Remove(builder2.Length - 1, 1);
