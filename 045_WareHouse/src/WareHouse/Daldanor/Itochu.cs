@@ -259,8 +259,7 @@ namespace WareHouse.Daldanor
             // ".SH" becomes ".sh"; a prefix is added below.
             string filename = DateTime.Now.ToString("yyyyMMddHHmmss") + FileType.ToLower();
             string type = "";
-            string str3 = OperationType;
-            switch (str3)
+            switch (OperationType)
             {
                 case "出库指示":
                     filename = "Deliver_" + filename;
@@ -299,8 +298,8 @@ namespace WareHouse.Daldanor
                 bool flag = demo.OpenUpload(@"..\UserData\" + FilePath + @"\" + filename, @"\E_U\" + filename);
                 if (flag)
                 {
-                    string str2 = this.wlds.ReturnData(DBSwitch, UserName, ds.Tables[ds.Tables.Count - 1].Rows[0][0].ToString(), type);
-                    if (!string.IsNullOrEmpty(str2))
+                    string errstr = this.wlds.ReturnData(DBSwitch, UserName, ds.Tables[ds.Tables.Count - 1].Rows[0][0].ToString(), type);
+                    if (!string.IsNullOrEmpty(errstr))
                     {
                         return (type + "操作失败");
                     }
@@ -340,12 +339,12 @@ namespace WareHouse.Daldanor
         {
             string str;
             err = null;
-            string str2 = "";
+            string uploadResult = "";
             if (!string.IsNullOrEmpty(file))
             {
                 // The file is imported before the query runs, so the query sees the freshly loaded
                 // rows.
-                str2 = Data_Logs.UpLoad_DataFile(file, UserName, shoptype, type);
+                uploadResult = Data_Logs.UpLoad_DataFile(file, UserName, shoptype, type);
             }
             string param = "WT_USR_A2093_06";
             int odbcData = 0;
@@ -364,8 +363,8 @@ namespace WareHouse.Daldanor
         {
             string fileNameKey = DateTime.Now.ToString("yyyyMMdd");
             err = null;
-            string str3 = "";
-            string str4 = "";
+            string fileName = "";
+            string prefix = "";
             string[] targetColumns = null;
             string updataPath = "";
             // Maps the result type to its file-name prefix and the column list that ReadDataToDs
@@ -375,41 +374,41 @@ namespace WareHouse.Daldanor
             {
                 case "出库实绩":
                     {
-                        str4 = "SHIP-";
-                        str3 = str4 + str3;
+                        prefix = "SHIP-";
+                        fileName = prefix + fileName;
                         string[] sourceColumns = new string[] { "SHHDRUP", "Warehouse", "ShipmentID", "Company", "ACTUAL_SHIP_DATE_TIME", "Carrier", "User_def2", "User_def7", "Customer_Address1", "User_def1", "Order_type" };
                         targetColumns = sourceColumns;
                         break;
                     }
                 case "返厂实绩":
                     {
-                        str4 = "SHIPF-";
-                        str3 = str4 + str3;
+                        prefix = "SHIPF-";
+                        fileName = prefix + fileName;
                         string[] textArray2 = new string[] { "SHDTLUP", "COMPANY", "shipmentID", "Item", "shipped_qty", "User_def1", "Order_type", "User_def3" };
                         targetColumns = textArray2;
                         break;
                     }
                 case "退货入库实绩":
                     {
-                        str4 = "RECV-";
-                        str3 = str4 + str3;
+                        prefix = "RECV-";
+                        fileName = prefix + fileName;
                         string[] textArray3 = new string[] { "RCDTLUP", "Receipt_ID", "ERP_Order_Line_Num", "ORDER_TYPE", "Company", "Item", "Total_qty", "User_def4" };
                         targetColumns = textArray3;
                         break;
                     }
                 case "日在库实绩":
                     {
-                        str4 = "IBAL-";
-                        str3 = str4 + str3;
+                        prefix = "IBAL-";
+                        fileName = prefix + fileName;
                         string[] textArray4 = new string[] { "INVUP", "Warehouse", "Company", "Item", "On_hand_qty", "Inventory_Status" };
                         targetColumns = textArray4;
                         break;
                     }
                 default:
-                    str3 = "error";
+                    fileName = "error";
                     break;
             }
-            if (str3 == "error")
+            if (fileName == "error")
             {
                 err = "提交操作类型错误";
                 return "失败";
@@ -420,11 +419,11 @@ namespace WareHouse.Daldanor
                  ArrayList list = this.ftpdemo.ListFiles("Y_U");
                 int num = 0;
                 string file = "";
-                foreach (string str7 in list)
+                foreach (string listedName in list)
                 {
                     // The date alternative checks neither extension nor prefix, so any Y_U entry
                     // containing today's yy-MM-dd is taken for daily stock.
-                    if ((str7.IndexOf(filetype) > 0 && str7.IndexOf(str4) >= 0) || (type == "日在库实绩" && str7.IndexOf(DateTime.Now.ToString("yy-MM-dd")) >= 0))
+                    if ((listedName.IndexOf(filetype) > 0 && listedName.IndexOf(prefix) >= 0) || (type == "日在库实绩" && listedName.IndexOf(DateTime.Now.ToString("yy-MM-dd")) >= 0))
                     {
                         num++;
                         
@@ -432,9 +431,9 @@ namespace WareHouse.Daldanor
 						// that prefix on, e.g. "x SHIP-A.csv" gives "SHIP-A.csv". If the name
 						// lacks the prefix, IndexOf gives -1 and Substring throws, which ends in
 						// the download-failure message.
-						str3 = str7.Substring(str7.IndexOf(str3.Substring(0, str3.IndexOf('-') + 1)));
-                        updataPath = @"..\UserData\伊藤忠\" + str3;
-                        string localFilePath = @"\Y_U\" + str3;
+						fileName = listedName.Substring(listedName.IndexOf(fileName.Substring(0, fileName.IndexOf('-') + 1)));
+                        updataPath = @"..\UserData\伊藤忠\" + fileName;
+                        string localFilePath = @"\Y_U\" + fileName;
 
                         this.ftpdemo.OpenDownload(localFilePath, updataPath);
 
@@ -448,7 +447,7 @@ namespace WareHouse.Daldanor
                         }
                         // Drops the last extension: "SHIP-A.csv" gives "SHIP-A". The returned path
                         // adds ".csv" back.
-                        file = str3.Substring(0, str3.LastIndexOf('.'));
+                        file = fileName.Substring(0, fileName.LastIndexOf('.'));
                         DataTable table = Data_Logs.ReadDataToDs(updataPath, 8, "UTF-8", targetColumns);
                         Data_Logs.DeleteFile(@"..\UserData\伊藤忠\" + type, "csv");
                     }

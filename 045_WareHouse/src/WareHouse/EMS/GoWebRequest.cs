@@ -23,13 +23,13 @@ namespace WareHouse.EMS
             string parameterStr = parameter.ParameterStr;
             string orderID = parameter.OrderID;
             bool flag = true;
-            string str2 = string.Empty;
+            string result = string.Empty;
             byte[] bytes = Encoding.UTF8.GetBytes(parameterStr);
-            int num = 0;
+            int attempt = 0;
             // Up to 5 attempts; a reply ends the loop, and so does a 404 or 500.
-            while (flag && (num < 5))
+            while (flag && (attempt < 5))
             {
-                num++;
+                attempt++;
                 try
                 {
                     HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(this.HTTPURL + "?");
@@ -43,14 +43,14 @@ namespace WareHouse.EMS
                     requestStream.Close();
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                    str2 = reader.ReadToEnd();
+                    result = reader.ReadToEnd();
                     reader.Close();
                     flag = false;
                 }
                 catch (Exception exception)
                 {
                     flag = !(exception.Message.Contains("404") || exception.Message.Contains("500"));
-                    str2 = exception.Message;
+                    result = exception.Message;
                 }
             }
             // UpdateResult is read by the sending thread after Join; the first result for an order
@@ -59,7 +59,7 @@ namespace WareHouse.EMS
             {
                 if (!EMSOperation.UpdateResult.ContainsKey(orderID))
                 {
-                    EMSOperation.UpdateResult.Add(orderID, str2);
+                    EMSOperation.UpdateResult.Add(orderID, result);
                 }
             }
         }

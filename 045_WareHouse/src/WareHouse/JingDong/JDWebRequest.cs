@@ -25,12 +25,12 @@ namespace WareHouse.JingDong
             bool flag = true;
             string str = string.Empty;
             byte[] bytes = Encoding.UTF8.GetBytes(ResponseStr);
-            int num = 0;
+            int attempt = 0;
             // Up to 5 attempts. Success ends the loop; so does an exception whose message contains
             // "404" or "500". Any other failure, such as a timeout, is retried.
-            while (flag && (num < 5))
+            while (flag && (attempt < 5))
             {
-                num++;
+                attempt++;
                 try
                 {
                     HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(this.HTTPURL + "?");
@@ -81,12 +81,12 @@ namespace WareHouse.JingDong
             string parameterStr = parameter.ParameterStr;
             string orderID = parameter.OrderID;
             bool flag = true;
-            string str2 = string.Empty;
+            string result = string.Empty;
             byte[] bytes = Encoding.UTF8.GetBytes(parameterStr);
-            int num = 0;
-            while (flag && (num < 5))
+            int attempt = 0;
+            while (flag && (attempt < 5))
             {
-                num++;
+                attempt++;
                 try
                 {
                     HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(this.HTTPURL + "?");
@@ -100,7 +100,7 @@ namespace WareHouse.JingDong
                     requestStream.Close();
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                     StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
-                    str2 = reader.ReadToEnd();
+                    result = reader.ReadToEnd();
                     reader.Close();
                     flag = false;
                 }
@@ -116,14 +116,14 @@ namespace WareHouse.JingDong
                     }
                     // The result holds either the reply body or the last exception message, never
                     // both.
-                    str2 = exception.Message;
+                    result = exception.Message;
                 }
             }
             // The first result stored for an order is kept; later results for the same order are
             // dropped.
             if (!JDOperation.UpdateResult.ContainsKey(orderID))
             {
-                JDOperation.UpdateResult.Add(orderID, str2);
+                JDOperation.UpdateResult.Add(orderID, result);
             }
         }
     }

@@ -43,7 +43,7 @@ namespace WareHouse.KuWuNew
         {
             Model Model = new Model();
             int count = dt.Rows.Count;
-            int num2 = 0;
+            int rowNumber = 0;
             int inum = 0;
             if (dt.Rows.Count > 0)
             {
@@ -55,10 +55,10 @@ namespace WareHouse.KuWuNew
             }
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                num2++;
+                rowNumber++;
                 // The counter is 1-based, so the message reads "row n of count" for the row about
                 // to be sent.
-                Progress(count, num2, string.Format("当前第{0}条，共{1}条", num2, count));
+                Progress(count, rowNumber, string.Format("当前第{0}条，共{1}条", rowNumber, count));
                 Model.DtblList = dt;
                 Model.DtblItem = null;
                 Model.PrimaryKey = null;
@@ -134,7 +134,7 @@ namespace WareHouse.KuWuNew
         {
             Model Model = new Model();
             int count = dt_List.Rows.Count;
-            int num2 = 0;
+            int rowNumber = 0;
             int inum = 0;
             string errmsg = "";
             if (dt_List.Rows.Count > 0)
@@ -144,12 +144,12 @@ namespace WareHouse.KuWuNew
             }
             for (int i = 0; i < dt_List.Rows.Count; i++)
             {
-                num2++;
-                Progress(count, num2, string.Format("当前第{0}条，共{1}条", num2, count));
-                string str2 = dt_List.Rows[i]["出入库单号"].ToString();
+                rowNumber++;
+                Progress(count, rowNumber, string.Format("当前第{0}条，共{1}条", rowNumber, count));
+                string orderNo = dt_List.Rows[i]["出入库单号"].ToString();
                 // The details for the current order are matched by its number, which is quoted
                 // inside the filter expression.
-                DataRow[] rowArray = dt_Detail.Select(string.Format("{0} ='{1}'", "出入库单号", str2));
+                DataRow[] rowArray = dt_Detail.Select(string.Format("{0} ='{1}'", "出入库单号", orderNo));
                 Model.DtblList = dt_List;
                 Model.DtblItem = dt_Detail;
                 // The key column lets the assembler attach to this header row only the detail rows
@@ -211,7 +211,7 @@ namespace WareHouse.KuWuNew
         {
             Model Model = new Model();
             int count = dt.Rows.Count;
-            int num2 = 0;
+            int rowNumber = 0;
             int inum = 0;
             string errmsg = "";
             if (dt.Rows.Count > 0)
@@ -221,8 +221,8 @@ namespace WareHouse.KuWuNew
             }
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                num2++;
-                Progress(count, num2, string.Format("当前第{0}条，共{1}条", num2, count));
+                rowNumber++;
+                Progress(count, rowNumber, string.Format("当前第{0}条，共{1}条", rowNumber, count));
                 Model.DtblList = dt;
                 Model.DtblItem = null;
                 Model.PrimaryKey = null;
@@ -283,7 +283,7 @@ namespace WareHouse.KuWuNew
         {
             Model Model = new Model();
             int count = dt_List.Rows.Count;
-            int num2 = 0;
+            int rowNumber = 0;
             int inum = 0;
             if (dt_List.Rows.Count > 0)
             {
@@ -292,15 +292,15 @@ namespace WareHouse.KuWuNew
             }
             for (int i = 0; i < dt_List.Rows.Count; i++)
             {
-                num2++;
-                Progress(count, num2, string.Format("当前第{0}条，共{1}条", num2, count));
+                rowNumber++;
+                Progress(count, rowNumber, string.Format("当前第{0}条，共{1}条", rowNumber, count));
                 Model.DtblList = dt_List;
                 Model.DtblItem = dt_Detail;
                 Model.PrimaryKey = "订单编码";
                 Model.StartIndex = Model.endIndex = i;
                 MakeXML xml = new MakeXML();
-                string str2 = dt_List.Rows[i]["订单编码"].ToString();
-                DataRow[] rowArray = dt_Detail.Select(string.Format("{0} ='{1}'", "订单编码", str2));
+                string orderNo = dt_List.Rows[i]["订单编码"].ToString();
+                DataRow[] rowArray = dt_Detail.Select(string.Format("{0} ='{1}'", "订单编码", orderNo));
                 string path;
                 // The operation type is compared as exact text, so a value with extra spaces or
                 // different wording falls through to the shipment template.
@@ -423,7 +423,7 @@ namespace WareHouse.KuWuNew
         {
             Model Model = new Model();
             int count = dt_List.Rows.Count;
-            int num2 = 0;
+            int rowNumber = 0;
             int inum = 0;
             if (dt_List.Rows.Count > 0)
             {
@@ -432,15 +432,15 @@ namespace WareHouse.KuWuNew
             }
             for (int i = 0; i < dt_List.Rows.Count; i++)
             {
-                num2++;
-                Progress(count, num2, string.Format("当前第{0}条，共{1}条", num2, count));
+                rowNumber++;
+                Progress(count, rowNumber, string.Format("当前第{0}条，共{1}条", rowNumber, count));
                 Model.DtblList = dt_List;
                 Model.DtblItem = dt_Detail;
                 Model.PrimaryKey = "出入库单号";
                 Model.StartIndex = Model.endIndex = i;
                 MakeXML xml = new MakeXML();
-                string str2 = dt_List.Rows[i]["出入库单号"].ToString();
-                DataRow[] rowArray = dt_Detail.Select(string.Format("{0} ='{1}'", "出入库单号", str2));
+                string orderNo = dt_List.Rows[i]["出入库单号"].ToString();
+                DataRow[] rowArray = dt_Detail.Select(string.Format("{0} ='{1}'", "出入库单号", orderNo));
                 if (dt_List.Rows[i]["操作类型"].ToString() == "退货订单")
                 {
                     string path = Directory.GetCurrentDirectory() + @"\UserData\酷武新\";
