@@ -293,7 +293,7 @@ namespace WareHouse.Daldanor
                 // Strips the dot for the delete filter: ".sh" gives "sh". A type with no dot is
                 // passed whole, because IndexOf returns -1 and Substring starts at 0.
                 Data_Logs.DeleteFile(@"..\UserData\伊藤忠", FileType.Substring(FileType.IndexOf('.') + 1));
-                Data_Logs.CreateDataFile(ds, 1, FilePath + @"\" + filename, 8, "UTF-8", "", false);
+                Data_Logs.CreateDataFile(ds, 1, FilePath + @"\" + filename, split, codeType, "", false);
                 FTPDemo demo = new FTPDemo("", "", "");
                 bool flag = demo.OpenUpload(@"..\UserData\" + FilePath + @"\" + filename, @"\E_U\" + filename);
                 if (flag)
@@ -448,7 +448,7 @@ namespace WareHouse.Daldanor
                         // Drops the last extension: "SHIP-A.csv" gives "SHIP-A". The returned path
                         // adds ".csv" back.
                         file = fileName.Substring(0, fileName.LastIndexOf('.'));
-                        DataTable table = Data_Logs.ReadDataToDs(updataPath, 8, "UTF-8", targetColumns);
+                        DataTable table = Data_Logs.ReadDataToDs(updataPath, split, codeType, targetColumns);
                         Data_Logs.DeleteFile(@"..\UserData\伊藤忠\" + type, "csv");
                     }
                 }
