@@ -642,7 +642,7 @@ namespace PelnoTix
 					GridView View = (GridView)sender;
 					GridColumn gs = new GridColumn();
 					gs = View.Columns["验货数量"];
-					View.FocusedRowHandle = (int)SelectRowsNum;
+					View.FocusedRowHandle = SelectRowsNum;
 					View.FocusedColumn = gs;
 					View.SelectCell(SelectRowsNum, gs);
 					isSelectCell = true;

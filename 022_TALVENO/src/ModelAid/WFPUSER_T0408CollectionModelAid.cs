@@ -257,7 +257,7 @@ namespace TALVENO.ModelAid
                 // AI0013 is used as the base only when both AD0001 and AI0013 are non-zero.
                 // Otherwise the quantity EI0734 is used. AM0009 then adds a proportional extra, so
                 // a base of 10 with an AM0009 of 0.1 adds 11.
-                pgze = (decimal)(((t0408.AD0001*t0408.AI0013) == 0) ? t0408.EI0734 : t0408.AI0013);
+                pgze = ((t0408.AD0001*t0408.AI0013) == 0) ? t0408.EI0734 : t0408.AI0013;
                 ad += pgze + pgze * t0408.AM0009;
             }
             return ad;

@@ -2767,7 +2767,7 @@ namespace TALVENO.Server.BLL
         public void PostString(string str,AsyncOperation asyncOp = null)
         {
             progress = new CalculatePrimeProgressChangedEventArgs(str, asyncOp.UserSuppliedState);
-            asyncOp.Post(onProgressReportDelegate, (object)progress);
+            asyncOp.Post(onProgressReportDelegate, progress);
         }
 
         /// <summary>
