@@ -689,8 +689,7 @@ namespace PelnoTix
             // The factor is passed to rep through the mum field, so concurrent calls would
             // interfere with each other.
             mum = num;
-            string result = regex.Replace(restr, new MatchEvaluator(rep));
-            return result;
+            return regex.Replace(restr, new MatchEvaluator(rep));
         }
         public string rep(System.Text.RegularExpressions.Match m)
         {

@@ -126,8 +126,7 @@ namespace TALVENO.Helper
                 else
                     s += strStartMenus[i] + "\\";
             }
-            string xmlPath = s + "\\UserData\\";
-            return xmlPath;
+            return s + "\\UserData\\";
         }
     }
 }

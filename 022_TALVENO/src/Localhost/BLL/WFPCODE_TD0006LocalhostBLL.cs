@@ -37,8 +37,7 @@ namespace TALVENO.Localhost.BLL
         /// <returns></returns>
         public DataTable SelectLogisticsListByUserName(string _userName)
         {
-            DataTable dt = Dal.SelectLogisticsListByUserName(_userName);
-            return dt;
+            return Dal.SelectLogisticsListByUserName(_userName);
         }
         /// <summary>
         /// 返回物流资料列表

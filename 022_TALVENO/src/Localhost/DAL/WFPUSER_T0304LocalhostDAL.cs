@@ -109,8 +109,7 @@ namespace TALVENO.Localhost.DAL
                 parameters = new SQLiteParameter[] { CreateParameter("@tc0186", TC0186), CreateParameter("@tc0013", TC0013) };
             }
             #endregion
-            DataTable ds = ExecuteDataTable(sql, parameters);
-            return ds;
+            return ExecuteDataTable(sql, parameters);
         }
 
         /// <summary>
@@ -637,8 +636,7 @@ namespace TALVENO.Localhost.DAL
         public int DeleteProductDetailNumber(string constions)
         {
             string strsql = "delete from wfpuser_t0304 where objid in (" + constions + ")";
-            int rowAffected = ExecuteNonQuery(strsql, (SQLiteParameter[])null);
-            return rowAffected;
+            return ExecuteNonQuery(strsql, (SQLiteParameter[])null);
         }
 
 
@@ -649,8 +647,7 @@ namespace TALVENO.Localhost.DAL
         public int DeleteProductNumber(string constions)
         {
             string strsql = "delete from wfpuser_t0301 where objid in (" + constions + ")";
-            int rowAffected = ExecuteNonQuery(strsql, (SQLiteParameter[])null);
-            return rowAffected;
+            return ExecuteNonQuery(strsql, (SQLiteParameter[])null);
         }
 
         /// <summary>
@@ -660,8 +657,7 @@ namespace TALVENO.Localhost.DAL
         public int DeleteProductObjid(string constions)
         {
             string strsql = "delete from wfpuser_t0310 where objid in (" + constions + ")";
-            int rowAffected = ExecuteNonQuery(strsql, (SQLiteParameter[])null);
-            return rowAffected;
+            return ExecuteNonQuery(strsql, (SQLiteParameter[])null);
         }
         #endregion
         #endregion

@@ -18,8 +18,7 @@ namespace PelnoTix.Localhost.BLL
         /// <returns>客户信息</returns>
         public DataTable SelectCustomerInfoByCustmoerID(string _custmoerID)
         {
-            DataTable dt = Dal.SelectListByMemberNum(_custmoerID);
-            return dt;
+            return Dal.SelectListByMemberNum(_custmoerID);
         }
 
         /// <summary>

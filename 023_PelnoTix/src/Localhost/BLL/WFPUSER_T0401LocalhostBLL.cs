@@ -38,8 +38,7 @@ namespace PelnoTix.Localhost.BLL
         /// <returns></returns>
         public DataTable SelectShopInfo(string loginuser)
         {
-            DataTable sh = Dal.SelectShopInfo(loginuser);
-            return sh;
+            return Dal.SelectShopInfo(loginuser);
         }
         /// <summary>
         /// 查询物流信息
@@ -53,8 +52,7 @@ namespace PelnoTix.Localhost.BLL
 
         public DataTable SelectLogisticsListByUserName(string loginuser)
         {
-            DataTable dt = Dal.SelectLogisticsListByUserName(loginuser);
-            return dt;
+            return Dal.SelectLogisticsListByUserName(loginuser);
         }
 
         /// <summary>

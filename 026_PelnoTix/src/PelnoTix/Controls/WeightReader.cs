@@ -102,8 +102,7 @@ namespace PelnoTix.Controls
             string s = ReadCom(); //读取数据
             // Sign and spaces are stripped, so a negative reading comes back as bare digits, e.g.
             // "-0012.5 " becomes "0012.5".
-            string datacom = DecodeWeightData(s, s.Length).Replace("+", "").Replace("-", "").Replace(" ", "");
-            return datacom;
+            return DecodeWeightData(s, s.Length).Replace("+", "").Replace("-", "").Replace(" ", "");
         }
 
         /// <summary>
@@ -255,8 +254,7 @@ namespace PelnoTix.Controls
                     string temp1 = str.Substring(str.IndexOf('=') + 1, 7);
                     char[] temp2 = temp1.ToCharArray();
                     Array.Reverse(temp2);
-                    string reStr = new string(temp2);
-                    return reStr;
+                    return new string(temp2);
                 }
                 else
                     return "0.00";
