@@ -364,12 +364,12 @@ namespace PelnoTix
                 GridView gv = sender as GridView;
                 if (e.RowHandle >= 0)
                 {
-                    string str1 = gv.GetRowCellDisplayText(e.RowHandle, gv.Columns["订货数量"]);
-                    string str2 = gv.GetRowCellDisplayText(e.RowHandle, gv.Columns["验货数量"]);
+                    string orderedText = gv.GetRowCellDisplayText(e.RowHandle, gv.Columns["订货数量"]);
+                    string examinedText = gv.GetRowCellDisplayText(e.RowHandle, gv.Columns["验货数量"]);
                     // Comparison is on display text, so ordered and checked quantities must format
                     // identically for the row to turn green. Errors are ignored so that painting
                     // never throws.
-                    if (str1.Equals(str2))
+                    if (orderedText.Equals(examinedText))
                     {
                         e.Appearance.BackColor = Color.Green;
                         e.Appearance.BackColor2 = Color.GreenYellow;
