@@ -218,10 +218,10 @@ namespace PelnoTix
 
             foreach (DataRow dr in (bsProduct.DataSource as DataTable).Rows)
             {
-                string bb = dr["数量_框号"].ToString();
+                string boxQuantities = dr["数量_框号"].ToString();
                 // The 数量_框号 field holds entries like "3(1):" so splitting on '(' leaves the text
                 // before the first entry at index 0, which is why the loop starts at 1.
-                strArr = bb.Split(new Char[] { '(' });
+                strArr = boxQuantities.Split(new Char[] { '(' });
                 kuang = "";
                 if (strArr.Length > 0)
                 {
@@ -230,18 +230,18 @@ namespace PelnoTix
                         // Each piece reads "count):box,"; turning "):" into 'A' and splitting
                         // gives the count at [0] and the box at [1], e.g. "3):12," gives 3 and box
                         // "12".
-                        string ccc = strArr[i].Replace("):", "A");
-                        kuangArr = ccc.Split(new Char[] { 'A' });
+                        string entry = strArr[i].Replace("):", "A");
+                        kuangArr = entry.Split(new Char[] { 'A' });
                         kuang = kuangArr[1].Replace(",", "");
                         if (kuang.Equals(num))
                         {
-                            int sum1 = Convert.ToInt32(kuangArr[0]);
-                            int sum2 = Convert.ToInt32(dr["验货数量"]);
-                            int sum3 = Convert.ToInt32(dr["订货数量"]);
+                            int boxCount = Convert.ToInt32(kuangArr[0]);
+                            int examinedCount = Convert.ToInt32(dr["验货数量"]);
+                            int orderedCount = Convert.ToInt32(dr["订货数量"]);
                             // A box is incomplete if its share exceeds what this row has checked,
                             // or the row's checked count is still below the ordered count; one
                             // such row is enough to fail the box.
-                            if (sum1 > sum2|| (sum3 - sum2)>0)
+                            if (boxCount > examinedCount|| (orderedCount - examinedCount)>0)
                             {
                                 result = false;
                                 break;
@@ -413,8 +413,8 @@ namespace PelnoTix
                 DataRow[] temp = dt.Select("数量_框号='" + dr["数量_框号"].ToString() + "' and 条形码='" + dr["条形码"].ToString() + "' and 类型='" + dr["类型"].ToString() + "' and 产品明细编号='" + dr["产品明细编号"].ToString() + "'");
                 for (int i = 0; i < strArr.Length; i++)
                 {
-                    string ccc = strArr[i].Replace("):", "A");
-                    String[] kuangArr = ccc.Split(new Char[] { 'A' });
+                    string entry = strArr[i].Replace("):", "A");
+                    String[] kuangArr = entry.Split(new Char[] { 'A' });
                     string kuang = kuangArr[1].Replace(",", "");
                     string shu = kuangArr[0];
                     // When several rows share the same keys, only the last matched row collects
@@ -467,8 +467,8 @@ namespace PelnoTix
                     {
                         if (strArr[i] != "")
                         {
-                            string ccc = strArr[i].Replace("):", "A");
-                            String[] kuangArr = ccc.Split(new Char[] { 'A' });
+                            string entry = strArr[i].Replace("):", "A");
+                            String[] kuangArr = entry.Split(new Char[] { 'A' });
                             string kuang = kuangArr[1].Replace(",", "");
                             string shu = kuangArr[0];
                             temp[temp.Length - 1]["框号"] = temp[temp.Length - 1]["框号"] + kuang + ",";
