@@ -126,11 +126,11 @@ namespace PelnoTix.UserControls
             {
                 TimeSpan t = DateTime.Now.Subtract(Config.LastUpdatedTime);
 
-                int tt = (int)t.TotalMinutes;
+                int elapsedMinutes = (int)t.TotalMinutes;
 
                 // The cast drops the fraction, so with AutoUpdateNum 30 an elapsed 29.9 minutes
                 // counts as 29 and waits another pass; the sync runs only while auto update is on.
-                if (Config.isAutoUpdate == true && tt >= Config.AutoUpdateNum)
+                if (Config.isAutoUpdate == true && elapsedMinutes >= Config.AutoUpdateNum)
                 {
 
                     UpdatedinRealtime Updatedit = new UpdatedinRealtime();
