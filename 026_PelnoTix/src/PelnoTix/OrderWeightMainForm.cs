@@ -498,10 +498,10 @@ namespace PelnoTix
 
                                 // The prefix only formats positive differences, such as "+0.120".
                                 // Negative values already carry their own sign.
-                                string s1 = "+";
+                                string diffSign = "+";
                                 if (dPiWeight - dk < 0)
                                 {
-                                    s1 = "";
+                                    diffSign = "";
                                 }
                                 if (!ckbIgnore.Checked)//没有选择忽略误差
                                 {
@@ -529,14 +529,14 @@ namespace PelnoTix
                                     if (dPiWeight - dk > 0 && Math.Abs(dPiWeight - dk) > dErrorWeight)
                                     {
                                         LabMsg.ForeColor = System.Drawing.Color.Red;
-                                        LabMsg.Text = "单号:" + txtOrderNo.Text + " 称重误差异常! 毛重:" + dPiWeight.ToString("0.000") + UnitPerson + "净重:" + dk.ToString("0.000") + UnitPerson + "!误差：" + s1
+                                        LabMsg.Text = "单号:" + txtOrderNo.Text + " 称重误差异常! 毛重:" + dPiWeight.ToString("0.000") + UnitPerson + "净重:" + dk.ToString("0.000") + UnitPerson + "!误差：" + diffSign
                                            + (dPiWeight - dk).ToString("0.000")
                                            + " 误差上限值：" + dErrorWeight.ToString("0.000") + UnitPerson;
                                         WFPPublic.Audio.PlaySysSound(ErrorVoiceflag);
                                         AddErr(LabMsg.Text, dtOrder.Rows[0]["订单编号"].ToString());
                                         if (isTianKuang)
                                         {
-                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 0, "单号:" + txtOrderNo.Text + " 称重误差异常! 毛重:" + dPiWeight.ToString("0.000") + UnitPerson + "净重:" + dk.ToString("0.000") + UnitPerson + "!误差：" + s1 + (dPiWeight - dk).ToString("0.000")
+                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 0, "单号:" + txtOrderNo.Text + " 称重误差异常! 毛重:" + dPiWeight.ToString("0.000") + UnitPerson + "净重:" + dk.ToString("0.000") + UnitPerson + "!误差：" + diffSign + (dPiWeight - dk).ToString("0.000")
                                            + " 误差上限值：" + dErrorWeight.ToString("0.000") + UnitPerson });
 
                                         }
@@ -545,14 +545,14 @@ namespace PelnoTix
                                     if (dPiWeight - dk < 0 && Math.Abs(dPiWeight - dk) > dErrorWeight2)
                                     {
                                         LabMsg.ForeColor = System.Drawing.Color.Red;
-                                        LabMsg.Text = "单号:" + txtOrderNo.Text + " 称重误差异常! 毛重:" + dPiWeight.ToString("0.000") + UnitPerson + "净重:" + dk.ToString("0.000") + UnitPerson + "!误差：" + s1
+                                        LabMsg.Text = "单号:" + txtOrderNo.Text + " 称重误差异常! 毛重:" + dPiWeight.ToString("0.000") + UnitPerson + "净重:" + dk.ToString("0.000") + UnitPerson + "!误差：" + diffSign
                                            + (dPiWeight - dk).ToString("0.000")
                                            + UnitPerson + " 误差下限：" + dErrorWeight2.ToString("0.000") + UnitPerson;
                                         WFPPublic.Audio.PlaySysSound(ErrorVoiceflag);
                                         AddErr(LabMsg.Text, dtOrder.Rows[0]["订单编号"].ToString());
                                         if (isTianKuang)
                                         {
-                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 0, "单号:" + txtOrderNo.Text + " 称重误差异常! 毛重:" + dPiWeight.ToString("0.000") + UnitPerson + "净重:" + dk.ToString("0.000") + UnitPerson + ";误差：" + s1
+                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 0, "单号:" + txtOrderNo.Text + " 称重误差异常! 毛重:" + dPiWeight.ToString("0.000") + UnitPerson + "净重:" + dk.ToString("0.000") + UnitPerson + ";误差：" + diffSign
                                            + (dPiWeight - dk).ToString("0.000") + " 误差下限：" + dErrorWeight2.ToString("0.000") + UnitPerson });//发送数据
 
                                         }
@@ -651,13 +651,13 @@ namespace PelnoTix
                                         {
 
                                             LabMsg.ForeColor = System.Drawing.Color.Red;
-                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 1, "订单：" + txtOrderNo.Text.Trim() + "称重重复!毛重：" + dPiWeight.ToString("0.000") + UnitPerson + "!净重：" + dk.ToString("0.000") + UnitPerson + "!误差：" + s1 + (dPiWeight - dk).ToString("0.000") + UnitPerson + "更新成功！" });
+                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 1, "订单：" + txtOrderNo.Text.Trim() + "称重重复!毛重：" + dPiWeight.ToString("0.000") + UnitPerson + "!净重：" + dk.ToString("0.000") + UnitPerson + "!误差：" + diffSign + (dPiWeight - dk).ToString("0.000") + UnitPerson + "更新成功！" });
 
                                         }
                                         else
                                         {
                                             LabMsg.ForeColor = System.Drawing.Color.Green;
-                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 1, strMsg + "毛重：" + dPiWeight.ToString("0.000") + UnitPerson + "!净重：" + dk.ToString("0.000") + UnitPerson + "!误差：" + s1 + (dPiWeight - dk).ToString("0.000") + UnitPerson });
+                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 1, strMsg + "毛重：" + dPiWeight.ToString("0.000") + UnitPerson + "!净重：" + dk.ToString("0.000") + UnitPerson + "!误差：" + diffSign + (dPiWeight - dk).ToString("0.000") + UnitPerson });
 
                                         }
                                     }
@@ -684,12 +684,12 @@ namespace PelnoTix
                                         {
 
                                             LabMsg.ForeColor = System.Drawing.Color.Red;
-                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 1, "订单：" + txtOrderNo.Text.Trim() + "称重重复！毛重：" + dPiWeight.ToString("0.000") + UnitPerson + "!净重：" + dk.ToString("0.000") + UnitPerson + "!误差：" + s1 + (dPiWeight - dk).ToString("0.000") + UnitPerson + ",更新成功！" });
+                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 1, "订单：" + txtOrderNo.Text.Trim() + "称重重复！毛重：" + dPiWeight.ToString("0.000") + UnitPerson + "!净重：" + dk.ToString("0.000") + UnitPerson + "!误差：" + diffSign + (dPiWeight - dk).ToString("0.000") + UnitPerson + ",更新成功！" });
                                         }
                                         else
                                         {
                                             LabMsg.ForeColor = System.Drawing.Color.Green;
-                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 1, strMsg + "毛重：" + dPiWeight.ToString("0.000") + UnitPerson + "!净重：" + dk.ToString("0.000") + UnitPerson + "!误差：" + s1 + (dPiWeight - dk).ToString("0.000") + UnitPerson });
+                                            Invoke(new UpdateLabEventHandle(setLabMsgtext), new object[] { LabMsg, 1, strMsg + "毛重：" + dPiWeight.ToString("0.000") + UnitPerson + "!净重：" + dk.ToString("0.000") + UnitPerson + "!误差：" + diffSign + (dPiWeight - dk).ToString("0.000") + UnitPerson });
 
                                         }
                                         // lastOrder and packgeWeight are updated only in this
