@@ -33,7 +33,7 @@ namespace TorroTor
 
             while (iterator.MoveNext())
             {
-               string name = (string)iterator.Current;
+               string name = iterator.Current;
                string value = sortParams[name];
                query.Append(name).Append(value);
             }

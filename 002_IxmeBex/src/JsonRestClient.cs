@@ -262,7 +262,7 @@ namespace IxmeBex
             int i = 0;
             while (keys.MoveNext())
             {
-                var key = ((string)keys.Current);
+                var key = keys.Current;
                 var value = HttpUtility.UrlEncode(@params[key], Encoding.UTF8);
                 postData.Append(key).Append("=").Append(value);
 

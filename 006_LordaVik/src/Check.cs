@@ -314,24 +314,24 @@ namespace LordaVik
                 {
                      if (out_time == "0001-01-01 00:00:00")
                     {
-                        UpdateRowSource(dr, (string)null, "完成时间");
+                        UpdateRowSource(dr, null, "完成时间");
                     }
                 }
                 else 
                 {
-                    UpdateRowSource(dr, (string)null, "完成时间");
+                    UpdateRowSource(dr, null, "完成时间");
                 }
 
                 if (DateTime.TryParse(consign_time, out parsedTime))
                 {
                     if (consign_time == "0001-01-01 00:00:00")
                     {
-                        UpdateRowSource(dr, (string)null, "发货时间");
+                        UpdateRowSource(dr, null, "发货时间");
                     }
                 }
                 else 
                 {
-                    UpdateRowSource(dr, (string)null, "发货时间");
+                    UpdateRowSource(dr, null, "发货时间");
                 }
                 XmlNodeList XmlnoPrint = GetNodeList(SBPrint, FourNode);
                 AddInfo(dr, XmlnoPrint, FourPrintDic);

@@ -783,23 +783,23 @@ namespace LordaVik
                 {
                     if (endTime == "0001-01-01 00:00:00")
                     {
-                        UpdateRowSource(drTrade, (string)null, "完成时间");
+                        UpdateRowSource(drTrade, null, "完成时间");
                     }
                 }
                 else
                 {
-                    UpdateRowSource(drTrade, (string)null, "完成时间");
+                    UpdateRowSource(drTrade, null, "完成时间");
                 }
                 if (DateTime.TryParse(deliveryTime, out cTime2))
                 {
                     if (deliveryTime == "0001-01-01 00:00:00")
                     {
-                        UpdateRowSource(drTrade, (string)null, "发货时间");
+                        UpdateRowSource(drTrade, null, "发货时间");
                     }
                 }
                 else
                 {
-                    UpdateRowSource(drTrade, (string)null, "发货时间");
+                    UpdateRowSource(drTrade, null, "发货时间");
                 }
             }
         }
@@ -1151,7 +1151,7 @@ namespace LordaVik
         /// <returns></returns>
         public string GetSingleTrade(string Itmethod, Dictionary<string, string> req_parms, string tid, string orderMethod, string fileName2, string filename_detail, bool IsCompare)
         {
-            Dictionary<string, string> parms = (Dictionary<string, string>)req_parms;
+            Dictionary<string, string> parms = req_parms;
             string ErrMsg = null;
 
             //不比较

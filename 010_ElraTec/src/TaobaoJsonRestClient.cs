@@ -147,7 +147,7 @@ namespace ElraTec
                         {
                             status = errmsg = "taobao.tmc.message.produce接口调用错误";
                         }
-                        fdr["操作结果"] = (object)status;
+                        fdr["操作结果"] = status;
                     }
                 }
             }

@@ -359,7 +359,7 @@ namespace Zendazo.TaoBao.FenXiao
                                  totalCount, start_page, page_Max_do, pageMax, do_page_now)),
                                                     Operation, step1, resurl, result_xml);
                                 downInfoHandler.Progress(downLoaderInfo,
-                                      (long)start_page, (long)do_page_now,
+                                      start_page, do_page_now,
                                       string.Format("单据状态:{0}{1}",
                                  (string.IsNullOrEmpty(status) ? "默认状态" : status),
                                  string.Format("共{0}条订单,开始页码{1},结束页码{2},时间段内共{3}页，第{4}页。",
