@@ -117,8 +117,7 @@ namespace TorroTor
             string sigure = Signature.GetSignature(apiPath, req_params, secretkey, encoding);
             DicOper.InsOrModDicKey(req_params, "_aop_signature", sigure);
             string urlTrue = (ApiUrl + apiPath);
-            string Datastr = invokeAPI(urlTrue, req_params, filename,out RequsetUrl);
-            return Datastr;
+            return invokeAPI(urlTrue, req_params, filename,out RequsetUrl);
         }
 
 

@@ -133,8 +133,7 @@ namespace TorroTor
                 req_dic.Add("client_secret", secretkey);
                 req_dic.Add("refresh_token", refresh_token);
                 string RequestUrl;//获取token一般不关注
-                string result = invokeAPI(url, req_dic, FileName, out RequestUrl);
-                return result;
+                return invokeAPI(url, req_dic, FileName, out RequestUrl);
             }catch(Exception ex)
             {
                 err = ex.Message;

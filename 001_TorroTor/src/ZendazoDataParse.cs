@@ -456,8 +456,7 @@ namespace TorroTor
                     JSONConvert1 json = new JSONConvert1();
                     JSONObject1 JsonObj = json.DeserializeObject(responeData);
                     JSONObject1 root = JsonObj[ParentNode] as JSONObject1;
-                    JSONArray1 resuleList = root[nodeName] as JSONArray1;
-                    return resuleList;
+                    return root[nodeName] as JSONArray1;
                 }
                 catch (Exception xe)
                 {

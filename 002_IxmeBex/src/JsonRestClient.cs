@@ -211,8 +211,7 @@ namespace IxmeBex
             // to req_params.
             string str = EncryptUtil.Signature(req_params, secrets, "Signature");
             req_params.Add("Signature", str);
-            string str1 = invokeAPI(req_params, method, MethodName, filename, out RequsetUrl);
-            return str1; 
+            return invokeAPI(req_params, method, MethodName, filename, out RequsetUrl);
         }
 
         public static string RetryApi(Dictionary<string, string> @params, string method, string MethodName, int retrymax, string secrets, string filename, string filename2, string KeyName, out string RequsetUrl)

@@ -185,8 +185,7 @@ namespace SolnoRix
 
             full_params = LoadSysParams(req_params);
 
-            string json = invokeAPI(full_params, method, MethodName, filename, out RequsetUrl);
-            return json;
+            return invokeAPI(full_params, method, MethodName, filename, out RequsetUrl);
         }
 
 

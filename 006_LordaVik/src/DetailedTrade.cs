@@ -431,8 +431,7 @@ namespace LordaVik
             }
             else
             {
-                string info = JsonRestClient.RetryApi(dic, URL, orderMethod, retryMax, fileName2, filename_detail, "order_id", out message);
-                return info;
+                return JsonRestClient.RetryApi(dic, URL, orderMethod, retryMax, fileName2, filename_detail, "order_id", out message);
             }
 
         }

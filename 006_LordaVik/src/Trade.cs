@@ -1157,8 +1157,7 @@ namespace LordaVik
             //不比较
             if (!IsCompare)
             {
-                string _temp = JsonRestClient.RetryApi(parms, URL, orderMethod, retryMax, fileName2, filename_detail, "order_id", out ErrMsg);
-                return _temp;
+                return JsonRestClient.RetryApi(parms, URL, orderMethod, retryMax, fileName2, filename_detail, "order_id", out ErrMsg);
             }
 
             StringBuilder sb1 = new StringBuilder("");

@@ -154,8 +154,7 @@ namespace ElraTec
 
             tb.MethodName = method1;
             tb.Filename = filename;
-            string response = tb.body(dic, out error);
-            return response;
+            return tb.body(dic, out error);
         }
 
         public string invokeGetorderMessage(string sessionKey, string api_key, string secrets, string tid, out string error)
@@ -176,8 +175,7 @@ namespace ElraTec
             tb.MethodName = method1;
             tb.Filename = filename;
 
-            string response = tb.body(dic, out error);
-            return response;
+            return tb.body(dic, out error);
         }
 
         //按订单号获取

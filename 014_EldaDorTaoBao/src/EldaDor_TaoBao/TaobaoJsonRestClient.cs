@@ -106,8 +106,7 @@ namespace EldaDor_TaoBao
             req_params.Remove("sign");
             string signature = EncryptUtil.Signature(req_params, secrets, "sign");
             req_params.Add("sign", signature);
-            var jsonStr = invokeAPI(req_params, url_jump, method, MethodName, filename, out RequsetUrl);
-            return jsonStr;
+            return invokeAPI(req_params, url_jump, method, MethodName, filename, out RequsetUrl);
         }
         /// <param name="url"></param>
         /// <param name="referer"></param>

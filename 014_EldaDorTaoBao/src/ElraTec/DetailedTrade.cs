@@ -767,8 +767,7 @@ namespace ElraTec
         /// </summary>
         public DataTable GetFailRequest(string filename, out int DelTradeCount)
         {
-            DataTable ds = Log.ReadLog(filename, out DelTradeCount);
-            return ds;
+            return Log.ReadLog(filename, out DelTradeCount);
         }
 
         /// <summary>

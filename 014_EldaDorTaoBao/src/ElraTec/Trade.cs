@@ -1315,8 +1315,7 @@ namespace ElraTec
             req_parms.Add("trade_id", tid);
             if (!string.IsNullOrEmpty(url_jump)) req_parms.Add("url_jump", url_jump); 
             string isInvalidKey = null;
-            string strTag = TaobaoJsonRestClient.RetryApi(req_parms, "", method, retryMax, secrets, fileName2, filename_detail, "tid", out isInvalidKey, out this.isInvalidKey);
-            return strTag;
+            return TaobaoJsonRestClient.RetryApi(req_parms, "", method, retryMax, secrets, fileName2, filename_detail, "tid", out isInvalidKey, out this.isInvalidKey);
         }
         #endregion
     }

@@ -51,8 +51,7 @@ namespace DortaRo.Common
             newGuid = new Guid();
             newGuid = Guid.NewGuid();
             // Format "N" gives 32 hex digits with no hyphens or braces.
-            string strGuid = newGuid.ToString("N");
-            return strGuid;
+            return newGuid.ToString("N");
         }
 
     }

@@ -23,9 +23,7 @@ namespace DortaRo.OPClass
         {
             while (true)
             {
-                       object[] arr;
-                    object[] obj1 = new object[] { this.Dr };
-                    arr = obj1;
+                    object[] arr = new object[] { this.Dr };
                     men1.Invoke(obj, arr);
             }
         }

@@ -37,9 +37,7 @@ namespace DortaRo.OPClass
                     startDate = Convert.ToDateTime(startDate).ToString("yyyy-MM-dd");
                     endDate = Convert.ToDateTime(endDate).ToString("yyyy-MM-dd");
 
-                    object[] arr;
-                    object[] obj1 = new object[] { startDate, endDate };
-                    arr = obj1;
+                    object[] arr = new object[] { startDate, endDate };
                     dsHistory = men.Invoke(obj, arr) as DataSet;
                     if (dsHistory != null)
                     {

@@ -164,8 +164,7 @@ namespace DortaRo.OPClass
                         #region --订单进度条--
                         try
                         {
-                            object[] obj1 = new object[5] { dr, errmsg, arrStr.Trim(), iStatus, iMaxPage };
-                            object[] param_obj = obj1;
+                            object[] param_obj = new object[5] { dr, errmsg, arrStr.Trim(), iStatus, iMaxPage };
                             try
                             {
                                 //分页信息的页码，在这个最大页码之前生成，若未获取到最大页码，则默认监控从1-1
