@@ -521,14 +521,14 @@ namespace TorroTor
                             JSONArray ja = ((JSONObject)obj["result"])["toReturn"] as JSONArray;
                             if (ja!=null && ja.Count >0 && ((JSONObject)ja[0]).ContainsKey("productFeatureList"))
                             {
-                                JSONArray obj1 = ((JSONObject)ja[0])["productFeatureList"] as JSONArray;
-                                foreach (JSONObject obj2 in obj1)
+                                JSONArray productFeatures = ((JSONObject)ja[0])["productFeatureList"] as JSONArray;
+                                foreach (JSONObject feature in productFeatures)
                                 {
                                     // The product-level barcode is used first; the SKU cargo
                                     // number is only looked for when there is none.
-                                    if (obj2["name"].ToString().Equals("条形码"))
+                                    if (feature["name"].ToString().Equals("条形码"))
                                     {
-                                        itemId = obj2["value"].ToString();
+                                        itemId = feature["value"].ToString();
                                         break;
                                     }
                                 }
@@ -541,18 +541,18 @@ namespace TorroTor
                                     // the finally block overwrites it, so it still holds the
                                     // specId.
                                     string specId = dr["外部系统编号"].ToString();
-                                    JSONArray obj1 = ((JSONObject)ja[0])["skuArray"] as JSONArray;
+                                    JSONArray skus = ((JSONObject)ja[0])["skuArray"] as JSONArray;
 
-                                    foreach (JSONObject obj2 in obj1)
+                                    foreach (JSONObject sku in skus)
                                     {
                                         string oval1 = "";
-                                        if (obj2.ContainsKey("value"))
+                                        if (sku.ContainsKey("value"))
                                         {
-                                            oval1 = obj2["value"].ToString();
+                                            oval1 = sku["value"].ToString();
                                         }
-                                        if (obj2.ContainsKey("children"))
+                                        if (sku.ContainsKey("children"))
                                         {
-                                            JSONArray childrens = obj2["children"] as JSONArray;
+                                            JSONArray childrens = sku["children"] as JSONArray;
                                             foreach (JSONObject children in childrens)
                                             {
                                                 if (children.ContainsKey("specId") && children["specId"].ToString() == specId)
@@ -574,14 +574,14 @@ namespace TorroTor
                                         }
                                         else
                                         {
-                                            if (obj2.ContainsKey("specId") && obj2["specId"].ToString() == specId)
+                                            if (sku.ContainsKey("specId") && sku["specId"].ToString() == specId)
                                             {
-                                                if (obj2.ContainsKey("cargoNumber"))
+                                                if (sku.ContainsKey("cargoNumber"))
                                                 {
-                                                    itemId = obj2["cargoNumber"].ToString();
-                                                    if (obj2.ContainsKey("value"))
+                                                    itemId = sku["cargoNumber"].ToString();
+                                                    if (sku.ContainsKey("value"))
                                                     {
-                                                        oval = obj2["value"].ToString();
+                                                        oval = sku["value"].ToString();
                                                     }
                                                     break;
                                                 }
