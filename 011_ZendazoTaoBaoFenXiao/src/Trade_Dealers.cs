@@ -388,8 +388,8 @@ namespace Zendazo.TaoBao.FenXiao
                     dic.TryGetValue("method", out method);
                     dic["identity"] = "1";
                     Dic();
-                    int num1 = 0;
-                    int num2 = 0;
+                    int timeoutCount = 0;
+                    int failedPageCount = 0;
                     int num = page_Max_do;
                     bool flag = true;
                     // This loop walks upward from dataBegin and ends on an empty page, on an
@@ -422,13 +422,13 @@ namespace Zendazo.TaoBao.FenXiao
                         // below count consecutive failures, not totals.
                         if (timestr.ToString().Contains("<total_results>") && !timestr.ToString().Contains("请求聚石塔服务器操作超时"))
                         {
-                            num1 = 0;
-                            num2 = 0;
+                            timeoutCount = 0;
+                            failedPageCount = 0;
                             ParseTrade(timestr, is_Guard);
                         }
                         else
                         {
-                            num2++;
+                            failedPageCount++;
                         }
 
                         //返回"请求聚石塔服务器操作超时"就再调用一次
@@ -438,7 +438,7 @@ namespace Zendazo.TaoBao.FenXiao
                             // After a timeout, the row's 同步方式 is reset to "正常" and filepath_base
                             // is cleared.
                             DortaRo.ZendazoDataCheck.UpdateRowSource(dr, "正常", "同步方式");
-                            num1 = num1 + 1;
+                            timeoutCount = timeoutCount + 1;
                         }
                         // The page number advances on every pass, good or bad, so a page that
                         // keeps failing is skipped rather than requested again.
@@ -446,7 +446,7 @@ namespace Zendazo.TaoBao.FenXiao
 
                         // More than three timeouts in a row (four) abort the run and return null,
                         // discarding any orders parsed so far in this call.
-                        if (num1 > 3)
+                        if (timeoutCount > 3)
                         {
                             result.runmsg = string.Format("同步方式:{0},单据状态{2},{1}", string.IsNullOrEmpty(dr["同步方式"].ToString()) ? "普通" : dr["同步方式"].ToString(), "请求聚石塔服务器操作超时", string.IsNullOrEmpty(status) ? "默认状态" : status);
                             result.errmsg = timestr.ToString();
@@ -455,7 +455,7 @@ namespace Zendazo.TaoBao.FenXiao
 
                         // More than three responses in a row without total_results (four) abort
                         // the same way, with filepath_base cleared.
-                        if (num2 > 3)
+                        if (failedPageCount > 3)
                         {
                             result.runmsg = string.Format("同步方式:{0},单据状态{2},{1}", dr["同步方式"].ToString() == "" ? "普通" : dr["同步方式"].ToString(), "聚石塔请求异常", string.IsNullOrEmpty(status) ? "默认状态" : status);
                             result.errmsg = "订单页码计算错误$@$聚石塔同步订单异常,请联系Nimbus技术人员！@$@";
