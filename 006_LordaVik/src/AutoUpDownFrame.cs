@@ -380,8 +380,8 @@ namespace LordaVik
                     {
                         // The marketplace's Chinese error description is copied into the message
                         // on every failed attempt.
-                        string num1 = GetXMLCode(reStr.ToString(), "error_response", "zh_desc");
-                        errmessage = "更新：条形码出错！ 错误信息：" + num1;
+                        string zhDesc = GetXMLCode(reStr.ToString(), "error_response", "zh_desc");
+                        errmessage = "更新：条形码出错！ 错误信息：" + zhDesc;
                         stock_msg = errmessage;
                         reTimes++;
                     }
