@@ -133,8 +133,7 @@ namespace IxmeBex
             }
             catch (Exception ex)
             {
-                string temp = string.Format("平台类型：{0} 操作类型：{1} 调用方法：{2} 失败\n", "卓越", "发货"  , "SubmitFeed");
-                result.errMsg = temp;
+                result.errMsg = string.Format("平台类型：{0} 操作类型：{1} 调用方法：{2} 失败\n", "卓越", "发货"  , "SubmitFeed");
                 return false;
             }
         }
@@ -272,8 +271,7 @@ namespace IxmeBex
             catch (Exception ex)
             {
                 if (fs2 != null) fs2.Close();
-                string temp = string.Format("平台类型：{0} 操作类型：{1} 调用方法：{2} 失败\n", "卓越", "发货", "DeliveryTrade");
-                result.errMsg = temp;
+                result.errMsg = string.Format("平台类型：{0} 操作类型：{1} 调用方法：{2} 失败\n", "卓越", "发货", "DeliveryTrade");
                 result.resultCode = DeliveryResultCode.维护失败;
                 result.responeStr = result.errMsg;
                 

@@ -327,8 +327,7 @@ namespace IxmeBex
                 }
                 catch (Exception ex)
                 {
-                    string xmlres = string.Format("平台类型：{0} 操作类型：{1} 调用方法：{2} 失败\n {3}", "卓越", "发货", "DeliveryTrade", ex.Message);
-                    result.errMsg = xmlres;
+                    result.errMsg = string.Format("平台类型：{0} 操作类型：{1} 调用方法：{2} 失败\n {3}", "卓越", "发货", "DeliveryTrade", ex.Message);
                     result.resultCode = DeliveryResultCodePiLiang.失败;
                     result.responeStr = result.errMsg;
                 }

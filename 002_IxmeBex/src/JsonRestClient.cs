@@ -66,8 +66,7 @@ namespace IxmeBex
                 string AppVersion = "2.0.8.36942(扩展版本:61)";
                 if(MethodName == "SubmitFeed" )
                     AppVersion = "2.0";
-                string tmpStr = EncryptUtil.ConfigureUserAgentHeader(AppName, AppVersion, MethodName);
-                requestToSubmit.UserAgent = tmpStr;
+                requestToSubmit.UserAgent = EncryptUtil.ConfigureUserAgentHeader(AppName, AppVersion, MethodName);
                 requestToSubmit.Method = "POST";
                 requestToSubmit.ServicePoint.Expect100Continue = false;
                 requestToSubmit.Timeout = 50000;
