@@ -1,5 +1,4 @@
 // Namespaces the sources import but that hold nothing this plug-in uses.
-namespace bririTra { }
 namespace DortaRo.Tools { }
 namespace DortaRo.Common.DBMethod { }
 namespace Top.Api.Util { }
