@@ -320,7 +320,7 @@ namespace wfp
                 {
                     if (i % 2 == 0)
                     {
-                        string s = string.Format("{0}:{1}", pl[i].Name.ToString(), string.IsNullOrEmpty((pl[i].Value).ToString()) ? (object)"空" : pl[i].Value);
+                        string s = string.Format("{0}:{1}", pl[i].Name.ToString(), string.IsNullOrEmpty((pl[i].Value).ToString()) ? "空" : pl[i].Value);
                         keyString += s + "；   ";
                     }
                 }
@@ -763,19 +763,19 @@ namespace wfp
                 // AccessibleDefaultActionDescription holds the last row index navigated from this
                 // grid, so a repeat click on that row is ignored. When FocusRowIndex equals the
                 // current row, it is reset to -1 and navigation is forced even for the same row.
-                if (((wfp.classlibrary.WFPDataGridView)(object)grid).FocusRowIndex != grid.CurrentRowIndex)
+                if (((wfp.classlibrary.WFPDataGridView)grid).FocusRowIndex != grid.CurrentRowIndex)
                 {
-                    if (((Control)(object)grid).AccessibleDefaultActionDescription == grid.CurrentRowIndex.ToString())
+                    if (((Control)grid).AccessibleDefaultActionDescription == grid.CurrentRowIndex.ToString())
                     {
                         return;
                     }
                 }
                 else
                 {
-                    ((wfp.classlibrary.WFPDataGridView)(object)grid).FocusRowIndex = -1;
+                    ((wfp.classlibrary.WFPDataGridView)grid).FocusRowIndex = -1;
                 }
-                ((Control)(object)grid).AccessibleDefaultActionDescription = grid.CurrentRowIndex.ToString();
-                string WorkTableName = ((Control)(object)grid).Name;
+                ((Control)grid).AccessibleDefaultActionDescription = grid.CurrentRowIndex.ToString();
+                string WorkTableName = ((Control)grid).Name;
                 string wt = WorkTableName.Substring(3, WorkTableName.Length - 3);
                 workTableNav(fromWorkTableName, wt, false);
 

@@ -190,8 +190,7 @@ namespace wfp.classlibrary
                 return null;
             }
             // The task ID falls back to 0, the value passed in, when the cell can't be read.
-            WFPTask wfp = new WFPTask(Objname, WFPPublic.Utility.GetIntValue(dsTemp.Tables[1].Rows[0]["TaskID"], 0), UserName);
-            return wfp;
+            return new WFPTask(Objname, WFPPublic.Utility.GetIntValue(dsTemp.Tables[1].Rows[0]["TaskID"], 0), UserName);
         }
 
         /// <summary>
