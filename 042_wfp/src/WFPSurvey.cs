@@ -53,18 +53,18 @@ namespace wfp
                 WFPCSBase.localhost.WFPWS_DataSource source = new WFPCSBase.localhost.WFPWS_DataSource();
                 source.Url = "http://stats.example/WFPWS_DataSource.asmx";
                 string databasename = WFPConfig.DBSwitch ?? "'agt_trad.',''";
-                string str2 = WFPConfig.WebServiceUrl.Replace("/WFPWS_DataSource.asmx", "").Trim();
+                string serverAddress = WFPConfig.WebServiceUrl.Replace("/WFPWS_DataSource.asmx", "").Trim();
                 IPAddress[] hostAddresses = Dns.GetHostAddresses(Dns.GetHostName());
-                string str3 = OSctrl.GetWebIPaddress() + " ";
+                string ipAddress = OSctrl.GetWebIPaddress() + " ";
                 foreach (IPAddress address in hostAddresses)
                 {
                     if (address.AddressFamily.Equals(AddressFamily.InterNetwork))
                     {
-                        str3 = str3 + address.ToString();
+                        ipAddress = ipAddress + address.ToString();
                         break;
                     }
                 }
-                string meg = string.Format("[##]'服务器','{0}'[##]{1}[##]'ip地址','{2}'[##]'操作类型','{3}'[##]'编码','{4}'[##]'WFPUSER','{5}'", new object[] { str2, databasename, str3, vtype, vcode, WFPConfig.Login_Usr });
+                string meg = string.Format("[##]'服务器','{0}'[##]{1}[##]'ip地址','{2}'[##]'操作类型','{3}'[##]'编码','{4}'[##]'WFPUSER','{5}'", new object[] { serverAddress, databasename, ipAddress, vtype, vcode, WFPConfig.Login_Usr });
                 string encSql = encryptMeg.Encrypt("WT_USR_A2050_04", WFPWS_DataSource.EncKey1);
                 string s = encryptMeg.Encrypt(meg, WFPWS_DataSource.EncKey2);
                 string encUsr = encryptMeg.Encrypt(WFPConfig.Login_Usr, WFPWS_DataSource.EncKey3);
@@ -84,11 +84,11 @@ namespace wfp
                 string databasename;
                 WFPCSBase.localhost.WFPWS_DataSource source = new WFPCSBase.localhost.WFPWS_DataSource();
                 source.Url = "http://stats.example/WFPWS_DataSource.asmx";
-                string str4 = WFPConfig.WebServiceUrl.Replace("/WFPWS_DataSource.asmx", "").Trim();
+                string serverAddress = WFPConfig.WebServiceUrl.Replace("/WFPWS_DataSource.asmx", "").Trim();
                 if (WFPConfig.DBSwitch != null)
                 {
-                    string str3 = WFPConfig.DBSwitch.Replace("'AGT_TRAD.',", "").Trim();
-                    databasename = str3.Replace("'", "''''");
+                    string dbSwitch = WFPConfig.DBSwitch.Replace("'AGT_TRAD.',", "").Trim();
+                    databasename = dbSwitch.Replace("'", "''''");
                 }
                 else
                 {
@@ -97,19 +97,19 @@ namespace wfp
                 string machineName = Environment.MachineName;
                 string osvi = Environment.OSVersion.VersionString;
                 IPAddress[] hostAddresses = Dns.GetHostAddresses(Dns.GetHostName());
-                string str7 = OSctrl.GetWebIPaddress() + " ";
+                string ipAddress = OSctrl.GetWebIPaddress() + " ";
                 foreach (IPAddress address in hostAddresses)
                 {
                     if (address.AddressFamily.Equals(AddressFamily.InterNetwork))
                     {
-                        str7 = str7 + address.ToString();
+                        ipAddress = ipAddress + address.ToString();
                         break;
                     }
                 }
                 string flashver = OSctrl.GetFlashVer();
                 string iEVer = OSctrl.GetIExplorerVer();
                 string textCode = string.Format("{0}*{1}", Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
-                string meg = "[##]'服务器','" + str4 + "'[##]'数据库','" + databasename + "'[##]'主机名','" + machineName + "'[##]'操作系统','" + osvi + "'[##]'ip地址','" + str7 + "'[##]'IE版本','" + iEVer + "'[##]'flash','" + flashver + "'[##]'分辨率','" + textCode + "'";
+                string meg = "[##]'服务器','" + serverAddress + "'[##]'数据库','" + databasename + "'[##]'主机名','" + machineName + "'[##]'操作系统','" + osvi + "'[##]'ip地址','" + ipAddress + "'[##]'IE版本','" + iEVer + "'[##]'flash','" + flashver + "'[##]'分辨率','" + textCode + "'";
                 string encSql = encryptMeg.Encrypt("WT_USR_A2050_02", WFPWS_DataSource.EncKey1);
                 string s = encryptMeg.Encrypt(meg, WFPWS_DataSource.EncKey2);
                 string encUsr = encryptMeg.Encrypt(WFPConfig.Login_Usr, WFPWS_DataSource.EncKey3);
