@@ -22,30 +22,30 @@ namespace devregic
             }
         }
         string strfilename = "";
-        private OutputMsg bb;
+        private OutputMsg outputmsgHandler;
         public event OutputMsg outputmsg
         {
             add
             {
-                OutputMsg d1 = bb;
+                OutputMsg d1 = outputmsgHandler;
                 OutputMsg d2;
                 do
                 {
                     d2 = d1;
                     OutputMsg d3 = (OutputMsg)System.Delegate.Combine(d2, value);
-                    d1 = System.Threading.Interlocked.CompareExchange(ref bb, d3, d2);
+                    d1 = System.Threading.Interlocked.CompareExchange(ref outputmsgHandler, d3, d2);
                 }
                 while ((object)d1 != (object)d2);
             }
             remove
             {
-                OutputMsg d1 = bb;
+                OutputMsg d1 = outputmsgHandler;
                 OutputMsg d2;
                 do
                 {
                     d2 = d1;
                     OutputMsg d3 = (OutputMsg)System.Delegate.Remove(d2, value);
-                    d1 = System.Threading.Interlocked.CompareExchange(ref bb, d3, d2);
+                    d1 = System.Threading.Interlocked.CompareExchange(ref outputmsgHandler, d3, d2);
                 }
                 while ((object)d1 != (object)d2);
             }
@@ -59,9 +59,9 @@ namespace devregic
             {
                 if (alllength == value) return;
                 alllength = value;
-                if (this.bb != null)
+                if (this.outputmsgHandler != null)
                 {
-                    this.bb(alllength, 0);
+                    this.outputmsgHandler(alllength, 0);
                 }
             }
         }
@@ -81,9 +81,9 @@ namespace devregic
             {
                 if (length == value) return;
                 length = value;
-                if (this.bb != null)
+                if (this.outputmsgHandler != null)
                 {
-                    this.bb(alllength, length);
+                    this.outputmsgHandler(alllength, length);
                 }
             }
         }
@@ -107,8 +107,8 @@ namespace devregic
             }
             string windir = System.Environment.GetEnvironmentVariable("windir");
             string strPath = windir + @"\assembly";
-            bool bbb = ListFiles(new DirectoryInfo(strPath), "DevExpress.Xtra");
-           if(!bbb)
+            bool devExpressInstalled = ListFiles(new DirectoryInfo(strPath), "DevExpress.Xtra");
+           if(!devExpressInstalled)
             {
                 try
                 {
@@ -185,17 +185,17 @@ namespace devregic
         /// <returns></returns>
         public static bool ListFiles(FileSystemInfo info, string filename)
         {
-            bool bb = false;
+            bool found = false;
             if (!info.Exists)
             {
-                return bb;
+                return found;
             }
 
             DirectoryInfo dir = info as DirectoryInfo;
             //不是目录 
             if (dir == null)
             {
-                return bb;
+                return found;
             }
 
             FileSystemInfo[] files = dir.GetFileSystemInfos();
@@ -207,8 +207,8 @@ namespace devregic
                 {
                     if (file.Name.IndexOf(filename,StringComparison.OrdinalIgnoreCase) != -1)
                     {
-                        bb = true;
-                        return bb;
+                        found = true;
+                        return found;
                     }
                 }
                 else//对于子目录，进行递归调用 
@@ -217,7 +217,7 @@ namespace devregic
                         return true;
                 }
             }
-            return bb;
+            return found;
         }
     }
 }
