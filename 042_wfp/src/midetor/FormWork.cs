@@ -146,23 +146,23 @@ namespace wfp
             // Each edge has a 5-pixel band. Corners are tested before plain edges, so a point near
             // two edges resizes both. Example: for size 200x100, (198,50) gives X > 195 and Y in
             // the middle, so the result is MouseSizeRight.
-            if ((e.X >= -5 | e.X <= size.Width) | (e.Y >= -5 | e.Y <= size.Height))
+            if ((e.X >= -Band | e.X <= size.Width) | (e.Y >= -Band | e.Y <= size.Height))
             {
-                if (((e.X < 5) && (e.Y < 5)))
+                if (((e.X < Band) && (e.Y < Band)))
                     return EnumMousePointPosition.MouseSizeTopLeft;
-                else if (((e.X < 5) && (e.Y > -5 + size.Height)))
+                else if (((e.X < Band) && (e.Y > -Band + size.Height)))
                     return EnumMousePointPosition.MouseSizeBottomLeft;
-                else if ((e.X < 5))
+                else if ((e.X < Band))
                     return EnumMousePointPosition.MouseSizeLeft;
-                else if ((e.X > -5 + size.Width && e.Y < 5))
+                else if ((e.X > -Band + size.Width && e.Y < Band))
                     return EnumMousePointPosition.MouseSizeTopRight;
-                else if ((e.X > -5 + size.Width && e.Y > -5 + size.Height))
+                else if ((e.X > -Band + size.Width && e.Y > -Band + size.Height))
                     return EnumMousePointPosition.MouseSizeBottomRight;
-                else if ((e.X > -5 + size.Width))
+                else if ((e.X > -Band + size.Width))
                     return EnumMousePointPosition.MouseSizeRight;
-                else if ((e.Y < 5))
+                else if ((e.Y < Band))
                     return EnumMousePointPosition.MouseSizeTop;
-                else if ((e.Y > -5 + size.Height))
+                else if ((e.Y > -Band + size.Height))
                     return EnumMousePointPosition.MouseSizeBottom;
                 else
                     return EnumMousePointPosition.MouseDrag;
@@ -232,10 +232,10 @@ namespace wfp
 
                 // Keeps a dragged edge from collapsing the control below 10 pixels in either
                 // direction.
-                if (lCtrl.Width < 10)
-                    lCtrl.Width = 10;
-                if (lCtrl.Height < 10)
-                    lCtrl.Height = 10;
+                if (lCtrl.Width < MinWidth)
+                    lCtrl.Width = MinWidth;
+                if (lCtrl.Height < MinHeight)
+                    lCtrl.Height = MinHeight;
             }
             // Recomputes the edge zone after each move, so the cursor shape follows the pointer
             // even with no button held.
