@@ -1,5 +1,5 @@
 // Stand-in for the 1688 open platform gateway (gw.open.china.alibaba.com/openapi): keeps the apps, orders, offers and
-// logistics companies it is given, answers the calls of plug-in 001_TorroTor from them and applies its ship and stock
+// logistics companies it is given, answers the calls of plug-in TorroTor from them and applies its ship and stock
 // calls. A call without a token it issued or with a wrong _aop_signature is refused with HTTP 401.
 using System;
 using System.Collections.Generic;

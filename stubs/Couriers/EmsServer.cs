@@ -1,6 +1,6 @@
 // Stand-in for the EMS print-data web service (getPrintDatas, SOAP 1.1): getBillNoBySys hands out waybill numbers,
 // updatePrintEMSDatas records the print data of orders, getBillNoByDs records the print data of orders and hands each
-// its number (024's electronic waybills). Requests and replies are Base64 of UTF-8 XML; the account's password travels
+// its number (QualeNo's electronic waybills). Requests and replies are Base64 of UTF-8 XML; the account's password travels
 // as its lower-case MD5 hex and is checked.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the Dangdang open API (api.open.dangdang.com/openapi/rest): keeps the shops, orders and items it is
-// given, answers the calls of plug-in 004_SolnoRix from them (XML in GBK) and applies its goods.send (multipart
+// given, answers the calls of plug-in SolnoRix from them (XML in GBK) and applies its goods.send (multipart
 // deliveryReport.xml) and stock updates. A call whose md5 sign over the system parameters is wrong is refused.
 using System;
 using System.Collections.Generic;

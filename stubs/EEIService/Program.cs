@@ -1,4 +1,4 @@
-// Stand-in for the EEI express SOAP service (http://tempuri.org/ ImportOrderToExp) that 016_DortaRo's 同步待发货单 calls.
+// Stand-in for the EEI express SOAP service (http://tempuri.org/ ImportOrderToExp) that DortaRo's 同步待发货单 calls.
 using System;
 using System.Collections.Generic;
 using System.IO;

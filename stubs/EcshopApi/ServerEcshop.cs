@@ -1,5 +1,5 @@
 // Stand-in for the API page of an ECShop shop site (the URL of the shop's key1, e.g. http://shop/api.php): keeps the
-// accounts, orders and goods (with their products) it is given, answers the act=... calls of plug-in 038_PrisaRo from them
+// accounts, orders and goods (with their products) it is given, answers the act=... calls of plug-in PrisaRo from them
 // (XML replies) and applies its shipping, stock and on/off-sale calls. Every call must carry the account's token and
 // ac = MD5(the other values in key order + "ac"); the list and shipping calls also its username and password. A wrong
 // one is refused.

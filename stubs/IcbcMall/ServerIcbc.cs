@@ -1,5 +1,5 @@
 // Stand-in for the ICBC mall (融e购) open router (ops.mall.icbc.com.cn/icbcrouter): keeps the apps, orders, products and
-// courier codes it is given, answers the icbcb2c.* calls of plug-in 033_RensaRix from them (XML in req_data, XML reply) and
+// courier codes it is given, answers the icbcb2c.* calls of plug-in RensaRix from them (XML in req_data, XML reply) and
 // applies its order.sendmess and storage.modify. Every call must carry a known app_key with its auth_code and
 // sign = Base64(HMAC-SHA256(secret, "app_key=..&auth_code=..&req_data=..")); a wrong one is refused.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the JSONSharp library: the members 030_QuariRia's packageData calls. Every value writes itself as
+// Stand-in for the JSONSharp library: the members QuariRia's packageData calls. Every value writes itself as
 // compact JSON (no spaces or line breaks); objects keep their keys in the order they were added.
 using System.Collections.Generic;
 using System.Text;

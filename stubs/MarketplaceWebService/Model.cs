@@ -1,4 +1,4 @@
-// Stand-in for the Amazon MWS client library, namespace MarketplaceWebService.Model: the requests, responses and infos 002_IxmeBex uses.
+// Stand-in for the Amazon MWS client library, namespace MarketplaceWebService.Model: the requests, responses and infos IxmeBex uses.
 using System.Collections.Generic;
 using System.IO;
 

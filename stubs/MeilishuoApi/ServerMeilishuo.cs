@@ -1,5 +1,5 @@
 // Stand-in for the Meilishuo shop API (shopapi.meilishuo.com/order/{list_info,details,deliver}): keeps the shops, orders
-// and courier codes it is given, answers the order calls of plug-in 039_BelraLio from them (JSON replies) and applies its
+// and courier codes it is given, answers the order calls of plug-in BelraLio from them (JSON replies) and applies its
 // deliver. The API signs nothing: every call must carry the shop's vcode; an unknown one is refused.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the Mogujie xiaodian open API (www.mogujie.com/openapi/api_v1_api/index): keeps the apps, trades and
-// courier codes it is given, answers the youdian.* calls of plug-in 007_IxlaRex from them and applies its
+// courier codes it is given, answers the youdian.* calls of plug-in IxlaRex from them and applies its
 // logistics.send. The API has no signature: a call whose app_key, app_secret or access_token is wrong is refused.
 using System;
 using System.Collections.Generic;

@@ -90,7 +90,7 @@ namespace TaobaoRouter
                         return Listing(method, p, method.EndsWith(".listing"));
                     case "taobao.sellercats.list.get":
                         {
-                            // TOP marks a list's container list="true" (014's Category reads the reply only then).
+                            // TOP marks a list's container list="true" (EldaDor_TaoBao's Category reads the reply only then).
                             XmlDocument cats = Reply(method, new JObject { ["seller_cats"] = new JObject { ["seller_cat"] = Arr("seller_cats") } });
                             ((XmlElement)cats.DocumentElement.FirstChild).SetAttribute("list", "true");
                             return cats;

@@ -1,5 +1,5 @@
 // Stand-in for the Vipshop JIT supplier API (visopen.vipshop.com/api/scm/<method>.php): keeps the suppliers, orders and
-// carriers it is given, answers the pop/* and carriers/* calls of plug-in 035_ZalriTor from them (XML replies) and
+// carriers it is given, answers the pop/* and carriers/* calls of plug-in ZalriTor from them (XML replies) and
 // applies its pop/ship, single package or goods split over several packages. Every call must carry a known sid with
 // its source and token = md5(source + method + call_time); a wrong one is refused.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the Youzan (Koudaitong) open API (open.koudaitong.com/api/entry): keeps the apps, trades and couriers it is
-// given, answers the kdt.* calls of plug-in 031_WellaVik from them and applies its kdt.logistics.online.confirm. Every
+// given, answers the kdt.* calls of plug-in WellaVik from them and applies its kdt.logistics.online.confirm. Every
 // call must carry a known app_id and sign = md5(secret + sorted key+value pairs + secret); a wrong one is refused.
 using System;
 using System.Collections.Generic;

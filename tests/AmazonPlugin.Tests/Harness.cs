@@ -46,7 +46,7 @@ namespace AmazonPlugin.Tests
             config.Save(file);
             Mws = new Server("127.0.0.1", 8730, null, new State());
             Mws.Start();
-            // Calls made in this process (as 025's screens make them) log their steps through the engine's handler.
+            // Calls made in this process (as bririTra's screens make them) log their steps through the engine's handler.
             ZendazoDataCheck.downInfoHandler = new DownInfoHandler();
         }
 

@@ -12,7 +12,7 @@ using Xunit;
 namespace AmazonPlugin.Tests
 {
     /// <summary>
-    /// One test per job of the plug-in: run by the DortaRo host from a shop row naming it (or, for the calls only 025's
+    /// One test per job of the plug-in: run by the DortaRo host from a shop row naming it (or, for the calls only bririTra's
     /// screens make and for 订单守护, whose host pass waits 30 minutes first, called the way those callers call it),
     /// against the MWS stand-in; checked in the engine's tables, the plug-in's files and the stand-in's state.
     /// </summary>
@@ -78,7 +78,7 @@ namespace AmazonPlugin.Tests
             Assert.Equal(0, ds.Tables[1].Rows.Count);
         }
 
-        /// <summary>As 025's order screen re-downloads one order (Trade.GetTradeClient, by GetOrder).</summary>
+        /// <summary>As bririTra's order screen re-downloads one order (Trade.GetTradeClient, by GetOrder).</summary>
         [Fact]
         public void OrderRedownload_FetchesOneOrderWithItsLines()
         {
@@ -240,7 +240,7 @@ namespace AmazonPlugin.Tests
             Assert.Equal("", goods.Rows[0]["操作结果"]);
         }
 
-        /// <summary>As 025's stock screen calls it: ItemInit, then UpSku_Piliang on the same object with the ticked rows.</summary>
+        /// <summary>As bririTra's stock screen calls it: ItemInit, then UpSku_Piliang on the same object with the ticked rows.</summary>
         [Fact]
         public void StockBatch_UpdatesTheTickedSkusAndStopsSaleAtZero()
         {
@@ -275,7 +275,7 @@ namespace AmazonPlugin.Tests
             Assert.Equal("", goods.Rows[2]["操作结果"]);
         }
 
-        /// <summary>As 025's invoice screen calls it (OPInvoiceConfirm.ConfirmInvoice) with the ticked orders.</summary>
+        /// <summary>As bririTra's invoice screen calls it (OPInvoiceConfirm.ConfirmInvoice) with the ticked orders.</summary>
         [Fact]
         public void InvoiceConfirm_ConfirmsWaitingInvoicesAndReportsOthers()
         {

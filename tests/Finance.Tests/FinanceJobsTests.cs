@@ -14,8 +14,8 @@ using Xunit;
 namespace Finance.Tests
 {
     /// <summary>
-    /// One test per job of the finance forms (021_BravaRio), each form opened from wfp.exe's menu (财务管理, 打开) as a
-    /// user opens it; buttons are clicked, rows ticked, dialogs answered. Demo data: 021_BravaRio/sql/01_tables.sql,
+    /// One test per job of the finance forms (BravaRio), each form opened from wfp.exe's menu (财务管理, 打开) as a
+    /// user opens it; buttons are clicked, rows ticked, dialogs answered. Demo data: BravaRio/sql/01_tables.sql,
     /// reloaded before each test.
     /// </summary>
     [Collection("finance")]

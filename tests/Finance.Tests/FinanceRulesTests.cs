@@ -7,7 +7,7 @@ namespace Finance.Tests
 {
     /// <summary>
     /// The rules the finance jobs rest on, through the forms' own server layer (BLL -> DAL -> WFP server stand-in ->
-    /// 021_BravaRio/sql): write-off allocation and refusals, posting and its cancelling, imports.
+    /// BravaRio/sql): write-off allocation and refusals, posting and its cancelling, imports.
     /// </summary>
     [Collection("finance")]
     public class FinanceRulesTests : IDisposable

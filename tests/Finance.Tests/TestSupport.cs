@@ -24,10 +24,10 @@ namespace Finance.Tests
     /// <summary>Helpers: the message pump, the database, controls (../Shared/WfpTestSupport.cs).</summary>
     public abstract class Ui : UiBase
     {
-        /// <summary>Reloads 021's tables and demo rows (021_BravaRio/sql/01_tables.sql) with the mysql client.</summary>
+        /// <summary>Reloads BravaRio's tables and demo rows (BravaRio/sql/01_tables.sql) with the mysql client.</summary>
         public static void ResetData()
         {
-            Reload("021_BravaRio");
+            Reload("BravaRio");
         }
     }
 

@@ -19,7 +19,7 @@ namespace JDPlugin.Tests
 {
     /// <summary>
     /// MariaDB (loaded by .ci/db), the JD router stand-in on 127.0.0.1:8740 and the DortaRo host copied beside the
-    /// tests. The tests run the shipped JD shop rows (006_LordaVik/sql) under their own account jdtest and software
+    /// tests. The tests run the shipped JD shop rows (LordaVik/sql) under their own account jdtest and software
     /// version JD, which only this host copy runs.
     /// </summary>
     static class Env

@@ -11,8 +11,8 @@ using Xunit;
 namespace OrderHandling.Tests
 {
     /// <summary>
-    /// One test per job of 订单处理 (018_VelraVia), through wfp.exe's menu work, its button to the order window and the
-    /// order control's own toolbar buttons and dialogs. The demo orders are 018_VelraVia/sql/50_velravia_schema.sql,
+    /// One test per job of 订单处理 (VelraVia), through wfp.exe's menu work, its button to the order window and the
+    /// order control's own toolbar buttons and dialogs. The demo orders are VelraVia/sql/50_velravia_schema.sql,
     /// loaded again before each test.
     /// </summary>
     [Collection("Server")]

@@ -11,8 +11,8 @@ using Xunit;
 namespace OrderHandling.Tests
 {
     /// <summary>
-    /// 017_SelnoTo's library jobs (waybill reconciliation): the code lists and the waybill query through the WFP server
-    /// stand-in (waybills of 017_SelnoTo/sql/50_selnoto.sql), and the .xls export read back with the .csv reader.
+    /// SelnoTo's library jobs (waybill reconciliation): the code lists and the waybill query through the WFP server
+    /// stand-in (waybills of SelnoTo/sql/50_selnoto.sql), and the .xls export read back with the .csv reader.
     /// </summary>
     [Collection("Server")]
     public class SelnoToTests

@@ -39,10 +39,10 @@ namespace OrderHandling.Tests
     /// </summary>
     public abstract class Ui : UiBase
     {
-        /// <summary>The demo orders again (018_VelraVia/sql/50_velravia_schema.sql).</summary>
+        /// <summary>The demo orders again (VelraVia/sql/50_velravia_schema.sql).</summary>
         public static void ResetOrders()
         {
-            string file = Path.Combine(RepoRoot(), "018_VelraVia", "sql", "50_velravia_schema.sql");
+            string file = Path.Combine(RepoRoot(), "VelraVia", "sql", "50_velravia_schema.sql");
             Exec(File.ReadAllText(file));
         }
 
@@ -192,7 +192,7 @@ namespace OrderHandling.Tests
         public Func<Form, bool> Handler;
         public bool No;
 
-        // 018's MessageBoxExt starts a 2 s timer with each box it shows, which then closes whichever open window has the
+        // VelraVia's MessageBoxExt starts a 2 s timer with each box it shows, which then closes whichever open window has the
         // caption last used ("提示" for nearly all). When the watcher has answered that box already, the timer closes a
         // later box of the same caption instead (the next step's, or the next test's: a test takes about 2 s), often
         // before the watcher's next tick has read or answered it, so the test waits for a message that came and went.

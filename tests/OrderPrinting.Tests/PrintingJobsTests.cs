@@ -11,8 +11,8 @@ using Xunit;
 namespace OrderPrinting.Tests
 {
     /// <summary>
-    /// One test per job of 订单打印 (024_QualeNo), the screen opened from wfp.exe's menu (订单打印, 打开) as a user opens
-    /// it; toolbar items clicked, rows ticked, dialogs answered. Demo data: 024_QualeNo/sql/01_tables.sql, reloaded before
+    /// One test per job of 订单打印 (QualeNo), the screen opened from wfp.exe's menu (订单打印, 打开) as a user opens
+    /// it; toolbar items clicked, rows ticked, dialogs answered. Demo data: QualeNo/sql/01_tables.sql, reloaded before
     /// each test.
     /// </summary>
     [Collection("printing")]
@@ -353,7 +353,7 @@ namespace OrderPrinting.Tests
         [Fact]
         public void Job15_preassign_numbers_from_the_print_screen_fills_the_grid()
         {
-            // 027's pre-assignment dialog (SF stand-in of stubs/Couriers on 8802, SF plug-in 008 with its printcfg); its program
+            // TelraVo's pre-assignment dialog (SF stand-in of stubs/Couriers on 8802, SF plug-in 008 with its printcfg); its program
             // folder (printcfg, logs) is a temp folder.
             Couriers.SfServer sf = new Couriers.SfServer();
             sf.Start();

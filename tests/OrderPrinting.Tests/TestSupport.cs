@@ -40,10 +40,10 @@ namespace OrderPrinting.Tests
     /// <summary>Helpers: the message pump, the database, controls (../Shared/WfpTestSupport.cs).</summary>
     public abstract class Ui : UiBase
     {
-        /// <summary>Reloads 024's tables and demo rows (024_QualeNo/sql/01_tables.sql) with the mysql client.</summary>
+        /// <summary>Reloads QualeNo's tables and demo rows (QualeNo/sql/01_tables.sql) with the mysql client.</summary>
         public static void ResetData()
         {
-            Reload("024_QualeNo");
+            Reload("QualeNo");
         }
     }
 

@@ -16,7 +16,7 @@ using Xunit;
 namespace PelnoTix.Tests
 {
     /// <summary>
-    /// Starts the WFP server stand-in on a free port, reloads 019's and 026's data and logs in as edb_c001 the way both
+    /// Starts the WFP server stand-in on a free port, reloads PelnoTix.OrderInspection's and PelnoTix.OrderWeight's data and logs in as edb_c001 the way both
     /// programs do (TALVENO's login window); keeps the programs' local files in a temporary folder.
     /// </summary>
     public class PelnoTixFixture : IDisposable
@@ -49,7 +49,7 @@ namespace PelnoTix.Tests
             {
                 dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
             }
-            foreach (string f in new[] { "019_PelnoTix/sql/pelnotix_inspection.sql", "026_PelnoTix/sql/pelnotix_weight.sql" })
+            foreach (string f in new[] { "PelnoTix.OrderInspection/sql/pelnotix_inspection.sql", "PelnoTix.OrderWeight/sql/pelnotix_weight.sql" })
             {
                 // The mysql client's DELIMITER lines are not SQL: run the file's parts one by one.
                 string text = File.ReadAllText(Path.Combine(dir, f));

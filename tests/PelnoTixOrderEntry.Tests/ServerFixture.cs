@@ -16,7 +16,7 @@ using Xunit;
 namespace PelnoTixOrderEntry.Tests
 {
     /// <summary>
-    /// Starts the WFP server stand-in on a free port, reloads 022's, 023's and 020's data, logs in as edb_c001 through the login
+    /// Starts the WFP server stand-in on a free port, reloads TALVENO's and PelnoTix.OrderEntry's data, logs in as edb_c001 through the login
     /// the program uses (UserLoginForm.Login) and keeps the local cache in a folder of its own.
     /// </summary>
     public class ServerFixture : IDisposable
@@ -28,9 +28,9 @@ namespace PelnoTixOrderEntry.Tests
 
         public ServerFixture()
         {
-            Reload("022_TALVENO/sql/talveno.sql");
-            Reload("023_PelnoTix/sql/pelnotix_pos.sql");
-            Reload("020_PelnoTix/sql/pelnotix_order_entry.sql");
+            Reload("TALVENO/sql/talveno.sql");
+            Reload("PelnoTix.OrderEntry/sql/pelnotix_pos.sql");
+            Reload("PelnoTix.OrderEntry/sql/pelnotix_order_entry.sql");
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PlatformPlugins1.Tests
 {
-    /// <summary>007_IxlaRex (Mogujie) run by the host against stubs/MogujieApi.</summary>
+    /// <summary>IxlaRex (Mogujie) run by the host against stubs/MogujieApi.</summary>
     public class IxlaRexTests
     {
         const string Shop = "MGT";

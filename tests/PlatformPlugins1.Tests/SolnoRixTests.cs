@@ -6,7 +6,7 @@ using Xunit;
 
 namespace PlatformPlugins1.Tests
 {
-    /// <summary>004_SolnoRix (Dangdang) run by the host against stubs/DangdangApi.</summary>
+    /// <summary>SolnoRix (Dangdang) run by the host against stubs/DangdangApi.</summary>
     public class SolnoRixTests
     {
         const string Shop = "DDT";

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PlatformPlugins1.Tests
 {
-    /// <summary>001_TorroTor (1688) run by the host against stubs/Api1688.</summary>
+    /// <summary>TorroTor (1688) run by the host against stubs/Api1688.</summary>
     public class TorroTorTests
     {
         const string Shop = "ALT";

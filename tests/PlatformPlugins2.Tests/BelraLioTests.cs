@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PlatformPlugins2.Tests
 {
-    /// <summary>039_BelraLio (Meilishuo) run by the host against stubs/MeilishuoApi.</summary>
+    /// <summary>BelraLio (Meilishuo) run by the host against stubs/MeilishuoApi.</summary>
     public class BelraLioTests
     {
         const string Shop = "MLT";

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PlatformPlugins2.Tests
 {
-    /// <summary>038_PrisaRo (ECShop) run by the host against stubs/EcshopApi (the shop's URL is its key1).</summary>
+    /// <summary>PrisaRo (ECShop) run by the host against stubs/EcshopApi (the shop's URL is its key1).</summary>
     public class PrisaRoTests
     {
         const string Shop = "ECT";

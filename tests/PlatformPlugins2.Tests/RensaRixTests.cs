@@ -8,7 +8,7 @@ using Xunit;
 namespace PlatformPlugins2.Tests
 {
     /// <summary>
-    /// 033_RensaRix (ICBC mall) run by the host against stubs/IcbcMall. The plug-in waits 30 s before each call it makes,
+    /// RensaRix (ICBC mall) run by the host against stubs/IcbcMall. The plug-in waits 30 s before each call it makes,
     /// so these runs take minutes.
     /// </summary>
     public class RensaRixTests

@@ -8,7 +8,7 @@ using YouzanApi;
 
 namespace PlatformPlugins2.Tests
 {
-    /// <summary>031_WellaVik (Youzan) run by the host against stubs/YouzanApi.</summary>
+    /// <summary>WellaVik (Youzan) run by the host against stubs/YouzanApi.</summary>
     public class WellaVikTests
     {
         const string Shop = "YZT";

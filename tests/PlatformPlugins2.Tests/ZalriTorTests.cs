@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PlatformPlugins2.Tests
 {
-    /// <summary>035_ZalriTor (Vipshop JIT) run by the host against stubs/VipshopApi.</summary>
+    /// <summary>ZalriTor (Vipshop JIT) run by the host against stubs/VipshopApi.</summary>
     public class ZalriTorTests
     {
         const string Shop = "VPT";

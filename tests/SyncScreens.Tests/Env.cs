@@ -18,7 +18,7 @@ namespace SyncScreens.Tests
 {
     /// <summary>
     /// The WFP server stand-in on a free port (once, ../Shared/WfpTestSupport.cs), the plug-ins put beside the program
-    /// for the run (an older copy there is replaced), and per test: the data of 025_bririTra/sql reloaded and the
+    /// for the run (an older copy there is replaced), and per test: the data of bririTra/sql reloaded and the
     /// platform stand-ins started on their ports with fresh seeds.
     /// </summary>
     public class ServerFixture : ServerFixtureBase
@@ -59,9 +59,9 @@ namespace SyncScreens.Tests
         {
             Server = server;
             Settings();
-            Db.Script(Path.Combine(ServerFixture.Root, "025_bririTra", "sql", "50_sync_screens.sql"));
-            Taobao = new TaobaoRouter.RouterServer(8750, Relative(File.ReadAllText(Path.Combine(ServerFixture.Root, "025_bririTra", "data", "TaobaoRouter.seed.json"))));
-            Mws = new MwsServer.Server("127.0.0.1", 8730, null, MwsServer.State.Load(Path.Combine(ServerFixture.Root, "025_bririTra", "data", "mws-seed.xml")));
+            Db.Script(Path.Combine(ServerFixture.Root, "bririTra", "sql", "50_sync_screens.sql"));
+            Taobao = new TaobaoRouter.RouterServer(8750, Relative(File.ReadAllText(Path.Combine(ServerFixture.Root, "bririTra", "data", "TaobaoRouter.seed.json"))));
+            Mws = new MwsServer.Server("127.0.0.1", 8730, null, MwsServer.State.Load(Path.Combine(ServerFixture.Root, "bririTra", "data", "mws-seed.xml")));
             Mws.Start();
             JD = new JDRouter.RouterServer(8740, JDRouter.RouterServer.Load(Path.Combine(ServerFixture.Root, "stubs", "JDRouter", "data", "JDRouter.seed.json")));
             JD.Start();

@@ -14,7 +14,7 @@ namespace SyncScreens.Tests
     /// <summary>
     /// One test per job of the 数据同步平台 screens, each opened from the main window (work 数据同步平台, link 打开) and
     /// driven as a user drives it; the results are read from the business tables (demo000001.sync_*), the screen and
-    /// the platform stand-ins. Shops and input: 025_bririTra/sql/50_sync_screens.sql, the stand-ins' seeds in 025_bririTra/data.
+    /// the platform stand-ins. Shops and input: bririTra/sql/50_sync_screens.sql, the stand-ins' seeds in bririTra/data.
     /// </summary>
     public class JobTests : ScreenTest
     {

@@ -24,7 +24,7 @@ namespace SyncScreens.Tests
         [Fact]
         public void A_shop_the_servers_engine_runs_itself_is_not_synced_from_the_screen()
         {
-            // 016's task row of this account and shop for this software version (2, wfp.exe's "version").
+            // DortaRo's task row of this account and shop for this software version (2, wfp.exe's "version").
             Db.Exec("INSERT INTO wfp.T接口_店铺任务表 (主帐号, 平台类型, 店铺编号, 操作类型, 自动执行, 软件版本) VALUES ('demo00000', '淘宝', 'TB1', '同步订单', '1', '2')");
             try
             {

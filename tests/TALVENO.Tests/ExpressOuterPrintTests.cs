@@ -15,7 +15,7 @@ namespace TALVENO.Tests
         [Fact]
         public void Lists_the_users_unprinted_waybills_and_marks_the_uploaded_ones_printed()
         {
-            ServerFixture.Reload("022_TALVENO/sql/talveno.sql");
+            ServerFixture.Reload("TALVENO/sql/talveno.sql");
             ExpressOuterPrintBLL bll = new ExpressOuterPrintBLL();
             DataSet list = bll.SelectDataByObjName("WT_USR_T0935_01");
             Assert.True(string.IsNullOrEmpty(bll.Err), bll.Err);
@@ -41,7 +41,7 @@ namespace TALVENO.Tests
 
             bll.SelectDataByObjName("WT_USR_T0935_99");
             Assert.False(string.IsNullOrEmpty(bll.Err));
-            ServerFixture.Reload("022_TALVENO/sql/talveno.sql");
+            ServerFixture.Reload("TALVENO/sql/talveno.sql");
         }
     }
 }

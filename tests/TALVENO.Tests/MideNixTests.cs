@@ -6,12 +6,12 @@ using Xunit;
 
 namespace TALVENO.Tests
 {
-    /// <summary>032's scan-check data calls (WT_USR_T1004_xx, WT_USR_T1007_xx) against the WFP server stand-in.</summary>
+    /// <summary>MideNix's scan-check data calls (WT_USR_T1004_xx, WT_USR_T1007_xx) against the WFP server stand-in.</summary>
     public class MideNixTests : IClassFixture<ServerFixture>
     {
         public MideNixTests(ServerFixture server)
         {
-            ServerFixture.Reload("032_MideNix/sql/midenix.sql");
+            ServerFixture.Reload("MideNix/sql/midenix.sql");
         }
 
         /// <summary>WT_USR_T1005ServerBLL is internal to MideNix.dll; its methods are called as its callers would.</summary>

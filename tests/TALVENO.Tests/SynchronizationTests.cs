@@ -75,7 +75,7 @@ namespace TALVENO.Tests
         [Fact]
         public void First_sync_fills_the_local_cache_and_the_local_lookups_read_it()
         {
-            ServerFixture.Reload("022_TALVENO/sql/talveno.sql");
+            ServerFixture.Reload("TALVENO/sql/talveno.sql");
             DeleteLocalDb();
             List<string> progress = new List<string>();
             SynchronizationDataServerBLL bll = Sync(progress);
@@ -131,7 +131,7 @@ namespace TALVENO.Tests
         [Fact]
         public void Next_sync_takes_the_changed_rows_and_drops_rows_deleted_on_the_server()
         {
-            ServerFixture.Reload("022_TALVENO/sql/talveno.sql");
+            ServerFixture.Reload("TALVENO/sql/talveno.sql");
             DeleteLocalDb();
             Sync(new List<string>());
             try
@@ -156,7 +156,7 @@ namespace TALVENO.Tests
             }
             finally
             {
-                ServerFixture.Reload("022_TALVENO/sql/talveno.sql");
+                ServerFixture.Reload("TALVENO/sql/talveno.sql");
             }
         }
 

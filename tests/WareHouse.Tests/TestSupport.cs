@@ -72,7 +72,7 @@ namespace WmsTests
         public void Reset()
         {
             foreach (IStoppable partner in Partners.Values) partner.Reset();
-            Process p = Process.Start(new ProcessStartInfo("bash", "-c \"mysql --default-character-set=utf8mb4 < '" + Path.Combine(FindRoot(), "045_WareHouse/sql/60_warehouse.sql") + "'\"")
+            Process p = Process.Start(new ProcessStartInfo("bash", "-c \"mysql --default-character-set=utf8mb4 < '" + Path.Combine(FindRoot(), "WareHouse/sql/60_warehouse.sql") + "'\"")
             { UseShellExecute = false, RedirectStandardError = true });
             string err = p.StandardError.ReadToEnd();
             p.WaitForExit();

@@ -17,7 +17,7 @@ namespace Waybill.Tests
 {
     /// <summary>
     /// The pre-assignment dialog as the program opens it: the PreHandle/Handle forms as FormWork starts an
-    /// ICustomAction (properties, Initialize, DoAction), the print form as 024's print screen creates it.
+    /// ICustomAction (properties, Initialize, DoAction), the print form as QualeNo's print screen creates it.
     /// </summary>
     [Collection("waybill")]
     public class DialogTests

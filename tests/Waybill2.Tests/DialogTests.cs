@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Waybill2.Tests
 {
-    /// <summary>The pre-assignment dialog as 024's print screen opens it, with the orders it hands over.</summary>
+    /// <summary>The pre-assignment dialog as QualeNo's print screen opens it, with the orders it hands over.</summary>
     [Collection("waybill2")]
     public class DialogTests
     {

@@ -11,7 +11,7 @@ namespace WfpClient.Tests
 {
     /// <summary>
     /// One test per job of wfp.exe, through the login window, the main window and FormWork as the program joins
-    /// them. The demo works are 042_wfp/sql/50_wfp_client.sql.
+    /// them. The demo works are wfp/sql/50_wfp_client.sql.
     /// </summary>
     public class WfpJobsTests : IClassFixture<ServerFixture>, IDisposable
     {

@@ -1,4 +1,4 @@
-// Stand-in for the JD (京东) open-platform router (routerjson): keeps shops, orders and wares with their SKUs and stock, answers the calls of the 006_LordaVik plug-in from them and refuses a bad signature.
+// Stand-in for the JD (京东) open-platform router (routerjson): keeps shops, orders and wares with their SKUs and stock, answers the calls of the LordaVik plug-in from them and refuses a bad signature.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

@@ -87,7 +87,7 @@ namespace WFPServer
                         results = Execute(cn, sql, db, name => ValueOf(args.Param, name, session, args.TaskID, db), out affected);
                     }
                     // Without a result set, a data change answers one row RowsAffected; a query answers only the
-                    // field settings (026's WT_USR_T1008_28 check reads a second table as a refusal).
+                    // field settings (PelnoTix.OrderWeight's WT_USR_T1008_28 check reads a second table as a refusal).
                     if (results.Count == 0 && dataChange)
                     {
                         DataTable t = new DataTable();
@@ -204,7 +204,7 @@ namespace WFPServer
         {
             string db = ParamText(list, "AGT_TRAD.");
             if (string.IsNullOrEmpty(db)) db = session.DBName;
-            // A switch in the '<database>.<schema>.' form (045's WMS) names the database before the first dot.
+            // A switch in the '<database>.<schema>.' form (WareHouse's WMS) names the database before the first dot.
             if (db.IndexOf('.') > 0) db = db.Substring(0, db.IndexOf('.'));
             if (!DbName.IsMatch(db)) throw new Exception("数据库名无效：" + db);
             return db;

@@ -11,7 +11,7 @@ namespace WFPServer
     /// Files live in the FileStore folder: files/ for uploads, uploadimage/ for images (served by
     /// GET /uploadimage/&lt;name&gt;). Every call is signed with MD5(its arguments + Param + session key),
     /// in the order the client (041 WFPWS_DataSource) builds it. Names the client passes through
-    /// encryptMeg.Encrypt arrive as they are (029's encryptMeg.Encrypt is the identity).
+    /// encryptMeg.Encrypt arrive as they are (WFPPublic's encryptMeg.Encrypt is the identity).
     /// </summary>
     public class FileService
     {

@@ -53,7 +53,7 @@ namespace WmsPartners
                 Shipped.Clear();
                 Received.Clear();
                 Log.Clear();
-                // Opening stock of the demo items (045's demo rows); an item still has to be created by an Item file.
+                // Opening stock of the demo items (WareHouse's demo rows); an item still has to be created by an Item file.
                 OnHand["6903000000013"] = 100;
                 OnHand["6903000000020"] = 50;
                 if (Directory.Exists(Root)) Directory.Delete(Root, true);

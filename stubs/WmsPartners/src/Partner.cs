@@ -1,4 +1,4 @@
-// Stand-in for the partner servers of 045's WMS form: the shared HTTP listener every HTTP partner stand-in runs on.
+// Stand-in for the partner servers of WareHouse's WMS form: the shared HTTP listener every HTTP partner stand-in runs on.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

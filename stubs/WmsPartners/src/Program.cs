@@ -1,4 +1,4 @@
-// Stand-in for the warehouse/logistics partners of 045's WMS form: starts every partner stand-in.
+// Stand-in for the warehouse/logistics partners of WareHouse's WMS form: starts every partner stand-in.
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,4 +1,4 @@
-// Stand-in for the SOAP partner services of 045's WMS form: the SOAP 1.1 envelope and WSDL shared by the SOAP stand-ins.
+// Stand-in for the SOAP partner services of WareHouse's WMS form: the SOAP 1.1 envelope and WSDL shared by the SOAP stand-ins.
 using System.Collections.Generic;
 using System.Net;
 using System.Text;

@@ -1,0 +1,340 @@
+-- DortaRo: the task engine's tables in database wfp (tables T接口_*, WFPUSER_InnerEmail) and the
+-- example account database demo (holds the staging tables [店铺编号...] the engine creates).
+-- Re-runnable: drops and creates only these tables.
+CREATE DATABASE IF NOT EXISTS wfp DEFAULT CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
+CREATE DATABASE IF NOT EXISTS demo DEFAULT CHARACTER SET utf8mb4 COLLATE utf8mb4_general_ci;
+USE wfp;
+
+-- 功能列表: the job types the host polls (读取主体功能表).
+DROP TABLE IF EXISTS T接口_主体功能表;
+CREATE TABLE T接口_主体功能表 (
+  功能列表 VARCHAR(50) NOT NULL PRIMARY KEY,
+  是否启用 TINYINT NOT NULL DEFAULT 1
+) DEFAULT CHARSET=utf8mb4;
+INSERT INTO T接口_主体功能表 (功能列表) VALUES
+('同步订单'),('订单守护'),('读取订单数据'),('批量发货'),('发货守护'),('同步商品'),('上下架'),('定时上下架'),
+('同步评价'),('退货备注'),('订单插旗'),('订单状态同步'),('批量退款'),('同步经销单'),('同步退款单'),
+('同步待发货单'),('同步拍拍退款单'),('同步平台信息'),('同步订单信息'),('同步销售数据'),('同步创建订单'),
+('同步修改订单'),('同步订单明细'),('订单全链路');
+
+-- One row per shop and job (操作类型 = a 功能列表 value). 文件/类/方法 name the plug-in DLL, its class and
+-- method. 自动执行 = 1: the host runs the row; 0: it is not started and a running worker is told to stop.
+-- Only hosts whose appSettings version equals 软件版本 run the row.
+DROP TABLE IF EXISTS T接口_店铺任务表;
+CREATE TABLE T接口_店铺任务表 (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL,
+  操作帐号 VARCHAR(50) NOT NULL DEFAULT '',
+  平台类型 VARCHAR(50) NOT NULL DEFAULT '',
+  店铺编号 VARCHAR(50) NOT NULL,
+  店铺名称 VARCHAR(100) NOT NULL DEFAULT '',
+  操作类型 VARCHAR(50) NOT NULL,
+  自动执行 VARCHAR(1) NOT NULL DEFAULT '1',
+  文件 VARCHAR(500) NOT NULL DEFAULT '',
+  类 VARCHAR(100) NOT NULL DEFAULT '',
+  方法 VARCHAR(100) NOT NULL DEFAULT '',
+  key1 VARCHAR(500) NOT NULL DEFAULT '',
+  key2 VARCHAR(500) NOT NULL DEFAULT '',
+  key3 VARCHAR(500) NOT NULL DEFAULT '',
+  key4 VARCHAR(500) NOT NULL DEFAULT '',
+  key5 VARCHAR(500) NOT NULL DEFAULT '',
+  同步间隔 VARCHAR(10) NOT NULL DEFAULT '10',
+  同步方式 VARCHAR(10) NOT NULL DEFAULT '正常',
+  开始时间 VARCHAR(30) NOT NULL DEFAULT '',
+  结束时间 VARCHAR(30) NOT NULL DEFAULT '',
+  同步时间段 VARCHAR(10) NOT NULL DEFAULT '24',
+  单据状态 VARCHAR(500) NOT NULL DEFAULT '',
+  状态必传 VARCHAR(10) NOT NULL DEFAULT '0',
+  是否批量发货 VARCHAR(10) NOT NULL DEFAULT '0',
+  失败重试次数 VARCHAR(10) NOT NULL DEFAULT '3',
+  线程数 VARCHAR(10) NOT NULL DEFAULT '1',
+  分页条数 VARCHAR(10) NOT NULL DEFAULT '50',
+  开始页码 VARCHAR(10) NOT NULL DEFAULT '',
+  结束页码 VARCHAR(10) NOT NULL DEFAULT '',
+  软件版本 VARCHAR(10) NOT NULL DEFAULT '0',
+  中转服务器 VARCHAR(500) NOT NULL DEFAULT '',
+  主帐号密码 VARCHAR(100) NOT NULL DEFAULT '',
+  服务器 VARCHAR(100) NOT NULL DEFAULT '',
+  旺旺ID VARCHAR(100) NOT NULL DEFAULT '',
+  RDS服务器 VARCHAR(200) NOT NULL DEFAULT '',
+  rdsid VARCHAR(100) NOT NULL DEFAULT '',
+  是否启用 VARCHAR(10) NOT NULL DEFAULT '1',
+  是否激活 VARCHAR(10) NOT NULL DEFAULT '1',
+  UNIQUE KEY UK_店铺任务 (主帐号, 店铺编号, 操作类型)
+) DEFAULT CHARSET=utf8mb4;
+
+-- 同步商品时间 per account (HHmm), read for 淘宝分销 item guard runs.
+DROP TABLE IF EXISTS T接口_同步商品时间;
+CREATE TABLE T接口_同步商品时间 (
+  主帐号 VARCHAR(50) NOT NULL PRIMARY KEY,
+  同步商品时间 VARCHAR(4) NOT NULL DEFAULT '1200'
+) DEFAULT CHARSET=utf8mb4;
+
+-- Step log (DownInfoHandler.PostMsg) and run summary (RunMsg) of every job.
+DROP TABLE IF EXISTS T接口_执行日志;
+CREATE TABLE T接口_执行日志 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50), 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50),
+  关键字 TEXT, 操作 VARCHAR(100), 步骤 TEXT, 请求 MEDIUMTEXT, 响应 MEDIUMTEXT, 批次 VARCHAR(50),
+  写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  KEY IX_执行日志 (主帐号, 店铺编号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_执行结果日志;
+CREATE TABLE T接口_执行结果日志 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50), 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50),
+  开始时间 VARCHAR(30), 结束时间 VARCHAR(30), 执行开始时间 VARCHAR(30), 执行结束时间 VARCHAR(30),
+  是否成功 VARCHAR(10), 执行信息 TEXT, 执行结果 TEXT, 同步方式 VARCHAR(50), 文件1 VARCHAR(500), 文件2 VARCHAR(500),
+  批次 VARCHAR(50), 功能 VARCHAR(50),
+  写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  KEY IX_执行结果日志 (主帐号, 店铺编号, 功能)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_自动执行日志;
+CREATE TABLE T接口_自动执行日志 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50), 功能 VARCHAR(50), 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50),
+  执行时间 DATETIME, 成功时间 DATETIME, 开始时间 DATETIME, 结束时间 DATETIME, 信息 TEXT,
+  写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) DEFAULT CHARSET=utf8mb4;
+
+-- Orders: staging [店铺编号Trade]/[店铺编号TradeItem] -> 中转表 -> 业务表. 数据 holds the order row as JSON.
+DROP TABLE IF EXISTS T接口_订单中转表;
+CREATE TABLE T接口_订单中转表 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 操作员 VARCHAR(50), 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL,
+  订单编号 VARCHAR(200) NOT NULL, 批次 VARCHAR(50), 是否守护 VARCHAR(10), 文件路径 VARCHAR(500),
+  数据 LONGTEXT, 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  UNIQUE KEY UK_订单中转 (主帐号, 店铺编号, 订单编号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_订单明细中转表;
+CREATE TABLE T接口_订单明细中转表 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 店铺编号 VARCHAR(50) NOT NULL, 订单编号 VARCHAR(200) NOT NULL, 批次 VARCHAR(50),
+  数据 LONGTEXT, KEY IX_订单明细中转 (主帐号, 店铺编号, 订单编号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_订单;
+CREATE TABLE T接口_订单 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL, 订单编号 VARCHAR(200) NOT NULL,
+  订单状态 VARCHAR(100), 收货人姓名 VARCHAR(100), 收货地址 VARCHAR(1000), 合并编号 VARCHAR(200),
+  数据 LONGTEXT, 来源 VARCHAR(50), 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, 更新时间 DATETIME,
+  UNIQUE KEY UK_订单 (主帐号, 店铺编号, 订单编号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_订单明细;
+CREATE TABLE T接口_订单明细 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 店铺编号 VARCHAR(50) NOT NULL, 订单编号 VARCHAR(200) NOT NULL,
+  数据 LONGTEXT, 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  KEY IX_订单明细 (主帐号, 店铺编号, 订单编号)
+) DEFAULT CHARSET=utf8mb4;
+
+-- Orders whose detail must be fetched again (读取并清空待下载列表 hands them to the plug-in's retry file).
+DROP TABLE IF EXISTS T接口_待下载列表;
+CREATE TABLE T接口_待下载列表 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 店铺编号 VARCHAR(50) NOT NULL, 订单编号 VARCHAR(200) NOT NULL,
+  runbattch VARCHAR(50) NOT NULL DEFAULT '', 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  UNIQUE KEY UK_待下载 (主帐号, 店铺编号, 订单编号)
+) DEFAULT CHARSET=utf8mb4;
+
+-- Delivery: waybills waiting to be reported to the platform, and the log of each attempt.
+DROP TABLE IF EXISTS T接口_待发货快递单;
+CREATE TABLE T接口_待发货快递单 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL,
+  系统编号 VARCHAR(100) NOT NULL, 原始编号 VARCHAR(200) NOT NULL, 交易编号 VARCHAR(200) NOT NULL DEFAULT '',
+  快递公司 VARCHAR(100) NOT NULL DEFAULT '', 快递公司名称 VARCHAR(100) NOT NULL DEFAULT '', btnid VARCHAR(50) NOT NULL DEFAULT '',
+  快递单号 VARCHAR(100) NOT NULL DEFAULT '', 子订单列表 VARCHAR(1000) NOT NULL DEFAULT '', 是否子订单发货 VARCHAR(10) NOT NULL DEFAULT '0',
+  订单包裹数量 VARCHAR(10) NOT NULL DEFAULT '', 订单可发包裹数量 VARCHAR(10) NOT NULL DEFAULT '',
+  美丽说编号 VARCHAR(100) NOT NULL DEFAULT '', 建行物流编号 VARCHAR(100) NOT NULL DEFAULT '',
+  -- Taobao: mailType 在线下单 = online send; 是否经销单 True = a dealer order (011); 子订单退款 1 = a line waiting
+  -- for the seller's refund consent may still ship (014).
+  mailType VARCHAR(20) NOT NULL DEFAULT '', 是否经销单 VARCHAR(10) NOT NULL DEFAULT '', 子订单退款 VARCHAR(10) NOT NULL DEFAULT '0',
+  发货状态 VARCHAR(20) NOT NULL DEFAULT '待发货', 发货结果 TEXT, 发货次数 INT NOT NULL DEFAULT 0, 发货时间 DATETIME,
+  UNIQUE KEY UK_待发货 (主帐号, 系统编号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_发货日志;
+CREATE TABLE T接口_发货日志 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  操作员 VARCHAR(50), 主帐号 VARCHAR(50), 店铺编号 VARCHAR(50), 平台类型 VARCHAR(50), 是否守护 VARCHAR(10),
+  结果代码 VARCHAR(10), 关键字 TEXT, 操作 VARCHAR(50), 步骤 VARCHAR(100), 原始编号 VARCHAR(200),
+  快递公司代码 VARCHAR(100), 快递公司 VARCHAR(100), 快递单号 VARCHAR(100), 请求 MEDIUMTEXT, 响应 MEDIUMTEXT,
+  批次 VARCHAR(50), 系统编号 VARCHAR(100), 软件版本 VARCHAR(10), 子订单列表 VARCHAR(1000), 是否子订单发货 VARCHAR(10),
+  订单包裹数量 VARCHAR(10), 订单可发包裹数量 VARCHAR(10), 美丽说编号 VARCHAR(100), 建行物流编号 VARCHAR(100),
+  写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) DEFAULT CHARSET=utf8mb4;
+
+-- Refunds to carry out on the platform (批量退款) and their log.
+DROP TABLE IF EXISTS T接口_待退款单;
+CREATE TABLE T接口_待退款单 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 店铺编号 VARCHAR(50) NOT NULL, 原始编号 VARCHAR(200) NOT NULL, 退款单号 VARCHAR(200) NOT NULL,
+  退款金额 VARCHAR(20) NOT NULL DEFAULT '', 退款说明 VARCHAR(500) NOT NULL DEFAULT '',
+  退款状态 VARCHAR(20) NOT NULL DEFAULT '待退款', 退款结果 TEXT, 退款时间 DATETIME,
+  UNIQUE KEY UK_待退款 (主帐号, 退款单号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_退款日志;
+CREATE TABLE T接口_退款日志 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50), 结果代码 VARCHAR(10), 原始编号 VARCHAR(200), 退款单号 VARCHAR(200), 响应 MEDIUMTEXT, 软件版本 VARCHAR(10),
+  写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) DEFAULT CHARSET=utf8mb4;
+
+-- 建权: platform permission check per shop and credentials (启用建权 = the check still has to run).
+DROP TABLE IF EXISTS T接口_建权;
+CREATE TABLE T接口_建权 (
+  主帐号 VARCHAR(50) NOT NULL, 对象 VARCHAR(100) NOT NULL, key1 VARCHAR(500) NOT NULL DEFAULT '',
+  key2 VARCHAR(500) NOT NULL DEFAULT '', key3 VARCHAR(500) NOT NULL DEFAULT '',
+  启用建权 TINYINT(1) NOT NULL DEFAULT 1, 建权时间 DATETIME,
+  PRIMARY KEY (主帐号, 对象)
+) DEFAULT CHARSET=utf8mb4;
+
+-- Shop products: 同步商品 fills them, 上下架 pushes 图片库存 (the stock to publish) and on/off sale.
+DROP TABLE IF EXISTS T接口_网店产品;
+CREATE TABLE T接口_网店产品 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL,
+  条形码 VARCHAR(200) NOT NULL, 商品id VARCHAR(100), 商品数字id VARCHAR(100), 商品属性 VARCHAR(1000), 品名 VARCHAR(500),
+  是否主产品 VARCHAR(10) NOT NULL DEFAULT '1', 平台库存 VARCHAR(20), 产品状态 VARCHAR(20), 产品所属 VARCHAR(20),
+  图片库存 VARCHAR(20), 是否启用上下架 VARCHAR(10) NOT NULL DEFAULT '1', 自动上下架状态 VARCHAR(20) NOT NULL DEFAULT '',
+  上次更新数量 VARCHAR(20), 操作结果 TEXT, 数据 LONGTEXT, 同步时间 DATETIME, 更新时间 DATETIME,
+  UNIQUE KEY UK_网店产品 (主帐号, 店铺编号, 条形码)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_评价;
+CREATE TABLE T接口_评价 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50), 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50), 订单编号 VARCHAR(200), 数据 LONGTEXT,
+  写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) DEFAULT CHARSET=utf8mb4;
+
+-- 退货备注: remarks to write back on returned orders.
+DROP TABLE IF EXISTS T接口_退货备注;
+CREATE TABLE T接口_退货备注 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 店铺编号 VARCHAR(50) NOT NULL, 原始编号 VARCHAR(200) NOT NULL, 订单编号 VARCHAR(200) NOT NULL DEFAULT '',
+  备注内容 VARCHAR(1000) NOT NULL DEFAULT '', 操作结果 TEXT, 更新时间 DATETIME
+) DEFAULT CHARSET=utf8mb4;
+
+-- 订单插旗: flags/remarks to set on platform orders, and their log.
+DROP TABLE IF EXISTS T接口_订单插旗;
+CREATE TABLE T接口_订单插旗 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL, 原始编号 VARCHAR(200) NOT NULL,
+  订单编号 VARCHAR(200) NOT NULL DEFAULT '', 旗帜代码 VARCHAR(10) NOT NULL DEFAULT '', 旗帜颜色 VARCHAR(20) NOT NULL DEFAULT '',
+  备注内容 VARCHAR(1000) NOT NULL DEFAULT '', 插旗状态 VARCHAR(20) NOT NULL DEFAULT '待插旗', 插旗时间 DATETIME
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_插旗日志;
+CREATE TABLE T接口_插旗日志 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  操作员 VARCHAR(50), 主帐号 VARCHAR(50), 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50), 结果代码 VARCHAR(10),
+  操作 VARCHAR(50), 原始编号 VARCHAR(200), 订单编号 VARCHAR(200), 请求 MEDIUMTEXT, 响应 MEDIUMTEXT, 软件版本 VARCHAR(10),
+  写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) DEFAULT CHARSET=utf8mb4;
+
+-- Refund orders downloaded from the platforms (同步退款单 / 同步拍拍退款单 / 退款签收).
+DROP TABLE IF EXISTS T接口_退款订单;
+CREATE TABLE T接口_退款订单 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL, 来源 VARCHAR(20) NOT NULL,
+  退款单号 VARCHAR(200) NOT NULL, 数据 LONGTEXT, 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, 更新时间 DATETIME,
+  UNIQUE KEY UK_退款订单 (主帐号, 店铺编号, 来源, 退款单号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_退款订单明细;
+CREATE TABLE T接口_退款订单明细 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 店铺编号 VARCHAR(50) NOT NULL, 退款单号 VARCHAR(200) NOT NULL, 数据 LONGTEXT,
+  写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_财务信息;
+CREATE TABLE T接口_财务信息 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50), 店铺编号 VARCHAR(50), 数据 LONGTEXT, 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) DEFAULT CHARSET=utf8mb4;
+
+-- 同步待发货单: shipped orders handed to the EEI express service, with their goods.
+DROP TABLE IF EXISTS T接口_快递对接待发货单;
+CREATE TABLE T接口_快递对接待发货单 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 订单编号 VARCHAR(200) NOT NULL, 平台编号 VARCHAR(200) NOT NULL DEFAULT '',
+  快递公司编号 VARCHAR(50) NOT NULL DEFAULT '', 快递单号 VARCHAR(100) NOT NULL DEFAULT '',
+  发货人姓名 VARCHAR(100) NOT NULL DEFAULT '', 发货人邮编 VARCHAR(20) NOT NULL DEFAULT '', 发货人所在省 VARCHAR(50) NOT NULL DEFAULT '',
+  发货人所在市 VARCHAR(50) NOT NULL DEFAULT '', 发货人地址 VARCHAR(500) NOT NULL DEFAULT '', SenderPhone VARCHAR(50) NOT NULL DEFAULT '',
+  SenderMobile VARCHAR(50) NOT NULL DEFAULT '', SendStartTime VARCHAR(30) NOT NULL DEFAULT '', SendEndTime VARCHAR(30) NOT NULL DEFAULT '',
+  收货人姓名 VARCHAR(100) NOT NULL DEFAULT '', 收货人邮编 VARCHAR(20) NOT NULL DEFAULT '', 收货人所在省 VARCHAR(50) NOT NULL DEFAULT '',
+  收货人所在市 VARCHAR(50) NOT NULL DEFAULT '', 收货人地址 VARCHAR(500) NOT NULL DEFAULT '', ReceiverPhone VARCHAR(50) NOT NULL DEFAULT '',
+  InsuranceValue VARCHAR(20) NOT NULL DEFAULT '', IsPackaged VARCHAR(10) NOT NULL DEFAULT '', Special VARCHAR(100) NOT NULL DEFAULT '',
+  Remark VARCHAR(500) NOT NULL DEFAULT '', 操作结果 TEXT, 更新时间 DATETIME,
+  UNIQUE KEY UK_快递对接 (主帐号, 订单编号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_快递对接待发货单明细;
+CREATE TABLE T接口_快递对接待发货单明细 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 订单编号 VARCHAR(200) NOT NULL, 物品名称 VARCHAR(500) NOT NULL DEFAULT '', 物品数量 VARCHAR(20) NOT NULL DEFAULT '1'
+) DEFAULT CHARSET=utf8mb4;
+
+-- 我的天猫 jobs: platform info, order info and sales data.
+DROP TABLE IF EXISTS T接口_平台信息;
+CREATE TABLE T接口_平台信息 (
+  主帐号 VARCHAR(50) NOT NULL, 平台编号 VARCHAR(200) NOT NULL, 平台名称 VARCHAR(200), 操作员 VARCHAR(50),
+  更新时间 DATETIME, PRIMARY KEY (主帐号, 平台编号)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_订单信息;
+CREATE TABLE T接口_订单信息 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 操作员 VARCHAR(50), sendcode VARCHAR(200) NOT NULL, ordertype VARCHAR(50), area VARCHAR(100),
+  orderfrom VARCHAR(100), orderaccept VARCHAR(100), channeltype VARCHAR(50), sendcompany VARCHAR(100), carno VARCHAR(100),
+  brand VARCHAR(100), spec VARCHAR(100), color VARCHAR(50), amount VARCHAR(20), date VARCHAR(30), acceptcity VARCHAR(100),
+  address VARCHAR(500), linkman VARCHAR(100), tel VARCHAR(50), price VARCHAR(20), 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  UNIQUE KEY UK_订单信息 (主帐号, sendcode)
+) DEFAULT CHARSET=utf8mb4;
+
+DROP TABLE IF EXISTS T接口_销售数据;
+CREATE TABLE T接口_销售数据 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, imei VARCHAR(100) NOT NULL, 销售时间 VARCHAR(30) NOT NULL, 品牌 VARCHAR(100) NOT NULL DEFAULT '',
+  型号 VARCHAR(100) NOT NULL DEFAULT '', 数量 VARCHAR(20) NOT NULL DEFAULT '1', 金额 VARCHAR(20) NOT NULL DEFAULT '',
+  retcode VARCHAR(20), Memo VARCHAR(500), 同步时间 DATETIME,
+  UNIQUE KEY UK_销售数据 (主帐号, imei)
+) DEFAULT CHARSET=utf8mb4;
+
+-- Created / modified orders (同步创建订单, 同步修改订单); 明细状态 '待下载' feeds 同步订单明细.
+DROP TABLE IF EXISTS T接口_同步订单;
+CREATE TABLE T接口_同步订单 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL, 订单编号 VARCHAR(200) NOT NULL,
+  订单状态 VARCHAR(100), 订单修改时间 VARCHAR(30), 来源 VARCHAR(20) NOT NULL, 明细状态 VARCHAR(20) NOT NULL DEFAULT '待下载',
+  runbattch VARCHAR(50) NOT NULL DEFAULT '', 数据 LONGTEXT, 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP, 更新时间 DATETIME,
+  UNIQUE KEY UK_同步订单 (主帐号, 店铺编号, 订单编号)
+) DEFAULT CHARSET=utf8mb4;
+
+-- 订单全链路: waybills whose full-link message is to be reported to the platform.
+DROP TABLE IF EXISTS T接口_订单全链路;
+CREATE TABLE T接口_订单全链路 (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  主帐号 VARCHAR(50) NOT NULL, 平台类型 VARCHAR(50), 店铺编号 VARCHAR(50) NOT NULL, 原始编号 VARCHAR(200) NOT NULL,
+  订单编号 VARCHAR(200) NOT NULL DEFAULT '', 快递公司 VARCHAR(100) NOT NULL DEFAULT '', 快递单号 VARCHAR(100) NOT NULL DEFAULT '',
+  操作类型 VARCHAR(50) NOT NULL DEFAULT '', 操作结果 TEXT, 更新时间 DATETIME,
+  -- Taobao full-link message (010 TradeRelease): sub-order ids, platform state, time and service agent.
+  外部平台子单号 VARCHAR(1000) NOT NULL DEFAULT '', 平台状态 VARCHAR(50) NOT NULL DEFAULT '', 操作时间 DATETIME NULL,
+  客服ID VARCHAR(100) NOT NULL DEFAULT ''
+) DEFAULT CHARSET=utf8mb4;
+
+-- Alert mail queue (Utils.InsertEmail).
+DROP TABLE IF EXISTS WFPUSER_InnerEmail;
+CREATE TABLE WFPUSER_InnerEmail (
+  ID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Title VARCHAR(500), Message TEXT, MailTo VARCHAR(1000), 写入时间 DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) DEFAULT CHARSET=utf8mb4;
