@@ -1,6 +1,6 @@
--- PelnoTix.OrderEntry (POS checkout and the PelnoTix client layer of PelnoTix.OrderEntry.exe): the WFP server side of checkout,
--- which order entry (020) submits through as well. Business tables in demo000001 (prefix poe_); catalog rows Part
--- 'PelnoTix.OrderEntry'. Reads TALVENO's synced master data (tv_*, TALVENO/sql). Re-runnable.
+-- POS checkout and the PelnoTix client layer of PelnoTix.OrderEntry.exe: the WFP server side of checkout,
+-- which order entry submits through as well. Business tables in demo000001 (prefix poe_); catalog rows Part
+-- 'PelnoTix.OrderEntry.Pos'. Reads TALVENO's synced master data (tv_*, TALVENO/sql). Re-runnable.
 USE demo000001;
 
 -- Columns the POS code's local queries read on top of what TALVENO's synced master data carries (TALVENO/sql
@@ -253,50 +253,50 @@ BEGIN
 END //
 DELIMITER ;
 
-DELETE FROM wfpserver.sys_catalog WHERE Part = 'PelnoTix.OrderEntry';
+DELETE FROM wfpserver.sys_catalog WHERE Part = 'PelnoTix.OrderEntry.Pos';
 INSERT INTO wfpserver.sys_catalog (Objname, RunSqlType, SqlText, Part, Memo) VALUES
 ('WT_USR_T0906_10', 'Select',
  'CALL AGT_TRAD.poe_new_order_no(@SYSUser)',
- 'PelnoTix.OrderEntry', '新订单编号、显示缺货产品、预付款验证密码'),
+ 'PelnoTix.OrderEntry.Pos', '新订单编号、显示缺货产品、预付款验证密码'),
 ('WT_USR_T0904_99', 'Select',
  'SELECT AM0002 FROM AGT_TRAD.poe_balance WHERE 类型 = ''distributor'' AND 编号 = @经销商编号 AND 密码 = @密码',
- 'PelnoTix.OrderEntry', '分销商预付款余额(账号+密码)'),
+ 'PelnoTix.OrderEntry.Pos', '分销商预付款余额(账号+密码)'),
 ('WT_USR_T0904_102', 'Select',
  'SELECT AM0002 FROM AGT_TRAD.poe_balance WHERE 类型 = ''customer'' AND 编号 = @客户编号 AND 密码 = @密码',
- 'PelnoTix.OrderEntry', '会员预付款余额(客户编号+密码)'),
+ 'PelnoTix.OrderEntry.Pos', '会员预付款余额(客户编号+密码)'),
 ('WT_USR_T0906_12', 'Select',
  'SELECT objid, 功能说明, 热键, 键值 FROM AGT_TRAD.poe_hotkey ORDER BY objid',
- 'PelnoTix.OrderEntry', 'POS快捷键'),
+ 'PelnoTix.OrderEntry.Pos', 'POS快捷键'),
 ('WT_USR_T0906_13', 'Select',
  'CALL AGT_TRAD.poe_submit(@wfpip, @SYSUser)',
- 'PelnoTix.OrderEntry', 'POS/下单提交订单(上传表头、明细、支付)'),
+ 'PelnoTix.OrderEntry.Pos', 'POS/下单提交订单(上传表头、明细、支付)'),
 ('WT_USR_T0906_15_01', 'Select',
  'SELECT 订单编号, 下单时间, 下单类型, 应收金额, 实收金额, 优惠金额, 总数量, 付款方式, 操作员 FROM (SELECT o.*, ROW_NUMBER() OVER (ORDER BY o.下单时间 DESC) AS rn FROM AGT_TRAD.poe_order o WHERE o.操作员 = @SYSUser AND (IFNULL(@keyWord, '''') = '''' OR o.订单编号 LIKE CONCAT(''%'', @keyWord, ''%'')) AND o.下单时间 >= IFNULL(COALESCE(STR_TO_DATE(@fromTime, ''%Y-%m-%d %H:%i:%s''), STR_TO_DATE(@fromTime, ''%Y/%m/%d %H:%i:%s''), STR_TO_DATE(@fromTime, ''%m/%d/%Y %H:%i:%s''), STR_TO_DATE(@fromTime, ''%c/%e/%Y %r'')), ''1900-01-01'') AND o.下单时间 <= IFNULL(COALESCE(STR_TO_DATE(@toTime, ''%Y-%m-%d %H:%i:%s''), STR_TO_DATE(@toTime, ''%Y/%m/%d %H:%i:%s''), STR_TO_DATE(@toTime, ''%m/%d/%Y %H:%i:%s''), STR_TO_DATE(@toTime, ''%c/%e/%Y %r'')), ''2999-12-31'')) x WHERE rn > (CAST(@pagenum AS SIGNED) - 1) * CAST(@pagesize AS SIGNED) AND rn <= CAST(@pagenum AS SIGNED) * CAST(@pagesize AS SIGNED) ORDER BY rn',
- 'PelnoTix.OrderEntry', '补打小票:按关键字、时间段分页查订单'),
+ 'PelnoTix.OrderEntry.Pos', '补打小票:按关键字、时间段分页查订单'),
 ('WT_USR_T0906_17', 'Select',
  'SELECT 模板文件 FROM AGT_TRAD.poe_template WHERE 模板编号 = ''pos001'' AND (操作员 = @SYSUser OR 操作员 = '''') ORDER BY 操作员 = '''' LIMIT 1',
- 'PelnoTix.OrderEntry', '下载小票模板(用户的,没有时公共的)'),
+ 'PelnoTix.OrderEntry.Pos', '下载小票模板(用户的,没有时公共的)'),
 ('WT_USR_T0906_18', 'Select',
  'INSERT INTO AGT_TRAD.poe_template (操作员, 模板编号, 模板名称, TC0366, 模板文件, 更新时间) SELECT @SYSUser, 模板编号, 模板名称, TC0366, 模板文件, NOW() FROM tempinto ON DUPLICATE KEY UPDATE 模板名称 = VALUES(模板名称), TC0366 = VALUES(TC0366), 模板文件 = VALUES(模板文件), 更新时间 = NOW(); SELECT ''成功'' AS 提示',
- 'PelnoTix.OrderEntry', '上传小票模板(上传表:模板文件,模板编号,模板名称,操作员,TC0366)'),
+ 'PelnoTix.OrderEntry.Pos', '上传小票模板(上传表:模板文件,模板编号,模板名称,操作员,TC0366)'),
 ('WT_USR_T0906_19', 'Select',
  'SELECT 模板文件 FROM AGT_TRAD.poe_template WHERE 模板编号 = ''pos001'' AND 操作员 = ''''',
- 'PelnoTix.OrderEntry', '下载公共小票模板'),
+ 'PelnoTix.OrderEntry.Pos', '下载公共小票模板'),
 ('WT_USR_T0906_20', 'Select',
  'SELECT objname, objjc FROM AGT_TRAD.poe_payway ORDER BY 排序',
- 'PelnoTix.OrderEntry', '支付方式'),
+ 'PelnoTix.OrderEntry.Pos', '支付方式'),
 ('WT_USR_T0906_21', 'Select',
  'SELECT objname, objjc FROM AGT_TRAD.poe_salesman WHERE 所属账号 = @WFPUSER ORDER BY 排序',
- 'PelnoTix.OrderEntry', '当前登录账号的业务员'),
+ 'PelnoTix.OrderEntry.Pos', '当前登录账号的业务员'),
 ('WT_USR_T0906_22', 'Select',
  'SELECT 参数, 参数值 FROM AGT_TRAD.poe_param ORDER BY 参数',
- 'PelnoTix.OrderEntry', 'POS参数'),
+ 'PelnoTix.OrderEntry.Pos', 'POS参数'),
 ('WT_USR_T0906_23', 'Select',
  'UPDATE AGT_TRAD.poe_param SET 参数值 = CASE 参数 WHEN ''混合支付输入密码'' THEN IFNULL(@混合支付是否输入用户密码, 参数值) WHEN ''改价小于原价'' THEN IFNULL(@改价小于原价, 参数值) WHEN ''pos是否打印'' THEN IFNULL(@pos是否打印, 参数值) ELSE 参数值 END; SELECT ''1'' AS 提示',
- 'PelnoTix.OrderEntry', '保存POS参数'),
+ 'PelnoTix.OrderEntry.Pos', '保存POS参数'),
 ('WT_USR_T0906_24', 'Select',
  'SELECT l.订单编号, l.产品名称, l.产品明细编号, l.规格, l.数量, l.条形码, l.单价, l.数量 * l.单价 AS 小计 FROM AGT_TRAD.poe_order_line l WHERE l.订单编号 = @订单编码 ORDER BY l.id; SELECT o.订单编号, o.应收金额, o.实收金额, o.优惠金额, o.客户编码 AS 会员编号, o.操作员, o.总数量 FROM AGT_TRAD.poe_order o WHERE o.订单编号 = @订单编码',
- 'PelnoTix.OrderEntry', '小票数据:明细、表头'),
+ 'PelnoTix.OrderEntry.Pos', '小票数据:明细、表头'),
 ('WT_USR_T0906_26', 'Select',
  'SELECT AC0001, EC0139 FROM AGT_TRAD.tv_wfpuser_t0102 WHERE LOWER(AC0001) = LOWER(@登录账号)',
- 'PelnoTix.OrderEntry', '登录账号对应的分销商');
+ 'PelnoTix.OrderEntry.Pos', '登录账号对应的分销商');
