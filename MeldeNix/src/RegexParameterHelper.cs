@@ -25,7 +25,9 @@ namespace MeldeNix
             string[] sArr1 = StrRegex.Split('|');
             foreach (string i in sArr)
             {
-                if (_key.Contains(i + " ") || _key.Contains(" " + i))
+                // A keyword counts in any case, as a whole word: bounded by the text's ends or by
+                // anything but a letter, digit or underscore (a space, a comment, a semicolon).
+                if (Regex.IsMatch(_key, @"(?<!\w)" + Regex.Escape(i) + (char.IsLetter(i, i.Length - 1) ? @"(?!\w)" : ""), RegexOptions.IgnoreCase))
                 {
                     return true;
                 }
@@ -98,7 +100,7 @@ namespace MeldeNix
         public bool CheckUrl(string obj)
         {
             if (obj == null) return false;
-            // A URL that contains a listed keyword next to a space, or any single quote, is
+            // A URL that contains a listed keyword as a whole word, or any single quote, is
             // rejected.
             if (CheckSqlInjection(obj)) { return false; }
             // Checks only the scheme prefix; anything can follow it.

@@ -14,7 +14,7 @@ namespace ZalriTor
         /// <summary>
         /// API address: appSettings ZalriTor.ApiUrl of the host, else the platform's own.
         /// </summary>
-        static readonly string ApiUrl = System.Configuration.ConfigurationManager.AppSettings["ZalriTor.ApiUrl"] ?? "http://visopen.vipshop.com/api/scm/";
+        static readonly string ApiUrl = System.Configuration.ConfigurationManager.AppSettings["ZalriTor.ApiUrl"] ?? "https://visopen.vipshop.com/api/scm/";
 
         public static string invokeAPI(IDictionary<String, String> @params, string method, string MethodName, string filename, out string RequestUrl)
         {

@@ -251,6 +251,15 @@ namespace Waybill.Tests
         }
 
         [Fact]
+        public void Sql_keyword_check_sees_capitals_and_keywords_beside_punctuation_but_not_inside_words()
+        {
+            RegexParameterHelper helper = new RegexParameterHelper();
+            Assert.True(helper.CheckSqlInjection("1 OR 1=1"));
+            Assert.True(helper.CheckSqlInjection("1/**/or/**/1=1"));
+            Assert.False(helper.CheckSqlInjection("Order 12 brandname"));
+        }
+
+        [Fact]
         public void Digests_are_the_couriers_formats()
         {
             string xml = "<tporder><orderid>X1</orderid></tporder>";

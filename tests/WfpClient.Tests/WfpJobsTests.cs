@@ -389,6 +389,44 @@ namespace WfpClient.Tests
         }
 
         [Fact]
+        public void A_link_cell_or_link_field_holding_a_program_path_does_not_start_it()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "wfp-link-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string ran = Path.Combine(dir, "ran");
+            string program = Path.Combine(dir, "run.sh");
+            File.WriteAllText(program, "#!/bin/sh\ntouch '" + ran + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + program).WaitForExit();
+            DataTable links = new DataTable();
+            links.Columns.Add("网址");
+            links.Rows.Add("说明{**}" + program);
+            using (Form form = new Form())
+            using (DialogWatcher dialogs = new DialogWatcher())
+            {
+                WFPGridControl g = new WFPGridControl();
+                WFPGridLinkLabelColumn col = new WFPGridLinkLabelColumn();
+                col.Name = col.FieldName = "网址";
+                col.Visible = true;
+                g.Columns.Add(col);
+                g.Dock = DockStyle.Fill;
+                form.Controls.Add(g);
+                g.DataSource = links.DefaultView;
+                form.Show();
+                DataGridView cells = g.Controls.OfType<DataGridView>().First();
+                Assert.True(Ui.Pump(() => cells.Rows.Count == 1));
+                Ui.Raise(cells, "OnCellMouseClick", new DataGridViewCellMouseEventArgs(0, 0, 2, 2, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0)));
+                Assert.True(Ui.Pump(() => dialogs.Said("导航失败")), dialogs.All);
+
+                BASC_LINKLABEL field = new BASC_LINKLABEL(100, null);
+                form.Controls.Add(field);
+                field.Text = program;
+                Ui.Raise(field, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(field.Links[0]));
+            }
+            System.Threading.Thread.Sleep(1500);
+            Assert.False(File.Exists(ran), "链接启动了程序");
+        }
+
+        [Fact]
         public void Change_password_refuses_a_wrong_old_password_and_stores_the_new_one()
         {
             m_Main = Ui.LoginAndOpenMain(m_Server.Address);

@@ -422,8 +422,11 @@ namespace wfp.classlibrary
             {
                 try
                 {
-                    if (IOctrl.StartWFPExe(Text, "WFP.EXE") == 0)
-                        IOctrl.OpenIELink(Text);
+                    Uri uri;
+                    // Only an absolute http or https address is opened, as in the grid's link cells.
+                    if (IOctrl.StartWFPExe(Text, "WFP.EXE") == 0 && Uri.TryCreate(Text.Trim(), UriKind.Absolute, out uri)
+                        && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+                        IOctrl.OpenIELink(uri.AbsoluteUri);
                 }
                 catch (Exception ex)
                 {

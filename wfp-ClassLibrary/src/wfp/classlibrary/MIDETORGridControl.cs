@@ -148,9 +148,16 @@ namespace wfp.classlibrary
                         }
                         if (linkedUrl != null)
                         {
+                            Uri uri;
                             if (WFPPublic.IOctrl.StartWFPExe(linkedUrl, "WFP.EXE") == 0)
                             {
-                                System.Diagnostics.Process.Start(linkedUrl);
+                                // Only absolute http or https URIs reach Process.Start; any other
+                                // scheme shows the invalid-address message.
+                                if (Uri.TryCreate(linkedUrl.Trim(), UriKind.Absolute, out uri)
+                                    && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps))
+                                    System.Diagnostics.Process.Start(uri.AbsoluteUri);
+                                else
+                                    MessageBox.Show("导航失败:(地址无效)请检查您的目标地址!");
                             }
                         }
                     }
