@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BravaRio.Server;
 using BravaRio.Server.BLL;
@@ -462,10 +463,9 @@ namespace BravaRio
                 dtCopy.Columns.Add("财务对账号");
                 foreach (DataRow row in dtCopy.Rows)
                 {
-                    // TrimStart takes a character set, not a prefix, so any leading run of the
-                    // characters T, 2, 0 and P is removed. For example, "T200P123" becomes "123".
+                    // The prefix T200P is removed once: "T200P2001" becomes "2001".
                     // ImportTodt copies this value into 财务对账号.
-                    row["财务对账号"] = row["商户订单号"].ToString().Trim().TrimStart("T200P".ToCharArray());
+                    row["财务对账号"] = Regex.Replace(row["商户订单号"].ToString().Trim(), "^T200P", "");
                 }
                 this.grdList.DataSource = dtCopy;
 
@@ -483,7 +483,7 @@ namespace BravaRio
                 dtCopy.Columns.Add("财务对账号");
                 foreach (DataRow row in dtCopy.Rows)
                 {
-                    row["财务对账号"] = row["商户订单号"].ToString().Trim().TrimStart("T200P".ToCharArray());
+                    row["财务对账号"] = Regex.Replace(row["商户订单号"].ToString().Trim(), "^T200P", "");
                 }
                 this.grdList.DataSource = dtCopy;
 

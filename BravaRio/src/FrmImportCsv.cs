@@ -265,6 +265,7 @@ namespace BravaRio
         {
           this.isPreviewError = true;
           MyHelper.ShowMessage("提示", userT0802ServerBll.Err, "提示");
+          this.btnImportandpreview.Enabled = true;
           return;
         }
         if (dataSet != null && dataSet.Tables.Count > 1)

@@ -356,8 +356,8 @@ namespace PelnoTix
         /// <param name="num"></param>
         private void UpdateForm(string[] num)
         {
-            // The first match is on box and barcode together; if none matches, the second lookup
-            // drops the box and stores the running total instead of this row's count.
+            // The first match is on box and barcode together; if none matches, the product lies in
+            // several boxes (框号 "1,2,3") and its row gets the total over its boxes (num[5]).
             DataRow[] drs = (bsProduct.DataSource as DataTable).Select("条形码='" + num[1] + "' and 框号='" + num[0] + "' and 数量_框号='" + num[4] + "' and 产品明细编号='"+num[6]+"'");
             if (drs.Length > 0)
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using System.Collections.Concurrent;
 using JSONSharp;
 using JSONSharp.Collections;
@@ -12,9 +13,8 @@ namespace QuariRia
     {
         /// <summary>
         /// Builds the order payload from one record. localNum becomes the waybill number. The
-        /// record must contain every column read here, or the DataRow indexer throws. Any column
-        /// value whose text contains a sequence such as ","receiver":" can make the later
-        /// replacements match in the wrong place.
+        /// record must contain every column read here, or the DataRow indexer throws. Quotes in
+        /// column values stay escaped, so the later replacements cannot match inside a value.
         /// </summary>
         public string ZTOpackageDatas(DataRow zendazoMessage, string localNum)
         {
@@ -72,9 +72,9 @@ namespace QuariRia
             var sendtime = string.Empty;
             sender.Add(new JSONStringValue("sender_endtime"), new JSONStringValue(sendtime));
             var senderInfo = new JSONObjectCollection(sender);
-            // Backslashes are removed because this text is embedded as a string value and later
-            // unquoted; any backslash in the sender fields is lost.
-            loginfos = senderInfo.ToString().Replace("\\", "");
+            // This text is embedded as a string value and unquoted at the end, where one level of
+            // escaping is undone, so the escapes of the sender fields themselves stay.
+            loginfos = senderInfo.ToString();
             o.Add(new JSONSharp.Values.JSONStringValue("sender"), new JSONSharp.Values.JSONStringValue(loginfos));
 
             //收件人
@@ -104,7 +104,7 @@ namespace QuariRia
             receiver.Add(new JSONStringValue("im"), new JSONStringValue(rim));
 
             var reveiverInfo = new JSONObjectCollection(receiver);
-            reveivers = reveiverInfo.ToString().Replace("\\", "");
+            reveivers = reveiverInfo.ToString();
             o.Add(new JSONSharp.Values.JSONStringValue("receiver"), new JSONSharp.Values.JSONStringValue(reveivers));
 
             //商品信息
@@ -131,7 +131,7 @@ namespace QuariRia
             itemarrs.Add(new JSONStringValue("remark"), new JSONStringValue(iremark));
             var itemInfo = new JSONObjectCollection(itemarrs);
 
-            itemdata = itemInfo.ToString().Replace("\\", "");
+            itemdata = itemInfo.ToString();
 
             string itemdata2 = string.Empty;
             var itemarrs2 = new Dictionary<JSONStringValue, JSONValue>();
@@ -144,7 +144,7 @@ namespace QuariRia
             itemarrs2.Add(new JSONStringValue("remark"), new JSONStringValue(iquantity2));
             itemInfo = new JSONObjectCollection(itemarrs2);
 
-            itemdata2 = itemInfo.ToString().Replace("\\", "");
+            itemdata2 = itemInfo.ToString();
             // Items are added as a real array of strings; the wrappers around each string are
             // removed after serialization.
             JSONStringValue itemdata3 = new JSONSharp.Values.JSONStringValue("items");
@@ -181,10 +181,9 @@ namespace QuariRia
             var remark = string.Empty;
             o.Add(new JSONStringValue("remark"), new JSONStringValue(remark));
             var finalresult = new JSONObjectCollection(o);
-            // Stripping every backslash removes the escaping of the embedded quotes, which is what
-            // turns the quoted nested strings into parseable JSON. It also strips any backslash
-            // that came from the order data itself.
-            string xxx = finalresult.ToString().Replace("\\", "");
+            // Undoing one level of escaping (\" to " and \\ to \) turns the quoted nested strings
+            // into parseable JSON, while the escapes inside their values, written twice, stay.
+            string xxx = Regex.Replace(finalresult.ToString(), @"\\([""\\])", "$1");
             // The nested sender, receiver and item objects were added as JSON strings, so they
             // come out quoted. These replacements strip the quote around each one so they become
             // real objects. Each pattern depends on the exact key order and the absence of spaces

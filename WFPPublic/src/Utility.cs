@@ -356,7 +356,7 @@ namespace WFPPublic
                     break;
                 }
             }
-            index = num.IndexOf(numerals[0]);
+            index = num.Length > 1 ? num.IndexOf(numerals[0], 1) : -1;
             if (index > 0)
             {
                 num = num.Substring(0, index);
@@ -379,7 +379,7 @@ namespace WFPPublic
                 case "-.":
                     return new decimal();
             }
-            // Parse can still throw, e.g. on "--1", which the cuts above leave intact.
+            // A minus after the first character ends the number, so "--1" gives "-" and 0.
             return decimal.Parse(num);
         }
 

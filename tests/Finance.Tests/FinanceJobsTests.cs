@@ -420,7 +420,7 @@ namespace Finance.Tests
             string[] head = { "业务流水号", "商户订单号", "账务流水号", "商品名称", "业务类型", "交易渠道", "收入金额（+元）", "支出金额（-元）", "账户余额（元）", "发生时间", "对方账号", "备注" };
             string file = WriteXls("finance-alipay.xls", head,
                 new[] { "ZFB1002", "T200P5101002", "CW1002", "毛巾", "交易付款", "淘宝", "88.50", "", "1000.00", "2026-12-10 10:00:00", "tb_bob@example.com", "" },
-                new[] { "ZFB1003", "", "CW1003", "", "提现", "", "", "500.00", "500.00", "2026-12-10 12:00:00", "", "提现" },
+                new[] { "ZFB1003", "T200P2001", "CW1003", "", "提现", "", "", "500.00", "500.00", "2026-12-10 12:00:00", "", "提现" },
                 new[] { "ZFB1004", "T200P5101001", "CW1004", "保温杯", "退款", "淘宝", "", "10.00", "490.00", "2026-12-10 13:00:00", "", "" });
             FrmRecon1 bills = m_Program.Open<FrmRecon1>("平台核销对账单");
             int step = 0;
@@ -457,7 +457,7 @@ namespace Finance.Tests
             Click(bills, "btnItemImport");
             Assert.Equal(3, step);
             Assert.Equal("88.50 天猫旗舰店 平台订单", Db("SELECT CONCAT(实收金额, ' ', 所属店铺, ' ', 窗口类型) FROM demo000001.fin_bill WHERE 财务对账号 = '5101002'"));
-            Assert.Equal("-500.00", Db("SELECT 实收金额 FROM demo000001.fin_bill WHERE 业务流水号 = 'ZFB1003'"));
+            Assert.Equal("-500.00", Db("SELECT 实收金额 FROM demo000001.fin_bill WHERE 财务对账号 = '2001'"));
             Assert.Equal("0", Db("SELECT COUNT(*) FROM demo000001.fin_bill WHERE 业务流水号 = 'ZFB1004'"));
         }
 
@@ -469,6 +469,11 @@ namespace Finance.Tests
                 new[] { "SF100007", "COD1001", "120.00", "2026-12-11", "顺丰代收" },
                 new[] { "SF999999", "COD1002", "35.00", "2026-12-11", "" });
             FrmImportCsv form = m_Program.Open<FrmImportCsv>("货到付款收款导入");
+            // A header ending in a space is a column name the server refuses; the preview can be run again.
+            Ui.Field<TextEdit>(form, "txtFilePath").Text = WriteXls("finance-cod-bad.xls", head.Concat(new[] { "摘要 " }).ToArray(), new[] { "SF100007", "COD1001", "120.00", "2026-12-11", "" });
+            Click(form, "btnImportandpreview");
+            Assert.True(Said("Incorrect column name"), m_Dialogs.All);
+            Assert.True(Ui.Field<SimpleButton>(form, "btnImportandpreview").Enabled);
             Ui.Field<TextEdit>(form, "txtFilePath").Text = file;
             Click(form, "btnImportandpreview");
             DevExpress.XtraGrid.GridControl grid = Ui.Field<DevExpress.XtraGrid.GridControl>(form, "grdList");

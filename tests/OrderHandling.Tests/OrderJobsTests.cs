@@ -774,6 +774,8 @@ namespace OrderHandling.Tests
             Ui.Press(uc(), "发票barButtonItem");
             GridView invoices = (GridView)Ui.Find<DevExpress.XtraGrid.GridControl>(uc(), "gc_Invoice").MainView;
             Assert.True(Ui.Pump(() => invoices.DataRowCount == 1));
+            // Shaded as the focused order (no colour), not as the list's first row VV2026004 (LightGreen).
+            Assert.True(Ui.Pump(() => invoices.Columns["发票抬头"].AppearanceCell.BackColor == System.Drawing.Color.FromArgb(211, 211, 211)));
             using (DialogWatcher dialogs = new DialogWatcher())
             {
                 invoices.FocusedRowHandle = 0;

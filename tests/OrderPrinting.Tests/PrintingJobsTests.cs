@@ -401,6 +401,33 @@ namespace OrderPrinting.Tests
         }
 
         [Fact]
+        public void Job16_thermal_preassign_goes_on_when_the_courier_has_no_account_row()
+        {
+            PrintMainForm f = m_Program.Open();
+            Query(f);
+            Tick(Orders(f), "DD20240002");
+            Ui.Exec("DELETE FROM demo000001.qn_express WHERE 快递公司编号 = 'SF001'");
+            Click(f, "btnThremalPrint");
+            Form t = Application.OpenForms.OfType<ZENDAZOThermalPrint.VelteLioThermalForm>().First();
+            m_Dialogs.Handler = d =>
+            {
+                if (!(d is QualeNo.View.ThermalPrint.ThermalTempOrderIdForm)) return false;
+                if (d.Tag == null) d.BeginInvoke((Action)(() =>
+                {
+                    try { C<Button>(d, "btnSub").PerformClick(); }
+                    catch (Exception ex) { m_Dialogs.Seen.Add(ex.GetType().Name); }
+                    finally { d.Close(); }
+                }));
+                d.Tag = 1;
+                return true;
+            };
+            Click(t, "btnTempOrderId");
+            t.Close();
+            // No account row: the run goes on to the 顺丰 branch, which needs the production address (no printcfg here).
+            Assert.True(m_Dialogs.Said("请检查生产地址是否配置"), m_Dialogs.All);
+        }
+
+        [Fact]
         public void Job06_template_settings_download_a_template_from_the_server()
         {
             PrintMainForm f = m_Program.Open();

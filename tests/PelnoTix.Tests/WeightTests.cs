@@ -166,6 +166,27 @@ namespace PelnoTix.Tests
         }
 
         [Fact]
+        public void AsyncWeigh_ContinuePromptWithoutOrderTable_FailsTheRow()
+        {
+            // A server that answers an already-weighed order with its 是否继续 prompt alone, no order table after it.
+            PelnoTixFixture.Exec("UPDATE wfpserver.sys_catalog SET SqlText = 'SELECT ''已称重,是否继续?'' AS 提示, NOW() AS 称重时间' WHERE Objname = 'WT_USR_T1008_01'");
+            try
+            {
+                Box("chbIsSyncWeight").Checked = false;
+                m_Dialogs.Answer = DialogResult.OK;           // 继续
+                Weigh("YT9000000006", "1.1");
+                WaitFor(() => Pending() == 0);                // the upload pass handles the row instead of failing on it
+                DataRow row = OrderWeightMainForm.WeightSystem.mytb1.Rows[0];
+                Assert.Equal("更新失败", row["标记"]);
+                Assert.Contains("是否继续", row["称重状态"].ToString());
+            }
+            finally
+            {
+                PelnoTixFixture.Reload();
+            }
+        }
+
+        [Fact]
         public void Packer_TypedByNameOrLogin()
         {
             Box("chbIsManual").Checked = true;

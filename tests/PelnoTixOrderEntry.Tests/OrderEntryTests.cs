@@ -222,6 +222,62 @@ namespace PelnoTixOrderEntry.Tests
         }
 
         [Fact]
+        public void Zero_quantity_removes_a_line_whose_stock_ran_out_meanwhile()
+        {
+            OrderEntryMainForm main = OpenMain();
+            OrderEntryShoppingCartUserControl cart = Ui.Field<OrderEntryShoppingCartUserControl>(main, "shoppingCartUserControl");
+            TALVENO.Localhost.DAL.SQLiteDBHelpLocalhostDAL db = new TALVENO.Localhost.DAL.SQLiteDBHelpLocalhostDAL();
+            // 库存状态 shows stock bands, so each quantity edit reads the stock anew
+            db.ExecuteNonQuery("UPDATE wfpcode_td0504 SET Objjc = '库存状态' WHERE Objname = '110504001'");
+            try
+            {
+                Ui.WithDialogs(() => Ui.Call(cart, "barButtonItem8_ItemClick", cart, null), f =>
+                {
+                    if (!(f is OrderEntrySearchProductAidForm)) return false;
+                    Ui.Later(f, () =>
+                    {
+                        var gv = Ui.Field<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gridView1");
+                        if (gv.RowCount == 0) Ui.Call(f, "SearchProduct_Shown", f, EventArgs.Empty);
+                        gv.FocusedRowHandle = 0;
+                        gv.SetRowCellValue(0, "订货数量", 1);
+                        db.ExecuteNonQuery("UPDATE wfpuser_t0310 SET TI0085 = TN0010 - AI0018 WHERE TC0013 = 'P001-01'");
+                        gv.SetRowCellValue(0, "订货数量", 0);
+                        f.Close();
+                    });
+                    return true;
+                });
+                Assert.Null(Model(main).T0408["P001-01"]);
+            }
+            finally
+            {
+                db.ExecuteNonQuery("UPDATE wfpuser_t0310 SET TI0085 = 0 WHERE TC0013 = 'P001-01'");
+                db.ExecuteNonQuery("UPDATE wfpcode_td0504 SET Objjc = '实际数量' WHERE Objname = '110504001'");
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void Closed_main_form_no_longer_runs_the_auto_update()
+        {
+            // the panel's update thread checks once a minute; after the form is closed it must not sync any more
+            OpenMain().Close();
+            DateTime last = Config.LastUpdatedTime = DateTime.Now.AddHours(-1);
+            int every = Config.AutoUpdateNum;
+            Config.AutoUpdateNum = 1;
+            Config.isAutoUpdate = true;
+            try
+            {
+                System.Threading.Thread.Sleep(65000);
+                Assert.Equal(last, Config.LastUpdatedTime);
+            }
+            finally
+            {
+                Config.isAutoUpdate = false;
+                Config.AutoUpdateNum = every;
+            }
+        }
+
+        [Fact]
         public void Product_search_has_categories_suits_and_keeps_the_layout()
         {
             OrderEntryMainForm main = OpenMain();

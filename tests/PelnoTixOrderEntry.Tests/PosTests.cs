@@ -199,6 +199,7 @@ namespace PelnoTixOrderEntry.Tests
             Message msg = new Message();
             List<string> seen = Ui.WithDialogs(() => Ui.Call(pos, "ProcessCmdKey", msg, Keys.F1));
             Assert.Contains(seen, s => s.StartsWith("挂单成功"));
+            Assert.Equal("3", new PelnoTix.Localhost.BLL.WFPUSER_T0404LocalhostBLL().GetOrdersT0404("", "2000-01-01", "2999-01-01").Rows[0]["产品总条数"].ToString());
             Assert.Equal(0, Lines(pos));
             Ui.WithDialogs(() => Ui.Call(pos, "ProcessCmdKey", msg, Keys.F2), f =>
             {

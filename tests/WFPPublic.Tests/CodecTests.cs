@@ -135,6 +135,12 @@ namespace WFPPublic.Tests
         }
 
         [Fact]
+        public void GetNumberGivesZeroForTwoLeadingMinusSigns()
+        {
+            Assert.Equal(0m, Utility.GetNumber("--12"));
+        }
+
+        [Fact]
         public void DataSetSurvivesDataCtrlZipAndUnzip()
         {
             DataSet ds = sampleDataSet();

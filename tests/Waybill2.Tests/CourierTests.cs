@@ -127,9 +127,10 @@ namespace Waybill2.Tests
         public void ZTO_local_pool_first_serves_from_the_pool_when_it_holds_enough()
         {
             b.Pool("ZTO001", "730000000011", "730000000012", "730000000013");
-            string[] orders = b.Orders("中通快递", Backend.Order("U-P1"), Backend.Order("U-P2"));
+            string[] orders = b.Orders("中通快递", Backend.Order("U-P1"), Backend.Order("U-P2", "买家地址", "长安街\"9号\"院"));
             int issued = b.Zto.Issued.Count;
             Assert.Equal("", Run(ExpressType.ZTO, "ZTO001", true, orders));
+            Assert.Equal("长安街\"9号\"院", (string)JObject.Parse(b.Zto.FindOrder("U-P2").Fields["receiver"])["address"]);
 
             Assert.Equal(issued, b.Zto.Issued.Count);
             Assert.Equal("730000000011", b.Number("U-P1"));

@@ -427,6 +427,30 @@ namespace WfpClient.Tests
         }
 
         [Fact]
+        public void Ctrl_c_on_several_cells_of_a_grid_with_no_log_handler_does_not_throw()
+        {
+            DataTable lines = new DataTable();
+            lines.Columns.Add("物品");
+            lines.Rows.Add("螺丝");
+            lines.Rows.Add("垫片");
+            using (Form form = new Form())
+            {
+                WFPGridControl g = new WFPGridControl();
+                WFPGridColumn col = new WFPGridColumn();
+                col.Name = col.FieldName = "物品";
+                col.Visible = true;
+                g.Columns.Add(col);
+                form.Controls.Add(g);
+                g.DataSource = lines.DefaultView;
+                form.Show();
+                DataGridView cells = g.Controls.OfType<DataGridView>().First();
+                Assert.True(Ui.Pump(() => cells.Rows.Count == 2));
+                cells.SelectAll();
+                Ui.Raise(g, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+            }
+        }
+
+        [Fact]
         public void Change_password_refuses_a_wrong_old_password_and_stores_the_new_one()
         {
             m_Main = Ui.LoginAndOpenMain(m_Server.Address);

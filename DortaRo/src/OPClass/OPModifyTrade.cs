@@ -158,7 +158,7 @@ namespace DortaRo.OPClass
                                 ds = (DataSet)men1.Invoke(obj, modelPram);
                                 result = (ModifyTrade_Result)modelPram[1];
                                 if (!ModifyRun(ds, result, s_init_start_date, ExcuteStartTime,
-                                s_init_end_date, modifyRunWay, flatFrom, shopID, zm, cz, guid, opType, dr, runUpdateTradeStart,arr,dic_exit))
+                                s_init_end_date, modifyRunWay, flatFrom, shopID, zm, cz, guid, opType, dr, ref runUpdateTradeStart,arr,dic_exit))
                                 {
                                     // The finally block runs first, so the thread sleeps runMin
                                     // minutes before it exits.
@@ -172,7 +172,7 @@ namespace DortaRo.OPClass
                             ds = (DataSet)men1.Invoke(obj, modelPram);
                             result = (ModifyTrade_Result)modelPram[1];
                             if (!ModifyRun(ds, result, s_init_start_date, ExcuteStartTime,
-                            s_init_end_date, modifyRunWay, flatFrom, shopID, zm, cz, guid, opType, dr, runUpdateTradeStart,arr,dic_exit))
+                            s_init_end_date, modifyRunWay, flatFrom, shopID, zm, cz, guid, opType, dr, ref runUpdateTradeStart,arr,dic_exit))
                             {
                                 // The finally block runs first, so the thread sleeps runMin
                                 // minutes before it exits.
@@ -182,6 +182,7 @@ namespace DortaRo.OPClass
                     }
                     catch (Exception ex)
                     {
+                        runUpdateTradeStart = false;
                         Log.WriteLogs("", "", "错误", err_Fix + "\r\n:" + ex.ToString() + "\r\nSource:" + ex.Source + "\r\nTargetSite:" + ex.TargetSite + "\r\nData:" + ex.Data, Application.StartupPath + "\\rundebug_Modify.log",false);
                     }
                     finally
@@ -192,9 +193,9 @@ namespace DortaRo.OPClass
                             // in finally, the pause also follows an exception.
                             Thread.Sleep(runMin * 1000 * 60);
 
-                            // runUpdateTradeStart is never reassigned here and ModifyRun receives
-                            // it by value. This block therefore runs whenever isBreak holds: the
-                            // row is switched to 增量 and given this pass's start time.
+                            // ModifyRun sets runUpdateTradeStart by ref (false when the import
+                            // failed) and the catch clears it, so only a pass that went through
+                            // switches the row to 增量 and gives it this pass's start time.
                             if (runUpdateTradeStart)
                             {
                                 ZendazoDataCheck.UpdateRowSource(dr, "增量", "同步方式");
@@ -249,7 +250,7 @@ namespace DortaRo.OPClass
         /// </summary>
         public bool ModifyRun(DataSet ds, ModifyTrade_Result result, string startTime_New, string ExcuteStartTime,
         string endTime_New, string orderWay_New, string platForm, string shopID, string dbName,
-        string wfpUser, string runbatch, string opType, DataRow dr_New, bool Update_Start_end, threadList arr, Dictionary<string, string> dic_exit)
+        string wfpUser, string runbatch, string opType, DataRow dr_New, ref bool Update_Start_end, threadList arr, Dictionary<string, string> dic_exit)
         {
             RunMsg runMsg = new RunMsg();
             string err_Fix = string.Format("主账号{0},平台类型{1},操作类型{2},店铺编号{3},", dr_New["主帐号"], dr_New["平台类型"], opType, dr_New["店铺编号"]);

@@ -122,7 +122,8 @@ namespace PelnoTix.UserControls
         {
 
             #region 循环进行判断
-            while (true)
+            // Runs until the panel is disposed.
+            while (!this.IsDisposed)
             {
                 TimeSpan t = DateTime.Now.Subtract(Config.LastUpdatedTime);
 

@@ -721,8 +721,9 @@ namespace PelnoTix.View
                 }
 
                 // Uses > because num is already the new quantity: with stock 5, typing 5 passes
-                // and typing 6 is blocked unless negative-stock sale is enabled.
-                if (num > kucun || kucun <= 0)
+                // and typing 6 is blocked unless negative-stock sale is enabled. Zero is a removal
+                // and needs no stock.
+                if (num != 0 && (num > kucun || kucun <= 0))
                 {
                     if (!bFukucun)
                     {
@@ -731,8 +732,7 @@ namespace PelnoTix.View
                     }
                 }
 
-                // Zero removes the line from the order instead of adding one. This happens after
-                // the stock check, so a zero entry still goes through that check first.
+                // Zero removes the line from the order instead of adding one.
                 if (num == 0)
                 {
                     modelt0404.T0408.Remove(gridView1.GetFocusedRowCellValue("产品明细编号").ToString());

@@ -352,8 +352,10 @@ namespace PelnoTix.ZENDAZOUserControl
                 modelt0404.AQ0001 = date;
                 modelt0404.AQ0002 = date;
                 modelt0404.EQ0147 = date;
-                //计算订货数量
+                //计算订货数量 (the 合计 row that RefreshShoppingCar adds holds the total and is not counted)
                 modelt0404.TI0110 = modelt0404.T0408.AllEI0734();
+                foreach (WFPUSER_T0408Model item in modelt0404.T0408)
+                    if (item.TD0502 == "合计") modelt0404.TI0110 -= item.EI0734;
 
                 WFPUSER_T0404LocalhostBLL t0404BLL = new WFPUSER_T0404LocalhostBLL(modelt0404);
                 WFPUSER_T0408LocalhostBLL t0408BLL = new WFPUSER_T0408LocalhostBLL(modelt0404);

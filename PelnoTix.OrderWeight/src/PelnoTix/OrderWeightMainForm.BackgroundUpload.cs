@@ -108,8 +108,9 @@ namespace PelnoTix
                                 if ((allDs != null) && (allDs.Tables.Count > 1))
                                 {
                                     dt = allDs.Tables[1];
-                                    // When table 1 is only a prompt whose 提示 contains 是否继续, it is
-                                    // removed and the next table moves into slot 1. The loop runs
+                                    // When table 1 is only a prompt whose 提示 contains 是否继续 and a
+                                    // table follows it, it is removed and the next table moves into
+                                    // slot 1 (as the scan on the main form does). The loop runs
                                     // once per original table count, so consecutive prompt tables
                                     // are stripped one after another.
                                     for (int i = 0; i < allDs.Tables.Count; i++)
@@ -120,7 +121,7 @@ namespace PelnoTix
                                             if (dt.Columns.Contains("提示"))
                                             {
                                                 del = allDs.Tables[1].Rows[0]["提示"].ToString();
-                                                if (del.Contains("是否继续"))
+                                                if (del.Contains("是否继续") && allDs.Tables.Count > 2)
                                                 {
                                                     allDs.Tables.RemoveAt(1);
                                                     dt = allDs.Tables[1];

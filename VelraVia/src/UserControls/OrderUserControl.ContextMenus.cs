@@ -703,11 +703,11 @@ namespace VelraVia.UserControls
                             cols.Visible = false;
                             break;
                         default:
-                            string wfpcolor = gv_orderList.GetRowCellValue(i, "wfpcolor").ToString();
+                            string wfpcolor = gv_orderList.GetRowCellValue(gv_orderList.FocusedRowHandle, "wfpcolor").ToString();
                             if (string.IsNullOrEmpty(wfpcolor))
                             {
-                                // Cells of rows whose order has no colour are shaded light grey
-                                // (211, 211, 211).
+                                // The invoices belong to the focused order; when it has no colour
+                                // these cells are shaded light grey (211, 211, 211).
                                 cols.AppearanceCell.BackColor = Color.FromArgb(211, 211, 211);
                             }
                             break;

@@ -433,9 +433,9 @@ namespace VelraVia.UserControls
                         {
                             MessageBoxExt.ShowBaseInfo(askResult.myset.Tables[1].Rows[0][0].ToString(), "提示");
                             DataTable dt = gc_orderList.DataSource as DataTable;
-                            // If no row matches the returned order number, index stays 0, so the
-                            // first row is the one that gets unchecked.
-                            int index = 0;
+                            // If no visible row matches the returned order number, index stays
+                            // -1 and no row is unchecked.
+                            int index = -1;
                             GridView gvOrPlatform;
 
                             gvOrPlatform = askResult.Grid.MainView as GridView;
@@ -450,8 +450,8 @@ namespace VelraVia.UserControls
                             // The "选择" column is cleared and the order is removed from
                             // _SelectedOrders, so the grid and the selection list stay in step
                             // with the refused check.
-                            gvOrPlatform.SetRowCellValue(index, "选择", false);
-                            _SelectedOrders.Remove(gvOrPlatform.GetRowCellValue(index, "订单编号").ToString());
+                            if (index >= 0) gvOrPlatform.SetRowCellValue(index, "选择", false);
+                            _SelectedOrders.Remove(askResult.myset.Tables[1].Rows[0][1].ToString());
                         }
                     }
                     // AcceptChanges marks the handled row unchanged after either outcome.

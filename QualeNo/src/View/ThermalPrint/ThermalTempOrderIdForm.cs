@@ -103,7 +103,7 @@ namespace QualeNo.View.ThermalPrint {
             string password = "";
             QualeNo.Server.BLL.WFPUSER_T0404ServerBLL bll = new QualeNo.Server.BLL.WFPUSER_T0404ServerBLL();
             DataSet dsAccount = bll.SelectNameAndPassword(kdgs.Trim());
-            if (dsAccount != null && dsAccount.Tables.Count > 0) {
+            if (dsAccount != null && dsAccount.Tables.Count > 1 && dsAccount.Tables[1].Rows.Count > 0) {
                 account = dsAccount.Tables[1].Rows[0]["大客户号"].ToString();
                 // The 顺丰 checkword is sent as stored, while the other carrier gets the MD5 hash of
                 // the stored password. Both end up in the request XML, which is why the logged

@@ -879,7 +879,8 @@ namespace wfp.classlibrary
                     IOctrl.putout_DataGrid_Text(this, dlg.FileName);
                     WFPPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
 
-                    tsmenuOutfile(m_memu, m_workTableName, "导出文本文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
+                    if (tsmenuOutfile != null)
+                        tsmenuOutfile(m_memu, m_workTableName, "导出文本文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
             }
         }
@@ -897,7 +898,8 @@ namespace wfp.classlibrary
                     IOctrl.putout_DataGrid_xls(this, filename);
                     WFPPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
                     //记录操作行为
-                    tsmenuOutfile(m_memu, m_workTableName, "导出Excel文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
+                    if (tsmenuOutfile != null)
+                        tsmenuOutfile(m_memu, m_workTableName, "导出Excel文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
             }
         }
@@ -915,7 +917,8 @@ namespace wfp.classlibrary
                     IOctrl.putout_DataGrid_csv(this, filename);
                     WFPPublic.IOctrl.OpenFileFolder(dlg.FileName, "导出成功!", this.FindForm());
                     //记录操作行为
-                    tsmenuOutfile(m_memu, m_workTableName, "导出Excel文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
+                    if (tsmenuOutfile != null)
+                        tsmenuOutfile(m_memu, m_workTableName, "导出Excel文件", this.RowCount() * this.ColumnCount(true), KeysString, "所有显示列");
                 }
             }
         }
@@ -962,7 +965,8 @@ namespace wfp.classlibrary
                         str = str + gridView1.Columns[colindex[k]].Name + ",";
                     }
                     //记录操作行为
-                    tsmenuOutfile(m_memu, m_workTableName, "Ctrl+C复制", this.gridView1.GetSelectedCells().Length, KeysString, str);
+                    if (tsmenuOutfile != null)
+                        tsmenuOutfile(m_memu, m_workTableName, "Ctrl+C复制", this.gridView1.GetSelectedCells().Length, KeysString, str);
                 }
             }
         }
