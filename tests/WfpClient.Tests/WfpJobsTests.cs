@@ -388,6 +388,20 @@ namespace WfpClient.Tests
             }
         }
 
+        /// <summary>A WFPGridControl on the form showing the table's one column as col.</summary>
+        static WFPGridControl ShowGrid(Form form, WFPGridColumn col, DataTable rows)
+        {
+            WFPGridControl g = new WFPGridControl();
+            col.Name = col.FieldName = rows.Columns[0].ColumnName;
+            col.Visible = true;
+            g.Columns.Add(col);
+            g.Dock = DockStyle.Fill;
+            form.Controls.Add(g);
+            g.DataSource = rows.DefaultView;
+            form.Show();
+            return g;
+        }
+
         [Fact]
         public void A_link_cell_or_link_field_holding_a_program_path_does_not_start_it()
         {
@@ -403,16 +417,7 @@ namespace WfpClient.Tests
             using (Form form = new Form())
             using (DialogWatcher dialogs = new DialogWatcher())
             {
-                WFPGridControl g = new WFPGridControl();
-                WFPGridLinkLabelColumn col = new WFPGridLinkLabelColumn();
-                col.Name = col.FieldName = "网址";
-                col.Visible = true;
-                g.Columns.Add(col);
-                g.Dock = DockStyle.Fill;
-                form.Controls.Add(g);
-                g.DataSource = links.DefaultView;
-                form.Show();
-                DataGridView cells = g.Controls.OfType<DataGridView>().First();
+                DataGridView cells = ShowGrid(form, new WFPGridLinkLabelColumn(), links).Controls.OfType<DataGridView>().First();
                 Assert.True(Ui.Pump(() => cells.Rows.Count == 1));
                 Ui.Raise(cells, "OnCellMouseClick", new DataGridViewCellMouseEventArgs(0, 0, 2, 2, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0)));
                 Assert.True(Ui.Pump(() => dialogs.Said("导航失败")), dialogs.All);
@@ -435,14 +440,7 @@ namespace WfpClient.Tests
             lines.Rows.Add("垫片");
             using (Form form = new Form())
             {
-                WFPGridControl g = new WFPGridControl();
-                WFPGridColumn col = new WFPGridColumn();
-                col.Name = col.FieldName = "物品";
-                col.Visible = true;
-                g.Columns.Add(col);
-                form.Controls.Add(g);
-                g.DataSource = lines.DefaultView;
-                form.Show();
+                WFPGridControl g = ShowGrid(form, new WFPGridColumn(), lines);
                 DataGridView cells = g.Controls.OfType<DataGridView>().First();
                 Assert.True(Ui.Pump(() => cells.Rows.Count == 2));
                 cells.SelectAll();
