@@ -951,12 +951,11 @@ namespace DortaRo
                 DataRow[] tradeInfoRows = TradeDt1.Select(string.Format("{0}='{1}'", RelationCol, relationValue));
                 if (tradeInfoRows != null && tradeInfoRows.Length > 0)
                 {
-                    // If TradeDt1 already has the order, this returns false. Rows imported on
-                    // earlier passes stay in the target tables.
-                    return false;
+                    // An order TradeDt1 already has is skipped, and the rest are still merged.
+                    continue;
                 }
                 DataRow[] dri = TradeInfoDt2.Select(string.Format("{0}='{1}'", RelationCol, relationValue));
-                // An order with no item rows in TradeInfoDt2 also returns false at this point.
+                // An order with no item rows in TradeInfoDt2 returns false at this point.
                 if (dri == null || dri.Length < 1)
                 {
                     return false;

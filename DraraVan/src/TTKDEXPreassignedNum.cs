@@ -111,6 +111,7 @@ namespace DraraVan
             // batches 0, 1 and 2 of 100, 100 and 50 rows.
             Dictionary<int, List<DataRow>> result = Batches(dt, 100);//批量申请
             int j = 0;
+            bool refused = false;
             foreach (var dic in result)
             {
                 foreach (DataRow temprow in dic.Value)
@@ -135,10 +136,10 @@ namespace DraraVan
                         {
                             row["快递单号"] = "";
                             LogManager.WriteErrLog(AppConfiger.LogsDir + "\\TTKDEX", "第" + (dic.Key+1) + "批请求天天服务接口:更新订单信息", errMsg);
-                            // Returning here skips storing the current batch, so rows of this
-                            // batch that were already uploaded are not saved, while earlier
-                            // batches have already been stored.
-                            return;
+                            // Breaking here stops the uploads; the rows of this batch already
+                            // uploaded are still stored below, and then the run ends.
+                            refused = true;
+                            break;
                         }
                         else
                         {
@@ -151,7 +152,8 @@ namespace DraraVan
                     {
                         row["快递单号"] = "";
                         LogManager.WriteErrLog(AppConfiger.LogsDir + "\\TTKDEX", "第" + (dic.Key + 1) + "批请求天天服务接口:更新订单信息", errMsg);
-                        return;//再次申请异常,返回
+                        refused = true;
+                        break;//再次申请异常,停止上传
                     }
                 }
                 DataSet successDs = new DataSet();
@@ -162,11 +164,12 @@ namespace DraraVan
                 foreach (DataRow temprow in dic.Value)
                 {
                     DataRow row = temprow;
-                    // A row gets an empty number on failure and the run stops, so a row reaches
-                    // this check with a non-empty number only if it got one before the loop or was
-                    // uploaded.
-                    if (!string.IsNullOrEmpty(row["快递单号"].ToString()))
-                        successDt.Rows.Add(row.ItemArray);
+                    // A row gets an empty number on failure and the uploads stop there, so the
+                    // rows before the first empty number are the uploaded ones; the rows after it
+                    // were not sent and keep the number they had before the loop, so are not stored.
+                    if (string.IsNullOrEmpty(row["快递单号"].ToString()))
+                        break;
+                    successDt.Rows.Add(row.ItemArray);
                 }
                 successDs.Tables.Add(successDt);
                 string paraNode = "[##]'express','TTKDEX'";
@@ -206,6 +209,8 @@ namespace DraraVan
                         LogManager.WriteErrLog(AppConfiger.LogsDir + "\\TTKDEX", "第" + (dic.Key + 1) + "批请求天天服务接口:更新订单信息", localErrMsg);
                     }
                 }
+                // A refused row ends the run once its batch's uploaded rows are stored.
+                if (refused) return;
             }
         }
 

@@ -284,7 +284,7 @@ namespace TorroTor
             //发货公司转统一编码
             string Kdbycode = BycodeDelivery(req_dic, wlgslx);
 
-            if (Kdbycode == "")
+            if (Kdbycode == "" && wlgslx != "虚拟发货")
             {
                 // Nothing was sent: a failure, so the waybill is not taken as shipped.
                 result.resultCode = DeliveryResultCode.失败;
@@ -301,8 +301,7 @@ namespace TorroTor
             req_dic["tradeSourceType"] = "cbu-trade";
             req_dic["gmtLogisticsCompanySend"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
-            // Virtual shipment skips the carrier id and bill number, though a carrier code must
-            // still have been found above.
+            // Virtual shipment skips the carrier id and bill number, so it needs no carrier code.
             if (wlgslx == "虚拟发货")
             {
                 apiName = "1/cn.alibaba.open/e56.logistics.dummy.send/" + appKey;

@@ -119,6 +119,19 @@ namespace DortaRo.Tests
         }
 
         [Fact]
+        public void Merge_SkipsAnOrderAlreadyListedAndMergesTheOrdersAfterIt()
+        {
+            DataTable trade = DataSchemas.SetTradeDt(), items = DataSchemas.SetTradeItemDt();
+            DataTable page = DataSchemas.SetTradeDt(), pageItems = DataSchemas.SetTradeItemDt();
+            Plugin.Trade.AddOrder(trade, items, "M-1", "张三", "广东省 深圳市 南山区 科技园1号", 1);
+            foreach (string tid in new[] { "M-2", "M-1", "M-3" })
+                Plugin.Trade.AddOrder(page, pageItems, tid, "李四", "上海市 上海市 浦东新区 张江路2号", 1);
+            new Plugin.Trade().DataTableMergre(trade, page, items, pageItems, "订单编号");
+            Assert.Equal(new[] { "M-1", "M-2", "M-3" }, trade.Rows.Cast<DataRow>().Select(r => r["订单编号"].ToString()));
+            Assert.Equal(3, items.Rows.Count);
+        }
+
+        [Fact]
         public void StatusCheck_APrefixOfTheFirstAllowedStatusIsNotAllowed()
         {
             Assert.False(DataHelper.IsAllowedStatus("101", "10"));

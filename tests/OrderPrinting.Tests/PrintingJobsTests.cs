@@ -428,6 +428,45 @@ namespace OrderPrinting.Tests
         }
 
         [Fact]
+        public void Job16_thermal_preassign_shows_the_error_when_the_ems_numbers_cannot_be_saved()
+        {
+            // EMS stand-in of stubs/Couriers on 8801 (appSettings QualeNo_cn_com_ems_os_getPrintDatas) hands out the number;
+            // the save (qn_temp_save) fails because the log table it writes is gone.
+            Ui.Exec("UPDATE demo000001.qn_order SET 快递公司编号 = 'EMS001' WHERE 订单编号 = 'DD20240002'");
+            Couriers.EmsServer ems = new Couriers.EmsServer();
+            ems.Start();
+            try
+            {
+                PrintMainForm f = m_Program.Open();
+                Query(f);
+                Tick(Orders(f), "DD20240002");
+                Ui.Exec("DROP TABLE demo000001.qn_print_log");
+                Click(f, "btnThremalPrint");
+                Form t = Application.OpenForms.OfType<ZENDAZOThermalPrint.VelteLioThermalForm>().First();
+                m_Dialogs.Handler = d =>
+                {
+                    if (!(d is QualeNo.View.ThermalPrint.ThermalTempOrderIdForm)) return false;
+                    if (d.Tag == null) d.BeginInvoke((Action)(() =>
+                    {
+                        try { C<Button>(d, "btnSub").PerformClick(); }
+                        catch (Exception ex) { m_Dialogs.Seen.Add(ex.GetType().Name); }
+                        finally { d.Close(); }
+                    }));
+                    d.Tag = 1;
+                    return true;
+                };
+                Click(t, "btnTempOrderId");
+                t.Close();
+                Assert.True(ems.FindOrder("DD20240002") != null, m_Dialogs.All);
+                Assert.True(m_Dialogs.Said("qn_print_log"), m_Dialogs.All);
+            }
+            finally
+            {
+                ems.Stop();
+            }
+        }
+
+        [Fact]
         public void Job06_template_settings_download_a_template_from_the_server()
         {
             PrintMainForm f = m_Program.Open();

@@ -94,6 +94,22 @@ namespace WmsTests
         }
 
         [Fact]
+        public void Other_receipt_lists_only_inbound_documents_and_sends_them_as_asns()
+        {
+            knowSkus();
+            Db.Exec("INSERT INTO wms_operation (objjc, AC0072, sortno) VALUES ('富勒', '其他入库单', 6)");
+            using (Wms w = new Wms())
+            {
+                w.Pick("富勒", "其他入库单").Query();
+                Assert.Equal(new[] { "FL-IN-2001" }, w.Grid.Rows.Cast<DataRow>().Select(r => r["出入库单号"].ToString()).ToArray());
+                w.Tick("出入库单号", "FL-IN-2001").Exec();
+                Assert.Equal(100, m_MivoRa.Asns["FL-IN-2001"].Lines["6902000000012"]);
+                Assert.False(m_MivoRa.Orders.ContainsKey("FL-OUT-2002"));
+                Assert.Equal("已导入", Db.Str("SELECT 同步标记 FROM wms_stock WHERE 出入库单号 = 'FL-IN-2001'"));
+            }
+        }
+
+        [Fact]
         public void Other_issue_lists_only_outbound_documents_and_sends_them()
         {
             knowSkus();

@@ -234,6 +234,32 @@ namespace Waybill2.Tests
         }
 
         [Fact]
+        public void TTKDEX_an_order_the_courier_refuses_leaves_the_orders_uploaded_before_it_saved()
+        {
+            // U-R2 takes from the pool a number the courier already gave to U-R0, so the courier refuses it.
+            string[] first = b.Orders("天天快递", Backend.Order("U-R0"));
+            Assert.Equal("", Run(ExpressType.TTKDEX, "TTKDEX001", false, first));
+            b.Pool("TTKDEX001", "660000000041", b.Number("U-R0"), "660000000043");
+            try
+            {
+                string[] orders = b.Orders("天天快递", Backend.Order("U-R1"), Backend.Order("U-R2"), Backend.Order("U-R3", "快递单号", "660000000049"));
+                Assert.Equal("", Run(ExpressType.TTKDEX, "TTKDEX001", true, orders));
+
+                Saved(b.Ttkdex, "U-R1");
+                Assert.Equal("660000000041", b.Number("U-R1"));
+                Assert.Equal("", b.Number("U-R2"));
+                Assert.Equal("660000000049", b.Number("U-R3"));
+                Assert.Null(b.Ttkdex.FindOrder("U-R2"));
+                Assert.Null(b.Ttkdex.FindOrder("U-R3"));
+                Assert.Equal(1, PreassignedNumResult.SuccessCount);
+            }
+            finally
+            {
+                b.Pool("TTKDEX001");
+            }
+        }
+
+        [Fact]
         public void A_request_whose_digest_the_courier_refuses_saves_nothing()
         {
             string htkyKey = b.Htky.Partners["htky_partner"], ztoKey = b.Zto.Partners["zto_partner"], ydKey = b.Yd.Partners["yd_partner"];

@@ -621,6 +621,9 @@ namespace WareHouse.WareHouseForm
                         case "退货单同步":
                             wmsSync_BD.SynOrderBack(dsOrder);
                             break;
+                        case "其他入库单":
+                            wmsSync_BD.SyncStorInfo(dsOrder);
+                            break;
                         case "其他出库单":
                             wmsSync_BD.SynOutOrder(dsOrder);
                             break;

@@ -89,7 +89,7 @@ namespace BravaRio.Server.DAL
                             string param2 = HttpContext.Current.Session["MainAccount"].ToString();
                             ds = wfp.Server.WFPWS_DataSource.WFP_SYS_ExeWTSelectSQL("WT_SYS_UserServadd", 0, "", param2, out err);
                             if (string.IsNullOrEmpty(err) && ds != null && ds.Tables.Count >= 2
-                                && !string.IsNullOrEmpty(ds.Tables[1].Rows[0][0].ToString()))
+                                && ds.Tables[1].Rows.Count > 0 && !string.IsNullOrEmpty(ds.Tables[1].Rows[0][0].ToString()))
                             {
                                 HttpContext.Current.Session["ServerIP"] = ds.Tables[1].Rows[0][0].ToString();
                             }

@@ -335,6 +335,8 @@ namespace QualeNo.View.ThermalPrint {
                             dtOrder = dsUpdated.Tables[2];
                         }
                     }
+                } else {
+                    MessageBox.Show(bll.Err, "提示");
                 }
             } else {
                 StringBuilder failedOrders = new StringBuilder();
@@ -467,6 +469,8 @@ namespace QualeNo.View.ThermalPrint {
                                 dtOrder = dsUpdated.Tables[2];
                             }
                         }
+                    } else {
+                        errorDesc.Append(bll.Err);
                     }
                 }
                 if (errorDesc.ToString().Trim() != "") {
