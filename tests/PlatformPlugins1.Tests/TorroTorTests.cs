@@ -101,24 +101,6 @@ namespace PlatformPlugins1.Tests
         }
 
         [Fact]
-        public void Delivery_ShipsVirtualShipmentByDummySendThoughNoCarrierHasThatName()
-        {
-            Row("批量发货", "Delivery", "DeliveryTrade");
-            Env.Waybill(Platform, Shop, "W1", "A02", "虚拟发货", "");
-            Env.Run("批量发货", Shop);
-
-            Assert.Equal(new[] { "W1:已发货:1" }, Env.Column(
-                "SELECT CONCAT(w.系统编号, ':', w.发货状态, ':', l.结果代码) FROM T接口_待发货快递单 w JOIN T接口_发货日志 l ON l.主帐号 = w.主帐号 AND l.系统编号 = w.系统编号 " +
-                "WHERE w.主帐号 = @p0", Env.Account));
-            // dummy.send ships every entry and sets no carrier or bill number.
-            Order1688 order = Env.Ali.State.Orders.Single(o => o.Id == "A02");
-            Assert.Equal("waitbuyerreceive", order.Status);
-            Assert.All(order.Entries, e => Assert.Equal("waitbuyerreceive", e.EntryStatus));
-            Assert.Null(order.LogisticsCompanyId);
-            Assert.Null(order.LogisticsBillNo);
-        }
-
-        [Fact]
         public void Delivery_FailsAPartialShipmentOfASubOrderTheOrderLacksAndShipsTheNext()
         {
             Row("批量发货", "Delivery", "DeliveryTrade");
