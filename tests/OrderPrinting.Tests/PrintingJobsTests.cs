@@ -400,13 +400,9 @@ namespace OrderPrinting.Tests
             }
         }
 
-        [Fact]
-        public void Job16_thermal_preassign_goes_on_when_the_courier_has_no_account_row()
+        /// <summary>热敏打印 → 预分配单号 → 提交 on the ticked orders; exceptions of the submit are kept with the dialogs.</summary>
+        void SubmitThermalPreassign(PrintMainForm f)
         {
-            PrintMainForm f = m_Program.Open();
-            Query(f);
-            Tick(Orders(f), "DD20240002");
-            Ui.Exec("DELETE FROM demo000001.qn_express WHERE 快递公司编号 = 'SF001'");
             Click(f, "btnThremalPrint");
             Form t = Application.OpenForms.OfType<ZENDAZOThermalPrint.VelteLioThermalForm>().First();
             m_Dialogs.Handler = d =>
@@ -423,6 +419,16 @@ namespace OrderPrinting.Tests
             };
             Click(t, "btnTempOrderId");
             t.Close();
+        }
+
+        [Fact]
+        public void Job16_thermal_preassign_goes_on_when_the_courier_has_no_account_row()
+        {
+            PrintMainForm f = m_Program.Open();
+            Query(f);
+            Tick(Orders(f), "DD20240002");
+            Ui.Exec("DELETE FROM demo000001.qn_express WHERE 快递公司编号 = 'SF001'");
+            SubmitThermalPreassign(f);
             // No account row: the run goes on to the 顺丰 branch, which needs the production address (no printcfg here).
             Assert.True(m_Dialogs.Said("请检查生产地址是否配置"), m_Dialogs.All);
         }
@@ -441,22 +447,7 @@ namespace OrderPrinting.Tests
                 Query(f);
                 Tick(Orders(f), "DD20240002");
                 Ui.Exec("DROP TABLE demo000001.qn_print_log");
-                Click(f, "btnThremalPrint");
-                Form t = Application.OpenForms.OfType<ZENDAZOThermalPrint.VelteLioThermalForm>().First();
-                m_Dialogs.Handler = d =>
-                {
-                    if (!(d is QualeNo.View.ThermalPrint.ThermalTempOrderIdForm)) return false;
-                    if (d.Tag == null) d.BeginInvoke((Action)(() =>
-                    {
-                        try { C<Button>(d, "btnSub").PerformClick(); }
-                        catch (Exception ex) { m_Dialogs.Seen.Add(ex.GetType().Name); }
-                        finally { d.Close(); }
-                    }));
-                    d.Tag = 1;
-                    return true;
-                };
-                Click(t, "btnTempOrderId");
-                t.Close();
+                SubmitThermalPreassign(f);
                 Assert.True(ems.FindOrder("DD20240002") != null, m_Dialogs.All);
                 Assert.True(m_Dialogs.Said("qn_print_log"), m_Dialogs.All);
             }
